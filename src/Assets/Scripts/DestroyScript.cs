@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class DestroyScript : MonoBehaviour {
+
+	public float wait;
+	void Start () {
+		Destroy (this.gameObject, wait);
+	}
+}

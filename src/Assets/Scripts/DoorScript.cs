@@ -1,0 +1,8 @@
+using UnityEngine;
+
+public class DoorScript : MonoBehaviour {
+
+	void Awake () {
+		GameScript.doorPos = transform.position;
+	}
+}
