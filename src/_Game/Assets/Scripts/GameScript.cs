@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class GameScript : MonoBehaviour {
+public partial class GameScript : MonoBehaviour {
 private string GetChipName(int id){
 string returnValue = string.Empty;
 switch (id) {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityEngine.Rendering.PostProcessing;
-using UnityEngine.UI;
 
 //This script handles spawning objects in the world, and has some global variables/methods related to that.
 public partial class GameScript : MonoBehaviour
