@@ -1,0 +1,158 @@
+// Stand-in for the Unity engine (UnityEngine): the engine's components and assets. They hold their
+// values and draw, sound and simulate nothing, but for what Host.cs does with colliders and rigidbodies.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Renderer : Component
+	{
+		Material mat;
+		public bool enabled = true;
+		public Material material
+		{
+			get { if (mat == null) mat = new Material { name = "Default-Material" }; return mat; }
+			set { mat = value; }
+		}
+	}
+
+	public class MeshRenderer : Renderer
+	{
+	}
+
+	public class Material : Object
+	{
+		internal readonly Dictionary<string, Texture> textures = new Dictionary<string, Texture>();
+		public Shader shader;
+		public Vector2 mainTextureOffset;
+		public Vector2 mainTextureScale = new Vector2(1, 1);
+		public void SetTexture(string propertyName, Texture texture) { textures[propertyName] = texture; }
+	}
+
+	public class Shader : Object
+	{
+		public static Shader Find(string name) { return new Shader { name = name }; }
+	}
+
+	public class Texture : Object
+	{
+	}
+
+	public class Texture2D : Texture
+	{
+	}
+
+	public class Mesh : Object
+	{
+		public Vector3[] vertices = new Vector3[0];
+		public int[] triangles = new int[0];
+		public Vector2[] uv = new Vector2[0];
+		public Mesh() { name = "Mesh"; }
+		public void RecalculateBounds() { }
+		public void RecalculateNormals() { }
+	}
+
+	public class MeshFilter : Component
+	{
+		public Mesh mesh;
+	}
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		// host side: a trigger sends OnTriggerEnter/Stay/Exit instead of blocking
+		public bool isTrigger;
+	}
+
+	public class BoxCollider : Collider
+	{
+	}
+
+	public class MeshCollider : Collider
+	{
+		public Mesh sharedMesh;
+	}
+
+	public class Rigidbody : Component
+	{
+		public Vector3 velocity;
+		public bool isKinematic, useGravity = true, detectCollisions = true;
+	}
+
+	public class AudioClip : Object
+	{
+	}
+
+	public class AudioSource : Component
+	{
+		public void PlayOneShot(AudioClip clip) { PlayOneShot(clip, 1f); }
+		public void PlayOneShot(AudioClip clip, float volumeScale) { Host.sounds.Add(clip != null ? clip.name : null); }
+	}
+
+	public class AnimationState
+	{
+		public int layer;
+		public float length = 1f, speed = 1f, time;
+	}
+
+	public class Animation : Component
+	{
+		readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
+		// host side: the clip last played, "" for the default clip, null when stopped
+		public string playing;
+		public AnimationState this[string name]
+		{
+			get
+			{
+				AnimationState s;
+				if (!states.TryGetValue(name, out s)) states[name] = s = new AnimationState();
+				return s;
+			}
+		}
+		public bool Play() { playing = ""; return true; }
+		public bool Play(string animation) { playing = animation; this[animation].time = 0; return true; }
+		public void Rewind() { foreach (AnimationState s in states.Values) s.time = 0; }
+		public void Stop() { playing = null; }
+	}
+
+	public class ParticleSystem : Component
+	{
+		// host side: how many times it was played
+		public int plays;
+		public void Play() { plays++; }
+	}
+
+	public class TextMesh : Component
+	{
+		public string text = "";
+		public Color color = Color.white;
+	}
+
+	public class Light : Component
+	{
+		public Color color = Color.white;
+	}
+
+	public class Camera : Component
+	{
+		public int cullingMask = -1;
+		public float orthographicSize = 5f;
+		static Camera cached;
+
+		// the active camera tagged MainCamera
+		public static Camera main
+		{
+			get
+			{
+				if (cached && cached.gameObject.tag == "MainCamera" && cached.gameObject.activeInHierarchy) return cached;
+				cached = null;
+				foreach (GameObject g in Host.Objects())
+					if (g.tag == "MainCamera" && g.activeInHierarchy) return cached = g.GetComponent<Camera>();
+				return null;
+			}
+		}
+		// screen and world coordinates map one to one (x, y); rays go along +z from the camera
+		public Ray ScreenPointToRay(Vector3 position) { return new Ray(new Vector3(position.x, position.y, transform.position.z), Vector3.forward); }
+		public Vector3 ScreenToWorldPoint(Vector3 position) { return new Vector3(position.x, position.y, transform.position.z + position.z); }
+		public Vector3 WorldToScreenPoint(Vector3 position) { return new Vector3(position.x, position.y, position.z - transform.position.z); }
+	}
+}
