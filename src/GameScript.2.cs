@@ -489,6 +489,16 @@ public partial class GameScript : MonoBehaviour
     }
     private void Options()
     {
+        RefreshAudio();
+        if (PreviewLabs.PlayerPrefs.GetInt("全屏") == 1)
+        {
+            this.txtfullscreen[0].text = "全屏：开启";
+        }
+        else
+        {
+            this.txtfullscreen[0].text = "全屏：关闭";
+        }
+        this.txtfullscreen[1].text = this.txtfullscreen[0].text;
     }
     private void OnApplicationClose()
     {

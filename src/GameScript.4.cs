@@ -1105,4 +1105,83 @@ public partial class GameScript : MonoBehaviour
         }
         return text;
     }
+    private string GetClassName(int id)
+    {
+        string text = string.Empty;
+        switch (id)
+        {
+            case 0:
+                text = "执行者";
+                break;
+            case 1:
+                text = "枪手";
+                break;
+            case 2:
+                text = "机械师";
+                break;
+            case 3:
+                text = "黑暗法师";
+                break;
+            case 4:
+                text = "以太法师";
+                break;
+            case 5:
+                text = "剑圣";
+                break;
+            case 6:
+                text = "龙骑兵";
+                break;
+            case 7:
+                text = "魔法剑士";
+                break;
+            case 8:
+                text = "以太骑士";
+                break;
+            case 9:
+                text = "赏金猎人";
+                break;
+            case 10:
+                text = "枪炮法师";
+                break;
+            case 11:
+                text = "大帅";
+                break;
+            case 12:
+                text = "数卜师";
+                break;
+            case 13:
+                text = "炼金术士";
+                break;
+            case 14:
+                text = "奥术师";
+                break;
+        }
+        return text;
+    }
+    private string GetAllegianceName(int id)
+    {
+        string text = string.Empty;
+        switch (id)
+        {
+            case 0:
+                text = "银河舰队";
+                break;
+            case 1:
+                text = "浮士德教堂";
+                break;
+            case 2:
+                text = "星光叛军";
+                break;
+            case 3:
+                text = "灰色谜团";
+                break;
+            case 4:
+                text = "废弃带雇佣兵";
+                break;
+            case 5:
+                text = "机器人科技企业";
+                break;
+        }
+        return text;
+    }
 }

@@ -178,6 +178,174 @@ public partial class GameScript : MonoBehaviour {
 			hoverItem.SetActive(false);
 		}
 	}
+	private void HoverItemCraft(int slot){
+		Item itm = craft[slot];
+		int id = craft[slot].id;
+		txtHoverStat[0].text = string.Empty;
+		txtHoverStat[1].text = txtHoverStat[0].text;
+		txtHoverStatInfo.text = string.Empty;
+		if(Camera.main.ScreenToWorldPoint(Input.mousePosition).y < MenuScript.player.transform.position.y - 4.5f){
+			hoverItem.transform.localPosition = new Vector3(5f,0,-4.55f);
+		}else{
+			hoverItem.transform.localPosition = new Vector3(5f,-4f,-4.55f);
+		}
+		hoverDroid.SetActive(false);
+		if(id != 0){
+			itemName.text = GetItemName(id);
+			if(id < 300 || id >= 1200){
+				itemName.color = Color.white;
+				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
+				itemLevel.text = string.Empty;
+				itemAspect[0].text = string.Empty;
+				itemAspect[1].text = string.Empty;
+				itemAspect[2].text = string.Empty;
+				txtStats.SetActive(false);
+				aspectObj[0].SetActive(false);
+				aspectObj[1].SetActive(false);
+				aspectObj[2].SetActive(false);
+				itemDesc.text = GetItemDesc(id);
+			}else if(id >= 1000 && id < 1200){
+				itemexpbar.SetActive(true);
+				itemName.color = Color.white;
+				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
+				float[] xpStat = GetItemLevel2(craft[slot].exp);
+				int curLevel = (int)xpStat[0];
+				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
+				if(curLevel < 10){
+					itemLevel.text = "等级" + curLevel;
+				}else{
+					itemLevel.text = "最大";
+				}
+				itemAspect[0].text = string.Empty;
+				itemAspect[1].text = string.Empty;
+				itemAspect[2].text = string.Empty;
+				txtStats.SetActive(false);
+				aspectObj[0].SetActive(false);
+				aspectObj[1].SetActive(false);
+				aspectObj[2].SetActive(false);
+				itemDesc.text = GetItemDesc(id);
+			}else{
+				itemexpbar.SetActive(true);
+				if(itm.tier == 0){
+					itemName.color = Color.white;
+				}else if(itm.tier == 1){
+					itemName.color = Color.cyan;
+				}else if(itm.tier == 2){
+					itemName.color = Color.magenta;
+				}else if(itm.tier == 3){
+					itemName.color = Color.yellow;
+				}
+				hoverItem.GetComponent<Renderer>().material = hoverItemMat2;
+				itemDesc.text = string.Empty;
+				float[] xpStat = GetItemLevel2(craft[slot].exp);
+				int curLevel = (int)xpStat[0];
+				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
+				if(curLevel < 10){
+					itemLevel.text = "等级" + curLevel;
+				}else{
+					itemLevel.text = "最大";
+				}
+				for(int i = 0; i < 3; i++){
+					if(craft[slot].aspectLvl[i] > 0){
+						itemAspect[i].text = GetGearAspect(craft[slot].aspect[i] - 200) + " " + craft[slot].aspectLvl[i];
+					}else{
+						itemAspect[i].text = "(空)";
+					}
+					aspectObj[i].SetActive(true);
+				}
+				int[] sts = GetGearBaseStats(id);
+				for(int i = 0; i < 6; i++){
+					int s2 = 0;
+					int s3 = 0;
+					for(int q = 0; q < 3; q++){
+						if(craft[slot].aspect[q] - 200 == i + 1){
+							s3 += craft[slot].aspectLvl[q];
+						}
+					}
+					if(sts[i] > 0){
+						s2 = sts[i] * curLevel + itm.tier * 3;
+					}
+					s2 += s3;
+					if(s2 > 0){
+						itemStat[i].text = "+" + s2;
+					}else{
+						itemStat[i].text = string.Empty;
+					}
+				}
+				txtStats.SetActive(true);
+			}
+			hoverItem.SetActive(true);
+		}else{
+			hoverItem.SetActive(false);
+		}
+	}
+	private void HoverItemMod(int slot){
+		Item itm = modSlot[slot];
+		int id = modSlot[slot].id;
+		txtHoverStat[0].text = string.Empty;
+		txtHoverStat[1].text = txtHoverStat[0].text;
+		txtHoverStatInfo.text = string.Empty;
+		if(Camera.main.ScreenToWorldPoint(Input.mousePosition).y < MenuScript.player.transform.position.y - 4.5f){
+			hoverItem.transform.localPosition = new Vector3(5f,0,-4.55f);
+		}else{
+			hoverItem.transform.localPosition = new Vector3(5f,-4f,-4.55f);
+		}
+		hoverDroid.SetActive(false);
+		if(id != 0){
+			itemName.text = GetItemName(id);
+			itemexpbar.SetActive(true);
+			if(itm.tier == 0){
+				itemName.color = Color.white;
+			}else if(itm.tier == 1){
+				itemName.color = Color.cyan;
+			}else if(itm.tier == 2){
+				itemName.color = Color.magenta;
+			}else if(itm.tier == 3){
+				itemName.color = Color.yellow;
+			}
+			hoverItem.GetComponent<Renderer>().material = hoverItemMat2;
+			itemDesc.text = string.Empty;
+			float[] xpStat = GetItemLevel2(modSlot[slot].exp);
+			int curLevel = (int)xpStat[0];
+			itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
+			if(curLevel < 10){
+				itemLevel.text = "等级" + curLevel;
+			}else{
+				itemLevel.text = "最大";
+			}
+			for(int i = 0; i < 3; i++){
+				if(modSlot[slot].aspectLvl[i] > 0){
+					itemAspect[i].text = GetGearAspect(modSlot[slot].aspect[i] - 200) + " " + modSlot[slot].aspectLvl[i];
+				}else{
+					itemAspect[i].text = "(空)";
+				}
+				aspectObj[i].SetActive(true);
+			}
+			int[] sts = GetGearBaseStats(id);
+			for(int i = 0; i < 6; i++){
+				int s2 = 0;
+				int s3 = 0;
+				for(int q = 0; q < 3; q++){
+					if(modSlot[slot].aspect[q] - 200 == i + 1){
+						s3 += modSlot[slot].aspectLvl[q];
+					}
+				}
+				if(sts[i] > 0){
+					s2 = sts[i] * curLevel + itm.tier * 3;
+				}
+				s2 += s3;
+				if(s2 > 0){
+					itemStat[i].text = "+" + s2;
+				}else{
+					itemStat[i].text = string.Empty;
+				}
+			}
+			txtStats.SetActive(true);
+			hoverItem.SetActive(true);
+		}else{
+			hoverItem.SetActive(false);
+		}
+	}
 	private void RefreshCombatBar(){
 		for(int i = 0; i < 6; i++){
 			combatChipObj[i].GetComponent<Renderer>().material = (Material)Resources.Load("cc/cc" + combatChips[i]);
@@ -290,6 +458,33 @@ public partial class GameScript : MonoBehaviour {
 		hoverItem.SetActive(true);
 	}
 	private void HoverPlanet(int slot){
+		if(slot != curhoveringstat){
+			curhoveringstat = slot;
+			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
+		}
+		hoverDroid.SetActive(false);
+		txtHoverStat[0].text = string.Empty;
+		txtHoverStat[1].text = txtHoverStat[0].text;
+		txtHoverStatInfo.text = string.Empty;
+		hoverItem.transform.localPosition = new Vector3(5f,0,-4.55f);
+		itemName.text = GetPlanetName(slot);
+		itemexpbar.SetActive(false);
+		itemName.color = Color.white;
+		hoverItem.GetComponent<Renderer>().material = hoverItemMat3;
+		itemLevel.text = "敌人等级" + GetPlanetHostile(slot);
+		itemAspect[0].text = string.Empty;
+		itemAspect[1].text = string.Empty;
+		itemAspect[2].text = string.Empty;
+		txtStats.SetActive(false);
+		aspectObj[0].SetActive(false);
+		aspectObj[1].SetActive(false);
+		aspectObj[2].SetActive(false);
+		if(portalUses[slot] == -1){
+			itemDesc.text = "传送门使用：无限";
+		}else{
+			itemDesc.text = "传送门使用：" + portalUses[slot];
+		}
+		hoverItem.SetActive(true);
 	}
 	private void HoverItemGather(int slot){
 		Item itm = gatherStorage[slot];
@@ -380,6 +575,26 @@ public partial class GameScript : MonoBehaviour {
 		float perc = (float)(exp - pastCap) / levelCap * 1.75f;
 
 		return perc;
+	}
+	private int GetPlayerLevel(){
+		int level = 1;
+		int baseXP = 10;
+		int previousBaseXP = 0;
+		int gimmeXP = 0;
+		while(playerExp >= baseXP){
+			level++;
+			previousBaseXP = baseXP;
+			gimmeXP += level * 3;
+			baseXP = previousBaseXP + 20 + gimmeXP;
+		}
+		return level;
+	}
+	private IEnumerator RefreshExpBar(){
+		float perc = GetPercentNextLevel(playerExp);
+		barExp.transform.localScale = new Vector3(perc, barExp.transform.localScale.y, barExp.transform.localScale.z);
+		txtEXP[0].text = string.Empty + playerExp + "/" + levelCap;
+		txtEXP[1].text = txtEXP[0].text;
+		yield return null;
 	}
 	private void HoverDifficulty(){
 		hoverDroid.SetActive(false);
@@ -700,6 +915,13 @@ public partial class GameScript : MonoBehaviour {
 	}
 	public void acube(){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/acube"), Menuu.soundLevel/10f);
+	}
+	public void Relic(){
+		spawnedRelic = true;
+		planetRelics[SpawnerScript.curBiome]++;
+		txtRelics[0].text = "遗物：" + planetRelics[SpawnerScript.curBiome];
+		txtRelics[1].text = txtRelics[0].text;
+		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel/10f);
 	}
 	public void DisableObjectives(){
 		if(Network.isServer){

@@ -313,8 +313,11 @@ namespace UnityEngine
 			{
 				MonoBehaviour m = c as MonoBehaviour;
 				if (m == null || m.destroyed) continue;
-				MethodInfo mi = FindMethod(m.GetType(), name, n == 0 ? -1 : n);
-				if (mi == null || mi.GetParameters().Length != n) continue;
+				MethodInfo mi = null;
+				for (Type t = m.GetType(); mi == null && t != null && t != typeof(MonoBehaviour); t = t.BaseType)
+					mi = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
+						.FirstOrDefault(x => x.Name == name && x.GetParameters().Length == n && x.IsDefined(typeof(RPC), false));
+				if (mi == null) continue;
 				found = true;
 				Invoke(m, mi, args);
 			}

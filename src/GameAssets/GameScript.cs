@@ -198,6 +198,14 @@ public partial class GameScript : MonoBehaviour {
 		StartCoroutine(EnterTalking());
 		Talk(12,0,0);
 	}
+	public void LeaveNPC() {
+		if(inventoryOpen && (menuStorage.activeSelf || menuCraft.activeSelf || menuRecipe.activeSelf || menuGather.activeSelf || menuEmblemForge.activeSelf || menuQuest.activeSelf || menuGearMods.activeSelf || menuPlanets.activeSelf || menuBook.activeSelf || menuCombat.activeSelf || menuTrasher.activeSelf || menuPrism.activeSelf)) {
+			CloseAllMenus();
+		}
+		else if(talking) {
+			StartCoroutine(ExitTalking());
+		}
+	}
 
 
 
@@ -333,6 +341,13 @@ public partial class GameScript : MonoBehaviour {
 
 
 	//STORYYY
+	public void EscapeDestroyer() {
+		if(Menuu.curAllegiance == 0 && allegianceQuest == 4) {
+			allegianceQuest = 5;
+			LevelUpAllegiance();
+			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel/10);
+		}
+	}
 	void SelectChoice(int a) {
 		choice = a+1;
 		PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar+"choice",choice);

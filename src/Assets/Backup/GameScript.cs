@@ -447,7 +447,167 @@ public partial class GameScript : MonoBehaviour
 		}
 	}
 	
+	[RPC] void MenuDeath () {
+		if (!menuDeathing) {
+			menuDeathing = true;
+			StartCoroutine(MenuDeath2());
+		}
+	}
+	
+	IEnumerator MenuDeath2 () {
+		if (talking)
+			StartCoroutine(ExitTalking());
+		age = MenuScript.lifetime/60.0f;
+		txtDeathName[0].text = ""+Menuu.curName;
+		txtDeathName[1].text = txtDeathName[0].text;
+		txtDeathLevel[0].text = "等级"+playerLevel;
+		txtDeathLevel[1].text = txtDeathLevel[0].text;
+		txtAge[0].text = "年龄"+(int)age+"分钟";
+		txtAge[1].text = txtAge[0].text;
+		for (int a=0;a<11;a++) {
+			txtDeathStat[a].text = ""+tempCharacterStat[a];
+			txtDeathStat[a+11].text = txtDeathStat[a].text;
+			deathStat[a].SetActive(false);
+		}
+		for (int a=0;a<3;a++) 
+			menudeathsub[a].SetActive(false);
+		for (int a=0;a<6;a++) 
+			chestHit[a] = 0;
+		selectingChest = false;
+		menuUnlocked.SetActive(false);
+		unlockedParticles.SetActive(false);
+		txtWaiting.SetActive(false);
+		bClone.SetActive(true);
+		bMainMenu.SetActive(true);
+		StartCoroutine(CalculateChests());
+		menuDeath.SetActive(true);
+		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/title"),Menuu.soundLevel/10.0f);
+		for (int a=0;a<3;a++) {
+			yield return new WaitForSeconds(0.3f);
+			menudeathsub[a].SetActive(true);
+		}
+		for (int a=0;a<11;a++) {
+			yield return new WaitForSeconds(0.05f);
+			deathStat[a].SetActive(true);
+		}
+	}
+	
+	void SelectChest (int i) {
+		if (!selectingChest && CHESTLOOT[i,depth[i]] > 0) {
+			chestHit[i]++;
+			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"),Menuu.soundLevel/10.0f);
+			if (chestHit[i] >= 3) {
+				chestHit[i] = 0;
+				StartCoroutine(OpenChest(i));
+			}
+		}
+	}
+	
+	IEnumerator OpenChest (int i) {
+		selectingChest = true;
+		int id = CHESTLOOT[i,depth[i]];
+		CHESTLOOT[i,depth[i]] = 0;
+		if (depth[i] < 9)
+			depth[i]++;
+		Instantiate(explode,lootChestObj[i].transform.position,Quaternion.identity);
+		if (id == 9999) // bonus chest: a random uniform or augment
+			id = 301+Random.Range(0,23)+Random.Range(0,2)*100;
+		if (id < 300) {
+			int r = id%100;
+			Menuu.unlockedRace[r] = id/100+1;
+			PreviewLabs.PlayerPrefs.SetInt("uR"+r,Menuu.unlockedRace[r]);
+			if (id < 100) {
+				txtUnlockedType[0].text = "新种族";
+				txtUnlockedName[0].text = GetRaceName(r);
+			} else {
+				txtUnlockedType[0].text = "新变形";
+				txtUnlockedName[0].text = GetRaceName(r)+" "+(id/100+1);
+			}
+			unlockedIcon.GetComponent<Renderer>().material = (Material)Resources.Load("r/r"+r+"v"+(id/100));
+		} else if (id < 400) {
+			Menuu.unlockedUniform[id-300] = 1;
+			PreviewLabs.PlayerPrefs.SetInt("uU"+(id-300),1);
+			txtUnlockedType[0].text = "新制服";
+			txtUnlockedName[0].text = GetUniformName(id-300);
+			unlockedIcon.GetComponent<Renderer>().material = (Material)Resources.Load("b/b"+(id-300));
+		} else {
+			Menuu.unlockedAugment[id-400] = 1;
+			PreviewLabs.PlayerPrefs.SetInt("uA"+(id-400),1);
+			txtUnlockedType[0].text = "新扩充";
+			txtUnlockedName[0].text = GetAugmentName(id-400);
+			unlockedIcon.GetComponent<Renderer>().material = (Material)Resources.Load("aug/aug"+(id-400));
+		}
+		txtUnlockedType[1].text = txtUnlockedType[0].text;
+		txtUnlockedName[1].text = txtUnlockedName[0].text;
+		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"),Menuu.soundLevel/10.0f);
+		menuUnlocked.SetActive(true);
+		unlockedObj.GetComponent<Animation>().Play();
+		unlockedParticles.SetActive(true);
+		RefreshChests();
+		yield return new WaitForSeconds(0.5f);
+		selectingChest = false;
+	}
+	
+	void SelectedOption () {
+		bClone.SetActive(false);
+		bMainMenu.SetActive(false);
+	}
+	
+	void MainMenu () {
+		savingGameMenu.SetActive(true);
+		Quit();
+	}
+	
+	void Clone () {
+		retrying = true;
+		txtWaiting.SetActive(true);
+		if (Network.isServer)
+			CloneReady();
+		else
+			GetComponent<NetworkView>().RPC("CloneReady",RPCMode.Server);
+	}
+	
+	[RPC] void CloneReady () {
+		readyPlayers++;
+		if (readyPlayers >= Network.connections.Length+1) {
+			readyPlayers = 0;
+			nextBiome = 99;
+			GetComponent<NetworkView>().RPC("DestroyWorld",RPCMode.All,1);
+		}
+	}
+	
+	public void Retry () {
+		retrying = false;
+		menuDeathing = false;
+		menuDeath.SetActive(false);
+		menuUnlocked.SetActive(false);
+		txtWaiting.SetActive(false);
+		WipeInventory();
+		startingGear = 1;
+		PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar+"开始",1);
+		StartingGear();
+		PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar+"exp",playerExp);
+		InitializeStats();
+		RefreshMODS();
+		StartCoroutine(RefreshInventory());
+		for (int a=0;a<4;a++) 
+			equippedIDs[a] = inventory[36+a].id;
+		droidCount = GetActiveDroidCount();
+		UpdateDroids();
+		Revive();
+		hp = maxhp;
+		mana = maxmana;
+		energy = maxenergy;
+		UpdateHP();
+		UpdateMana();
+		UpdateEnergy();
+	}
+	
 	// INVENTORY//////////////////////////////////////////////////////////////
+	
+	Item EmptyItem () {
+		return new Item (0,0,0,0,0,new int[3], new int[3]);
+	}
 	
 	void InitializeMods () {
 		modSlot[0] = new Item (0,0,0,0,0,new int[3], new int[3]);
@@ -508,11 +668,74 @@ public partial class GameScript : MonoBehaviour
 	}
 	
 	void RefreshGatherers () {
+		for (int a=0;a<6;a++) {
+			shipDroidObj[a].SetActive(shipDroid[a] > 0);
+		}
+	}
+	
+	int GetActiveDroidCount () {
+		int c = 0;
+		for (int a=42;a<45;a++) {
+			if (inventory[a].id >= 1000 && inventory[a].id < 2000)
+				c++;
+		}
+		return c;
 	}
 	void InitializeStorage () {
 		for (int a=0;a<360;a++) {
 			storage[a] = new Item (0,0,0,0,0,new int[3], new int[3]);
 		}
+	}
+
+	void InitializeVariables () {
+		cheatstring = string.Empty;
+		curStoragePage = 0;
+		equippedIDs[6] = Menuu.curUniform;
+		equippedIDs[7] = Menuu.curAugment;
+	}
+
+	void InitializePlanets () {
+		for (int a=0;a<26;a++) {
+			portalUses[a] = PreviewLabs.PlayerPrefs.GetInt ("portalUses"+a);
+			if (a < 11 && a != 8) {
+				portalUses[a] = -1;
+			}
+		}
+	}
+
+	void InitializeStats () {
+		playerExp = PreviewLabs.PlayerPrefs.GetInt (Menuu.curChar+"exp");
+		playerLevel = GetPlayerLevel();
+		for (int a=0;a<6;a++) {
+			GEARSTAT[a] = 0;
+		}
+		for (int s=36;s<42;s++) {
+			if (inventory[s].id > 0) {
+				int[] stats = GetGearBaseStats(inventory[s].id);
+				int lvl = GetItemLevel(inventory[s].exp);
+				for (int a=0;a<6;a++) {
+					if (stats[a] > 0) {
+						GEARSTAT[a] += inventory[s].tier*3+stats[a]*lvl;
+					}
+					for (int b=0;b<3;b++) {
+						if (inventory[s].aspect[b]-200 == a+1) {
+							GEARSTAT[a] += inventory[s].aspectLvl[b];
+						}
+					}
+				}
+			}
+		}
+		hp = PreviewLabs.PlayerPrefs.GetInt (Menuu.curChar+"生命值");
+		mana = PreviewLabs.PlayerPrefs.GetInt (Menuu.curChar+"法力");
+		UpdateHP();
+		UpdateMana();
+		if (Menuu.newchar) {
+			hp = maxhp;
+			mana = maxmana;
+			UpdateHP();
+			UpdateMana();
+		}
+		StartCoroutine(RefreshExpBar());
 	}
 	
 	void RefreshStats () {
@@ -598,6 +821,80 @@ public partial class GameScript : MonoBehaviour
 		}
 	}
 	
+	bool CanPlaceCraft (int id) {
+		if (craftType == 0)
+			return id > 100 && id < 200; // emblems
+		else if (craftType == 1)
+			return id > 10 && id < 40; // plants, monster parts, bugs
+		return (id >= 89 && id < 92) || (id >= 300 && id < 2000);
+	}
+	
+	void CraftCheck () {
+		Item made = EmptyItem();
+		if (craftType == 0) { // 3 different emblems of one level, their order picks the gear
+			int lvl = craft[0].id%10;
+			bool same = lvl > 0 && lvl < 4;
+			int[] t = new int[3];
+			for (int a=0;a<3;a++) {
+				t[a] = (craft[a].id-101)/10;
+				if (craft[a].id < 101 || craft[a].id > 136 || craft[a].id%10 != lvl)
+					same = false;
+			}
+			if (same && t[0] != t[1] && t[0] != t[2] && t[1] != t[2]) {
+				int[,] forge = {{601,702,703,802,803,1001},{301,351,401,451,501,551},{600,700,701,800,801,1000},{300,350,400,450,500,550}};
+				int order = ((t[1] < t[0] ? 1 : 0)+(t[2] < t[0] ? 1 : 0))*2+(t[1] > t[2] ? 1 : 0);
+				made.id = forge[6-t[0]-t[1]-t[2],order];
+				made.id += (lvl-1)*(made.id >= 700 && made.id < 900 ? 4 : 2);
+				made.q = 1;
+			}
+		} else if (craftType == 1) {
+			if (craft[0].id != 0 && craft[1].id != 0 && craft[2].id != 0) {
+				made = GetAlchemyCrafted();
+				if (made.q == 0)
+					made.q = 1;
+			}
+		} else {
+			made = GetUltimateCrafted();
+		}
+		canCraft = made.id != 0 && (craft[3].id == 0 || (craft[3].id == made.id && made.id < 300 && craft[3].q+made.q <= 9999));
+		if (craftType == 1)
+			alchemytobecrafted = made;
+		else
+			geartobecrafted = made;
+		previewObj.GetComponent<Renderer>().material = (Material)Resources.Load("i/i"+made.id);
+	}
+	
+	void Craft () {
+		CraftCheck();
+		if (canCraft) {
+			craftValue += 20;
+			if (craftValue >= 100) {
+				craftValue = 0;
+				Item made = alchemytobecrafted;
+				if (craftType == 0)
+					made = new Item (geartobecrafted.id,1,0,GetRandomTier(),0,new int[3], new int[3]);
+				else if (craftType == 2)
+					made = geartobecrafted;
+				for (int a=0;a<3;a++) {
+					if (craft[a].id != 0) {
+						craft[a].q -= 1;
+						RefreshSlotCraft(a);
+					}
+				}
+				if (craft[3].id == made.id)
+					craft[3].q += made.q;
+				else
+					craft[3] = made;
+				RefreshSlotCraft(3);
+				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/create"),Menuu.soundLevel/10.0f);
+				Instantiate(Resources.Load("clickBurst"),new Vector3(craftIcon[3].transform.position.x,craftIcon[3].transform.position.y,0),Quaternion.identity);
+				if (made.id != 53)
+					CheckRecipeStatus(made.id,made.q);
+				CraftCheck();
+			}
+		}
+	}
+	
 	public void NPCGearMod () {
 		if (combatMode) {
 			exitingcombatmode = true;
@@ -631,6 +928,31 @@ public partial class GameScript : MonoBehaviour
 		menuQuest.SetActive(true);
 		inventoryMain.SetActive(true);
 		inventoryOpen = true;
+	}
+	
+	public void Book () {
+		int[] boss = {6,11,16,19,24};
+		for (int a=0;a<5;a++) {
+			if (arenaUnlocked[a] == 1)
+				txtBookOption[a].text = GetEnemyName(boss[a]);
+			else
+				txtBookOption[a].text = "???";
+		}
+		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"),Menuu.soundLevel/10.0f);
+		menuBook.SetActive(true);
+		inventoryOpen = true;
+	}
+	
+	void SelectArenaBoss (int i) {
+		if (arenaUnlocked[i] == 1 && Network.isServer) {
+			string[] boss = {"e/millipede","e/hivemind","e/scarab","e/bully","e/golem"};
+			arenaing = true;
+			arenaSummoned = true;
+			CloseAllMenus();
+			if (i < 4)
+				GetComponent<NetworkView>().RPC("BOSS",RPCMode.All,i);
+			Network.Instantiate(Resources.Load(boss[i]),new Vector3(MenuScript.player.transform.position.x+20,MenuScript.player.transform.position.y+45,0),Quaternion.identity,0);
+		}
 	}
 	
 	public void GearForge () {

@@ -288,6 +288,68 @@ public partial class GameScript : MonoBehaviour
 		
 	}
 
+	void StartingGear()
+	{
+		int weapon = 300;
+		switch(Menuu.curClass)
+		{
+		case 6:
+			weapon = 350;
+			break;
+		case 1:
+		case 2:
+		case 9:
+		case 10:
+		case 11:
+			weapon = 400;
+			break;
+		case 12:
+		case 13:
+			weapon = 500;
+			break;
+		case 3:
+		case 4:
+		case 14:
+			weapon = 550;
+			break;
+		}
+		inventory[36] = new Item(weapon,1,0,0,0,new int[3],new int[3]);
+		inventory[37] = new Item(601,1,0,0,0,new int[3],new int[3]);
+		inventory[0] = new Item(60,3,0,0,0,new int[3],new int[3]);
+	}
+
+	void EraseCharacter(int c)
+	{
+		PlayerPrefs.SetInt(c + "nodmg", 0);
+		PlayerPrefs.SetInt(c + "urugorak", 0);
+		PlayerPrefs.SetInt(c + "机械城", 0);
+		PlayerPrefs.SetInt(c + "tyrannog", 0);
+		PlayerPrefs.SetInt(c + "plague", 0);
+		PlayerPrefs.SetInt(c + "molochP", 0);
+		PlayerPrefs.SetInt(c + "caiusP", 0);
+		PlayerPrefs.SetInt(c + "aq", 0);
+		PlayerPrefs.SetString(c + "名称",string.Empty);
+		PlayerPrefs.SetInt(c + "exp", 0);
+		PlayerPrefs.SetInt(c + "isChar", 0);
+		PlayerPrefs.SetInt(c + "开始", 0);
+		PlayerPrefs.SetInt(c + "生命值",0);
+		for(int n=0; n<38; n++)
+		{
+			PlayerPrefs.SetInt(c + "cc" + n,0);
+		}
+		for(int n=0; n<45; n++)
+		{
+			PlayerPrefs.SetInt(c + "" + n + "id", 0);
+			PlayerPrefs.SetInt(c + "" + n + "q", 0);
+			PlayerPrefs.SetInt(c + "" + n + "exp", 0);
+			PlayerPrefs.SetInt(c + "" + n + "层", 0);
+			PlayerPrefs.SetInt(c + "" + n + "已损坏", 0);
+			PlayerPrefs.SetInt(c + "" + n + "a0", 0);
+			PlayerPrefs.SetInt(c + "" + n + "a1", 0);
+			PlayerPrefs.SetInt(c + "" + n + "a2", 0);
+		}
+	}
+
 	void UseItem(int slot)
 	{
 		if(!dead && !exitingcombatmode)
@@ -347,6 +409,57 @@ public partial class GameScript : MonoBehaviour
 			hp = maxhp;
 		}
 			UpdateHP();
+		}
+	}
+
+	IEnumerator ReplenishHP()
+	{
+		while(true)
+		{
+			yield return new WaitForSeconds(5);
+			if(!dead && hp > 0 && hp < maxhp)
+			{
+				hp += 1 + MODS[13]/2;
+				if(hp > maxhp)
+				{
+					hp = maxhp;
+				}
+				UpdateHP();
+			}
+		}
+	}
+
+	IEnumerator ReplenishMana()
+	{
+		while(true)
+		{
+			yield return new WaitForSeconds(2);
+			if(!dead && mana < maxmana)
+			{
+				mana += 1 + MODS[14]/2;
+				if(mana > maxmana)
+				{
+					mana = maxmana;
+				}
+				UpdateMana();
+			}
+		}
+	}
+
+	IEnumerator ReplenishEnergy()
+	{
+		while(true)
+		{
+			yield return new WaitForSeconds(0.5f);
+			if(!dead && energy < maxenergy)
+			{
+				energy += 1 + MODS[15]/2;
+				if(energy > maxenergy)
+				{
+					energy = maxenergy;
+				}
+				UpdateEnergy();
+			}
 		}
 	}
 

@@ -99,6 +99,57 @@ public partial class GameScript : MonoBehaviour
             loopBox.SendMessage("Cease");
         }
     }
+    void ForgeEmblem(int slot)
+    {
+        int id = inventory[slot].id + 100;
+        inventory[slot].q -= 10;
+        RefreshSlot(slot);
+        int i;
+        for (i = 0; i < 36; i++)
+        {
+            if (inventory[i].id == id && inventory[i].q < 9999)
+            {
+                inventory[i].q += 1;
+                break;
+            }
+        }
+        if (i == 36)
+        {
+            for (i = 0; i < 36; i++)
+            {
+                if (inventory[i].id == 0)
+                {
+                    inventory[i] = new Item(id, 1, 0, 0, 0, new int[3], new int[3]);
+                    break;
+                }
+            }
+        }
+        if (i < 36)
+        {
+            RefreshSlot(i);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/emblem"), (float)Menuu.soundLevel / 10.0f);
+            Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[i].transform.position.x, invIcon[i].transform.position.y, 0), Quaternion.identity);
+        }
+        else
+        {
+            inventory[slot].q += 10;
+            RefreshSlot(slot);
+        }
+    }
+    void TrashItem(int slot)
+    {
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), (float)Menuu.soundLevel / 10.0f);
+        Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[slot].transform.position.x, invIcon[slot].transform.position.y, 0), Quaternion.identity);
+        inventory[slot] = EmptyItem();
+        RefreshSlot(slot);
+    }
+    void PrismItem(int slot)
+    {
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), (float)Menuu.soundLevel / 10.0f);
+        Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[slot].transform.position.x, invIcon[slot].transform.position.y, 0), Quaternion.identity);
+        inventory[slot].id += 3;
+        RefreshSlot(slot);
+    }
     public void Storage()
     {
         curStoragePage = 0;
@@ -172,6 +223,37 @@ public partial class GameScript : MonoBehaviour
             }
         }
         yield return null;
+    }
+    void SelectPage(int p)
+    {
+        if (p <= storageLevel)
+        {
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/CLICK1"), (float)Menuu.soundLevel / 10.0f);
+            curStoragePage = p;
+            StartCoroutine(RefreshStoragePage(p));
+        }
+    }
+    void UpgradeStorage()
+    {
+        if (storageLevel < 11)
+        {
+            int cost = GetStorageUpgradeCost(storageLevel);
+            if (GetCredits() >= cost)
+            {
+                RemoveCredits(cost);
+                storageLevel++;
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/purchaseDif"), (float)Menuu.soundLevel / 10.0f);
+                Storage();
+            }
+            else
+            {
+                Error(3);
+            }
+        }
+    }
+    int GetStorageUpgradeCost(int level)
+    {
+        return level * 1000;
     }
     public void TeleportPlayer(int a)
     {
@@ -552,6 +634,38 @@ public partial class GameScript : MonoBehaviour
         else
         {
             txtQgatherStorage[i].text = "";
+        }
+    }
+    void RefreshQuestSlot(int i)
+    {
+        inventoryQuestIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + inventoryQuest[i].id);
+
+        AnimIcon a = (AnimIcon)invQuestIconBack[i].GetComponent("AnimIcon");
+        if (inventoryQuest[i].id < 300 || inventoryQuest[i].id >= 2000)
+        {
+            invQuestIconBack[i].SetActive(false);
+            a.anim = 0;
+        }
+        else
+        {
+            invQuestIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + inventoryQuest[i].tier);
+            if (inventoryQuest[i].tier == 3)
+            {
+                a.anim = 1;
+            }
+            else
+            {
+                a.anim = 0;
+            }
+            invQuestIconBack[i].SetActive(true);
+        }
+        if (inventoryQuest[i].q > 1)
+        {
+            txtQQuest[i].text = "" + inventoryQuest[i].q;
+        }
+        else
+        {
+            txtQQuest[i].text = "";
         }
     }
     public IEnumerator AddItemGather(int id)
@@ -1030,6 +1144,96 @@ public partial class GameScript : MonoBehaviour
                 break;
         }
         return content;
+    }
+    int[] GetGearBaseStats(int id)
+    {
+        int[] s = new int[6];
+        switch (id)
+        {
+            case 712:
+                s[1] = 6;
+                break;
+            case 713:
+                s[2] = 6;
+                break;
+            case 714:
+                s[4] = 6;
+                break;
+            case 730:
+                s = new int[] { 0, 5, 0, 0, 0, 0 }; //vit str dex tech int faith
+                break;
+            case 731:
+                s = new int[] { 0, 0, 0, 4, 4, 0 };
+                break;
+            case 732:
+                s = new int[] { 0, 0, 0, 4, 0, 4 };
+                break;
+            case 733:
+                s = new int[] { 3, 3, 3, 3, 3, 3 };
+                break;
+            case 734:
+                s = new int[] { 0, 0, 0, 4, 0, 4 };
+                break;
+            case 735:
+                s = new int[] { 7, 2, 0, 2, 0, 0 };
+                break;
+            case 736:
+                s = new int[] { 0, 0, 5, 0, 0, 0 };
+                break;
+            case 737:
+                s = new int[] { 0, 5, 0, 0, 0, 0 };
+                break;
+            case 738:
+                s = new int[] { 0, 0, 0, 0, 4, 4 };
+                break;
+            default:
+                //forged gear grows with its emblem level, ultimate gear with it and its prism
+                if (id >= 300 && id < 700)
+                {
+                    int o = id % 50;
+                    int amount = 6;
+                    if (o < 12)
+                    {
+                        amount = o / 2 + 2;
+                    }
+                    else if (o < 30)
+                    {
+                        amount = (o - 12) / 6 + 4 + (o - 12) % 3;
+                    }
+                    int[] blockStat = { 1, 1, 2, 2, 4, 5, 0, 0 };
+                    s[blockStat[(id - 300) / 50]] = amount;
+                }
+                else if (id >= 700 && id < 900)
+                {
+                    int o = id % 100;
+                    int[] variantStat = { 1, 2, 4, 5 };
+                    if (o < 12 || (o >= 50 && o < 86))
+                    {
+                        int amount = o / 4 + 2;
+                        int v = o % 4;
+                        if (o >= 50)
+                        {
+                            amount = (o - 50) / 12 + 4 + (o - 50) % 3;
+                            v = (o - 50) / 3 % 4;
+                        }
+                        s[variantStat[v]] = amount;
+                        if (id >= 800)
+                        {
+                            s[0] = amount;
+                        }
+                    }
+                    else
+                    {
+                        s = new int[] { 2, 2, 2, 2, 2, 2 };
+                    }
+                }
+                else if (id >= 900 && id < 1000)
+                {
+                    s[(id - 900) % 6] = 3 + (id - 900) / 6;
+                }
+                break;
+        }
+        return s;
     }
     string GetStatInfo(int id)
     {

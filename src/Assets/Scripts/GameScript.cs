@@ -54,6 +54,94 @@ public partial class GameScript : MonoBehaviour
         planetTeleing = false;
     }
 
+    public void Planets()
+    {
+        if (menuPlanets.activeSelf)
+        {
+            CloseAllMenus();
+        }
+        else
+        {
+            for (int i = 0; i < 26; i++)
+            {
+                if (planetRelics[i] > 0)
+                {
+                    planetGuard[i].GetComponent<Renderer>().material = planetGuardMat;
+                }
+                else
+                {
+                    planetGuard[i].GetComponent<Renderer>().material = planetMat;
+                }
+            }
+            planetSelector.transform.position = new Vector3(planetGuard[curPlanet].transform.position.x, planetGuard[curPlanet].transform.position.y, planetSelector.transform.position.z);
+            planetObj.GetComponent<Renderer>().material = (Material)Resources.Load("mat/planet" + curPlanet);
+            txtPlanetName[0].text = "" + GetPlanetName(curPlanet);
+            txtPlanetName[1].text = txtPlanetName[0].text;
+            txtHostile[0].text = "敌人等级" + GetPlanetHostile(curPlanet);
+            txtHostile[1].text = txtHostile[0].text;
+            if (portalUses[curPlanet] == -1)
+            {
+                txtPortalUses[0].text = "传送门使用：无限";
+            }
+            else
+            {
+                txtPortalUses[0].text = "传送门使用：" + portalUses[curPlanet];
+            }
+            txtPortalUses[1].text = txtPortalUses[0].text;
+            txtRelics[0].text = "遗物：" + planetRelics[curPlanet];
+            txtRelics[1].text = txtRelics[0].text;
+            RefreshChallengeButton();
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10);
+            inventoryMain.SetActive(false);
+            menuPlanets.SetActive(true);
+            inventoryOpen = true;
+        }
+    }
+
+    private string GetPlanetName(int n)
+    {
+        string planetName = string.Empty;
+        switch (n)
+        {
+            case 0: planetName = "荒凉峡谷"; break;
+            case 1: planetName = "深邃丛林"; break;
+            case 2: planetName = "空荡洞窟"; break;
+            case 3: planetName = "蘑菇镇"; break;
+            case 4: planetName = "古老废墟"; break;
+            case 5: planetName = "折磨大陆"; break;
+            case 6: planetName = "冻原"; break;
+            case 7: planetName = "熔火峭壁"; break;
+            case 8: planetName = "机械城"; break;
+            case 9: planetName = "恶魔裂隙"; break;
+            case 10: planetName = "耳语树林"; break;
+            case 11: planetName = "旧土"; break;
+            case 12: planetName = "禁忌竞技场"; break;
+        }
+        return planetName;
+    }
+
+    private int GetPlanetHostile(int n)
+    {
+        int hostile = 0;
+        switch (n)
+        {
+            case 0: hostile = 1; break;
+            case 1: hostile = 2; break;
+            case 2: hostile = 3; break;
+            case 3: hostile = 4; break;
+            case 4: hostile = 6; break;
+            case 5: hostile = 7; break;
+            case 6: hostile = 8; break;
+            case 7: hostile = 10; break;
+            case 8: hostile = 0; break;
+            case 9: hostile = 20; break;
+            case 10: hostile = 15; break;
+            case 11: hostile = 1; break;
+            case 12: hostile = 20; break;
+        }
+        return hostile;
+    }
+
     public int GetBadges()
     {
         int c = 0;
@@ -294,6 +382,61 @@ public partial class GameScript : MonoBehaviour
             StartCoroutine(EnterTalking2());
             Talk(99, txtNumber, 0);
         }
+    }
+
+    public void Error(int code)
+    {
+        string msg = string.Empty;
+        Vector3 pos = new Vector3(0, 0, 0);
+        if (MenuScript.player)
+        {
+            pos = MenuScript.player.transform.position;
+        }
+        switch (code)
+        {
+            case 0:
+                msg = "不能放置于此！";
+                pos = new Vector3(pos.x + 10, pos.y + 4, 0);
+                break;
+            case 2:
+                msg = "不能放入此栏位！";
+                pos = new Vector3(pos.x + 10, pos.y + 4, 0);
+                break;
+            case 3:
+                msg = "资金不足！";
+                pos = new Vector3(pos.x + 10, pos.y + 4, 0);
+                break;
+            case 6:
+                msg = "材料不足！";
+                pos = new Vector3(pos.x + 10, pos.y + 4, 0);
+                break;
+            case 7:
+                msg = "买不起！";
+                pos = new Vector3(pos.x, pos.y - 1, 0);
+                break;
+            case 8:
+                msg = "世界碎片不足！";
+                pos = new Vector3(pos.x, pos.y - 1, 0);
+                break;
+            case 9:
+                msg = "只能在飞船上建造！";
+                pos = new Vector3(pos.x, pos.y - 1, 0);
+                break;
+            case 10:
+                msg = "金属废料不足！";
+                pos = new Vector3(pos.x, pos.y - 1, 0);
+                break;
+            case 11:
+                msg = "船上已有船只机器人！";
+                pos = new Vector3(pos.x, pos.y - 1, 0);
+                break;
+            case 12:
+                msg = "装备需要达到10级！";
+                pos = new Vector3(pos.x + 10, pos.y + 4, 0);
+                break;
+        }
+        GameObject txt = (GameObject)Instantiate(Resources.Load("txtError"), pos, Quaternion.identity);
+        txt.SendMessage("InitError", msg);
     }
 
     private void CloseAllMenus()

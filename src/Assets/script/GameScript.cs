@@ -430,6 +430,68 @@ public partial class GameScript : MonoBehaviour {
 		}
 	}
 
+	void ResetStatics () {
+		arenaing = false;
+		arenaSummoned = false;
+		choice = 0;
+		allegianceQuest = 0;
+		poison = 0;
+		frost = 0;
+		burn = 0;
+		sliverCount = 0;
+		hoveringobj = false;
+		townBiome = 0;
+		challengeLevel = 0;
+		cadetValue = 0;
+		curBonusPortal = 0;
+		portalLevel = 0;
+		talking = false;
+		playerLevel = 1;
+		nextBiome = 0;
+		isTown = false;
+		districtLevel = 0;
+		wormBossCounter = 0;
+		hivemindCounter = 0;
+		bullyCounter = 0;
+		scarabCounter = 0;
+		spawnedRelic = false;
+		inventoryFull = false;
+		inInstance = false;
+		inventoryOpen = false;
+		pausing = false;
+		combatMode = false;
+		buildMode = false;
+		curPlanet = 0;
+		curPlanetTrue = 0;
+		curBlockID = 0;
+		objectivesComplete = 0;
+		dead = false;
+		hp = 0;
+		maxhp = 0;
+		mana = 0;
+		maxmana = 0;
+		energy = 0;
+		maxenergy = 0;
+		for (int a = 0; a < 26; a++) {
+			planetRelics[a] = 0;
+		}
+		for (int a = 0; a < 25; a++) {
+			MODS[a] = 0;
+		}
+		for (int a = 0; a < 20; a++) {
+			questline[a] = 0;
+		}
+		for (int a = 0; a < 10; a++) {
+			teleporter[a] = 0;
+		}
+		for (int a = 0; a < 6; a++) {
+			BASESTAT[a] = 0;
+			GEARSTAT[a] = 0;
+			playerBaseStat[a] = 0;
+			playerStats[a] = 0;
+		}
+	}
+
 	public void Frosted(int a) {
 		frost += a;
 		if (!txtFrost[0].gameObject.activeSelf) {
@@ -584,6 +646,35 @@ public partial class GameScript : MonoBehaviour {
 			questObj[a].GetComponent<Animation>().Play();
 		}
 		RefreshQuestProgress();
+	}
+
+	Quest GenerateQuest() {
+		int tier = Random.Range(0, 4);
+		Quest q;
+		if (Random.Range(0, 2) == 0) { // deliver ores, plants, monster parts or bugs of a level that grows with the tier
+			q = new Quest(1, Random.Range(5, 11), Random.Range(0, 4) * 10 + tier + Random.Range(1, 4), 0, tier, 0, 0, 0);
+		} else {
+			int enemy = Random.Range(1, 38);
+			int number = Random.Range(5, 11) + tier * 5;
+			if (enemy == 6 || enemy == 11 || enemy == 16 || enemy == 19 || enemy == 24 || enemy == 28 || enemy == 37) { // bosses
+				number = 1;
+			}
+			q = new Quest(2, number, enemy, tier, tier, 0, 0, 0);
+		}
+		if (tier == 0) {
+			q.rewardID = 52;
+			q.rewardQ = Random.Range(1, 6) * 100;
+		} else if (tier == 1) {
+			q.rewardID = Random.Range(201, 225);
+			q.rewardQ = 1;
+		} else if (tier == 2) {
+			q.rewardID = Random.Range(86, 89);
+			q.rewardQ = Random.Range(1, 4);
+		} else {
+			q.rewardID = Random.Range(89, 92);
+			q.rewardQ = 1;
+		}
+		return q;
 	}
 
 	public void EnemyID(int id) {

@@ -207,6 +207,8 @@ void RefreshPlayer()
 
 void RefreshOrigin()
 {
+    txtOrigin[0].text = "起源：" + GetAllegianceName(curAllegiance);
+    txtOrigin[1].text = txtOrigin[0].text;
 }
 void OnApplicationClose()
 {
@@ -627,9 +629,15 @@ string GetStatInfo(int id)
 
      IEnumerator Quit()
     {
-       
-
-    yield return null;
+        int t0 = (int)musicLevel;
+        int t1 = (int)soundLevel;
+        PlayerPrefs.SetInt("musicLevel",t0);
+        PlayerPrefs.SetInt("soundLevel",t1);
+        print("菜单刷新");
+        PlayerPrefs.Flush();
+        fadeObj.SendMessage("fadeOut3");
+        yield return new WaitForSeconds(0.3f);
+        Application.Quit();
     }
     IEnumerator Back()
     {

@@ -121,6 +121,21 @@ public partial class GameScript : MonoBehaviour {
 		MenuScript.player.SendMessage("UnImmobile");
 	}
 	public void CheckObjectives(){
+		if(isTown){
+			txtObjectives[0].text = string.Empty;
+		}else{
+			txtObjectives[0].text = "目标"+objectivesComplete+"/3";
+		}
+		txtObjectives[1].text = txtObjectives[0].text;
+		if(objectivesComplete >= 3){
+			StartCoroutine(ObjectivesComplete());
+		}
+	}
+	IEnumerator ObjectivesComplete(){
+		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/questC"),Menuu.soundLevel/10);
+		menuObjectivesComplete.SetActive(true);
+		yield return new WaitForSeconds(2.5f);
+		menuObjectivesComplete.SetActive(false);
 	}
 	void Fullscreen(){
 		fullscreen = PreviewLabs.PlayerPrefs.GetInt("全屏");
@@ -597,6 +612,54 @@ public partial class GameScript : MonoBehaviour {
 		return z;
 	}
 	void HoverRecipeSelect(int id){
+		Item itm = GetRecipeItem(curRecipePage,id);
+		bool unlocked = false;
+		if(craftType == 0){
+			unlocked = GetRecipeUnlocked0(curRecipePage,id) == 1;
+		}else if(craftType == 1){
+			unlocked = recipeUnlocked1[curRecipePage,id] == 1;
+		}
+		hoverDroid.SetActive(false);
+		txtHoverStat[0].text = string.Empty;
+		txtHoverStat[1].text = txtHoverStat[0].text;
+		txtHoverStatInfo.text = string.Empty;
+		if(Camera.main.ScreenToWorldPoint(Input.mousePosition).y < MenuScript.player.transform.position.y - 4.5f){
+			hoverItem.transform.localPosition = new Vector3(5f,0,-4.55f);
+		}else{
+			hoverItem.transform.localPosition = new Vector3(5f,-4f,-4.55f);
+		}
+		if(unlocked && itm.id != 0){
+			itemName.text = GetItemName(itm.id);
+			itemName.color = Color.white;
+			itemexpbar.SetActive(false);
+			itemLevel.text = string.Empty;
+			itemAspect[0].text = string.Empty;
+			itemAspect[1].text = string.Empty;
+			itemAspect[2].text = string.Empty;
+			aspectObj[0].SetActive(false);
+			aspectObj[1].SetActive(false);
+			aspectObj[2].SetActive(false);
+			if(itm.id < 300 || itm.id >= 1000){
+				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
+				txtStats.SetActive(false);
+				itemDesc.text = GetItemDesc(itm.id);
+			}else{
+				hoverItem.GetComponent<Renderer>().material = hoverItemMat2;
+				itemDesc.text = string.Empty;
+				int[] sts = GetGearBaseStats(itm.id);
+				for(int i = 0; i < 6; i++){
+					if(sts[i] > 0){
+						itemStat[i].text = "+" + sts[i];
+					}else{
+						itemStat[i].text = string.Empty;
+					}
+				}
+				txtStats.SetActive(true);
+			}
+			hoverItem.SetActive(true);
+		}else{
+			hoverItem.SetActive(false);
+		}
 	}
 	void RecipeUp(){
 		curRecipePage++;
@@ -661,6 +724,21 @@ public partial class GameScript : MonoBehaviour {
 		txtRecipeUnlocked[1].text = txtRecipeUnlocked[0].text;
 		menuRecipe.GetComponent<Renderer>().material = (Material)Resources.Load("mat/r"+curRecipePage+"t"+craftType);//icon
 		RefreshRecipeUnlock();
+	}
+	void RefreshRecipeUnlock(){
+		ultLocksObj.SetActive(craftType == 2);
+		for(int i=0;i<12;i++){
+			if(craftType == 0)
+				recipeLock[i].SetActive(GetRecipeUnlocked0(curRecipePage,i) == 0);
+			else if(craftType == 1)
+				recipeLock[i].SetActive(recipeUnlocked1[curRecipePage,i] == 0);
+			else
+				recipeLock[i].SetActive(false);
+		}
+		if(craftType == 2){
+			for(int i=0;i<36;i++)
+				ultLocks[i].SetActive(ultLocksUnlocked[curRecipePage,i] == 0);
+		}
 	}
 	string GetRecipeName1(int a){
 		string z = string.Empty;
