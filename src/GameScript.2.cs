@@ -75,7 +75,7 @@ public partial class GameScript : MonoBehaviour
         }
         if (talking)
         {
-            ExitTalking();
+            StartCoroutine(ExitTalking());
         }
         MenuScript.player.SendMessage("CM", 2);
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/combat"), Menuu.soundLevel / 10f);

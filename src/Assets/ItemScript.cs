@@ -228,7 +228,7 @@ public class ItemScript : MonoBehaviour {
 		if (!pickedUp) {
 			pickedUp = true;
 			
-				GetComponent<NetworkView>().RPC("成功",p);
+				GetComponent<NetworkView>().RPC("Success",p);
 			
 		}
 	}

@@ -3,7 +3,7 @@ using System.Collections;
 
 public partial class GameScript : MonoBehaviour {
 	void SwapItem(int slot) {
-		if((slot == 36 && (holdingItem.id < 300 || holdingItem.id > 599)) || (slot == 37 && (holdingItem.id < 600 || holdingItem.id > 699)) || (slot == 38 && (holdingItem.id < 700 || holdingItem.id > 799)) || (slot == 39 && (holdingItem.id < 800 || holdingItem.id > 899)) || (slot > 41 && (holdingItem.id < 1000 || holdingItem.id >= 2000)) || ((slot == 40 || slot == 41) && (holdingItem.id < 900 || holdingItem.id > 999)) || (slot < 6 && holdingItem.id >= 1000 && droidCount >= 3 && holdingItem.id < 1000)) {
+		if((slot == 36 && (holdingItem.id < 300 || holdingItem.id > 599)) || (slot == 37 && (holdingItem.id < 600 || holdingItem.id > 699)) || (slot == 38 && (holdingItem.id < 700 || holdingItem.id > 799)) || (slot == 39 && (holdingItem.id < 800 || holdingItem.id > 899)) || (slot > 41 && (holdingItem.id < 1000 || holdingItem.id >= 2000)) || ((slot == 40 || slot == 41) && (holdingItem.id < 900 || holdingItem.id > 999)) || (slot < 6 && holdingItem.id >= 1000 && droidCount >= 3 && holdingItem.id < 2000)) {
 			Error(2);
 			return;
 		}

@@ -3134,7 +3134,7 @@ public class PlayerScript : MonoBehaviour
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/plasma1"), Menuu.soundLevel / 10);
         if (id == 1001)
         {
-            nameName = "等离子";
+            nameName = "plasma";
         }
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/" + nameName), shot.transform.position, Quaternion.identity);
         PackPlasma pack = new PackPlasma(dmg, targ);

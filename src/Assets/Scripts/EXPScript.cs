@@ -48,7 +48,7 @@ public class EXPScript : MonoBehaviour {
 	private void Set (NetworkPlayer p) {
 		if(!pickedUp) {
 			pickedUp = true;
-			GetComponent<NetworkView>().RPC("成功", p);
+			GetComponent<NetworkView>().RPC("Success", p);
 			StartCoroutine(Exile());
 			GetComponent<NetworkView>().RPC ("Die", RPCMode.AllBuffered);
 		}else {

@@ -1340,7 +1340,7 @@ public partial class GameScript : MonoBehaviour
 								case "talking":
 									if(MenuTalking.isWriting)
 									{
-										menuTalking.SendMessage("点击");
+										menuTalking.SendMessage("Click");
 									}
 									else
 									{

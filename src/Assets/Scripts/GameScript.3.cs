@@ -116,7 +116,7 @@ public partial class GameScript : MonoBehaviour
 				PlayerPrefs.SetInt("1p" + p + "r" + r, recipeUnlocked1[p,r]);
 			}
 		}
-		for(int p=0; p<5; p++)
+		for(int p=0; p<6; p++)
 		{
 			for(int r=0; r<36; r++)
 			{
@@ -245,7 +245,7 @@ public partial class GameScript : MonoBehaviour
 				recipeUnlocked1[p,r] = PlayerPrefs.GetInt("1p" + p + "r" + r);
 			}
 		}
-		for(int p=0; p<5; p++)
+		for(int p=0; p<6; p++)
 		{
 			for(int r=0; r<36; r++)
 			{

@@ -941,8 +941,8 @@ public partial class GameScript : MonoBehaviour
         if (inventory[42].id != 0)
         {		//if not emptyhanded
 
-            inventory[42].exp = inventory[42].exp + exp;
             prevlevel = GetItemLevel(inventory[42].exp);
+            inventory[42].exp = inventory[42].exp + exp;
             int newlevel = GetItemLevel(inventory[42].exp);
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
@@ -961,8 +961,8 @@ public partial class GameScript : MonoBehaviour
         if (inventory[43].id != 0)
         {		//if not emptyhanded
 
-            inventory[43].exp = inventory[43].exp + exp;
             prevlevel = GetItemLevel(inventory[43].exp);
+            inventory[43].exp = inventory[43].exp + exp;
             int newlevel = GetItemLevel(inventory[43].exp);
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
@@ -981,8 +981,8 @@ public partial class GameScript : MonoBehaviour
         if (inventory[44].id != 0)
         {		//if not emptyhanded
 
-            inventory[44].exp = inventory[44].exp + exp;
             prevlevel = GetItemLevel(inventory[44].exp);
+            inventory[44].exp = inventory[44].exp + exp;
             int newlevel = GetItemLevel(inventory[44].exp);
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)

@@ -84,7 +84,7 @@ public class VineScript : MonoBehaviour
 			Network.Instantiate(haz, end[0].transform.position, Quaternion.identity, 0);
 			Network.Instantiate(haz, end[1].transform.position, Quaternion.identity, 0);
 		}
-		Camera.main.SendMessage("巢灵");
+		Camera.main.SendMessage("Hivemind");
 		yield return new WaitForSeconds(0.5f);
 		touched = false;
 	}

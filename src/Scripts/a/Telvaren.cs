@@ -7,7 +7,7 @@ public class Telvaren : MonoBehaviour {
 	    StartCoroutine(Die());
 	    GameObject t = (GameObject)Instantiate(Resources.Load("txt5"), this.transform.position, Quaternion.identity);
 	    string message = GetRandomString();
-	    t.SendMessage("设定",message);
+	    t.SendMessage("SET",message);
 	}
 
 	string GetRandomString()

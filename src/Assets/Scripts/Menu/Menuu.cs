@@ -422,7 +422,7 @@ void LoadCharacter()
         curProfession = PlayerPrefs.GetInt(curChar + "prof");
         curTrait0 = PlayerPrefs.GetInt(curChar + "trait0");
         curTrait1 = PlayerPrefs.GetInt(curChar + "trait1");
-        curLevel = PlayerPrefs.GetInt(curChar + "curLevel");
+        curLevel = PlayerPrefs.GetInt(curChar + "等级");
         curClass = PlayerPrefs.GetInt(curChar + "级别");
 
         int[] howeverHesGottaBeRuined = GetRaceStats(curRace);
@@ -1029,7 +1029,7 @@ print("ya " + menuStuffSelect.activeSelf);
                 }
             }
         }
-        for(int i = 0;i < 180;i++)
+        for(int i = 0;i < 360;i++)
         {
             if(PlayerPrefs.GetInt("storage" + i + "id")>=2000)
             PlayerPrefs.SetInt("storage" + i + "id",0);
@@ -1795,7 +1795,7 @@ print("ya " + menuStuffSelect.activeSelf);
         {
         PlayerPrefs.SetInt(a + "cc" + i,0);
         }
-        for(int i = 0; i < 42; i ++)
+        for(int i = 0; i < 45; i ++)
         {
                 PlayerPrefs.SetInt(a + "" + i + "id", 0);
                 PlayerPrefs.SetInt(a + "" + i + "q", 0);
