@@ -57,6 +57,8 @@ namespace UnityEngine
 		public static IReadOnlyList<GameObject> Objects() { return objects; }
 		// any scene object by name, active or not
 		public static GameObject Find(string name) { return objects.FirstOrDefault(g => g.name == name); }
+		// the component the object holds, without adding an engine one
+		public static T Get<T>(GameObject go) where T : class { return go.GetComponent(typeof(T), false) as T; }
 
 		internal static void Register(GameObject go)
 		{

@@ -1,0 +1,123 @@
+// The host's part of the game's two scenes and of the prefabs they load, as the unwritten Unity scenes
+// would hold them: the main camera with its scripts, the scene objects that the scripts' fields point
+// at (blank placeholders, but for the ones the code looks for scripts on) and the player's prefab.
+using System;
+using UnityEngine;
+
+public static class Scenes
+{
+	static int placed;
+
+	public static void Register()
+	{
+		Host.Scene(0, Menu);
+		Host.Scene(1, Game);
+	}
+
+	static GameObject MainCamera()
+	{
+		GameObject cam = new GameObject("Main Camera");
+		cam.tag = "MainCamera";
+		cam.AddComponent<Camera>();
+		cam.transform.position = new Vector3(0, 0, -5);
+		return cam;
+	}
+
+	// scene 0: the main menu
+	public static void Menu()
+	{
+		GameObject cam = MainCamera();
+		Menuu menu = cam.AddComponent<Menuu>();
+		menu.beam = new GameObject[13];
+		menu.buttonHolder = new GameObject[19];
+		menu.txtRaceStats = new TextMesh[12];
+		for (int i = 0; i < menu.box.Length; i++)
+			menu.box[i] = Button(i.ToString(), "Untagged", 22, new Vector3(100 + i % 8 * 2, 100 + i / 8 * 2, 0));
+		Host.Fill(cam);
+	}
+
+	// scene 1: the game, on the ship
+	public static void Game()
+	{
+		Prefabs();
+		GameObject music = new GameObject("musicBox");
+		GameObject cam = MainCamera();
+		GameScript game = cam.AddComponent<GameScript>();
+		SpawnerScript spawner = cam.AddComponent<SpawnerScript>();
+		cam.AddComponent<MenuScript>();
+		new GameObject("World").AddComponent<World>();
+		game.chunkWorldObj = new GameObject("chunkWorldObj");
+		game.chunkWorldObj.AddComponent<ChunkWorld>();
+		game.WallManager = new GameObject("WallManager");
+		game.WallManager.AddComponent<ChunkWorld>().isWall = true;
+		game.musicbox = music;
+		spawner.musicbox = music;
+		game.invIcon = new GameObject[45];
+		game.invIconBack = new GameObject[45];
+		game.particles = new GameObject[3];
+		Host.Fill(cam);
+		foreach (GameObject[] backs in new[] { game.invIconBack, game.storageIconBack, game.craftIconBack, game.modIconBack, game.gatherStorageIconBack, game.invQuestIconBack, new[] { game.holdingItemBack } })
+			foreach (GameObject back in backs) back.AddComponent<AnimIcon>();
+	}
+
+	// the prefabs that entering the game loads
+	public static void Prefabs()
+	{
+		GameObject player = Host.Prefab("player");
+		player.layer = 8;
+		player.AddComponent<BoxCollider>();
+		PlayerScript script = player.AddComponent<PlayerScript>();
+		player.AddComponent<NetworkPlayerN>();
+		script.trigObj = Host.Child(player, "trigObj");
+		script.trigObj.AddComponent<BoxCollider>().isTrigger = true;
+		script.trigObj.AddComponent<PlayerTrigger>().player = player;
+		script.e = Host.Child(player, "e");
+		script.e.AddComponent<PlayerAppearance>().player = player;
+		DroidManager droids = Host.Child(player, "DM").AddComponent<DroidManager>();
+		for (int i = 0; i < 6; i++)
+		{
+			droids.droid[i] = Host.Child(player, "droid" + i);
+			droids.droid[i].SetActive(false);
+			droids.droid[i].AddComponent<DroidScript>();
+			droids.droidHead[i] = Host.Child(droids.droid[i], "head");
+			droids.droidBody[i] = Host.Child(droids.droid[i], "body");
+		}
+		Host.Fill(player);
+
+		foreach (string txt in new[] { "txt", "txt2", "txt3", "txt4", "txt5", "txtError", "txtF", "txtRelic" }) Prefab<TxtScript>(txt);
+		Prefab<ItemScript>("i");
+		Prefab<ItemScript>("i3").localItem = true;
+		int[] worth = { 1, 5, 10, 15, 20, 60, 250, 1000 };
+		for (int i = 0; i < worth.Length; i++) Prefab<EXPScript>("exp/exp" + i).exp = worth[i];
+	}
+
+	// a prefab at the path with the script on it, filled as the inspector would
+	public static T Prefab<T>(string path) where T : MonoBehaviour
+	{
+		GameObject go = Host.Prefab(path);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		T script = go.AddComponent<T>();
+		Host.Fill(go);
+		return script;
+	}
+
+	// a clickable object that the scene would hold: a box collider with that name, tag and layer
+	public static GameObject Button(string name, string tag, int layer, Vector3 position)
+	{
+		GameObject go = new GameObject(name);
+		go.tag = tag;
+		go.layer = layer;
+		go.AddComponent<BoxCollider>();
+		go.transform.position = position;
+		return go;
+	}
+
+	// the clickable object with that name (and, when given, tag and layer), or a new one in a free place
+	public static GameObject Button(string name, string tag = null, int layer = -1)
+	{
+		foreach (GameObject g in Host.Objects())
+			if (g.name == name && g.activeInHierarchy && Host.Get<Collider>(g) != null && (tag == null || g.tag == tag) && (layer < 0 || g.layer == layer)) return g;
+		placed++;
+		return Button(name, tag ?? "Untagged", Math.Max(0, layer), new Vector3(-500 - placed * 3, -500, 0));
+	}
+}
