@@ -1,0 +1,89 @@
+// What every test does as the host: a fresh start of the program (no objects, saves or statics left
+// from another test), the scenes of examples/Start, and the player's clicks and keys.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+public abstract class GameTest : IDisposable
+{
+	static Dictionary<FieldInfo, object> statics;
+
+	protected GameTest()
+	{
+		Host.Reset();
+		Fresh();
+		PreviewLabs.PlayerPrefs.fileName = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
+		PreviewLabs.PlayerPrefs.DeleteAll();
+		Scenes.Register();
+	}
+
+	// a new process: every static of the game's scripts as it was before the first test ran
+	static void Fresh()
+	{
+		if (statics == null)
+		{
+			statics = new Dictionary<FieldInfo, object>();
+			foreach (Type t in typeof(GameScript).Assembly.GetTypes())
+				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+					if (!f.IsLiteral && !t.ContainsGenericParameters) statics[f] = Copy(f.GetValue(null));
+		}
+		foreach (KeyValuePair<FieldInfo, object> s in statics)
+		{
+			if (!s.Key.IsInitOnly) s.Key.SetValue(null, Copy(s.Value));
+			else if (s.Value is Array a) Array.Copy(a, (Array)s.Key.GetValue(null), a.Length);
+		}
+	}
+	static object Copy(object v) { return v is Array a ? a.Clone() : v; }
+
+	public virtual void Dispose()
+	{
+		Assert.Empty(Host.exceptions);
+	}
+
+	protected static GameScript Game { get { return (GameScript)Camera.main.GetComponent("GameScript"); } }
+	protected static Menuu Menu { get { return (Menuu)Camera.main.GetComponent("Menuu"); } }
+
+	// scene 0, as the game starts
+	protected static void StartMenu()
+	{
+		Host.LoadScene(0);
+		Host.Wait(1);
+	}
+
+	// a click on the object the scene holds with that name (a blank collider where the scene is unwritten)
+	protected static GameObject Click(string name, string tag = null, int layer = -1)
+	{
+		GameObject b = Scenes.Button(name, tag, layer);
+		Host.Click(b);
+		Host.Wait(0.3f);
+		return b;
+	}
+
+	protected static void Tap(string button)
+	{
+		Host.Tap(button);
+		Host.Wait(0.3f);
+	}
+
+	// from the main menu: a new character in slot n, named so, enters the game
+	protected static void NewCharacter(int slot = 0, string name = "Bob")
+	{
+		StartMenu();
+		Click("bPlay");
+		Click("bs" + slot);
+		Click("enterName");
+		Host.Type(name + "\n");
+		Host.Step();
+		Click("bCreate");
+		Host.Wait(2);
+	}
+
+	protected static string Text(TextMesh[] t) { return t[0].text; }
+	protected static string Shown(GameObject o) { return o.GetComponent<Renderer>().material.name; }
+	protected static int Pref(string key) { return PreviewLabs.PlayerPrefs.GetInt(key); }
+}
