@@ -83,6 +83,27 @@ public abstract class GameTest : IDisposable
 		Host.Wait(2);
 	}
 
+	// a character that an earlier game saved in slot n (exp, and items as triples: inventory slot, id,
+	// quantity), continued from the main menu
+	protected static void SavedCharacter(int slot, int exp, params int[] items)
+	{
+		PreviewLabs.PlayerPrefs.SetInt(slot + "isChar", 1);
+		PreviewLabs.PlayerPrefs.SetString(slot + "名称", "Ann");
+		PreviewLabs.PlayerPrefs.SetInt(slot + "exp", exp);
+		PreviewLabs.PlayerPrefs.SetInt(slot + "生命值", 5);
+		PreviewLabs.PlayerPrefs.SetInt(slot + "法力", 5);
+		PreviewLabs.PlayerPrefs.SetInt(slot + "开始", 1);
+		for (int i = 0; i + 2 < items.Length; i += 3)
+		{
+			PreviewLabs.PlayerPrefs.SetInt(slot + "" + items[i] + "id", items[i + 1]);
+			PreviewLabs.PlayerPrefs.SetInt(slot + "" + items[i] + "q", items[i + 2]);
+		}
+		StartMenu();
+		Click("bPlay");
+		Click("bs" + slot);
+		Host.Wait(2);
+	}
+
 	protected static string Text(TextMesh[] t) { return t[0].text; }
 	protected static string Shown(GameObject o) { return o.GetComponent<Renderer>().material.name; }
 	protected static int Pref(string key) { return PreviewLabs.PlayerPrefs.GetInt(key); }

@@ -26,4 +26,14 @@ public class MenuTests : GameTest
 		Assert.Equal("Zed", Text(Game.txtName));
 		Assert.NotNull(MenuScript.player);
 	}
+
+	[Fact]
+	public void M4_continue_a_saved_character_loads_its_items()
+	{
+		SavedCharacter(1, 0, 5, 60, 3);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal("Ann", Text(Game.txtName));
+		Assert.Equal("i/i60", Shown(Game.invIcon[5]));
+		Assert.Equal("3", Game.txtQ[5].text);
+	}
 }
