@@ -34,6 +34,7 @@ public static class Scenes
 		for (int i = 0; i < menu.box.Length; i++)
 			menu.box[i] = Button(i.ToString(), "Untagged", 22, new Vector3(100 + i % 8 * 2, 100 + i / 8 * 2, 0));
 		Host.Fill(cam);
+		menu.menuStuffSelect.SetActive(false);
 	}
 
 	// scene 1: the game, on the ship
@@ -48,6 +49,7 @@ public static class Scenes
 		new GameObject("World").AddComponent<World>();
 		game.chunkWorldObj = new GameObject("chunkWorldObj");
 		game.chunkWorldObj.AddComponent<ChunkWorld>();
+		game.TileManager = game.chunkWorldObj;
 		game.WallManager = new GameObject("WallManager");
 		game.WallManager.AddComponent<ChunkWorld>().isWall = true;
 		game.musicbox = music;
@@ -83,12 +85,29 @@ public static class Scenes
 			droids.droidBody[i] = Host.Child(droids.droid[i], "body");
 		}
 		Host.Fill(player);
+		// the effects the prefab holds hidden until the code shows them; the attack cubes are triggers with AttackCube
+		foreach (GameObject fx in new[] { script.attackCube, script.attackCube2, script.attackCube3, script.levelup, script.levelup2, script.frostObj, script.burnObj, script.poisonObj, script.bubbleShield, script.prismShield, script.swiftness, script.berserk, script.enhance, script.mechanic, script.trickster, script.megaslash, script.photonBlades, script.particleTriple })
+			fx.SetActive(false);
+		foreach (GameObject cube in new[] { script.attackCube, script.attackCube2, script.attackCube3 })
+		{
+			cube.transform.localScale = new Vector3(4, 2, 1);
+			cube.AddComponent<BoxCollider>().isTrigger = true;
+			cube.AddComponent<AttackCube>();
+			Host.Fill(cube);
+		}
 
 		foreach (string txt in new[] { "txt", "txt2", "txt3", "txt4", "txt5", "txtError", "txtF", "txtRelic" }) Prefab<TxtScript>(txt);
-		Prefab<ItemScript>("i");
-		Prefab<ItemScript>("i3").localItem = true;
+		Prefab<ItemScript>("i").back.AddComponent<AnimIcon>();
+		ItemScript local = Prefab<ItemScript>("i3");
+		local.localItem = true;
+		local.back.AddComponent<AnimIcon>();
 		int[] worth = { 1, 5, 10, 15, 20, 60, 250, 1000 };
-		for (int i = 0; i < worth.Length; i++) Prefab<EXPScript>("exp/exp" + i).exp = worth[i];
+		for (int i = 0; i < worth.Length; i++)
+		{
+			EXPScript orb = Prefab<EXPScript>("exp/exp" + i);
+			orb.exp = worth[i];
+			orb.gameObject.layer = 21;
+		}
 	}
 
 	// a prefab at the path with the script on it, filled as the inspector would

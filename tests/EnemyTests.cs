@@ -1,0 +1,268 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class EnemyTests : GameTest
+{
+	static GameObject Player { get { return MenuScript.player; } }
+
+	// the game entered with a saved quest to defeat three of the enemy `id`
+	static void Enter(int id)
+	{
+		PreviewLabs.PlayerPrefs.SetInt("0qType", 2);
+		PreviewLabs.PlayerPrefs.SetInt("0qNumberOf", 3);
+		PreviewLabs.PlayerPrefs.SetInt("0qThingID", id);
+		NewCharacter();
+	}
+
+	// an enemy's prefab at e/<name>: the script on a body of layer 9 with a rigidbody and NetworkR2, `b`
+	// holding the Animation, and a trigger child whose TriggerScript hands it the players that come near
+	static T Prefab<T>(string name, int id, float reach = 80) where T : EnemyScript
+	{
+		GameObject go = Host.Prefab("e/" + name);
+		go.layer = 9;
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<Rigidbody>();
+		go.AddComponent<NetworkR2>();
+		T enemy = go.AddComponent<T>();
+		enemy.enemyID = id;
+		GameObject trigger = Host.Child(go, "trigger");
+		trigger.transform.localScale = new Vector3(reach, reach, 1);
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		trigger.AddComponent<TriggerScript>().parent = go;
+		Host.Fill(go);
+		enemy.target = null;
+		return enemy;
+	}
+
+	// the enemy, entered with a quest for it, spawned beside the player with Network.Instantiate as the levels do
+	static T Spawn<T>(string name, int id, float dx = 10, Action<T> prefab = null) where T : EnemyScript
+	{
+		Enter(id);
+		T p = Prefab<T>(name, id);
+		if (prefab != null) prefab(p);
+		Host.Seed(1);
+		Vector3 at = Player.transform.position + new Vector3(dx, 0, 0);
+		return ((GameObject)Network.Instantiate(Resources.Load("e/" + name), at, Quaternion.identity, 0)).GetComponent<T>();
+	}
+
+	static T Spawned<T>() where T : MonoBehaviour
+	{
+		return Host.networkInstantiated.Select(g => Host.Get<T>(g)).Last(s => s != null);
+	}
+
+	// a hit of the player's, as AttackCube sends it on the server
+	static void Hit(MonoBehaviour e, float damage, float from = 0)
+	{
+		e.SendMessage("TD", new float[] { damage, from });
+		Host.Step();
+	}
+
+	static bool Until(Func<bool> done, float seconds)
+	{
+		for (float t = 0; t < seconds && !done(); t += 0.1f) Host.Wait(0.1f);
+		return done();
+	}
+
+	static bool Made(string name) { return Host.instantiated.Any(g => g.name == name + "(Clone)"); }
+	static Vector3 Velocity(MonoBehaviour e) { return e.GetComponent<Rigidbody>().velocity; }
+	static float Speed(MonoBehaviour e) { return Vector3.Distance(Velocity(e), Vector3.zero); }
+
+	// killed by the player: it is gone, counted for the quest, and left these items (icons) and this much exp
+	static void Slay(EnemyScript e, int exp, params string[] items)
+	{
+		Host.Seed(2);
+		Hit(e, e.hp);
+		Assert.True(e == null);
+		Assert.Equal(1, GameScript.quest[0].numberOf2);
+		Assert.Equal(items, Host.instantiated.Where(g => g.name == "i3(Clone)").Select(g => Shown(g.GetComponent<ItemScript>().b)));
+		Assert.Equal(exp, Host.instantiated.Where(g => g.name.StartsWith("exp")).Sum(g => Host.Get<EXPScript>(g).exp));
+	}
+
+	[Fact]
+	public void G35_fire_slime_charges_the_player()
+	{
+		FireSlime s = Spawn<FireSlime>("fireSlime", 13);
+		Host.Wait(1.5f);
+		Assert.Equal(Player, s.target);
+		Assert.Equal(-3, Velocity(s).x);
+		Slay(s, 35, "i/i70", "i/i52");
+	}
+
+	[Fact]
+	public void G35_lavablob_darts_about_the_player()
+	{
+		Lavablob s = Spawn<Lavablob>("lavablob", 35);
+		Host.Wait(0.5f);
+		Assert.Equal(Player, s.target);
+		Assert.Contains(Math.Round(Speed(s)), new[] { 3.0, 6.0 });
+		Slay(s, 150, "i/i25", "i/i52");
+	}
+
+	[Fact]
+	public void G35_ancient_rushes_the_player()
+	{
+		Ancient s = Spawn<Ancient>("ancient", 21);
+		Host.Wait(0.5f);
+		Assert.Equal(new Vector3(-8, 0, 0), Velocity(s));
+		Slay(s, 75, "i/i23", "i/i52");
+	}
+
+	[Fact]
+	public void G35_seed_bounces_toward_the_player()
+	{
+		seedScript s = Spawn<seedScript>("seed", 31);
+		Host.Wait(1.2f);
+		Assert.Equal(-6, Velocity(s).x);
+		Assert.True(Velocity(s).y > 0);
+		Slay(s, 7, "i/i52");
+	}
+
+	[Fact]
+	public void G35_glitter_bug_flits_and_dies_at_one_hit()
+	{
+		GlitterBug s = Spawn<GlitterBug>("glitterbug", 27);
+		Host.Wait(0.5f);
+		Assert.InRange(Speed(s), 15, 21);
+		Slay(s, 0, "i/i31");
+	}
+
+	[Fact]
+	public void G35_glibglob_wanders_back_and_forth()
+	{
+		GlibglobScript s = Spawn<GlibglobScript>("glibglob", 12);
+		float facing = s.e.transform.rotation.y;
+		Host.Wait(1.1f);
+		Assert.True(s.GetComponent<Rigidbody>().useGravity);
+		Assert.True(Until(() => s.e.transform.rotation.y != facing, 3));
+		Slay(s, 4);
+	}
+
+	[Fact]
+	public void G35_grompulus_closes_in_and_spits_an_egg()
+	{
+		GrompulusScript s = Spawn<GrompulusScript>("grompulus", 7, 10, p => p.egg = Host.Prefab("proj/gromegg"));
+		Host.Wait(0.3f);
+		Assert.Equal(-6, Velocity(s).x);
+		Assert.True(Until(() => Made("gromegg"), 5));
+		Assert.Contains("Au/slugShot", Host.sounds);
+		Slay(s, 7, "i/i22", "i/i52");
+	}
+
+	[Fact]
+	public void G35_pirate_aims_and_shoots()
+	{
+		Pirate s = Spawn<Pirate>("pirate", 29);
+		Assert.True(Until(() => s.face.GetComponent<Renderer>().material == s.f2, 6));
+		Assert.True(Until(() => Made("proj/pirateproj"), 1.1f));
+		Host.Wait(0.1f);
+		Assert.Contains("Au/pirateshot", Host.sounds);
+		Assert.Equal(s.f1, s.face.GetComponent<Renderer>().material);
+		Slay(s, 75, "i/i57", "i/i52");
+	}
+
+	[Fact]
+	public void G35_tyrannog_leaps_at_the_player()
+	{
+		Tyrannog s = Spawn<Tyrannog>("tyrannog", 22);
+		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 1));
+		Host.Wait(0.7f);
+		Assert.Equal(new Vector3(-25, 10, 0), Velocity(s));
+		Slay(s, 50, "i/i65", "i/i52");
+	}
+
+	[Fact]
+	public void G35_treant_hurls_a_projectile()
+	{
+		TreantScript s = Spawn<TreantScript>("treant", 32, 10, p => p.particless.SetActive(false));
+		Assert.Equal(Player.transform.position.y + 3, s.transform.position.y);
+		Assert.True(Until(() => s.particless.activeSelf, 2));
+		Assert.Equal("a", s.b.GetComponent<Animation>().playing);
+		Assert.Contains("Au/yeti", Host.sounds);
+		Assert.True(Until(() => Made("proj/treantProj"), 2));
+		Slay(s, 350, "i/i24", "i/i52");
+	}
+
+	static bool Sent(string rpc, int arg) { return Host.rpcs.Any(r => r.name == rpc && (int)r.args[0] == arg); }
+
+	[Fact]
+	public void G36_plague_beast_hunts_and_grows_with_the_plague()
+	{
+		Enter(28);
+		Prefab<PlagueBeast>("plagueBeast", 28).particles[0].SetActive(false);
+		Player.SendMessage("SpawnPlague");
+		Host.Wait(3.5f);
+		PlagueBeast s = Spawned<PlagueBeast>();
+		Assert.Contains("Au/plague", Host.sounds);
+		Assert.Equal(5, Velocity(s).x);
+		PlagueBeast.plagueCounter = 1;
+		Host.Wait(1);
+		Assert.True(Sent("EPICTEXT", 14));
+		PlagueBeast.plagueCounter = 8;
+		Host.Wait(1);
+		Assert.True(Sent("EPICTEXT", 15));
+		Assert.True(s.particles[0].activeSelf);
+		Assert.True(Made("plagueB"));
+		Slay(s, 1820, "i/i21", "i/i52");
+	}
+
+	[Fact]
+	public void G36_golem_walks_then_charges()
+	{
+		GolemScript s = Spawn<GolemScript>("golem", 24);
+		Host.Wait(0.5f);
+		Assert.Equal(-5, Velocity(s).x);
+		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 3));
+		Assert.Equal(s.face1, s.face.GetComponent<Renderer>().material);
+		Host.Wait(1);
+		Assert.Equal(-30, Velocity(s).x);
+		Slay(s, 1300, "i/i21", "i/i52");
+	}
+
+	[Fact]
+	public void G36_demon_wakes_when_hit_and_rains_swords()
+	{
+		Enter(30);
+		Prefab<DemonScript>("demon", 30);
+		Scenes.Prefab<DemonSword>("haz/demonsword").burst = Host.Prefab("haz/burst");
+		Player.SendMessage("SpawnDemon");
+		Host.Wait(2);
+		DemonScript s = Spawned<DemonScript>();
+		Assert.Equal(Player, s.target);
+		Assert.DoesNotContain(Host.rpcs, r => r.name == "Swords" || r.name == "Bolt" || r.name == "Summon");
+		Hit(s, 5);
+		Assert.True(Until(() => Made("haz/demonsword"), 10));
+		GameObject sword = Host.instantiated.Last(g => g.name == "haz/demonsword(Clone)");
+		Vector3 at = sword.transform.position;
+		Host.Wait(0.5f);
+		Assert.NotEqual(at, sword.transform.position);
+		Host.Wait(4);
+		Assert.True(sword == null);
+		Slay(s, 6000, "i/i52");
+	}
+
+	[Fact]
+	public void G36_lenny_comes_at_the_end_and_casts()
+	{
+		Enter(40);
+		Prefab<LennyBoss>("lennyBoss", 40, 200);
+		Player.SendMessage("FinalDes");
+		Assert.True(Sent("BOSS", 14));
+		Host.Wait(6.5f);
+		LennyBoss s = Spawned<LennyBoss>();
+		Assert.Contains("SendMessage Final has no receiver!", Host.errors);
+		Assert.True(Until(() => Made("proj/lennyS") || Made("proj/lennyProj"), 10));
+		Slay(s, 6000, "i/i52");
+	}
+
+	[Fact]
+	public void G36_overseer_watches_and_attacks()
+	{
+		OverseerScript s = Spawn<OverseerScript>("overseer", 41);
+		Assert.True(Until(() => !s.eyeObj.transform.localPosition.Equals(Vector3.zero), 3));
+		Assert.Contains("sound", Host.sounds);
+		Assert.True(Until(() => Host.rpcs.Any(r => r.name == "Shoot" || r.name == "Swords" || r.name == "Au" || r.name == "Summon"), 3));
+		Slay(s, 6000, "i/i52");
+	}
+}
