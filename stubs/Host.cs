@@ -51,6 +51,7 @@ namespace UnityEngine
 		static readonly List<MonoBehaviour> pendingAwake = new List<MonoBehaviour>();
 		static readonly Dictionary<Collider, int> colliderIds = new Dictionary<Collider, int>();
 		static int batch, order, nextPlayer = 1;
+		static GameObject hovered;
 		static bool assetMode;
 
 		// ---- the scene ----
@@ -404,6 +405,7 @@ namespace UnityEngine
 					m.started = true;
 					Call(m, "Start");
 				}
+			Hover();
 			foreach (MonoBehaviour m in live) if (m.started && Live(m)) Call(m, "FixedUpdate");
 			Physics();
 			foreach (MonoBehaviour m in live) if (m.started && Live(m)) Call(m, "Update");
@@ -424,6 +426,18 @@ namespace UnityEngine
 			}
 		}
 		static bool Live(MonoBehaviour m) { return !m.destroyed && m.gameObject.activeInHierarchy; }
+
+		// OnMouseEnter, OnMouseOver and OnMouseExit to the object whose collider is under the mouse
+		static void Hover()
+		{
+			Camera cam = Camera.main;
+			RaycastHit hit;
+			GameObject now = cam != null && UnityEngine.Physics.Raycast(cam.ScreenPointToRay(Input.mousePosition), out hit, float.MaxValue, cam.cullingMask & ~4) ? hit.transform.gameObject : null;
+			if (hovered && hovered != now) hovered.SendMessage("OnMouseExit", SendMessageOptions.DontRequireReceiver);
+			if (now && now != hovered) now.SendMessage("OnMouseEnter", SendMessageOptions.DontRequireReceiver);
+			if (now) now.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
+			hovered = now;
+		}
 
 		static void Physics()
 		{
@@ -449,17 +463,17 @@ namespace UnityEngine
 					pairs[key] = new KeyValuePair<Collider, Collider>(a, b);
 				}
 			}
-			foreach (long key in now)
-			{
-				KeyValuePair<Collider, Collider> p = pairs[key];
-				Touch(p.Key, p.Value, touching.Contains(key) ? "OnTriggerStay" : "OnTriggerEnter");
-			}
 			foreach (long key in touching)
 				if (!now.Contains(key))
 				{
 					KeyValuePair<Collider, Collider> p = touchingPairs[key];
 					if (p.Key && p.Value && p.Key.gameObject.activeInHierarchy && p.Value.gameObject.activeInHierarchy) Touch(p.Key, p.Value, "OnTriggerExit");
 				}
+			foreach (long key in now)
+			{
+				KeyValuePair<Collider, Collider> p = pairs[key];
+				Touch(p.Key, p.Value, touching.Contains(key) ? "OnTriggerStay" : "OnTriggerEnter");
+			}
 			touching.Clear();
 			touching.UnionWith(now);
 			touchingPairs.Clear();
@@ -654,6 +668,20 @@ namespace UnityEngine
 		{
 			if (Network.remotes.Remove(p)) Broadcast("OnPlayerDisconnected", p);
 		}
+		// what a remote player's Network.Instantiate makes on this server: a copy of the prefab at the
+		// path whose network views are that player's
+		public static GameObject Instantiate(NetworkPlayer p, string path, Vector3 position)
+		{
+			Network.owner = p;
+			try
+			{
+				GameObject go = (GameObject)Object.Instantiate(Load(path), position, Quaternion.identity);
+				foreach (GameObject g in Tree(go)) g.GetComponent(typeof(NetworkView), true);
+				networkInstantiated.Add(go);
+				return go;
+			}
+			finally { Network.owner = Network.player; }
+		}
 		public static void Seed(int seed) { Random.rng = new System.Random(seed); }
 
 		// a new run: no objects, prefabs, scenes, time, input, network or records
@@ -667,7 +695,7 @@ namespace UnityEngine
 			UnityEngine.Physics.ignored.Clear();
 			Input.Reset(); Time.Reset(); Network.Reset();
 			Application.level = 0;
-			pendingLevel = -1; frame = 0; time = 0; batch = 0; quit = false; nextPlayer = 1;
+			pendingLevel = -1; frame = 0; time = 0; batch = 0; quit = false; nextPlayer = 1; hovered = null;
 			Cursor.visible = true;
 			Random.rng = new System.Random(0);
 		}

@@ -167,8 +167,8 @@ namespace UnityEngine
 	public static class Random
 	{
 		internal static System.Random rng = new System.Random();
-		// an int from min (inclusive) to max (exclusive); min when they meet
-		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
+		// an int from min (inclusive) to max (exclusive); min when they meet; down from min when max is below
+		public static int Range(int min, int max) { return max < min ? min - rng.Next(min - max) : max == min ? min : rng.Next(min, max); }
 	}
 
 	public struct Ray

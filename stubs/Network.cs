@@ -29,7 +29,7 @@ namespace UnityEngine
 
 	public class NetworkView : Component
 	{
-		NetworkViewID view = Network.NewViewID(new NetworkPlayer(0));
+		NetworkViewID view = Network.NewViewID(Network.owner);
 		public NetworkViewID viewID { get { return view; } set { view = value; } }
 		public bool isMine { get { return view.isMine; } }
 
@@ -57,6 +57,7 @@ namespace UnityEngine
 		static int nextView = 1;
 		internal static bool server;
 		internal static readonly List<NetworkPlayer> remotes = new List<NetworkPlayer>();
+		internal static NetworkPlayer owner; // of the views made now: this player, or a remote one whose objects arrive
 
 		public static int minimumAllocatableViewIDs = 100;
 		public static bool isServer { get { return server; } }

@@ -1,19 +1,15 @@
-using System;
+// Combat, progress and death (G17-G22): attacks that reach an enemy, combat chips, exp and levels,
+// movement for energy, damage and status effects, the death screen.
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class CombatTests : GameTest
 {
-	readonly ITestOutputHelper o;
-	public CombatTests(ITestOutputHelper o) { this.o = o; }
-	static object P(string n) { return typeof(GameScript).GetField(n, BindingFlags.Instance|BindingFlags.NonPublic|BindingFlags.Public|BindingFlags.Static).GetValue(Game); }
+	static PlayerScript Player { get { return (PlayerScript)MenuScript.player.GetComponent("PlayerScript"); } }
 
-	static PlayerScript Player { get { return MenuScript.player.GetComponent<PlayerScript>(); } }
-
-	// a fire slime beside the player, as a district spawns it
+	// a fire slime beside the player, as a district spawns it on the enemy layer; kinematic, as the
+	// stand-in has no ground to stop a knocked-back enemy
 	static EnemyScript Slime(float dx)
 	{
 		GameObject e = Host.Prefab("e/fireSlime");
@@ -25,39 +21,337 @@ public class CombatTests : GameTest
 		s.target = null;
 		e.GetComponent<Rigidbody>().isKinematic = true;
 		GameObject g = (GameObject)Network.Instantiate(e, MenuScript.player.transform.position + new Vector3(dx, 0, 0), Quaternion.identity, 0);
-		return g.GetComponent<FireSlime>();
+		return (EnemyScript)g.GetComponent("FireSlime");
 	}
 
-	static T Shot<T>(string path, float speed) where T : MonoBehaviour
+	// a projectile of the player's, on the layer the Atalanta eye looks for
+	static Projectile Shot(string path)
 	{
-		T s = Scenes.Prefab<T>(path);
-		if (s is Projectile pr) { pr.speed = speed; pr.deathTimer = 1; }
-		return s;
+		Projectile p = Scenes.Prefab<Projectile>(path);
+		p.gameObject.layer = 18;
+		p.speed = 30;
+		p.deathTimer = 1;
+		return p;
+	}
+
+	// right click: into (or out of) combat mode
+	static void Combat()
+	{
+		Host.MouseButton(1);
+		Host.Step();
+		Host.Wait(1);
+	}
+
+	// left click aimed at the target
+	static void Attack(GameObject target)
+	{
+		Host.Mouse(target.transform.position.x, target.transform.position.y);
+		Host.MouseButton(0);
+		Host.Step();
+		Host.Wait(1);
+	}
+
+	static int Hits(GameObject target) { return Host.rpcs.Count(r => r.name == "TDTEXT" && r.view && r.view.gameObject == target); }
+	static int Rpcs(string name) { return Host.rpcs.Count(r => r.name == name); }
+	static Vector3 Velocity { get { return MenuScript.player.GetComponent<Rigidbody>().velocity; } }
+
+	// the scene holds these hidden until the game shows them
+	static void Hide(params GameObject[] shown)
+	{
+		foreach (GameObject g in shown) g.SetActive(false);
+	}
+
+	// the hot-bar's item 56 (the lightsworn's trial) deals three deadly blows
+	static void DieByLightsworn()
+	{
+		SavedCharacter(0, 0, 0, 56, 1);
+		Hide(Game.menuDeath);
+		Tap("UseItem1");
+		Host.Wait(2);
 	}
 
 	[Fact]
-	public void Probe()
+	public void G17_a_sword_swing_in_combat_mode_hits_the_enemy()
+	{
+		SavedCharacter(0, 0, 36, 300, 1);
+		EnemyScript slime = Slime(2);
+		Combat();
+		Attack(slime.gameObject);
+		Assert.True(GameScript.combatMode);
+		Assert.Equal(100 - Game.GetFinalStat(1), slime.hp);
+		Assert.Equal(1, Hits(slime.gameObject));
+	}
+
+	[Fact]
+	public void G17_the_lance_strikes_only_in_combat_mode_and_right_click_leaves_it()
 	{
 		NewCharacter();
-		GameObject pl = MenuScript.player;
-		o.WriteLine("hp " + GameScript.hp + "/" + GameScript.maxhp + " txt " + Text(Game.txtHP));
-		pl.SendMessage("TD", 2); Host.Wait(0.1f);
-		o.WriteLine("hp " + GameScript.hp + " txt " + Text(Game.txtHP));
-		pl.SendMessage("TD", 2); Host.Wait(0.1f);
-		o.WriteLine("hp (inv) " + GameScript.hp);
+		EnemyScript slime = Slime(1);
+		Attack(slime.gameObject);
+		Assert.Equal(100, slime.hp);
+		Combat();
+		Attack(slime.gameObject);
+		Assert.Equal(350, GameScript.equippedIDs[0]);
+		Assert.True(slime.hp < 100);
+		Combat();
+		Assert.False(GameScript.combatMode);
+	}
+
+	[Fact]
+	public void G17_no_combat_mode_without_a_weapon()
+	{
+		SavedCharacter(0, 0);
+		Combat();
+		Assert.False(GameScript.combatMode);
+		Assert.False(Game.combatSwitching);
+	}
+
+	[Fact]
+	public void G17_gun_shots_and_gadget_chips_reach_the_enemy()
+	{
+		Shot("proj/shot400").gunorcannon = true;
+		Shot("spec/silversh");
+		Scenes.Prefab<PlasmaGadget>("proj/plasma");
+		Scenes.Prefab<PlasmaExplode>("proj/explode").transform.localScale = new Vector3(4, 4, 1);
+		Scenes.Prefab<TurretScript>("proj/turret");
+		Scenes.Prefab<AtalantaEye>("proj/eye").transform.localScale = new Vector3(4, 4, 1);
+		int[] chips = { 12, 13, 11 };
+		for (int i = 0; i < 3; i++) PreviewLabs.PlayerPrefs.SetInt("0cc" + i, chips[i]);
+		SavedCharacter(0, 5000, 36, 400, 1, 0, 71, 1);
+		Tap("UseItem1");
 		Host.Wait(1);
-		pl.SendMessage("BUR", 4); Host.Wait(0.1f);
-		o.WriteLine("burn " + GameScript.burn + " txt " + Text(Game.txtBurn) + " obj " + Player.burnObj.activeSelf);
-		Host.Wait(1.2f);
-		o.WriteLine("burn " + GameScript.burn + " hp " + GameScript.hp + " txt " + Text(Game.txtBurn) + " obj " + Player.burnObj.activeSelf + " dead " + GameScript.dead);
+		EnemyScript slime = Slime(6);
+		Combat();
+		Attack(slime.gameObject);
+		Assert.Equal(100 - Game.GetFinalStat(2), slime.hp);
+		Tap("UseItem3");
+		Attack(slime.gameObject);
+		Assert.Equal(100 - 3 * Game.GetFinalStat(2), slime.hp);
+		Tap("UseItem1");
+		Host.Wait(1.5f);
+		Assert.Equal(3, Hits(slime.gameObject));
+		Tap("UseItem2");
+		Host.Wait(1.5f);
+		Assert.Equal(4, Hits(slime.gameObject));
+		Assert.Contains(Host.networkInstantiated, g => g.name == "turret(Clone)");
+	}
+
+	[Fact]
+	public void G17_the_force_sword_knocks_back_an_enemy_beyond_its_reach()
+	{
+		Scenes.Prefab<Force>("spec/force").transform.localScale = new Vector3(6, 6, 1);
+		SavedCharacter(0, 0, 36, 329, 1);
+		EnemyScript slime = Slime(3);
+		Combat();
+		Attack(slime.gameObject);
+		Assert.Equal(1, Rpcs("Force"));
+		Assert.Equal(100, slime.hp);
+		Assert.Equal(25, slime.GetComponent<Rigidbody>().velocity.x);
+	}
+
+	[Fact]
+	public void G17_the_mage_mash_totem_adds_a_shot_to_each_swing_until_combat_ends()
+	{
+		Scenes.Prefab<MageMash>("spec/magemash").transform.localScale = new Vector3(6, 6, 1);
+		Shot("spec/magemashP");
+		SavedCharacter(0, 5000, 36, 312, 1);
+		EnemyScript slime = Slime(2);
+		Combat();
+		Assert.True(PlayerScript.inmagemash > 0);
+		Attack(slime.gameObject);
+		Assert.Equal(2, Hits(slime.gameObject));
+		Combat();
+		Assert.Equal(0, PlayerScript.inmagemash);
+	}
+
+	[Fact]
+	public void G18_a_combat_chip_spends_mana_for_its_effect()
+	{
+		NewCharacter();
+		Combat();
+		Tap("UseItem1");
+		Assert.Equal(2, GameScript.mana);
+		Assert.Equal("2/7", Text(Game.txtMana));
+		Assert.Equal(1, Rpcs("Swiftness"));
+		Assert.True(Player.swiftness.activeSelf);
+	}
+
+	[Fact]
+	public void G18_chips_are_refused_without_mana_or_outside_combat_mode()
+	{
+		NewCharacter();
+		Tap("UseItem1");
+		Host.Wait(1);
+		Assert.Equal(0, Rpcs("Swiftness"));
+		Assert.Equal("2", Game.txtQ[0].text);
+		Combat();
+		Tap("UseItem1");
+		Tap("UseItem1");
+		Tap("UseItem2");
+		Assert.Equal(1, Rpcs("Swiftness"));
+		Assert.True(GameScript.mana < 5);
+	}
+
+	[Fact]
+	public void G19_an_exp_orb_levels_the_player_up_by_traits()
+	{
+		NewCharacter();
+		Object.Instantiate(Resources.Load("exp/exp3"), MenuScript.player.transform.position, Quaternion.identity);
+		Host.Wait(1);
+		Assert.Equal(2, GameScript.playerLevel);
+		Assert.Equal(1, Rpcs("LevelUp"));
+		Assert.True(Player.levelup.activeSelf);
+		Assert.Equal(1, GameScript.playerBaseStat[Menuu.curTrait0]);
+		Assert.Equal(1, GameScript.playerBaseStat[Menuu.curTrait1]);
+		Assert.Equal(2, GameScript.playerBaseStat.Sum());
+		Tap("Inventory");
+		Assert.Equal("15/36", Text(Game.txtEXP));
+	}
+
+	[Fact]
+	public void G19_every_third_level_grows_by_race_and_the_chalice_levels_the_gear_it_shows()
+	{
+		NewCharacter();
+		Object.Instantiate(Resources.Load("exp/exp5"), MenuScript.player.transform.position, Quaternion.identity);
+		Host.Wait(1);
+		Assert.Equal(3, GameScript.playerLevel);
+		for (int i = 0; i < 6; i++) Assert.Equal(System.Math.Max(0, Menuu.raceStat[i] - 2), GameScript.playerBaseStat[i]);
+		int str = GameScript.GEARSTAT[1];
+		GameScript.challengeLevel = 1;
+		Host.Build(() =>
+		{
+			GameObject chalice = new GameObject("chalice");
+			chalice.transform.position = MenuScript.player.transform.position;
+			chalice.AddComponent<BoxCollider>().isTrigger = true;
+			chalice.AddComponent<GearChalice>();
+			Host.Fill(chalice);
+		});
+		Host.Wait(0.5f);
+		Assert.Equal(str + 2 * 2, GameScript.GEARSTAT[1]);
+	}
+
+	[Fact]
+	public void G20_a_jump_spends_energy()
+	{
+		NewCharacter();
+		float y = MenuScript.player.transform.position.y;
+		Host.Tap("Jump");
+		Host.Step();
+		Assert.Equal(8, GameScript.energy);
+		Assert.Equal("8/9", Text(Game.txtEnergy));
+		Assert.Equal(Player.jumpValue, Velocity.y);
+		Assert.True(MenuScript.player.transform.position.y > y);
+	}
+
+	[Fact]
+	public void G20_walking_is_free_and_dashing_without_energy_is_refused()
+	{
+		NewCharacter();
+		Host.Button("Right", true);
+		Host.Step(2);
+		Host.Button("Right", false);
+		Assert.Equal(9, Velocity.x);
+		Assert.Equal(9, GameScript.energy);
+		Host.Tap("Dash Right");
+		Assert.Equal(8, GameScript.energy);
+		Assert.True(Velocity.x >= 20);
+		for (int i = 0; i < 12; i++) Host.Tap("Dash Left");
+		Assert.Equal(0, GameScript.energy);
+		GameObject error = Host.instantiated.Last(g => g.name == "txtError(Clone)");
+		Assert.Equal("能量不够！", ((TxtScript)error.GetComponent("TxtScript")).text[0].text);
+	}
+
+	[Fact]
+	public void G21_an_enemy_hit_takes_hp()
+	{
+		NewCharacter();
+		MenuScript.player.SendMessage("TD", 2);
+		Assert.Equal(2, GameScript.hp);
+		Assert.Equal("2/4", Text(Game.txtHP));
+		Assert.Equal(1, Hits(MenuScript.player));
+		MenuScript.player.SendMessage("TD", 1);
+		Assert.Equal(2, GameScript.hp);
+	}
+
+	[Fact]
+	public void G21_burn_and_poison_tick_away_hp_and_frost_slows()
+	{
+		NewCharacter();
+		Hide(Game.txtBurn[0].gameObject, Game.txtPoison[0].gameObject, Game.txtFrost[0].gameObject);
+		MenuScript.player.SendMessage("BUR", 2);
+		MenuScript.player.SendMessage("POI", 1);
+		Assert.True(Player.burnObj.activeSelf && Player.poisonObj.activeSelf);
+		Host.Wait(1.5f);
+		Assert.Equal(1, GameScript.hp);
+		Assert.False(Player.burnObj.activeSelf || Player.poisonObj.activeSelf);
+		Assert.False(Game.txtBurn[0].gameObject.activeSelf);
+		MenuScript.player.SendMessage("FRO", 30);
+		Assert.Equal("FROST 29%", Text(Game.txtFrost));
+		Host.Button("Right", true);
+		Host.Step(2);
+		Assert.Equal(3, Velocity.x);
+	}
+
+	[Fact]
+	public void G21_a_deadly_hit_spares_once_then_kills_and_a_partner_revives()
+	{
+		NewCharacter();
+		Host.Connect();
+		MenuScript.player.SendMessage("TD", 9);
+		Assert.Equal(1, GameScript.hp);
+		Host.Wait(1);
+		MenuScript.player.SendMessage("TD", 9);
+		Assert.True(GameScript.dead);
+		Assert.Equal(0, GameScript.hp);
+		Host.Button("Right", true);
+		Host.Wait(1);
+		Host.Button("Right", false);
+		Assert.Equal(1.5f, Velocity.x);
+		Assert.Equal(0, Rpcs("MenuDeath"));
+		MenuScript.player.GetComponent<NetworkView>().RPC("ReviveFinal", RPCMode.All);
+		Assert.False(GameScript.dead);
+		Assert.Equal(1, GameScript.hp);
+	}
+
+	[Fact]
+	public void G22_the_death_screen_unlocks_what_the_main_menu_then_offers()
+	{
+		DieByLightsworn();
+		Assert.True(GameScript.dead);
+		Assert.True(Game.menuDeath.activeSelf);
+		Assert.Equal("Ann", Text(Game.txtDeathName));
+		for (int n = 0; n < 30; n++)
+			for (int i = 0; i < 6; i++)
+				if (Game.lootChestObj[i].activeSelf)
+				{
+					for (int hit = 0; hit < 3; hit++) Click("p" + i);
+					Host.Wait(0.5f);
+				}
+		Assert.Equal(1, Pref("uR11"));
+		Click("bMainMenu");
+		Host.Wait(2);
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(1, Menuu.unlockedRace[11]);
+		Assert.Equal(0, Pref("0isChar"));
+	}
+
+	[Fact]
+	public void G22_a_chest_opens_on_the_third_hit_and_a_clone_retries()
+	{
+		DieByLightsworn();
+		int chest = System.Array.FindIndex(Game.lootChestObj, c => c.activeSelf);
+		int empty = System.Array.FindIndex(Game.lootChestObj, c => !c.activeSelf);
+		for (int hit = 0; hit < 3; hit++) Click("p" + empty);
+		Click("p" + chest);
+		Click("p" + chest);
+		Assert.False(Game.menuUnlocked.activeSelf);
+		Click("p" + chest);
+		Assert.True(Game.menuUnlocked.activeSelf);
+		Click("bClone");
 		Host.Wait(3);
-		o.WriteLine("burn " + GameScript.burn + " hp " + GameScript.hp + " obj " + Player.burnObj.activeSelf + " dead " + GameScript.dead + " menu " + Game.menuDeath.activeSelf);
-		pl.SendMessage("FRO", 30); Host.Wait(0.1f);
-		o.WriteLine("frost " + GameScript.frost + " txt " + Text(Game.txtFrost) + " obj " + Player.frostObj.activeSelf);
-		Host.Button("Right", true); Host.Step(3);
-		o.WriteLine("v " + pl.GetComponent<Rigidbody>().velocity);
-		Host.Button("Right", false); Host.Step();
-		foreach (var r in Host.rpcs) o.WriteLine("RPC " + r);
-		foreach (var l in Host.log.Take(80)) o.WriteLine("LOG " + l);
+		Assert.False(GameScript.dead);
+		Assert.False(Game.menuDeath.activeSelf);
+		Assert.Equal(GameScript.maxhp, GameScript.hp);
+		Assert.Equal(300, GameScript.equippedIDs[0]);
 	}
 }

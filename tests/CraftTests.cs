@@ -154,7 +154,7 @@ public class CraftTests : GameTest
 		Click("0", "mod", 16);
 		Slot(0);
 		Assert.Equal("i/i300", Shown(Game.invIcon[0]));
-		Assert.Equal(Game.txtMods[0].text, Game.itemAspect[0].text);
+		Assert.EndsWith(" 1", Game.itemAspect[0].text);
 	}
 
 	[Fact]
@@ -188,6 +188,8 @@ public class CraftTests : GameTest
 		Assert.Equal("100", Game.txtQ[1].text);
 		Assert.Equal("已完成远征：1", Text(Game.txtQuestsCompleted));
 		Assert.Equal(0, GameScript.quest[0].numberOf2);
+		Host.Wait(1);
+		Assert.Equal(100, Host.instantiated.Where(g => g.name.StartsWith("exp")).Sum(g => Host.Get<EXPScript>(g).exp));
 	}
 
 	[Fact]
@@ -246,7 +248,28 @@ public class CraftTests : GameTest
 		Assert.Equal("cc/cc0", Shown(Game.combatChipObj[10]));
 	}
 
-	public override void Dispose() { foreach (var x in Host.exceptions) System.Console.WriteLine("EXC " + x); foreach (var l in Host.log) System.Console.WriteLine("LOG " + l); base.Dispose(); }
+	[Fact]
+	public void G16_chips_swap_places_in_the_loadout()
+	{
+		PlayerPrefs.SetInt("0cc0", 2);
+		PlayerPrefs.SetInt("0cc10", 102);
+		SavedCharacter(0, 0);
+		Station("npc2103(Clone)");
+		Click("10", "combat", 16);
+		Click("0", "combat", 16);
+		Click("10", "combat", 16);
+		Assert.Equal("cc/cc102", Shown(Game.combatChipObj[0]));
+		Assert.Equal("cc/cc2", Shown(Game.combatChipObj[10]));
+	}
+
+	[Fact]
+	public void G16_augment_16_has_no_chip_menu()
+	{
+		PlayerPrefs.SetInt("0扩充", 16);
+		SavedCharacter(0, 0);
+		Station("npc2103(Clone)");
+		Assert.False(GameScript.inventoryOpen);
+	}
 
 	// the station's NPC where the player stands, and "Up" to use it
 	static void Station(string npc)

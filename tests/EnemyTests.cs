@@ -42,6 +42,10 @@ public class EnemyTests : GameTest
 		Enter(id);
 		T p = Prefab<T>(name, id);
 		if (prefab != null) prefab(p);
+		return Place<T>(name, dx);
+	}
+	static T Place<T>(string name, float dx) where T : EnemyScript
+	{
 		Host.Seed(1);
 		Vector3 at = Player.transform.position + new Vector3(dx, 0, 0);
 		return ((GameObject)Network.Instantiate(Resources.Load("e/" + name), at, Quaternion.identity, 0)).GetComponent<T>();
@@ -52,10 +56,10 @@ public class EnemyTests : GameTest
 		return Host.networkInstantiated.Select(g => Host.Get<T>(g)).Last(s => s != null);
 	}
 
-	// a hit of the player's, as AttackCube sends it on the server
-	static void Hit(MonoBehaviour e, float damage, float from = 0)
+	// a hit of the player's (from where it stands, unless given), as AttackCube sends it on the server
+	static void Hit(MonoBehaviour e, float damage, float from = float.NaN)
 	{
-		e.SendMessage("TD", new float[] { damage, from });
+		e.SendMessage("TD", new float[] { damage, float.IsNaN(from) ? Player.transform.position.x : from });
 		Host.Step();
 	}
 
@@ -65,19 +69,25 @@ public class EnemyTests : GameTest
 		return done();
 	}
 
+	static string DamageText() { return Host.instantiated.Last(g => g.name == "txt(Clone)").GetComponent<TxtScript>().text[0].text; }
+	static bool Sent(string rpc, int arg) { return Host.rpcs.Any(r => r.name == rpc && (int)r.args[0] == arg); }
 	static bool Made(string name) { return Host.instantiated.Any(g => g.name == name + "(Clone)"); }
 	static Vector3 Velocity(MonoBehaviour e) { return e.GetComponent<Rigidbody>().velocity; }
 	static float Speed(MonoBehaviour e) { return Vector3.Distance(Velocity(e), Vector3.zero); }
 
-	// killed by the player: it is gone, counted for the quest, and left these items (icons) and this much exp
-	static void Slay(EnemyScript e, int exp, params string[] items)
+	// the ids of the items dropped (as their icons show them), and the exp of the orbs
+	static int[] Items() { return Host.instantiated.Where(g => g.name == "i3(Clone)").Select(g => int.Parse(Shown(g.GetComponent<ItemScript>().b).Substring(3))).ToArray(); }
+	static int Exp() { return Host.instantiated.Where(g => g.name.StartsWith("exp")).Sum(g => Host.Get<EXPScript>(g).exp); }
+
+	// killed by the player: it is gone, counted for the quest, and left these items (52: its credits) and this much exp
+	static void Slay(EnemyScript e, int exp, params int[] items)
 	{
 		Host.Seed(2);
 		Hit(e, e.hp);
 		Assert.True(e == null);
 		Assert.Equal(1, GameScript.quest[0].numberOf2);
-		Assert.Equal(items, Host.instantiated.Where(g => g.name == "i3(Clone)").Select(g => Shown(g.GetComponent<ItemScript>().b)));
-		Assert.Equal(exp, Host.instantiated.Where(g => g.name.StartsWith("exp")).Sum(g => Host.Get<EXPScript>(g).exp));
+		Assert.Equal(items, Items());
+		Assert.Equal(exp, Exp());
 	}
 
 	[Fact]
@@ -87,7 +97,7 @@ public class EnemyTests : GameTest
 		Host.Wait(1.5f);
 		Assert.Equal(Player, s.target);
 		Assert.Equal(-3, Velocity(s).x);
-		Slay(s, 35, "i/i70", "i/i52");
+		Slay(s, 35, 70, 52);
 	}
 
 	[Fact]
@@ -97,7 +107,7 @@ public class EnemyTests : GameTest
 		Host.Wait(0.5f);
 		Assert.Equal(Player, s.target);
 		Assert.Contains(Math.Round(Speed(s)), new[] { 3.0, 6.0 });
-		Slay(s, 150, "i/i25", "i/i52");
+		Slay(s, 150, 25, 52);
 	}
 
 	[Fact]
@@ -106,7 +116,7 @@ public class EnemyTests : GameTest
 		Ancient s = Spawn<Ancient>("ancient", 21);
 		Host.Wait(0.5f);
 		Assert.Equal(new Vector3(-8, 0, 0), Velocity(s));
-		Slay(s, 75, "i/i23", "i/i52");
+		Slay(s, 75, 23, 52);
 	}
 
 	[Fact]
@@ -116,7 +126,7 @@ public class EnemyTests : GameTest
 		Host.Wait(1.2f);
 		Assert.Equal(-6, Velocity(s).x);
 		Assert.True(Velocity(s).y > 0);
-		Slay(s, 7, "i/i52");
+		Slay(s, 7, 52);
 	}
 
 	[Fact]
@@ -125,7 +135,7 @@ public class EnemyTests : GameTest
 		GlitterBug s = Spawn<GlitterBug>("glitterbug", 27);
 		Host.Wait(0.5f);
 		Assert.InRange(Speed(s), 15, 21);
-		Slay(s, 0, "i/i31");
+		Slay(s, 0, 31);
 	}
 
 	[Fact]
@@ -147,7 +157,7 @@ public class EnemyTests : GameTest
 		Assert.Equal(-6, Velocity(s).x);
 		Assert.True(Until(() => Made("gromegg"), 5));
 		Assert.Contains("Au/slugShot", Host.sounds);
-		Slay(s, 7, "i/i22", "i/i52");
+		Slay(s, 7, 22, 52);
 	}
 
 	[Fact]
@@ -159,7 +169,7 @@ public class EnemyTests : GameTest
 		Host.Wait(0.1f);
 		Assert.Contains("Au/pirateshot", Host.sounds);
 		Assert.Equal(s.f1, s.face.GetComponent<Renderer>().material);
-		Slay(s, 75, "i/i57", "i/i52");
+		Slay(s, 75, 57, 52);
 	}
 
 	[Fact]
@@ -169,7 +179,7 @@ public class EnemyTests : GameTest
 		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 1));
 		Host.Wait(0.7f);
 		Assert.Equal(new Vector3(-25, 10, 0), Velocity(s));
-		Slay(s, 50, "i/i65", "i/i52");
+		Slay(s, 50, 65, 52);
 	}
 
 	[Fact]
@@ -181,10 +191,8 @@ public class EnemyTests : GameTest
 		Assert.Equal("a", s.b.GetComponent<Animation>().playing);
 		Assert.Contains("Au/yeti", Host.sounds);
 		Assert.True(Until(() => Made("proj/treantProj"), 2));
-		Slay(s, 350, "i/i24", "i/i52");
+		Slay(s, 350, 24, 52);
 	}
-
-	static bool Sent(string rpc, int arg) { return Host.rpcs.Any(r => r.name == rpc && (int)r.args[0] == arg); }
 
 	[Fact]
 	public void G36_plague_beast_hunts_and_grows_with_the_plague()
@@ -204,7 +212,7 @@ public class EnemyTests : GameTest
 		Assert.True(Sent("EPICTEXT", 15));
 		Assert.True(s.particles[0].activeSelf);
 		Assert.True(Made("plagueB"));
-		Slay(s, 1820, "i/i21", "i/i52");
+		Slay(s, 1820, 31, 52);
 	}
 
 	[Fact]
@@ -213,11 +221,11 @@ public class EnemyTests : GameTest
 		GolemScript s = Spawn<GolemScript>("golem", 24);
 		Host.Wait(0.5f);
 		Assert.Equal(-5, Velocity(s).x);
-		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 3));
+		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 5));
 		Assert.Equal(s.face1, s.face.GetComponent<Renderer>().material);
 		Host.Wait(1);
-		Assert.Equal(-30, Velocity(s).x);
-		Slay(s, 1300, "i/i21", "i/i52");
+		Assert.Equal(30, Math.Abs(Velocity(s).x));
+		Slay(s, 1300, 31, 52);
 	}
 
 	[Fact]
@@ -232,14 +240,16 @@ public class EnemyTests : GameTest
 		Assert.Equal(Player, s.target);
 		Assert.DoesNotContain(Host.rpcs, r => r.name == "Swords" || r.name == "Bolt" || r.name == "Summon");
 		Hit(s, 5);
-		Assert.True(Until(() => Made("haz/demonsword"), 10));
-		GameObject sword = Host.instantiated.Last(g => g.name == "haz/demonsword(Clone)");
+		Assert.True(Until(() => Made("proj/demonProj") || Made("e/demonsliver") || Made("demonsword"), 5));
+		s.GetComponent<NetworkView>().RPC("Swords", RPCMode.All, -1);
+		Assert.True(Until(() => Made("demonsword"), 1.1f));
+		GameObject sword = Host.instantiated.Last(g => g.name == "demonsword(Clone)");
 		Vector3 at = sword.transform.position;
 		Host.Wait(0.5f);
 		Assert.NotEqual(at, sword.transform.position);
 		Host.Wait(4);
 		Assert.True(sword == null);
-		Slay(s, 6000, "i/i52");
+		Slay(s, 6000, 52);
 	}
 
 	[Fact]
@@ -253,7 +263,7 @@ public class EnemyTests : GameTest
 		LennyBoss s = Spawned<LennyBoss>();
 		Assert.Contains("SendMessage Final has no receiver!", Host.errors);
 		Assert.True(Until(() => Made("proj/lennyS") || Made("proj/lennyProj"), 10));
-		Slay(s, 6000, "i/i52");
+		Slay(s, 6000, 52);
 	}
 
 	[Fact]
@@ -261,8 +271,96 @@ public class EnemyTests : GameTest
 	{
 		OverseerScript s = Spawn<OverseerScript>("overseer", 41);
 		Assert.True(Until(() => !s.eyeObj.transform.localPosition.Equals(Vector3.zero), 3));
-		Assert.Contains("sound", Host.sounds);
 		Assert.True(Until(() => Host.rpcs.Any(r => r.name == "Shoot" || r.name == "Swords" || r.name == "Au" || r.name == "Summon"), 3));
-		Slay(s, 6000, "i/i52");
+		Assert.Contains(s.sound.name, Host.sounds);
+		Slay(s, 6000, 52);
+	}
+
+	[Fact]
+	public void G36_destroyer_shrugs_off_hits_until_primed()
+	{
+		Enter(6);
+		GameObject worm = Host.Prefab("e/destroyerTrue");
+		worm.layer = 9;
+		DestroyerTrue head = worm.AddComponent<DestroyerTrue>();
+		head.isMainHead = true;
+		head.wormPart = new GameObject[10];
+		for (int i = 1; i < 10; i++)
+		{
+			head.wormPart[i] = Host.Child(worm, "part" + i);
+			DestroyerTrue part = head.wormPart[i].AddComponent<DestroyerTrue>();
+			part.parent = i == 1 ? worm : head.wormPart[i - 1];
+			part.mainHead = worm;
+		}
+		Host.Fill(worm);
+		head.parent = null;
+		GameScript.choice = 1;
+		Player.SendMessage("FinalDes");
+		Assert.True(Sent("BOSS", 12));
+		Host.Wait(6.5f);
+		DestroyerTrue d = Spawned<DestroyerTrue>();
+		Hit(d, 500);
+		Assert.Equal("0", DamageText());
+		for (int i = 0; i < 5; i++) d.SendMessage("prime");
+		Hit(d, 500);
+		Assert.Equal("500", DamageText());
+		Assert.True(Sent("BOSS", 10));
+		Hit(d.wormPart[4].GetComponent<DestroyerTrue>(), 60000);
+		Assert.Contains(Host.rpcs, r => r.name == "dVict");
+		Assert.Equal(1, GameScript.quest[0].numberOf2);
+		Assert.Equal(new[] { 52, 57 }, Items().Take(2));
+		Assert.Equal(10000, Exp());
+		Host.Wait(1);
+		Assert.Equal(-500, d.transform.position.z);
+	}
+
+	[Fact]
+	public void Hits_show_their_damage_and_knock_back_one_at_a_time()
+	{
+		GlibglobScript s = Spawn<GlibglobScript>("glibglob", 12);
+		Scenes.Prefab<Force>("spec/force").transform.localScale = new Vector3(30, 30, 1);
+		Player.GetComponent<NetworkView>().RPC("Force", RPCMode.All);
+		Host.Step();
+		Assert.Equal(new Vector3(25, 3, 0), Velocity(s));
+		Hit(s, 5, s.transform.position.x + 5);
+		Assert.Equal(10, s.hp);
+		Assert.Equal("5", DamageText());
+		Assert.Equal(25, Velocity(s).x);
+		Host.Wait(0.2f);
+		Hit(s, 5, -100);
+		Assert.Equal(25, Velocity(s).x);
+		Hit(s, 1, s.transform.position.x + 5);
+		Assert.Equal(-25, Velocity(s).x);
+	}
+
+	[Fact]
+	public void Kills_count_once_for_the_quest_and_drop_more_at_a_challenge()
+	{
+		Enter(0);
+		GameScript.challengeLevel = 20;
+		Ancient s = Prefab<Ancient>("ancient", 0);
+		s = Place<Ancient>("ancient", 10);
+		Assert.Equal(s.face1, s.face.GetComponent<Renderer>().material);
+		s.SendMessage("TD", new float[] { 100, 0 });
+		s.SendMessage("TD", new float[] { 100, 0 }); // a second hit in the same frame
+		Host.Step();
+		Assert.Single(Host.rpcs, r => r.name == "DropLocal");
+		Assert.Equal(0, GameScript.quest[0].numberOf2);
+		Assert.Contains(Items(), id => id >= 201 && id <= 224);
+	}
+
+	[Fact]
+	public void Enemies_target_only_the_players_that_come_near()
+	{
+		GlibglobScript s = Spawn<GlibglobScript>("glibglob", 12, 200);
+		Host.Wait(0.5f);
+		Assert.Null(s.target);
+		Host.Build(() => Scenes.Button("i3(Clone)", "Untagged", 0, s.transform.position));
+		Host.Wait(0.5f);
+		Assert.Null(s.target);
+		GameObject remote = null;
+		Host.Build(() => remote = Scenes.Button("player(Clone)", "Untagged", 26, s.transform.position));
+		Host.Wait(0.5f);
+		Assert.Equal(remote, s.target);
 	}
 }

@@ -1,111 +1,421 @@
+// The jobs of the game scene: entering, saving, pause, inventory and items (G1-G8).
+using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class EnterTests : GameTest
 {
-	readonly ITestOutputHelper o;
-	public EnterTests(ITestOutputHelper o) { this.o = o; }
-	void Dump(string what) { o.WriteLine("== " + what); foreach (string e in Host.log) o.WriteLine("LOG " + e); Host.log.Clear(); }
+	// an inventory slot: a layer-16 collider named by its number, tagged by its panel
 	static GameObject Slot(int n, string tag = "Untagged") { return Click(n.ToString(), tag, 16); }
-	static void Hover(int n, string tag = "Untagged") { GameObject s = Scenes.Button(n.ToString(), tag, 16); Host.Mouse(s.transform.position.x, s.transform.position.y); Host.Step(); }
-	static void RightSlot(int n, string tag = "Untagged") { GameObject s = Scenes.Button(n.ToString(), tag, 16); Host.Mouse(s.transform.position.x, s.transform.position.y); Host.MouseButton(1); Host.Step(); Host.Wait(0.3f); }
 
-	[Fact]
-	public void ProbeDie()
+	static void Hover(int n, string tag = "Untagged")
 	{
-		NewCharacter(0, "Bob");
+		Vector3 p = Scenes.Button(n.ToString(), tag, 16).transform.position;
+		Host.Mouse(p.x, p.y);
+		Host.Step();
+	}
+
+	static void RightClick(int n)
+	{
+		Hover(n);
+		Host.MouseButton(1);
+		Host.Step();
+	}
+
+	// the player walks onto something lying in the ship, once it can be picked up
+	static void Touch(GameObject thing)
+	{
+		Host.Wait(0.5f);
+		MenuScript.player.transform.position = thing.transform.position;
+		Host.Wait(0.5f);
+	}
+
+	static GameObject Loot(int id)
+	{
+		Game.SpawnDroppedItem(id, MenuScript.player.transform.position + new Vector3(6, 0, 0));
+		return Host.networkInstantiated.Last();
+	}
+
+	// the storage keeper stands where the player is; the player presses Up
+	static void OpenStorage()
+	{
+		Scenes.Button("npcStorage", "Untagged", 12, MenuScript.player.transform.position);
+		Host.Wait(0.3f);
+		Tap("Up");
+	}
+
+	static string ErrorShown()
+	{
+		return Host.Get<TxtScript>(Host.instantiated.Last(g => g && g.name == "txtError(Clone)")).text[0].text;
+	}
+
+	static void Die()
+	{
 		MenuScript.player.SendMessage("TD", 999);
 		Host.Wait(2);
-		o.WriteLine("hp " + GameScript.hp);
 		MenuScript.player.SendMessage("TD", 999);
 		Host.Wait(1);
-		o.WriteLine("dead " + GameScript.dead + " menuDeath " + Game.menuDeath.activeSelf + " unlocked " + Game.menuUnlocked.activeSelf);
-		Click("bMainMenu");
-		Host.Wait(1);
-		o.WriteLine("level " + Application.loadedLevel + " isChar " + Pref("0isChar") + " name '" + PreviewLabs.PlayerPrefs.GetString("0名称") + "' id36 " + Pref("036id"));
-		Click("bPlay");
-		o.WriteLine("list " + string.Join("|", Menu.txtCharName.Take(2).Select(t => t.text)));
-		Dump("die");
-		foreach (string e in Host.errors.Distinct()) o.WriteLine("ERR " + e);
 	}
 
 	[Fact]
-	public void ProbeDisc()
+	public void G1_a_new_character_enters_the_ship_with_its_starting_gear()
+	{
+		NewCharacter(0, "Bob");
+		Assert.True(Network.isServer);
+		Assert.Contains(MenuScript.player, Host.networkInstantiated);
+		Assert.Equal("Bob", Text(Game.txtName));
+		Assert.Equal("i/i350", Shown(Game.invIcon[36]));
+		Assert.Equal("i/i601", Shown(Game.invIcon[37]));
+		Assert.Equal("i/i60", Shown(Game.invIcon[0]));
+		Assert.Equal("3", Game.txtQ[0].text);
+		Assert.Equal("cc/cc1", Shown(Game.combatChipObj[0]));
+		Assert.Equal("4/4", Text(Game.txtHP));
+		Assert.Equal(350, GameScript.equippedIDs[0]);
+		Assert.Contains(Host.buffer, r => r.name == "UA" && r.view.gameObject == MenuScript.playerAppearance);
+		Assert.Equal(1, Pref("0开始"));
+	}
+
+	[Fact]
+	public void G1_another_class_starts_with_its_own_weapon()
+	{
+		StartMenu();
+		Click("bPlay");
+		Click("bs0");
+		Click("bTrait1");
+		Click("bCreate");
+		Host.Wait(2);
+		Assert.Equal(9, Menuu.curClass);
+		Assert.Equal("i/i400", Shown(Game.invIcon[36]));
+	}
+
+	[Fact]
+	public void G1_the_game_scene_loaded_before_the_menu_goes_back_to_it()
+	{
+		Host.LoadScene(1);
+		Host.Wait(0.5f);
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.NotNull(Menu);
+	}
+
+	[Fact]
+	public void G2_save_and_quit_then_continue_keeps_items_level_and_storage()
+	{
+		NewCharacter(0, "Bob");
+		Touch((GameObject)Object.Instantiate(Resources.Load("exp/exp6"), MenuScript.player.transform.position + new Vector3(0, 6, 0), Quaternion.identity));
+		OpenStorage();
+		Slot(0);
+		Slot(3, "storage");
+		Slot(36);
+		Slot(7);
+		Tap("Cancel");
+		Tap("Cancel");
+		Click("bQuit");
+		Host.Wait(1);
+		Assert.Equal(0, Application.loadedLevel);
+		Click("bPlay");
+		Assert.Equal("Bob等级6", Menu.txtCharName[0].text);
+		Click("bs0");
+		Host.Wait(2);
+		Assert.Equal(6, GameScript.playerLevel);
+		Assert.Equal("i/i350", Shown(Game.invIcon[7]));
+		Assert.Equal("i/i0", Shown(Game.invIcon[36]));
+		Assert.Equal("i/i60", Shown(Game.storageIcon[3]));
+		Assert.Equal("3", Game.txtQStorage[3].text);
+	}
+
+	[Fact]
+	public void G2_a_lost_connection_saves_the_game()
 	{
 		NewCharacter(0, "Bob");
 		Tap("Inventory");
-		Slot(0); Slot(4);
+		Slot(0);
+		Slot(4);
 		Network.Disconnect();
 		Host.Wait(1);
-		o.WriteLine("level " + Application.loadedLevel + " 4id " + Pref("04id") + " 0id " + Pref("00id"));
-		Dump("disc");
-		foreach (string e in Host.errors.Distinct()) o.WriteLine("ERR " + e);
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.Equal(60, Pref("04id"));
+		Assert.Equal(0, Pref("00id"));
 	}
 
 	[Fact]
-	public void XProbeStore()
+	public void G2_a_dead_character_is_erased_when_leaving()
 	{
-		SavedCharacter(0, 50, 36, 350, 1, 0, 60, 7, 2, 52, 1500);
-		GameObject npc = Scenes.Button("npcStorage", "Untagged", 12, MenuScript.player.transform.position);
+		NewCharacter(0, "Bob");
+		Die();
+		Assert.True(GameScript.dead);
+		Click("bMainMenu");
+		Host.Wait(1);
+		Click("bPlay");
+		Assert.Equal("空", Menu.txtCharName[0].text);
+		Assert.Equal(0, Pref("0isChar"));
+		Assert.Equal(0, Pref("036id"));
+	}
+
+	[Fact]
+	public void G3_pause_and_change_the_options()
+	{
+		NewCharacter();
+		Tap("Cancel");
+		Assert.True(GameScript.pausing);
+		Assert.Equal(0, Time.timeScale);
+		Assert.Equal("保存并退出", Text(Game.txtQuit));
+		Click("bOptions");
+		Assert.Equal("全屏：关闭", Text(Game.txtfullscreen));
+		Click("bHigherM");
+		Click("bLowerS");
+		Click("bFullscreen");
+		Assert.Equal("2", Text(Game.txtMusic));
+		Assert.Equal("1", Text(Game.txtSound));
+		Assert.Equal(1, Pref("soundLevel"));
+		Assert.Equal("全屏：开启", Text(Game.txtfullscreen));
+		Assert.Equal(1, Pref("全屏"));
+		Click("bResume");
+		Assert.False(GameScript.pausing);
+		Assert.Equal(1, Time.timeScale);
+		Assert.False(Game.menuPause.activeSelf);
+	}
+
+	[Fact]
+	public void G3_cancel_closes_the_inventory_first_and_the_pause_holds_it_shut()
+	{
+		NewCharacter();
+		Tap("Inventory");
+		Tap("Cancel");
+		Assert.False(GameScript.inventoryOpen);
+		Assert.False(GameScript.pausing);
+		GameScript.inInstance = true;
+		Tap("Cancel");
+		Assert.Equal("不保存退出", Text(Game.txtQuit));
+		Tap("Inventory");
+		Assert.False(GameScript.inventoryOpen);
+		Click("bLowerM");
+		Click("bLowerM");
+		Assert.Equal("10", Text(Game.txtMusic));
+		Tap("Cancel");
+		Assert.False(GameScript.pausing);
+		Assert.Equal(1, Time.timeScale);
+	}
+
+	[Fact]
+	public void G4_the_inventory_opens_with_stats_and_a_gear_tooltip()
+	{
+		NewCharacter();
+		Tap("Inventory");
+		Assert.True(GameScript.inventoryOpen);
+		Assert.Contains("Au/invOpen", Host.sounds);
+		Assert.Equal("0/10", Text(Game.txtEXP));
+		Assert.EndsWith("等级1", Text(Game.txtClass));
+		Hover(37);
+		Assert.True(Game.hoverItem.activeSelf);
+		Assert.Equal("学员圆盾", Game.itemName.text);
+		Assert.True(Game.txtStats.activeSelf);
+		Assert.Equal("+2", Game.itemStat[0].text);
+		Tap("Inventory");
+		Assert.False(GameScript.inventoryOpen);
+		Assert.False(Game.inventoryMain.activeSelf);
+	}
+
+	[Fact]
+	public void G4_tooltips_differ_for_items_stats_and_empty_slots()
+	{
+		NewCharacter();
+		Tap("Inventory");
+		Hover(0);
+		Assert.Equal("恢复2生命值。", Game.itemDesc.text);
+		Assert.False(Game.txtStats.activeSelf);
+		Hover(1, "stat");
+		Assert.Equal("体力", Text(Game.txtHoverStat));
+		Assert.Equal("", Game.itemName.text);
+		Hover(9);
+		Assert.False(Game.hoverItem.activeSelf);
+	}
+
+	[Fact]
+	public void G5_take_an_item_and_place_it_in_another_slot()
+	{
+		NewCharacter();
+		Tap("Inventory");
+		Slot(0);
+		Assert.True(Game.holdingItemObj.activeSelf);
+		Assert.Equal("i/i60", Shown(Game.holdingItemIcon));
+		Slot(5);
+		Assert.Equal("i/i60", Shown(Game.invIcon[5]));
+		Assert.Equal("3", Game.txtQ[5].text);
+		Assert.Equal("i/i0", Shown(Game.invIcon[0]));
+		Assert.False(Game.holdingItemObj.activeSelf);
+	}
+
+	[Fact]
+	public void G5_split_place_one_and_stack_up_to_9999()
+	{
+		SavedCharacter(0, 0, 0, 60, 7, 1, 60, 9998);
+		Tap("Inventory");
+		RightClick(0);
+		Assert.Equal("3", Game.txtQ[0].text);
+		Assert.Equal("4", Game.holdingItemTxt.text);
+		RightClick(9);
+		Assert.Equal("i/i60", Shown(Game.invIcon[9]));
+		Assert.Equal("3", Game.holdingItemTxt.text);
+		Slot(0);
+		Assert.Equal("6", Game.txtQ[0].text);
+		Assert.False(Game.holdingItemObj.activeSelf);
+		Slot(0);
+		Slot(1);
+		Assert.Equal("9999", Game.txtQ[1].text);
+		Assert.Equal("5", Game.holdingItemTxt.text);
+	}
+
+	[Fact]
+	public void G5_equip_into_a_gear_slot_and_a_wrong_slot_is_refused()
+	{
+		SavedCharacter(0, 0, 36, 350, 1, 37, 601, 1, 1, 301, 1);
+		Tap("Inventory");
+		int sent = Host.rpcs.Count(r => r.name == "UA");
+		Slot(1);
+		Slot(36);
+		Assert.Equal("i/i301", Shown(Game.invIcon[36]));
+		Assert.Equal(301, GameScript.equippedIDs[0]);
+		Assert.Equal(sent + 1, Host.rpcs.Count(r => r.name == "UA"));
+		Assert.Equal("i/i350", Shown(Game.holdingItemIcon));
+		Slot(37);
+		Assert.Equal("不能放入此栏位！", ErrorShown());
+		Assert.Equal("i/i601", Shown(Game.invIcon[37]));
+		Slot(38);
+		Assert.Equal("i/i0", Shown(Game.invIcon[38]));
+		Assert.Equal("i/i350", Shown(Game.holdingItemIcon));
+	}
+
+	[Fact]
+	public void G5_an_item_let_go_outside_or_held_on_closing_is_dropped()
+	{
+		NewCharacter();
+		Tap("Inventory");
+		Slot(36);
+		Click("floor", "Untagged", 17);
+		Assert.False(Game.holdingItemObj.activeSelf);
+		Assert.Equal(0, GameScript.equippedIDs[0]);
+		Slot(0);
+		Tap("Inventory");
+		List<GameObject> drops = Host.networkInstantiated.Where(g => g.name == "i2(Clone)").ToList();
+		Assert.Equal(new[] { "i/i350", "i/i60" }, drops.Select(g => Shown(Host.Get<ItemScript>(g).b)));
+		Assert.Equal("i/i0", Shown(Game.invIcon[0]));
+	}
+
+	[Fact]
+	public void G6_touching_dropped_loot_puts_it_in_the_bag()
+	{
+		NewCharacter();
+		GameObject loot = Loot(61);
+		Touch(loot);
+		Assert.Equal("i/i61", Shown(Game.invIcon[1]));
+		Assert.Contains("Au/pickup", Host.sounds);
+		Host.Wait(2.5f);
+		Assert.False(loot);
+	}
+
+	[Fact]
+	public void G6_chips_and_exp_orbs_are_picked_up()
+	{
+		NewCharacter();
+		GameObject chip = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position + new Vector3(6, 0, 0), Quaternion.identity, 0);
+		chip.GetComponent<NetworkView>().RPC("Chip", RPCMode.AllBuffered, 5);
+		Touch(chip);
+		Assert.Equal("cc/cc5", Shown(Game.combatChipObj[1]));
+		Touch((GameObject)Object.Instantiate(Resources.Load("exp/exp3"), MenuScript.player.transform.position + new Vector3(0, 6, 0), Quaternion.identity));
+		Assert.Equal(2, GameScript.playerLevel);
+		Tap("Inventory");
+		Assert.Equal("15/36", Text(Game.txtEXP));
+	}
+
+	[Fact]
+	public void G6_a_full_bag_refuses_new_loot_but_stacks_what_it_holds()
+	{
+		List<int> bag = new List<int> { 0, 61, 1 };
+		for (int s = 1; s < 36; s++) bag.AddRange(new[] { s, 301, 1 });
+		SavedCharacter(0, 0, bag.ToArray());
+		GameObject refused = Loot(60);
+		Touch(refused);
+		Assert.True(refused);
+		Assert.NotEqual(-100, refused.transform.position.x);
+		Assert.DoesNotContain(Game.invIcon, i => Shown(i) == "i/i60");
+		Touch(Loot(61));
+		Assert.Equal("2", Game.txtQ[0].text);
+	}
+
+	[Fact]
+	public void G7_a_potion_on_the_hot_bar_heals()
+	{
+		NewCharacter();
+		MenuScript.player.SendMessage("TD", 3);
+		Assert.Equal("1/4", Text(Game.txtHP));
+		Tap("UseItem1");
 		Host.Wait(0.5f);
-		Tap("Up");
-		Dump("npc");
-		o.WriteLine("storage " + Game.menuStorage.activeSelf + " cost " + Game.txtStorageCost[0].text);
+		Assert.Equal("3/4", Text(Game.txtHP));
+		Assert.Equal("2", Game.txtQ[0].text);
+		Assert.Contains("Au/drink", Host.sounds);
+	}
+
+	[Fact]
+	public void G7_portal_items_and_boxes_are_used_once_a_press_and_gear_is_not_used()
+	{
+		SavedCharacter(0, 0, 0, 55, 2, 1, 54, 1, 2, 301, 1);
+		Tap("UseItem1");
+		Tap("UseItem1");
+		Host.Wait(0.5f);
+		Assert.Equal(3, Pref("portalUses8"));
+		Assert.Equal("i/i55", Shown(Game.invIcon[0]));
+		Tap("UseItem2");
+		Host.Wait(0.5f);
+		Assert.Equal("i/i0", Shown(Game.invIcon[1]));
+		Assert.Contains(Host.networkInstantiated, g => g.name == "i(Clone)");
+		Tap("UseItem3");
+		Host.Wait(0.5f);
+		Assert.Equal("i/i301", Shown(Game.invIcon[2]));
+	}
+
+	[Fact]
+	public void G8_the_storage_keeper_opens_the_storage_page_by_page()
+	{
+		NewCharacter();
+		OpenStorage();
+		Assert.True(GameScript.inventoryOpen);
+		Assert.Equal("1000", Text(Game.txtStorageCost));
 		Slot(0);
 		Slot(3, "storage");
-		o.WriteLine("stored " + Shown(Game.storageIcon[3]) + " q " + Game.txtQStorage[3].text);
+		Assert.Equal("i/i60", Shown(Game.storageIcon[3]));
 		Click("page1");
-		o.WriteLine("page1 " + Shown(Game.storageIcon[3]));
-		Click("bStorageU");
-		o.WriteLine("upg cost " + Game.txtStorageCost[0].text + " credits " + Game.txtQ[2].text);
-		Click("page1");
-		o.WriteLine("page1 " + Shown(Game.storageIcon[3]));
-		Click("bStorageU");
-		Dump("st");
-		foreach (string e in Host.errors.Distinct()) o.WriteLine("ERR " + e);
+		Assert.Equal("i/i0", Shown(Game.storageIcon[3]));
+		Click("page0");
+		Assert.Equal("3", Game.txtQStorage[3].text);
 	}
 
 	[Fact]
-	public void XProbePick()
+	public void G8_an_upgrade_costs_credits_and_opens_the_next_page()
 	{
-		SavedCharacter(0, 50, 36, 350, 1, 0, 60, 7);
-		Vector3 p = MenuScript.player.transform.position;
-		Game.SpawnDroppedItem(61, p + new Vector3(6, 0, 0));
-		Host.Wait(0.5f);
-		GameObject it = Host.networkInstantiated.Last();
-		o.WriteLine("item " + it.name + " layer " + it.layer + " at " + it.transform.position + " player " + MenuScript.player.transform.position);
-		MenuScript.player.transform.position = it.transform.position;
-		Host.Wait(0.5f);
-		o.WriteLine("slot1 " + Shown(Game.invIcon[1]) + " item " + it.transform.position);
-		GameObject orb = (GameObject)Object.Instantiate(Resources.Load("exp/exp3"), p + new Vector3(0, 6, 0), Quaternion.identity);
-		orb.layer = 21;
-		Host.Wait(0.5f);
-		o.WriteLine("orb " + orb.transform.position + " layer " + orb.layer + " col " + orb.GetComponent<Collider>().enabled + " trig " + MenuScript.player.GetComponent<PlayerScript>().trigObj.transform.position);
-		MenuScript.player.transform.position = orb.transform.position;
-		Host.Step();
-		o.WriteLine("orb " + orb.transform.position + " player " + MenuScript.player.transform.position+ " trig " + MenuScript.player.GetComponent<PlayerScript>().trigObj.transform.position);
-		Host.Wait(0.5f);
-		o.WriteLine("exp " + Game.txtEXP[0].text + " lvl " + GameScript.playerLevel);
-		Dump("pick");
-		foreach (string e in Host.errors.Distinct()) o.WriteLine("ERR " + e);
+		PreviewLabs.PlayerPrefs.SetInt("storage63id", 61);
+		PreviewLabs.PlayerPrefs.SetInt("storage63q", 1);
+		SavedCharacter(0, 0, 2, 52, 1500);
+		OpenStorage();
+		Click("page2");
+		Assert.Equal("i/i0", Shown(Game.storageIcon[3]));
+		Click("bStorageU");
+		Assert.Equal("500", Game.txtQ[2].text);
+		Assert.Equal("2000", Text(Game.txtStorageCost));
+		Click("page2");
+		Assert.Equal("i/i61", Shown(Game.storageIcon[3]));
+		Click("bStorageU");
+		Assert.Equal("资金不足！", ErrorShown());
+		Assert.Equal("500", Game.txtQ[2].text);
 	}
 
 	[Fact]
-	public void XProbeUse()
+	public void G8_an_ironman_has_no_storage()
 	{
-		PreviewLabs.PlayerPrefs.SetInt("0生命值", 1);
-		SavedCharacter(0, 50, 36, 350, 1, 0, 60, 7, 1, 55, 1);
-		PreviewLabs.PlayerPrefs.SetInt("0生命值", 1);
-		o.WriteLine("hp " + GameScript.hp + "/" + GameScript.maxhp + " " + Game.txtHP[0].text);
-		Tap("UseItem1");
-		Host.Wait(1);
-		o.WriteLine("hp " + GameScript.hp + "/" + GameScript.maxhp + " " + Game.txtHP[0].text + " q " + Game.txtQ[0].text);
-		Tap("UseItem2");
-		Host.Wait(1);
-		o.WriteLine("portal " + Pref("portalUses8") + " slot1 " + Shown(Game.invIcon[1]));
-		Dump("use");
-		foreach (string e in Host.errors.Distinct()) o.WriteLine("ERR " + e);
+		PreviewLabs.PlayerPrefs.SetInt("0prof", 1);
+		SavedCharacter(0, 0);
+		OpenStorage();
+		Assert.False(GameScript.inventoryOpen);
+		Assert.Equal("你是铁人！", ErrorShown());
 	}
 }

@@ -17,7 +17,7 @@ public abstract class GameTest : IDisposable
 	{
 		Host.Reset();
 		Fresh();
-		PreviewLabs.PlayerPrefs.fileName = Path.Combine(Path.GetTempPath(), "game-tests.prefs");
+		PreviewLabs.PlayerPrefs.fileName = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId + ".prefs");
 		PreviewLabs.PlayerPrefs.DeleteAll();
 		Scenes.Register();
 	}

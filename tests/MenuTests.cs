@@ -4,13 +4,6 @@ using Prefs = PreviewLabs.PlayerPrefs;
 
 public class MenuTests : GameTest
 {
-	// saves of their own: other test runs on this machine share the base class's file
-	public MenuTests()
-	{
-		Prefs.fileName = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "menu-tests-" + System.Environment.ProcessId + ".prefs");
-		Prefs.DeleteAll();
-	}
-
 	[Fact]
 	public void M1_boot_reads_unlocks_and_saves_first_run_audio()
 	{

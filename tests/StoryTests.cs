@@ -19,14 +19,11 @@ public class StoryTests : GameTest
 	string Said { get { return talk.txtTalkingText[0].text; } }
 
 	// the player stands at an interactive object of the scene (layer 12) and presses Up
-	static GameObject Meet(string name, float dx = 0)
+	static void Meet(string name)
 	{
-		GameObject npc = null;
-		Host.Build(() => { npc = Scenes.Button(name, "Untagged", 12, MenuScript.player.transform.position + new Vector3(dx, 0, 0)); });
-		npc.transform.localScale = new Vector3(6, 6, 1);
+		Host.Build(() => Scenes.Button(name, "Untagged", 12, MenuScript.player.transform.position).transform.localScale = new Vector3(6, 6, 1));
 		Host.Step(2);
 		Tap("Up");
-		return npc;
 	}
 	static void Read() { Host.Wait(1.5f); }
 	static void Next() { Click("talking"); Read(); }
@@ -39,7 +36,7 @@ public class StoryTests : GameTest
 	static int Spawned(string path) { return Host.networkInstantiated.Count(g => g.name == path + "(Clone)"); }
 	static string[] Dropped(string prefab)
 	{
-		return Host.instantiated.Concat(Host.networkInstantiated).Where(g => g.name == prefab + "(Clone)").Select(g => Shown(Host.Get<ItemScript>(g).b)).ToArray();
+		return Host.instantiated.Where(g => g.name == prefab + "(Clone)").Select(g => Shown(Host.Get<ItemScript>(g).b)).ToArray();
 	}
 	static void Saved(int aq, params int[] items)
 	{
@@ -260,25 +257,25 @@ public class StoryTests : GameTest
 	{
 		NewCharacter();
 		SpawnerScript.curBiome = 9;
-		Enter(11);
+		Enter(11, 6);
 		Assert.Empty(Sent("EPICTEXT"));
 		SpawnerScript.curBiome = 2;
-		Enter(11);
+		Enter(11, 6);
 		Assert.Equal(new[] { 12 }, Sent("EPICTEXT"));
 		Assert.Equal(1, Spawned("e/glitterbug"));
-		Enter(35);
+		Enter(35, 37);
 		Assert.Equal(new[] { 12, 10, 11 }, Sent("EPICTEXT"));
 		Assert.Equal(3, Spawned("e/pirate"));
-		Enter(69);
+		Enter(69, 31);
 		Assert.Equal(new[] { 12, 10, 11, 10, 13 }, Sent("EPICTEXT"));
 		Assert.True(Spawned("meteor") + Spawned("meteor2") > 0);
 	}
 	// the district is ready: the spawner puts the player in it (seeded: 11 glitter bug, 35 pirates, 69 meteors)
-	static void Enter(int seed)
+	static void Enter(int seed, float wait)
 	{
 		Host.Seed(seed);
-		Camera.main.SendMessage("TeleportPlayer", 0);
-		Host.Wait(37);
+		Game.TeleportPlayer(0);
+		Host.Wait(wait);
 	}
 
 	// ---- G31 the arena book ----
@@ -306,6 +303,7 @@ public class StoryTests : GameTest
 	{
 		PreviewLabs.PlayerPrefs.SetInt("竞技场0", 1);
 		NewCharacter();
+		Dialogue();
 		Vector3 home = MenuScript.player.transform.position;
 		Meet("chaliceBook(Clone)");
 		Click("bb1");

@@ -1,12 +1,35 @@
+// G23-G26: planets, travel, districts and the ship.
 using System.Linq;
 using UnityEngine;
 using Xunit;
-using Xunit.Abstractions;
 
 public class TravelTests : GameTest
 {
-	readonly ITestOutputHelper o;
-	public TravelTests(ITestOutputHelper o) { this.o = o; }
+	static SpawnerScript Spawner { get { return (SpawnerScript)Camera.main.GetComponent("SpawnerScript"); } }
+	static ChunkWorld Tiles { get { return Game.chunkWorldObj.GetComponent<ChunkWorld>(); } }
+	static ChunkWorld Walls { get { return Game.WallManager.GetComponent<ChunkWorld>(); } }
+	static GameObject Scout { get { return Host.Find("npc2105(Clone)"); } }
+
+	// the prefabs of travel: the ship's scout console (npc 2105) and fuel room (npc 2108), the district's
+	// chunks with a platform and a ground, the exit with its portal spots, the portal with its appearance
+	public TravelTests()
+	{
+		Npc("npc/npc2105");
+		Npc("npc/npc2108");
+		foreach (string c in new[] { "z/entrance", "z/midChunk0", "z/midChunk1" }) Host.Prefab(c);
+		GameObject chunk = Host.Prefab("z/chunk");
+		Host.Child(chunk, "platform").AddComponent<PlatformScript>();
+		Host.Child(chunk, "ground").AddComponent<GroundScript>().isBG = true;
+		Host.Fill(chunk);
+		GameObject exit = Host.Prefab("z/exit");
+		EntranceScript entrance = exit.AddComponent<EntranceScript>();
+		for (int i = 0; i < 4; i++) (entrance.spawnSpot[i] = Host.Child(exit, "spot" + i)).transform.localPosition = new Vector3(i * 10, 0, 0);
+		Host.Fill(exit);
+		GameObject portal = Npc("portal");
+		portal.AddComponent<PortalScript>();
+		Host.Child(portal, "ua").AddComponent<PortalAppearance>().portal = portal;
+		Host.Fill(portal);
+	}
 
 	static GameObject Npc(string path)
 	{
@@ -15,108 +38,239 @@ public class TravelTests : GameTest
 		go.AddComponent<BoxCollider>().isTrigger = true;
 		return go;
 	}
-	// the player walks to the object and presses Up
+
+	// the ship's portal, that shows the next planet, as the scene holds it (the planet menu hidden)
+	static PortalScript Ship()
+	{
+		Game.menuPlanets.SetActive(false);
+		PortalScript portal = null;
+		Host.Build(() =>
+		{
+			GameObject go = Host.Child(Spawner.ship, "portal");
+			go.layer = 12;
+			go.transform.position = new Vector3(12, 0, 0);
+			go.AddComponent<BoxCollider>().isTrigger = true;
+			portal = go.AddComponent<PortalScript>();
+			portal.portalOut = true;
+			Host.Fill(go);
+		});
+		return portal;
+	}
+
+	// the player walks to the object (out of where it stood first) and presses Up
 	static void Use(GameObject at)
 	{
+		MenuScript.player.transform.position = at.transform.position + new Vector3(0, 5, 0);
+		Host.Step();
 		MenuScript.player.transform.position = at.transform.position;
-		Host.Wait(0.1f);
+		Host.Wait(0.6f);
 		Tap("Up");
 	}
 
-	// the district's chunks, the exit with its portal spots, and the portal with its appearance
-	static void District()
+	// ready at the ship's portal: the mission starts and the player is beamed down into the district
+	static void Launch(PortalScript portal)
 	{
-		foreach (string c in new[] { "z/entrance", "z/chunk", "z/midChunk0", "z/midChunk1" }) Host.Prefab(c);
-		PlatformScript plat = Host.Child(Host.Prefab("z/chunk"), "platform").AddComponent<PlatformScript>();
-		Host.Fill(plat.transform.parent.gameObject);
-		GameObject exit = Host.Prefab("z/exit");
-		EntranceScript entrance = exit.AddComponent<EntranceScript>();
-		for (int i = 0; i < 4; i++) entrance.spawnSpot[i] = Host.Child(exit, "spot" + i);
-		for (int i = 0; i < 4; i++) entrance.spawnSpot[i].transform.localPosition = new Vector3(i * 10, 0, 0);
-		Host.Fill(exit);
-		GameObject portal = Npc("portal");
-		portal.AddComponent<PortalScript>();
-		Host.Child(portal, "ua").AddComponent<PortalAppearance>().portal = portal;
-		Host.Fill(portal);
+		Use(portal.gameObject);
+		Host.Wait(3);
+	}
+
+	static void Hover(float x, float y, int button)
+	{
+		Game.hoverBuild.transform.position = new Vector3(x, y, 0);
+		Host.MouseButton(button);
+		Host.Step();
+	}
+
+	static string ErrorShown()
+	{
+		return Host.instantiated.Last(g => g.name == "txtError(Clone)").GetComponent<TxtScript>().text[0].text;
+	}
+
+	static string Info(GameObject portal) { return Text(portal.GetComponent<PortalScript>().infoText); }
+
+	[Fact]
+	public void G23_the_scout_console_sends_the_portal_to_the_planet_picked()
+	{
+		NewCharacter();
+		PortalScript portal = Ship();
+		Use(Scout);
+		Assert.True(Game.menuPlanets.activeSelf);
+		Assert.Equal("传送门使用：无限", Text(Game.txtPortalUses));
+		Click("2", "planet", 16);
+		Assert.Equal("空荡洞窟", Text(Game.txtPlanetName));
+		Click("bPlanetTele");
+		Assert.False(Game.menuPlanets.activeSelf);
+		Assert.Equal(2, GameScript.nextBiome);
+		Assert.Equal("sign/sign2", Shown(portal.graphic));
 	}
 
 	[Fact]
-	public void Probe3()
+	public void G23_planet_12_needs_portal_uses_and_a_challenge_level_needs_credits()
 	{
-		SavedCharacter(0, 0, 0, 2000, 3, 1, 2200, 2);
-		Game.TileManager = Game.chunkWorldObj;
-		ChunkWorld tiles = Game.chunkWorldObj.GetComponent<ChunkWorld>();
-		ChunkWorld walls = Game.WallManager.GetComponent<ChunkWorld>();
-		o.WriteLine("build " + GameScript.buildMode + " q " + Game.txtQ[0].text);
+		SavedCharacter(0, 0, 0, 44, 1, 1, 52, 5000);
+		PortalScript portal = Ship();
+		Use(Scout);
+		Click("12", "planet", 16);
+		Assert.Equal("荒凉峡谷", Text(Game.txtPlanetName));
+		Click("bChallenge");
+		Assert.Equal(1, GameScript.challengeLevel);
+		Assert.Equal(0, Game.GetCredits());
+		Assert.Equal("挑战等级2", Text(Game.txtChallengeLevel));
+		Click("bChallenge");
+		Assert.Equal("资金不足！", ErrorShown());
+		Assert.Equal(1, GameScript.challengeLevel);
+		Assert.Equal("挑战等级1", Text(portal.txtChallengeLevel));
+
+		Tap("Cancel");
 		Tap("UseItem1");
-		Host.Wait(0.5f);
-		o.WriteLine("build " + GameScript.buildMode + " block " + GameScript.curBlockID + " bar " + Game.buildBar.activeSelf);
-		Game.hoverBuild.transform.position = new Vector3(30, 30, 0);
-		Host.MouseButton(0); Host.Step();
-		o.WriteLine("tile " + tiles.grid[23, 23] + " q " + Game.txtQ[0].text);
+		Use(Scout);
+		Click("12", "planet", 16);
+		Assert.Equal("传送门使用：3", Text(Game.txtPortalUses));
+		Assert.Equal("禁忌竞技场 敌人等级20", Game.itemName.text + " " + Game.itemLevel.text);
+		Click("bPlanetTele");
+		Assert.Equal(12, GameScript.nextBiome);
+		Assert.Equal(2, Pref("portalUses12"));
+	}
+
+	[Fact]
+	public void G24_ready_at_the_ship_portal_starts_the_mission()
+	{
+		NewCharacter();
+		Use(Ship().gameObject);
+		Assert.True(PlayerScript.beamed);
+		Host.Wait(3);
+		Assert.True(GameScript.inInstance);
+		Assert.Equal(1, GameScript.districtLevel);
+		Assert.False(Spawner.ship.activeSelf);
+		Assert.False(PlayerScript.beamed);
+		Assert.InRange(MenuScript.player.transform.position.x, 240, 244);
+		Assert.Equal(new[] { "port0", "port1", "port2" }, GameScript.endPortal.Take(3).Select(p => p.name));
+	}
+
+	[Fact]
+	public void G24_the_mission_waits_for_every_player_and_the_fuel_room_door_leads_back()
+	{
+		NewCharacter();
+		PortalScript portal = Ship();
+		Host.Connect();
+		Use(portal.gameObject);
+		Host.Wait(1);
+		Assert.Equal(1, MenuScript.playersReady);
+		Assert.True(Spawner.ship.activeSelf);
+		Tap("Up");
+		Assert.Equal(0, MenuScript.playersReady);
+		Assert.False(PlayerScript.beamed);
+
+		Host.Build(() =>
+		{
+			GameObject door = new GameObject("shipDoor");
+			door.transform.position = new Vector3(-20, 0, 0);
+			door.AddComponent<DoorScript>();
+		});
+		Use(Host.Find("npc2108(Clone)"));
+		Assert.Equal(new Vector3(-221.5f, 9.5f, 0), MenuScript.player.transform.position);
+		Use(Scenes.Button("doorToShip", "Untagged", 12));
+		Assert.Equal(new Vector3(-20, 0, 0), MenuScript.player.transform.position);
+	}
+
+	[Fact]
+	public void G25_a_district_is_built_from_the_seed()
+	{
+		NewCharacter();
+		Launch(Ship());
+		string[] made = Host.instantiated.Select(g => g.name).ToArray();
+		Assert.Equal(1, made.Count(n => n == "entrance(Clone)"));
+		Assert.Equal(5, made.Count(n => n == "chunk(Clone)"));
+		Assert.Equal(5, made.Count(n => n.StartsWith("midChunk")));
+		Assert.Equal(1, made.Count(n => n == "exit(Clone)"));
+		Assert.Equal(3, Host.errors.Count(e => e.Contains("SetObjective")));
+		Assert.Equal("bg/b0bg0", Shown(Spawner.bg[0]));
+		GameObject chunk = Host.Find("chunk(Clone)");
+		Assert.Equal("plat/p0s0", Shown(chunk.transform.GetChild(0).GetComponent<PlatformScript>().b));
+		Assert.Equal("z/z0bg0", Shown(chunk.transform.GetChild(1).GetComponent<GroundScript>().b));
+		Assert.Contains(Host.networkInstantiated, g => g.name.StartsWith("obj/"));
+		Assert.DoesNotContain(Host.networkInstantiated, g => g.name.StartsWith("npc/"));
+		Assert.InRange(SpawnerScript.hazards, 1, 10);
+		Assert.All(GameScript.endPortal.Take(3), p => Assert.Contains(Info(p), new[] { "荒凉峡谷", "深邃丛林", "空荡洞窟" }));
+	}
+
+	[Fact]
+	public void G25_a_district_portal_clears_the_district_for_a_town_whose_ship_portal_leads_home()
+	{
+		NewCharacter();
+		Launch(Ship());
+		GameObject[] old = Host.instantiated.Concat(Host.networkInstantiated)
+			.Where(g => g.name == "chunk(Clone)" || g.name.StartsWith("obj/") || g.name.StartsWith("port")).ToArray();
+		Use(Host.Find("port1"));
+		int next = GameScript.nextBiome;
+		Host.Wait(3);
+		Assert.All(old, g => Assert.True(!g));
+		Assert.Equal(2, GameScript.districtLevel);
+		Assert.True(GameScript.isTown);
+		Assert.Equal(next, SpawnerScript.curBiome);
+		Assert.Single(Host.Objects(), g => g.name == "chunk(Clone)");
+		GameObject[] town = Host.networkInstantiated.Where(g => g && g.name.StartsWith("npc/")).ToArray();
+		Assert.Contains(town, g => g.transform.position.y == 2);
+		Assert.Contains(town, g => g.transform.position.y == -6.7f);
+		Assert.Equal("回到船只处", Info(Host.Find("port3")));
+
+		Use(Host.Find("port3"));
+		Host.Wait(3);
+		Assert.True(Spawner.ship.activeSelf);
+		Assert.False(GameScript.inInstance);
+		Assert.Equal(0, GameScript.districtLevel);
+		Assert.InRange(MenuScript.player.transform.position.x, -1, 1);
+	}
+
+	[Fact]
+	public void G26_a_ship_built_is_the_same_after_a_save_and_a_new_game()
+	{
+		SavedCharacter(0, 0, 0, 2000, 2, 1, 2200, 2);
+		Tap("UseItem1");
+		Hover(30, 30, 0);
 		Tap("UseItem2");
-		Host.Wait(0.5f);
-		Game.hoverBuild.transform.position = new Vector3(34, 30, 0);
-		Host.MouseButton(0); Host.Step();
-		o.WriteLine("wall " + walls.grid[24, 23] + " q " + Game.txtQ[1].text);
-		Game.hoverBuild.transform.position = new Vector3(30, 30, 0);
-		Host.MouseButton(1); Host.Step();
-		o.WriteLine("tile " + tiles.grid[23, 23]);
-		Game.hoverBuild.transform.position = new Vector3(38, 30, 0);
-		Host.MouseButton(0); Host.Step();
+		Hover(34, 30, 0);
+		Hover(-10, -10, 1);
+		Assert.Equal(2000, Tiles.grid[23, 23]);
+		Assert.Equal(2200, Walls.grid[24, 23]);
+		Assert.Equal(0, Tiles.grid[13, 13]);
+		int[] tiles = Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()).ToArray(), walls = Walls.grid.Cast<int>().ToArray();
+
 		Tap("Cancel");
 		Click("bQuit");
-		Host.Wait(2);
-		o.WriteLine("level " + Application.loadedLevel + " pref " + Pref("gridx25y23") + " " + Pref("wallx24y23"));
+		Host.Wait(1);
 		Click("bPlay");
 		Click("bs0");
 		Host.Wait(2);
-		tiles = Game.chunkWorldObj.GetComponent<ChunkWorld>();
-		walls = Game.WallManager.GetComponent<ChunkWorld>();
-		o.WriteLine("level " + Application.loadedLevel + " tile " + tiles.grid[23, 23] + " " + tiles.grid[25, 23] + " wall " + walls.grid[24, 23]);
-		foreach (string e in Host.errors.Distinct()) o.WriteLine("ERR " + e);
-		foreach (string l in Host.log) o.WriteLine("LOG " + l);
+		Assert.Equal(1, Application.loadedLevel);
+		Assert.Equal(tiles, Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()));
+		Assert.Equal(walls, Walls.grid.Cast<int>());
 	}
 
 	[Fact]
-	public void Probe2()
+	public void G26_blocks_go_on_free_cells_of_the_ship_only_and_come_back_when_removed()
 	{
-		District();
-		NewCharacter();
-		Host.Wait(2);
-		GameObject portal = Scenes.Button("portal", "Untagged", 12);
-		Use(portal);
-		o.WriteLine("beamed " + PlayerScript.beamed + " ready " + MenuScript.playersReady + " inst " + GameScript.inInstance + " dl " + GameScript.districtLevel + " biome " + SpawnerScript.curBiome);
-		Host.Wait(3);
-		o.WriteLine("beamed " + PlayerScript.beamed + " ready " + MenuScript.playersReady + " inst " + GameScript.inInstance + " dl " + GameScript.districtLevel + " biome " + SpawnerScript.curBiome + " pos " + MenuScript.player.transform.position);
-		int n = Host.log.Count;
-		Use(Host.Find("port1"));
-		o.WriteLine("beamed " + PlayerScript.beamed + " next " + GameScript.nextBiome + " tele " + GameScript.teleporter[1]);
-		Host.Wait(3);
-		o.WriteLine("beamed " + PlayerScript.beamed + " ready " + MenuScript.playersReady + " inst " + GameScript.inInstance + " dl " + GameScript.districtLevel + " biome " + SpawnerScript.curBiome + " town " + GameScript.isTown + " pos " + MenuScript.player.transform.position);
-		foreach (GameObject p in GameScript.endPortal) if (p) o.WriteLine("PORT " + p.name + " " + p.transform.position);
-		Use(Host.Find("port3"));
-		Host.Wait(3);
-		o.WriteLine("beamed " + PlayerScript.beamed + " ready " + MenuScript.playersReady + " inst " + GameScript.inInstance + " dl " + GameScript.districtLevel + " biome " + SpawnerScript.curBiome + " town " + GameScript.isTown + " pos " + MenuScript.player.transform.position);
-		foreach (string l in Host.log.Skip(n)) o.WriteLine("LOG " + l);
-	}
+		SavedCharacter(0, 0, 0, 2000, 1);
+		Tap("UseItem1");
+		Assert.True(GameScript.buildMode);
+		Hover(-10, -10, 0);
+		Hover(30, 30, 0);
+		Assert.Equal(2000, Tiles.grid[23, 23]);
+		Assert.False(GameScript.buildMode);
 
-	[Fact]
-	public void Probe()
-	{
-		Npc("npc/npc2105");
-		NewCharacter();
-		Game.menuPlanets.SetActive(false);
-		Host.Wait(2);
-		GameObject scout = Host.Find("npc2105(Clone)");
-		o.WriteLine("scout " + scout.transform.position);
-		Use(scout);
-		o.WriteLine("menuPlanets " + Game.menuPlanets.activeSelf + " " + Text(Game.txtPlanetName) + " " + Text(Game.txtPortalUses) + " " + Text(Game.txtChallengeLevel) + " " + Text(Game.txtChallengeCost));
-		Click("2", "planet", 16);
-		o.WriteLine("planet " + Text(Game.txtPlanetName));
-		Click("bPlanetTele");
-		o.WriteLine("menuPlanets " + Game.menuPlanets.activeSelf + " next " + GameScript.nextBiome + " true " + GameScript.curPlanetTrue);
-		foreach (string e in Host.errors.Distinct()) o.WriteLine("ERR " + e);
-		foreach (string l in Host.log.Take(80)) o.WriteLine("LOG " + l);
+		Host.Key(KeyCode.B, true);
+		Host.Step();
+		Host.Key(KeyCode.B, false);
+		Hover(30, 30, 1);
+		Assert.Equal(0, Tiles.grid[23, 23]);
+		Assert.Equal(2000, ((int[])Host.rpcs.Last(r => r.name == "Init").args[0])[0]);
+		Hover(30, 30, 1);
+		Assert.Equal(1, Host.rpcs.Count(r => r.name == "Init"));
+
+		Launch(Ship());
+		Host.Key(KeyCode.B, true);
+		Host.Step();
+		Assert.False(GameScript.buildMode);
+		Assert.Equal("只能在飞船上建造！", ErrorShown());
 	}
 }

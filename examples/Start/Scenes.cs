@@ -80,7 +80,7 @@ public static class Scenes
 		{
 			droids.droid[i] = Host.Child(player, "droid" + i);
 			droids.droid[i].SetActive(false);
-			droids.droid[i].AddComponent<DroidScript>();
+			droids.droid[i].AddComponent<DroidScript>().id = i;
 			droids.droidHead[i] = Host.Child(droids.droid[i], "head");
 			droids.droidBody[i] = Host.Child(droids.droid[i], "body");
 		}
@@ -98,6 +98,7 @@ public static class Scenes
 
 		foreach (string txt in new[] { "txt", "txt2", "txt3", "txt4", "txt5", "txtError", "txtF", "txtRelic" }) Prefab<TxtScript>(txt);
 		Prefab<ItemScript>("i").back.AddComponent<AnimIcon>();
+		Prefab<ItemScript>("i2").back.AddComponent<AnimIcon>();
 		ItemScript local = Prefab<ItemScript>("i3");
 		local.localItem = true;
 		local.back.AddComponent<AnimIcon>();
