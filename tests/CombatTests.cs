@@ -55,17 +55,10 @@ public class CombatTests : GameTest
 	static int Rpcs(string name) { return Host.rpcs.Count(r => r.name == name); }
 	static Vector3 Velocity { get { return MenuScript.player.GetComponent<Rigidbody>().velocity; } }
 
-	// the scene holds these hidden until the game shows them
-	static void Hide(params GameObject[] shown)
-	{
-		foreach (GameObject g in shown) g.SetActive(false);
-	}
-
 	// the hot-bar's item 56 (the lightsworn's trial) deals three deadly blows
 	static void DieByLightsworn()
 	{
 		SavedCharacter(0, 0, 0, 56, 1);
-		Hide(Game.menuDeath);
 		Tap("UseItem1");
 		Host.Wait(2);
 	}
@@ -277,7 +270,6 @@ public class CombatTests : GameTest
 	public void G21_burn_and_poison_tick_away_hp_and_frost_slows()
 	{
 		NewCharacter();
-		Hide(Game.txtBurn[0].gameObject, Game.txtPoison[0].gameObject, Game.txtFrost[0].gameObject);
 		MenuScript.player.SendMessage("BUR", 2);
 		MenuScript.player.SendMessage("POI", 1);
 		Assert.True(Player.burnObj.activeSelf && Player.poisonObj.activeSelf);

@@ -42,7 +42,6 @@ public class TravelTests : GameTest
 	// the ship's portal, that shows the next planet, as the scene holds it (the planet menu hidden)
 	static PortalScript Ship()
 	{
-		Game.menuPlanets.SetActive(false);
 		PortalScript portal = null;
 		Host.Build(() =>
 		{

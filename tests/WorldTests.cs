@@ -152,7 +152,6 @@ public class WorldTests : GameTest
 	public void G32_objectives_count_once_each_and_the_third_shows_the_banner()
 	{
 		NewCharacter();
-		Game.menuObjectivesComplete.SetActive(false);
 		ObjectiveScript[] o = { Place<ObjectiveScript>("o1"), Place<ObjectiveScript>("o2"), Place<ObjectiveScript>("o3") };
 		o[0].SendMessage("Complete");
 		o[0].SendMessage("Complete");

@@ -58,6 +58,9 @@ public static class Scenes
 		game.invIconBack = new GameObject[45];
 		game.particles = new GameObject[3];
 		Host.Fill(cam);
+		// the scene holds its menus and status texts hidden until the game shows them
+		foreach (GameObject hidden in new[] { game.menuBook, game.menuCombat, game.menuCraft, game.menuDeath, game.menuEmblemForge, game.menuGather, game.menuGearMods, game.menuObjectivesComplete, game.menuPause, game.menuPlanets, game.menuPrism, game.menuQuest, game.menuRecipe, game.menuStorage, game.menuStory, game.menuTalking, game.menuTrasher, game.menuUnlocked, game.txtFrost[0].gameObject, game.txtBurn[0].gameObject, game.txtPoison[0].gameObject })
+			hidden.SetActive(false);
 		foreach (GameObject[] backs in new[] { game.invIconBack, game.storageIconBack, game.craftIconBack, game.modIconBack, game.gatherStorageIconBack, game.invQuestIconBack, new[] { game.holdingItemBack } })
 			foreach (GameObject back in backs) back.AddComponent<AnimIcon>();
 	}
