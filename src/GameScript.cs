@@ -179,8 +179,13 @@ public partial class GameScript : MonoBehaviour {
 		}
 	}
 	private void HoverItemCraft(int slot){
-		Item itm = craft[slot];
-		int id = craft[slot].id;
+		HoverItemOf(craft[slot]);
+	}
+	private void HoverItemMod(int slot){
+		HoverItemOf(modSlot[slot]);
+	}
+	private void HoverItemOf(Item itm){
+		int id = itm.id;
 		txtHoverStat[0].text = string.Empty;
 		txtHoverStat[1].text = txtHoverStat[0].text;
 		txtHoverStatInfo.text = string.Empty;
@@ -208,7 +213,7 @@ public partial class GameScript : MonoBehaviour {
 				itemexpbar.SetActive(true);
 				itemName.color = Color.white;
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
-				float[] xpStat = GetItemLevel2(craft[slot].exp);
+				float[] xpStat = GetItemLevel2(itm.exp);
 				int curLevel = (int)xpStat[0];
 				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
 				if(curLevel < 10){
@@ -237,7 +242,7 @@ public partial class GameScript : MonoBehaviour {
 				}
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat2;
 				itemDesc.text = string.Empty;
-				float[] xpStat = GetItemLevel2(craft[slot].exp);
+				float[] xpStat = GetItemLevel2(itm.exp);
 				int curLevel = (int)xpStat[0];
 				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
 				if(curLevel < 10){
@@ -246,8 +251,8 @@ public partial class GameScript : MonoBehaviour {
 					itemLevel.text = "最大";
 				}
 				for(int i = 0; i < 3; i++){
-					if(craft[slot].aspectLvl[i] > 0){
-						itemAspect[i].text = GetGearAspect(craft[slot].aspect[i] - 200) + " " + craft[slot].aspectLvl[i];
+					if(itm.aspectLvl[i] > 0){
+						itemAspect[i].text = GetGearAspect(itm.aspect[i] - 200) + " " + itm.aspectLvl[i];
 					}else{
 						itemAspect[i].text = "(空)";
 					}
@@ -258,8 +263,8 @@ public partial class GameScript : MonoBehaviour {
 					int s2 = 0;
 					int s3 = 0;
 					for(int q = 0; q < 3; q++){
-						if(craft[slot].aspect[q] - 200 == i + 1){
-							s3 += craft[slot].aspectLvl[q];
+						if(itm.aspect[q] - 200 == i + 1){
+							s3 += itm.aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
@@ -274,73 +279,6 @@ public partial class GameScript : MonoBehaviour {
 				}
 				txtStats.SetActive(true);
 			}
-			hoverItem.SetActive(true);
-		}else{
-			hoverItem.SetActive(false);
-		}
-	}
-	private void HoverItemMod(int slot){
-		Item itm = modSlot[slot];
-		int id = modSlot[slot].id;
-		txtHoverStat[0].text = string.Empty;
-		txtHoverStat[1].text = txtHoverStat[0].text;
-		txtHoverStatInfo.text = string.Empty;
-		if(Camera.main.ScreenToWorldPoint(Input.mousePosition).y < MenuScript.player.transform.position.y - 4.5f){
-			hoverItem.transform.localPosition = new Vector3(5f,0,-4.55f);
-		}else{
-			hoverItem.transform.localPosition = new Vector3(5f,-4f,-4.55f);
-		}
-		hoverDroid.SetActive(false);
-		if(id != 0){
-			itemName.text = GetItemName(id);
-			itemexpbar.SetActive(true);
-			if(itm.tier == 0){
-				itemName.color = Color.white;
-			}else if(itm.tier == 1){
-				itemName.color = Color.cyan;
-			}else if(itm.tier == 2){
-				itemName.color = Color.magenta;
-			}else if(itm.tier == 3){
-				itemName.color = Color.yellow;
-			}
-			hoverItem.GetComponent<Renderer>().material = hoverItemMat2;
-			itemDesc.text = string.Empty;
-			float[] xpStat = GetItemLevel2(modSlot[slot].exp);
-			int curLevel = (int)xpStat[0];
-			itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
-			if(curLevel < 10){
-				itemLevel.text = "等级" + curLevel;
-			}else{
-				itemLevel.text = "最大";
-			}
-			for(int i = 0; i < 3; i++){
-				if(modSlot[slot].aspectLvl[i] > 0){
-					itemAspect[i].text = GetGearAspect(modSlot[slot].aspect[i] - 200) + " " + modSlot[slot].aspectLvl[i];
-				}else{
-					itemAspect[i].text = "(空)";
-				}
-				aspectObj[i].SetActive(true);
-			}
-			int[] sts = GetGearBaseStats(id);
-			for(int i = 0; i < 6; i++){
-				int s2 = 0;
-				int s3 = 0;
-				for(int q = 0; q < 3; q++){
-					if(modSlot[slot].aspect[q] - 200 == i + 1){
-						s3 += modSlot[slot].aspectLvl[q];
-					}
-				}
-				if(sts[i] > 0){
-					s2 = sts[i] * curLevel + itm.tier * 3;
-				}
-				s2 += s3;
-				if(s2 > 0){
-					itemStat[i].text = "+" + s2;
-				}else{
-					itemStat[i].text = string.Empty;
-				}
-			}
-			txtStats.SetActive(true);
 			hoverItem.SetActive(true);
 		}else{
 			hoverItem.SetActive(false);

@@ -431,7 +431,7 @@ public partial class GameScript : MonoBehaviour
 			} else {
 				deathCounter = 0;
 			}
-			GetComponent<NetworkView>().RPC("DeathRequest",RPCMode.All);
+			GetComponent<NetworkView>().RPC("DeathRequest",RPCMode.Others);
 			StartCoroutine(CheckAgain());
 		}
 	}
