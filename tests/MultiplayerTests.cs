@@ -8,10 +8,9 @@ public class MultiplayerTests : GameTest
 	static SpawnerScript Spawner { get { return (SpawnerScript)Camera.main.GetComponent("SpawnerScript"); } }
 	static NetworkView GameView { get { return Camera.main.GetComponent<NetworkView>(); } }
 
-	// the ship's portal as the scene holds it (the planet menu hidden)
+	// the ship's portal as the scene holds it
 	static GameObject ShipPortal()
 	{
-		Game.menuPlanets.SetActive(false);
 		GameObject go = null;
 		Host.Build(() =>
 		{
@@ -35,7 +34,7 @@ public class MultiplayerTests : GameTest
 		Tap("Up");
 	}
 
-	// a friend joins: its game sends its player, the player's look and name
+	// a friend joins: its game sends its player and the player's look, as MenuScript does
 	static GameObject Join(out NetworkPlayer friend)
 	{
 		friend = Host.Connect();
@@ -44,6 +43,7 @@ public class MultiplayerTests : GameTest
 		return player;
 	}
 
+	// two deadly hits (the first one spares)
 	static void Die()
 	{
 		MenuScript.player.SendMessage("TD", 9);
@@ -53,16 +53,19 @@ public class MultiplayerTests : GameTest
 	}
 
 	[Fact]
-	public void G40_a_second_player_is_sent_the_ship_readies_up_and_dies_with_the_first()
+	public void G40_a_second_player_is_sent_the_ship_readies_up_and_dies_with_the_first_then_leaves()
 	{
 		NewCharacter();
 		GameObject portal = ShipPortal();
 		GameObject other = Join(out NetworkPlayer friend);
-		Host.RpcCall ship = Host.buffer.Single(r => r.name == "RefreshShip");
-		Assert.Equal(2105, ((int[])ship.args[1])[17 * 64 + 14]);
-		Assert.Equal(2000, ((int[])ship.args[0])[23 * 64 + 13]);
-		Assert.Contains(Host.buffer, r => r.name == "RefreshWall");
-		Assert.Contains(Host.rpcs, r => r.name == "ChangePortal2" && r.mode == "player " + friend && r.toRemote);
+		Host.RpcCall look = Host.buffer.Last();
+		ChunkWorld tiles = Game.chunkWorldObj.GetComponent<ChunkWorld>();
+		Host.RpcCall ship = Host.buffer.Single(r => r.name == "RefreshShip" && r.view.gameObject == Game.chunkWorldObj);
+		Assert.Equal(2105, tiles.gridSpecial[17, 14]);
+		Assert.Equal(tiles.grid.Cast<int>(), (int[])ship.args[0]);
+		Assert.Equal(tiles.gridSpecial.Cast<int>(), (int[])ship.args[1]);
+		Assert.Equal(Game.WallManager.GetComponent<ChunkWorld>().grid.Cast<int>(), (int[])Host.buffer.Single(r => r.name == "RefreshWall").args[0]);
+		Assert.Contains(Host.rpcs, r => r.name == "ChangePortal2" && r.mode == "player " + friend);
 
 		Use(portal);
 		Host.Wait(1);
@@ -70,10 +73,9 @@ public class MultiplayerTests : GameTest
 		Assert.True(Spawner.ship.activeSelf);
 		other.GetComponent<NetworkView>().RPC("RequestBeam", RPCMode.Server, friend);
 		Host.Wait(3);
-		Assert.Equal(0, MenuScript.playersReady);
 		Assert.True(GameScript.inInstance);
+		Assert.False(Spawner.ship.activeSelf);
 
-		Game.menuDeath.SetActive(false);
 		Die();
 		Assert.True(GameScript.dead);
 		Assert.False(Game.menuDeath.activeSelf);
@@ -84,10 +86,8 @@ public class MultiplayerTests : GameTest
 		Host.Step();
 		Assert.False(other);
 		Assert.Empty(Network.connections);
-		Assert.DoesNotContain(Host.buffer, r => r.name == "UA" && !r.view);
-		Assert.Contains(Host.buffer, r => r.name == "RefreshShip");
-		foreach (var e in Host.errors) System.Console.WriteLine("ERR " + e);
-		foreach (var r in Host.rpcs) System.Console.WriteLine("RPC " + r);
+		Assert.DoesNotContain(look, Host.buffer);
+		Assert.Contains(ship, Host.buffer);
 	}
 
 	[Fact]
@@ -96,12 +96,11 @@ public class MultiplayerTests : GameTest
 		NewCharacter();
 		Join(out NetworkPlayer a);
 		Join(out NetworkPlayer b);
-		Game.menuDeath.SetActive(false);
-		GameView.RPC("RemoveDeath", RPCMode.Server);
 		Die();
 		GameView.RPC("AddDeath", RPCMode.Server);
-		Assert.False(Game.menuDeath.activeSelf);
 		GameView.RPC("RemoveDeath", RPCMode.Server);
+		GameView.RPC("AddDeath", RPCMode.Server);
+		Assert.False(Game.menuDeath.activeSelf);
 		Host.Disconnect(b);
 		Host.Wait(1.5f);
 		Assert.False(Game.menuDeath.activeSelf);
@@ -122,17 +121,15 @@ public class MultiplayerTests : GameTest
 		Assert.Equal(0, MenuScript.playersReady);
 		Assert.Equal(new[] { "AnswerBeam", "AnswerUnBeam" }, Host.rpcs.Where(r => r.mode == "player " + friend && r.name.StartsWith("Answer")).Select(r => r.name));
 
-		GameObject port = Scenes.Button("port0", "Untagged", 12);
-		Use(port);
+		Use(Scenes.Button("port0", "Untagged", 12));
 		Assert.Equal(1, GameScript.teleporter[0]);
 		view.RPC("BeamP", RPCMode.Server, friend, 0);
 		Assert.Equal(0, GameScript.teleporter[0]);
+		Assert.True(GameScript.inInstance);
 		Assert.Contains(Host.rpcs, r => r.name == "ReloadLevel");
-		foreach (var r in Host.rpcs) System.Console.WriteLine("RPC " + r);
-		System.Console.WriteLine("beamed " + PlayerScript.beamed + " inst " + GameScript.inInstance + " lvl " + GameScript.districtLevel);
-		Use(port);
-		System.Console.WriteLine("tel " + GameScript.teleporter[0]+ " beamed " + PlayerScript.beamed);
+		view.RPC("BeamP", RPCMode.Server, friend, 1);
+		Assert.Equal(1, GameScript.teleporter[1]);
 		Host.Disconnect(friend);
-		System.Console.WriteLine("tel " + GameScript.teleporter[0]);
+		Assert.Equal(0, GameScript.teleporter[1]);
 	}
 }
