@@ -65,12 +65,7 @@ public class CraftTests : GameTest
 		Station("npc2101(Clone)");
 		Forge(0, 1, 2);
 		Tap("Cancel");
-		Tap("Cancel");
-		Click("bQuit");
-		Host.Wait(1);
-		Click("bPlay");
-		Click("bs0");
-		Host.Wait(2);
+		SaveAndContinue();
 		Station("npc2101(Clone)");
 		Click("bRecipe");
 		Assert.False(Game.recipeLock[0].activeSelf);

@@ -64,6 +64,16 @@ public abstract class GameTest : IDisposable
 		return b;
 	}
 
+	// the player walks to the object (out of where it stood first) and presses Up
+	protected static void Use(GameObject at)
+	{
+		MenuScript.player.transform.position = at.transform.position + new Vector3(0, 5, 0);
+		Host.Step();
+		MenuScript.player.transform.position = at.transform.position;
+		Host.Wait(0.6f);
+		Tap("Up");
+	}
+
 	protected static void Tap(string button)
 	{
 		Host.Tap(button);
@@ -99,6 +109,17 @@ public abstract class GameTest : IDisposable
 			PreviewLabs.PlayerPrefs.SetInt(slot + "" + items[i] + "q", items[i + 2]);
 		}
 		StartMenu();
+		Click("bPlay");
+		Click("bs" + slot);
+		Host.Wait(2);
+	}
+
+	// pause, save and quit, then continue the character in slot n from the main menu
+	protected static void SaveAndContinue(int slot = 0)
+	{
+		Tap("Cancel");
+		Click("bQuit");
+		Host.Wait(1);
 		Click("bPlay");
 		Click("bs" + slot);
 		Host.Wait(2);

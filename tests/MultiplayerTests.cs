@@ -24,16 +24,6 @@ public class MultiplayerTests : GameTest
 		return go;
 	}
 
-	// the player walks to the object (out of where it stood first) and presses Up
-	static void Use(GameObject at)
-	{
-		MenuScript.player.transform.position = at.transform.position + new Vector3(0, 5, 0);
-		Host.Step();
-		MenuScript.player.transform.position = at.transform.position;
-		Host.Wait(0.6f);
-		Tap("Up");
-	}
-
 	// a friend joins: its game sends its player and the player's look, as MenuScript does
 	static GameObject Join(out NetworkPlayer friend)
 	{

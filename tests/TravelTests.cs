@@ -56,16 +56,6 @@ public class TravelTests : GameTest
 		return portal;
 	}
 
-	// the player walks to the object (out of where it stood first) and presses Up
-	static void Use(GameObject at)
-	{
-		MenuScript.player.transform.position = at.transform.position + new Vector3(0, 5, 0);
-		Host.Step();
-		MenuScript.player.transform.position = at.transform.position;
-		Host.Wait(0.6f);
-		Tap("Up");
-	}
-
 	// ready at the ship's portal: the mission starts and the player is beamed down into the district
 	static void Launch(PortalScript portal)
 	{
@@ -235,12 +225,7 @@ public class TravelTests : GameTest
 		Assert.Equal(0, Tiles.grid[13, 13]);
 		int[] tiles = Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()).ToArray(), walls = Walls.grid.Cast<int>().ToArray();
 
-		Tap("Cancel");
-		Click("bQuit");
-		Host.Wait(1);
-		Click("bPlay");
-		Click("bs0");
-		Host.Wait(2);
+		SaveAndContinue();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(tiles, Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()));
 		Assert.Equal(walls, Walls.grid.Cast<int>());

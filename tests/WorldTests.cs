@@ -18,16 +18,6 @@ public class WorldTests : GameTest
 		Host.Fill(npc);
 	}
 
-	// the player walks up to the object (leaving the one he stood at) and presses Up
-	static void Talk(GameObject o)
-	{
-		MenuScript.player.transform.position = new Vector3(o.transform.position.x - 5, o.transform.position.y, 0);
-		Host.Step();
-		MenuScript.player.transform.position = new Vector3(o.transform.position.x, o.transform.position.y, 0);
-		Host.Wait(0.5f);
-		Tap("Up");
-	}
-
 	// a world object with its script, a trigger box and the inspector's blanks, dx beside the player
 	static T Place<T>(string name, int layer = 0, float dx = 0, System.Action<T> set = null) where T : MonoBehaviour
 	{
@@ -67,7 +57,7 @@ public class WorldTests : GameTest
 		Gatherer();
 		NewCharacter();
 		Host.Wait(15);
-		Talk(Host.Find("npc2107(Clone)"));
+		Use(Host.Find("npc2107(Clone)"));
 		Assert.True(Game.menuGather.activeSelf);
 		Assert.Equal("i/i51", Shown(Game.gatherStorageIcon[0]));
 		Assert.Equal("2", Game.txtQgatherStorage[0].text);
@@ -78,7 +68,7 @@ public class WorldTests : GameTest
 	{
 		Gatherer();
 		NewCharacter();
-		Talk(Host.Find("npc2107(Clone)"));
+		Use(Host.Find("npc2107(Clone)"));
 		Click("1", "sd", 16);
 		Assert.Equal("资金不足！", LastError());
 		Assert.Equal(0, GameScript.shipDroid[1]);
@@ -90,7 +80,7 @@ public class WorldTests : GameTest
 		Gatherer();
 		PreviewLabs.PlayerPrefs.SetInt("sd2", 5);
 		SavedCharacter(0, 0, 0, 52, 150);
-		Talk(Host.Find("npc2107(Clone)"));
+		Use(Host.Find("npc2107(Clone)"));
 		Click("1", "sd", 16);
 		Assert.Equal(1, GameScript.shipDroid[1]);
 		Assert.Equal("mat/sd1", Shown(Game.shipDroidIcon[1]));
@@ -228,11 +218,11 @@ public class WorldTests : GameTest
 	public void G33_stands_refuse_without_their_currency()
 	{
 		SavedCharacter(0, 0, 0, 52, 9999);
-		Talk(Place<ItemStandScript>("itemStand(Clone)", 12, 10, s => s.isAdvanced = true).gameObject);
+		Use(Place<ItemStandScript>("itemStand(Clone)", 12, 10, s => s.isAdvanced = true).gameObject);
 		Assert.Equal("买不起！", LastError());
-		Talk(Place<LorsavelStand>("lorsavelStand", 12, 20, s => s.cost = 30).gameObject);
+		Use(Place<LorsavelStand>("lorsavelStand", 12, 20, s => s.cost = 30).gameObject);
 		Assert.Equal("世界碎片不足！", LastError());
-		Talk(Place<LorsavelStand>("buildStand", 12, 30, s => { s.isBuild = true; s.cost = 30; }).gameObject);
+		Use(Place<LorsavelStand>("buildStand", 12, 30, s => { s.isBuild = true; s.cost = 30; }).gameObject);
 		Assert.Equal("金属废料不足！", LastError());
 		Assert.Equal("9999", Game.txtQ[0].text);
 		Assert.Single(Host.networkInstantiated);
