@@ -94,6 +94,25 @@ public class CraftTests : GameTest
 	}
 
 	[Fact]
+	public void G10_an_ultimate_armor_recipe_on_the_last_page_stays_unlocked_after_save_and_load()
+	{
+		PlayerPrefs.SetInt("00exp", 99999);
+		SavedCharacter(0, 0, 0, 800, 1, 1, 89, 1);
+		Station("npcUltimate(Clone)");
+		Put(0, "craft", 0);
+		Put(1, "craft", 2);
+		for (int i = 0; i < 6; i++) Click("bCraft");
+		Tap("Cancel");
+		SaveAndContinue();
+		Station("npcUltimate(Clone)");
+		Click("bRecipe");
+		Click("bRecDown");
+		Assert.Equal("Page 6/6", Text(Game.txtRecipeUnlocked));
+		Assert.False(Game.ultLocks[0].activeSelf);
+		Assert.True(Game.ultLocks[1].activeSelf);
+	}
+
+	[Fact]
 	public void G11_emblem_forge_turns_ten_materials_into_an_emblem()
 	{
 		SavedCharacter(0, 0, 0, 11, 25);

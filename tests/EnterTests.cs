@@ -287,6 +287,18 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
+	public void G5_with_three_droids_out_a_fourth_is_not_swapped_into_the_hot_bar()
+	{
+		SavedCharacter(0, 0, 42, 1000, 1, 43, 1000, 1, 44, 1000, 1, 0, 60, 1, 10, 1001, 1);
+		Tap("Inventory");
+		Slot(10);
+		Slot(0);
+		Assert.Equal("i/i60", Shown(Game.invIcon[0]));
+		Assert.Equal("i/i1001", Shown(Game.holdingItemIcon));
+		Assert.Equal("不能放入此栏位！", ErrorShown());
+	}
+
+	[Fact]
 	public void G5_an_item_let_go_outside_or_held_on_closing_is_dropped()
 	{
 		NewCharacter();
@@ -326,6 +338,19 @@ public class EnterTests : GameTest
 		Assert.Equal(2, GameScript.playerLevel);
 		Tap("Inventory");
 		Assert.Equal("15/36", Text(Game.txtEXP));
+	}
+
+	[Fact]
+	public void G6_a_clients_pickup_request_is_answered_with_success_once()
+	{
+		NewCharacter();
+		GameObject loot = Loot(61);
+		Host.Wait(0.5f);
+		for (int i = 0; i < 2; i++) loot.GetComponent<NetworkView>().RPC("Set", RPCMode.Server, Network.player);
+		Host.Wait(0.5f);
+		Assert.Equal("i/i61", Shown(Game.invIcon[1]));
+		Assert.Equal("i/i0", Shown(Game.invIcon[2]));
+		Assert.Equal(1, Host.rpcs.Count(r => r.name == "Success" && r.mode == "player " + Network.player));
 	}
 
 	[Fact]

@@ -122,6 +122,21 @@ public class StoryTests : GameTest
 		Assert.Equal(new[] { "i/i60" }, Dropped("i3"));
 	}
 
+	[Fact]
+	public void G27_attacking_while_talking_ends_the_talk_and_enters_combat()
+	{
+		NewCharacter();
+		Dialogue();
+		Meet("npcGafgard");
+		Read();
+		Host.Axis("攻击", -1);
+		Host.Wait(1);
+		Host.Axis("攻击", 0);
+		Assert.True(GameScript.combatMode);
+		Assert.False(GameScript.talking);
+		Assert.False(Game.menuTalking.activeSelf);
+	}
+
 	// ---- G28 the allegiance storyline ----
 	[Fact]
 	public void G28_the_aether_crystal_used_in_the_HQ_repairs_the_reactor()
