@@ -70,6 +70,33 @@ namespace UnityEngine
 	public class MeshCollider : Collider
 	{
 		public Mesh sharedMesh;
+		// host side: the mesh's triangles in the world, one thin box each, made again when the mesh or
+		// the transform changes
+		Physics.Box[] boxes = new Physics.Box[0];
+		object seen;
+
+		internal Physics.Box[] Triangles()
+		{
+			Transform t = transform;
+			object now = sharedMesh == null ? null : (object)(sharedMesh, sharedMesh.vertices, sharedMesh.triangles, t.position, t.rotation, t.lossyScale);
+			if (Equals(now, seen)) return boxes;
+			seen = now;
+			HashSet<Physics.Box> made = new HashSet<Physics.Box>();
+			int[] tris = now == null ? new int[0] : sharedMesh.triangles;
+			for (int i = 0; i + 2 < tris.Length; i += 3)
+			{
+				Vector3 a = t.Point(sharedMesh.vertices[tris[i]]), b = t.Point(sharedMesh.vertices[tris[i + 1]]), c = t.Point(sharedMesh.vertices[tris[i + 2]]);
+				Vector3 u = b - a, v = c - a;
+				Vector3 n = new Vector3(u.y * v.z - u.z * v.y, u.z * v.x - u.x * v.z, u.x * v.y - u.y * v.x).normalized;
+				made.Add(new Physics.Box { lo = Round(Min(a, Min(b, c))), hi = Round(Max(a, Max(b, c))), normal = Round(n) });
+			}
+			boxes = new Physics.Box[made.Count];
+			made.CopyTo(boxes);
+			return boxes;
+		}
+		static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(System.Math.Min(a.x, b.x), System.Math.Min(a.y, b.y), System.Math.Min(a.z, b.z)); }
+		static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(System.Math.Max(a.x, b.x), System.Math.Max(a.y, b.y), System.Math.Max(a.z, b.z)); }
+		static Vector3 Round(Vector3 a) { return new Vector3((float)System.Math.Round(a.x, 3), (float)System.Math.Round(a.y, 3), (float)System.Math.Round(a.z, 3)); }
 	}
 
 	public class Rigidbody : Component

@@ -8,6 +8,7 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using Box = UnityEngine.Physics.Box;
 
 namespace UnityEngine
 {
@@ -439,14 +440,26 @@ namespace UnityEngine
 			hovered = now;
 		}
 
+		// Unity's default gravity, and the friction of its default material
+		const float gravity = -9.81f, friction = 0.6f, skin = 0.001f;
+
 		static void Physics()
 		{
 			float dt = Time.deltaTime;
-			foreach (GameObject g in objects.ToArray())
+			List<Rigidbody> bodies = new List<Rigidbody>();
+			foreach (GameObject g in objects)
 				if (g.activeInHierarchy)
 					foreach (Component c in g.components)
-						if (c is Rigidbody r && !r.isKinematic && !r.destroyed && dt > 0)
-							g.transform.position = g.transform.position + r.velocity * dt;
+						if (c is Rigidbody r && !r.isKinematic && !r.destroyed) bodies.Add(r);
+			if (dt > 0 && bodies.Count > 0)
+			{
+				// what stands still (no body moves it) is solid to the bodies: each collider's boxes
+				List<KeyValuePair<Collider, Box>> solids = new List<KeyValuePair<Collider, Box>>();
+				foreach (Collider c in Colliders())
+					if (!c.isTrigger && Body(c.gameObject) == null)
+						foreach (Box b in UnityEngine.Physics.Boxes(c)) solids.Add(new KeyValuePair<Collider, Box>(c, b));
+				foreach (Rigidbody r in bodies) Move(r, dt, solids);
+			}
 			List<Collider> all = Colliders().ToList();
 			HashSet<long> now = new HashSet<long>();
 			Dictionary<long, KeyValuePair<Collider, Collider>> pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
@@ -479,6 +492,88 @@ namespace UnityEngine
 			touchingPairs.Clear();
 			foreach (KeyValuePair<long, KeyValuePair<Collider, Collider>> p in pairs) touchingPairs[p.Key] = p.Value;
 		}
+		// the moving body that carries the object, if any
+		static Rigidbody Body(GameObject g)
+		{
+			for (Transform t = g.transform; t != null; t = t.parentT)
+			{
+				Rigidbody r = Get<Rigidbody>(t.gameObject);
+				if (r != null && !r.isKinematic && !r.destroyed) return r;
+			}
+			return null;
+		}
+		// a body falls by gravity and moves by its velocity, an axis at a time, up to the solids in its way,
+		// and stops on that axis there; standing on one, it loses its sideways speed by friction
+		static void Move(Rigidbody r, float dt, List<KeyValuePair<Collider, Box>> solids)
+		{
+			Transform t = r.transform;
+			Vector3 v = r.velocity;
+			if (r.useGravity) v.y += gravity * dt;
+			Collider own = r.detectCollisions ? (Collider)r.gameObject.components.FirstOrDefault(c => c is BoxCollider b && b.enabled && !b.isTrigger && !b.destroyed) : null;
+			if (own == null)
+			{
+				t.position = t.position + v * dt;
+				r.velocity = v;
+				return;
+			}
+			List<Box> near = solids.Where(s => !UnityEngine.Physics.ignored.Contains(UnityEngine.Physics.Pair(r.gameObject.layer, s.Key.gameObject.layer))).Select(s => s.Value).ToList();
+			bool standing = false;
+			for (int axis = 0; axis < 2; axis++)
+			{
+				Box me = UnityEngine.Physics.Boxes(own).First();
+				float d = A(v, axis) * dt;
+				bool blocked = false;
+				foreach (Box b in near)
+				{
+					if (d == 0 || A(b.normal, axis) * d > 0 || !Across(me, b, axis)) continue;
+					float gap = d > 0 ? A(b.lo, axis) - A(me.hi, axis) : A(me.lo, axis) - A(b.hi, axis);
+					if (gap < -skin || gap - skin >= Math.Abs(d)) continue;
+					d = Math.Sign(d) * Math.Max(0, gap - skin);
+					blocked = true;
+				}
+				t.position = t.position + (axis == 0 ? new Vector3(d, 0, 0) : new Vector3(0, d, 0));
+				if (blocked && axis == 0) v.x = 0;
+				if (blocked && axis == 1)
+				{
+					standing = v.y < 0;
+					v.y = 0;
+				}
+			}
+			t.position = t.position + new Vector3(0, 0, v.z * dt);
+			// moved into a solid by other means (its script's Translate), it is pushed back out of the side
+			// it entered: a box's nearest side that its centre is beyond, a mesh's triangle where it faces
+			Box body = UnityEngine.Physics.Boxes(own).First();
+			Vector3 push = Vector3.zero;
+			float least = float.MaxValue;
+			foreach (Box b in near)
+			{
+				if (!Across(body, b, -1)) continue;
+				bool face = b.normal.x != 0 || b.normal.y != 0 || b.normal.z != 0;
+				for (int axis = 0; axis < 2; axis++)
+				{
+					float n = A(b.normal, axis), c = (A(body.lo, axis) + A(body.hi, axis)) / 2;
+					if (face && n == 0) continue;
+					float up = A(b.hi, axis) - A(body.lo, axis) + skin, down = A(body.hi, axis) - A(b.lo, axis) + skin;
+					if (n >= 0 && c > A(b.hi, axis) && up < least) { least = up; push = Along(axis, up); }
+					if (n <= 0 && c < A(b.lo, axis) && down < least) { least = down; push = Along(axis, -down); }
+				}
+			}
+			t.position = t.position + push;
+			if (push.x * v.x < 0) v.x = 0;
+			if (push.y > 0) standing = true;
+			if (push.y * v.y < 0) v.y = 0;
+			if (standing) v.x = Math.Sign(v.x) * Math.Max(0, Math.Abs(v.x) + friction * gravity * dt);
+			r.velocity = v;
+		}
+		// whether two boxes overlap on the axes other than this one (on all three for -1)
+		static bool Across(Box a, Box b, int axis)
+		{
+			for (int i = 0; i < 3; i++)
+				if (i != axis && (A(a.lo, i) >= A(b.hi, i) - skin || A(a.hi, i) <= A(b.lo, i) + skin)) return false;
+			return true;
+		}
+		static float A(Vector3 v, int axis) { return UnityEngine.Physics.Axis(v, axis); }
+		static Vector3 Along(int axis, float d) { return axis == 0 ? new Vector3(d, 0, 0) : new Vector3(0, d, 0); }
 		static int Id(Collider c)
 		{
 			int id;

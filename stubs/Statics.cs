@@ -108,8 +108,8 @@ namespace UnityEngine
 		public static bool Raycast(Vector3 origin, Vector3 direction, float distance, int layerMask) { RaycastHit h; return Cast(origin, direction, out h, distance, layerMask); }
 		public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float distance, int layerMask) { return Cast(origin, direction, out hitInfo, distance, layerMask); }
 
-		// the nearest active collider whose box (position, scale) the ray enters within the distance;
-		// a ray that starts inside a box does not hit it
+		// the nearest active collider whose box (position, scale), or mesh from its front, the ray enters
+		// within the distance; a ray that starts inside a box does not hit it
 		static bool Cast(Vector3 origin, Vector3 direction, out RaycastHit hit, float distance, int layerMask)
 		{
 			hit = new RaycastHit();
@@ -118,32 +118,32 @@ namespace UnityEngine
 			foreach (Collider c in Host.Colliders())
 			{
 				if ((layerMask & (1 << c.gameObject.layer)) == 0) continue;
-				float t;
-				if (Enter(c, origin, d, out t) && t <= distance && t < best)
+				foreach (Box b in Boxes(c))
 				{
-					best = t;
-					hit.collider = c;
-					hit.distance = t;
+					float t;
+					if (Enter(b, origin, d, out t) && t <= distance && t < best && Dot(d, b.normal) <= 0)
+					{
+						best = t;
+						hit.collider = c;
+						hit.distance = t;
+					}
 				}
 			}
 			return hit.collider != null;
 		}
-		static bool Enter(Collider c, Vector3 o, Vector3 d, out float enter)
+		static bool Enter(Box b, Vector3 o, Vector3 d, out float enter)
 		{
-			Vector3 p = c.transform.position, s = c.transform.lossyScale;
-			float[] lo = { p.x - Math.Abs(s.x) / 2, p.y - Math.Abs(s.y) / 2, p.z - Math.Abs(s.z) / 2 };
-			float[] hi = { p.x + Math.Abs(s.x) / 2, p.y + Math.Abs(s.y) / 2, p.z + Math.Abs(s.z) / 2 };
-			float[] org = { o.x, o.y, o.z }, dir = { d.x, d.y, d.z };
 			float tmin = float.NegativeInfinity, tmax = float.PositiveInfinity;
 			enter = 0;
 			for (int i = 0; i < 3; i++)
 			{
-				if (Math.Abs(dir[i]) < 1e-9)
+				float org = Axis(o, i), dir = Axis(d, i), lo = Axis(b.lo, i), hi = Axis(b.hi, i);
+				if (Math.Abs(dir) < 1e-9)
 				{
-					if (org[i] < lo[i] || org[i] > hi[i]) return false;
+					if (org < lo || org > hi) return false;
 					continue;
 				}
-				float t1 = (lo[i] - org[i]) / dir[i], t2 = (hi[i] - org[i]) / dir[i];
+				float t1 = (lo - org) / dir, t2 = (hi - org) / dir;
 				tmin = Math.Max(tmin, Math.Min(t1, t2));
 				tmax = Math.Min(tmax, Math.Max(t1, t2));
 			}
@@ -151,6 +151,23 @@ namespace UnityEngine
 			enter = tmin;
 			return true;
 		}
+
+		// what of a collider is solid: a box its box (position, scale), solid on every side; a mesh one
+		// thin box a triangle, solid and hit from the side it faces (normal) only
+		internal struct Box
+		{
+			public Vector3 lo, hi, normal;
+		}
+		internal static IEnumerable<Box> Boxes(Collider c)
+		{
+			MeshCollider m = c as MeshCollider;
+			if (m != null) return m.Triangles();
+			Vector3 p = c.transform.position, s = c.transform.lossyScale;
+			Vector3 h = new Vector3(Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, Math.Abs(s.z) / 2);
+			return new[] { new Box { lo = p - h, hi = p + h } };
+		}
+		internal static float Axis(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
+		static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
 		internal static bool Overlap(Collider a, Collider b)
 		{
 			Vector3 pa = a.transform.position, sa = a.transform.lossyScale, pb = b.transform.position, sb = b.transform.lossyScale;

@@ -223,17 +223,49 @@ public class CombatTests : GameTest
 		Assert.Equal(str + 2 * 2, GameScript.GEARSTAT[1]);
 	}
 
+	static Vector3 At { get { return MenuScript.player.transform.position; } }
+
+	static void Hold(string button, float seconds)
+	{
+		Host.Button(button, true);
+		Host.Wait(seconds);
+		Host.Button(button, false);
+	}
+
+	// on the ship's middle deck (floor at y -8, the cargo wall at x 28, the corridor deck above x < 0)
 	[Fact]
-	public void G20_a_jump_spends_energy()
+	public void G20_the_player_walks_stops_at_a_wall_jumps_and_lands()
 	{
 		NewCharacter();
-		float y = MenuScript.player.transform.position.y;
-		Host.Tap("Jump");
-		Host.Step();
-		Assert.Equal(8, GameScript.energy);
+		Assert.Equal(-7.5f, At.y, 2);
+		Hold("Right", 3);
+		Assert.Equal(27.5f, At.x, 1);
+		Hold("Left", 1);
+		float x = At.x;
+		Host.Wait(2);
+		Assert.Equal(0, Velocity.x);
+		Assert.InRange(At.x, x - 8, x - 1);
+		Tap("Jump");
 		Assert.Equal("8/9", Text(Game.txtEnergy));
-		Assert.Equal(Player.jumpValue, Velocity.y);
-		Assert.True(MenuScript.player.transform.position.y > y);
+		Assert.True(At.y > -5);
+		Host.Wait(4);
+		Assert.Equal(-7.5f, At.y, 2);
+	}
+
+	// the lower deck's floor is at y -20, under a gap in the middle deck's floor at -20 < x < -12
+	[Fact]
+	public void G20_the_player_drops_to_the_lower_deck_and_jumps_back_up()
+	{
+		NewCharacter();
+		Hold("Left", 3);
+		Host.Wait(2);
+		Assert.Equal(-19.5f, At.y, 2);
+		Assert.InRange(At.x, -20, -12);
+		Tap("Jump");
+		Hold("Right", 1);
+		Host.Wait(2);
+		Assert.Equal(-7.5f, At.y, 2);
+		Assert.True(At.x > -12);
 	}
 
 	[Fact]

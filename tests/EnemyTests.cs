@@ -103,7 +103,7 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void G35_lavablob_darts_about_the_player()
 	{
-		Lavablob s = Spawn<Lavablob>("lavablob", 35);
+		Lavablob s = Spawn<Lavablob>("lavablob", 35, 10, p => p.GetComponent<Rigidbody>().useGravity = false);
 		Host.Wait(0.5f);
 		Assert.Equal(Player, s.target);
 		Assert.Contains(Math.Round(Speed(s)), new[] { 3.0, 6.0 });
@@ -125,7 +125,7 @@ public class EnemyTests : GameTest
 		seedScript s = Spawn<seedScript>("seed", 31);
 		Host.Wait(1.2f);
 		Assert.Equal(-6, Velocity(s).x);
-		Assert.True(Velocity(s).y > 0);
+		Assert.Contains("击中地面", Host.log);
 		Slay(s, 7, 52);
 	}
 
@@ -154,7 +154,7 @@ public class EnemyTests : GameTest
 	{
 		GrompulusScript s = Spawn<GrompulusScript>("grompulus", 7, 10, p => p.egg = Host.Prefab("proj/gromegg"));
 		Host.Wait(0.3f);
-		Assert.Equal(-6, Velocity(s).x);
+		Assert.InRange(Velocity(s).x, -6, -5);
 		Assert.True(Until(() => Made("gromegg"), 5));
 		Assert.Contains("Au/slugShot", Host.sounds);
 		Slay(s, 7, 22, 52);
@@ -224,7 +224,7 @@ public class EnemyTests : GameTest
 		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 5));
 		Assert.Equal(s.face1, s.face.GetComponent<Renderer>().material);
 		Host.Wait(1);
-		Assert.Equal(30, Math.Abs(Velocity(s).x));
+		Assert.InRange(Math.Abs(Velocity(s).x), 29, 30);
 		Slay(s, 1300, 31, 52);
 	}
 

@@ -26,7 +26,7 @@ public class EnterTests : GameTest
 	// the player walks onto something lying in the ship, once it can be picked up
 	static void Touch(GameObject thing)
 	{
-		Host.Wait(0.5f);
+		Host.Wait(2);
 		MenuScript.player.transform.position = thing.transform.position;
 		Host.Wait(0.5f);
 	}
@@ -315,11 +315,15 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
-	public void G6_touching_dropped_loot_puts_it_in_the_bag()
+	public void G6_dropped_loot_falls_and_walking_over_it_puts_it_in_the_bag()
 	{
 		NewCharacter();
 		GameObject loot = Loot(61);
-		Touch(loot);
+		Host.Wait(2);
+		Assert.Equal(MenuScript.player.transform.position.y, loot.transform.position.y, 1);
+		Host.Button("Right", true);
+		Host.Wait(1);
+		Host.Button("Right", false);
 		Assert.Equal("i/i61", Shown(Game.invIcon[1]));
 		Assert.Contains("Au/pickup", Host.sounds);
 		Host.Wait(2.5f);

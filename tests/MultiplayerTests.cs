@@ -16,7 +16,8 @@ public class MultiplayerTests : GameTest
 		{
 			go = Host.Child(Spawner.ship, "portal");
 			go.layer = 12;
-			go.transform.position = new Vector3(12, 0, 0);
+			go.transform.position = new Vector3(12, -6, 0);
+			go.transform.localScale = new Vector3(2, 4, 2);
 			go.AddComponent<BoxCollider>().isTrigger = true;
 			go.AddComponent<PortalScript>().portalOut = true;
 			Host.Fill(go);

@@ -24,6 +24,10 @@ public class TravelTests : GameTest
 		GameObject exit = Host.Prefab("z/exit");
 		EntranceScript entrance = exit.AddComponent<EntranceScript>();
 		for (int i = 0; i < 4; i++) (entrance.spawnSpot[i] = Host.Child(exit, "spot" + i)).transform.localPosition = new Vector3(i * 10, 0, 0);
+		GameObject floor = Host.Child(exit, "floor");
+		floor.transform.localPosition = new Vector3(15, -1, 0);
+		floor.transform.localScale = new Vector3(40, 1, 4);
+		floor.AddComponent<BoxCollider>();
 		Host.Fill(exit);
 		GameObject portal = Npc("portal");
 		portal.AddComponent<PortalScript>();
@@ -35,6 +39,7 @@ public class TravelTests : GameTest
 	{
 		GameObject go = Host.Prefab(path);
 		go.layer = 12;
+		go.transform.localScale = new Vector3(2, 4, 2);
 		go.AddComponent<BoxCollider>().isTrigger = true;
 		return go;
 	}
@@ -47,7 +52,8 @@ public class TravelTests : GameTest
 		{
 			GameObject go = Host.Child(Spawner.ship, "portal");
 			go.layer = 12;
-			go.transform.position = new Vector3(12, 0, 0);
+			go.transform.position = new Vector3(12, -6, 0);
+			go.transform.localScale = new Vector3(2, 4, 2);
 			go.AddComponent<BoxCollider>().isTrigger = true;
 			portal = go.AddComponent<PortalScript>();
 			portal.portalOut = true;
@@ -157,9 +163,9 @@ public class TravelTests : GameTest
 			door.AddComponent<DoorScript>();
 		});
 		Use(Host.Find("npc2108(Clone)"));
-		Assert.Equal(new Vector3(-221.5f, 9.5f, 0), MenuScript.player.transform.position);
+		Assert.Equal(-221.5f, MenuScript.player.transform.position.x);
 		Use(Scenes.Button("doorToShip", "Untagged", 12));
-		Assert.Equal(new Vector3(-20, 0, 0), MenuScript.player.transform.position);
+		Assert.Equal(-20, MenuScript.player.transform.position.x);
 	}
 
 	[Fact]

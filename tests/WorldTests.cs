@@ -13,6 +13,7 @@ public class WorldTests : GameTest
 	{
 		GameObject npc = Host.Prefab("npc/npc2107");
 		npc.layer = 12;
+		npc.transform.localScale = new Vector3(2, 4, 2);
 		npc.AddComponent<BoxCollider>();
 		npc.AddComponent<GatherNPCScript>();
 		Host.Fill(npc);
@@ -220,9 +221,9 @@ public class WorldTests : GameTest
 		SavedCharacter(0, 0, 0, 52, 9999);
 		Use(Place<ItemStandScript>("itemStand(Clone)", 12, 10, s => s.isAdvanced = true).gameObject);
 		Assert.Equal("买不起！", LastError());
-		Use(Place<LorsavelStand>("lorsavelStand", 12, 20, s => s.cost = 30).gameObject);
+		Use(Place<LorsavelStand>("lorsavelStand", 12, -5, s => s.cost = 30).gameObject);
 		Assert.Equal("世界碎片不足！", LastError());
-		Use(Place<LorsavelStand>("buildStand", 12, 30, s => { s.isBuild = true; s.cost = 30; }).gameObject);
+		Use(Place<LorsavelStand>("buildStand", 12, -15, s => { s.isBuild = true; s.cost = 30; }).gameObject);
 		Assert.Equal("金属废料不足！", LastError());
 		Assert.Equal("9999", Game.txtQ[0].text);
 		Assert.Single(Host.networkInstantiated);

@@ -47,10 +47,15 @@ public static class Scenes
 		SpawnerScript spawner = cam.AddComponent<SpawnerScript>();
 		cam.AddComponent<MenuScript>();
 		new GameObject("World").AddComponent<World>();
-		game.chunkWorldObj = new GameObject("chunkWorldObj");
+		// the ship: its tiles are one mesh on the layer that the player stands on and drops through, laid
+		// flat (grid x, z) and turned up so that cell (x, z) is centred at (x*4-62, z*4-62); its walls stand behind
+		spawner.ship = new GameObject("ship");
+		spawner.ship.transform.position = new Vector3(10, -6, 0);
+		game.chunkWorldObj = Ship("chunkWorldObj", spawner.ship, 2);
+		game.chunkWorldObj.layer = 11;
 		game.chunkWorldObj.AddComponent<ChunkWorld>();
 		game.TileManager = game.chunkWorldObj;
-		game.WallManager = new GameObject("WallManager");
+		game.WallManager = Ship("WallManager", spawner.ship, 6);
 		game.WallManager.AddComponent<ChunkWorld>().isWall = true;
 		game.musicbox = music;
 		spawner.musicbox = music;
@@ -63,6 +68,16 @@ public static class Scenes
 			hidden.SetActive(false);
 		foreach (GameObject[] backs in new[] { game.invIconBack, game.storageIconBack, game.craftIconBack, game.modIconBack, game.gatherStorageIconBack, game.invQuestIconBack, new[] { game.holdingItemBack } })
 			foreach (GameObject back in backs) back.AddComponent<AnimIcon>();
+	}
+
+	static GameObject Ship(string name, GameObject ship, float depth)
+	{
+		GameObject go = new GameObject(name);
+		go.transform.parent = ship.transform;
+		go.transform.position = new Vector3(-64, -64, depth);
+		go.transform.rotation = Quaternion.Euler(-90, 0, 0);
+		go.transform.localScale = new Vector3(4, 4, 4);
+		return go;
 	}
 
 	// the prefabs that entering the game loads
@@ -100,15 +115,19 @@ public static class Scenes
 		}
 
 		foreach (string txt in new[] { "txt", "txt2", "txt3", "txt4", "txt5", "txtError", "txtF", "txtRelic" }) Prefab<TxtScript>(txt);
-		Prefab<ItemScript>("i").back.AddComponent<AnimIcon>();
-		Prefab<ItemScript>("i2").back.AddComponent<AnimIcon>();
-		ItemScript local = Prefab<ItemScript>("i3");
-		local.localItem = true;
-		local.back.AddComponent<AnimIcon>();
+		// loot and exp orbs fall and lie on the floor (a solid box beside the trigger that draws them to the player)
+		foreach (string item in new[] { "i", "i2", "i3" })
+		{
+			ItemScript loot = Prefab<ItemScript>(item);
+			loot.gameObject.AddComponent<BoxCollider>();
+			loot.localItem = item == "i3";
+			loot.back.AddComponent<AnimIcon>();
+		}
 		int[] worth = { 1, 5, 10, 15, 20, 60, 250, 1000 };
 		for (int i = 0; i < worth.Length; i++)
 		{
 			EXPScript orb = Prefab<EXPScript>("exp/exp" + i);
+			orb.gameObject.AddComponent<BoxCollider>();
 			orb.exp = worth[i];
 			orb.gameObject.layer = 21;
 		}
