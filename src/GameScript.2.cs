@@ -500,7 +500,7 @@ public partial class GameScript : MonoBehaviour
         }
         this.txtfullscreen[1].text = this.txtfullscreen[0].text;
     }
-    private void OnApplicationClose()
+    private void OnApplicationQuit()
     {
         this.savingGameMenu.SetActive(true);
         this.Quit();

@@ -83,7 +83,8 @@ namespace UnityEngine
 		public static int loadedLevel { get { return level; } }
 		// the host builds scene n at the end of the frame
 		public static void LoadLevel(int index) { Host.pendingLevel = index; }
-		public static void Quit() { Host.quit = true; Host.Print("Application.Quit"); }
+		// as Unity does before it quits: OnApplicationQuit to every script
+		public static void Quit() { Host.quit = true; Host.Print("Application.Quit"); Host.Broadcast("OnApplicationQuit", null); }
 		public static void OpenURL(string url) { Host.Print("OpenURL " + url); }
 	}
 

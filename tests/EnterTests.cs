@@ -139,6 +139,19 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
+	public void G2_closing_the_game_saves_it()
+	{
+		NewCharacter(0, "Bob");
+		Tap("Inventory");
+		Slot(0);
+		Slot(4);
+		Application.Quit();
+		Host.Wait(1);
+		PreviewLabs.PlayerPrefs.fileName = PreviewLabs.PlayerPrefs.fileName;
+		Assert.Equal(60, Pref("04id"));
+	}
+
+	[Fact]
 	public void G2_a_dead_character_is_erased_when_leaving()
 	{
 		NewCharacter(0, "Bob");

@@ -345,10 +345,12 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M8_back_and_cancel_return_to_the_main_menu_and_quit_ends()
+	public void M8_back_and_cancel_return_to_the_main_menu_and_quit_keeps_the_options()
 	{
 		StartMenu();
 		Click("bOptions");
+		Click("bHigherM");
+		Click("bFullscreen");
 		Click("bBack");
 		Assert.True(Menu.menuMain.activeSelf);
 		Assert.False(Menu.menuOptions.activeSelf);
@@ -358,6 +360,9 @@ public class MenuTests : GameTest
 		Assert.False(Menu.menuData.activeSelf);
 		Click("bQuit");
 		Assert.True(Host.quit);
+		Prefs.fileName = Prefs.fileName;
+		Assert.Equal(2, Pref("musicLevel"));
+		Assert.Equal(1, Pref("全屏"));
 	}
 
 	[Fact]

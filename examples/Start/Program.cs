@@ -33,6 +33,8 @@ public static class Program
 			Apply(line);
 			Show();
 		}
+		// the input ends as the window would close: the game quits
+		if (!Host.quit) { Application.Quit(); Host.Wait(1); }
 		if (Host.quit) Console.WriteLine("(the game quit)");
 	}
 

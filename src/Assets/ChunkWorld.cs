@@ -132,7 +132,7 @@ public class ChunkWorld : MonoBehaviour {
 			SaveShip();
 	}
 	
-	void OnApplicationClose(){
+	void OnApplicationQuit(){
 	}
 		
 	public void SaveShip(){

@@ -210,7 +210,7 @@ void RefreshOrigin()
     txtOrigin[0].text = "起源：" + GetAllegianceName(curAllegiance);
     txtOrigin[1].text = txtOrigin[0].text;
 }
-void OnApplicationClose()
+void OnApplicationQuit()
 {
     print("菜单刷新");
     PlayerPrefs.Flush();
@@ -1741,7 +1741,7 @@ print("ya " + menuStuffSelect.activeSelf);
             else
                 musicLevel=0;
         }
-
+        PlayerPrefs.SetInt("musicLevel",(int)musicLevel);
         RefreshAudio();
     }
 
