@@ -90,6 +90,18 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
+	public void G1_a_character_continued_without_saved_hp_comes_in_with_full_hp()
+	{
+		PreviewLabs.PlayerPrefs.SetInt("0isChar", 1);
+		PreviewLabs.PlayerPrefs.SetString("0名称", "Ann");
+		StartMenu();
+		Click("bPlay");
+		Click("bs0");
+		Host.Wait(2);
+		Assert.Equal("3/3", Text(Game.txtHP));
+	}
+
+	[Fact]
 	public void G1_the_game_scene_loaded_before_the_menu_goes_back_to_it()
 	{
 		Host.LoadScene(1);

@@ -729,7 +729,7 @@ public partial class GameScript : MonoBehaviour
 		mana = PreviewLabs.PlayerPrefs.GetInt (Menuu.curChar+"法力");
 		UpdateHP();
 		UpdateMana();
-		if (Menuu.newchar) {
+		if (Menuu.newchar || hp <= 0) {
 			hp = maxhp;
 			mana = maxmana;
 			UpdateHP();
