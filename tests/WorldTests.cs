@@ -121,7 +121,7 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
-	public void G32_an_objective_completes_after_the_wait()
+	public void G32_each_objective_completes_after_the_wait_and_the_third_completes_the_district()
 	{
 		NewCharacter();
 		ObjectiveScript o = Place<ObjectiveScript>("objective1(Clone)", 12);
@@ -136,6 +136,13 @@ public class WorldTests : GameTest
 		Assert.Equal(7, GameScript.cadetValue);
 		Assert.Contains(Host.instantiated, g => g.name.StartsWith("exp"));
 		Assert.Contains("i/i52", Drops());
+		for (int i = 2; i <= 3; i++)
+		{
+			Use(Place<ObjectiveScript>("objective" + i + "(Clone)", 12, 20).gameObject);
+			Host.Wait(2.5f);
+		}
+		Assert.Equal("目标3/3", Text(Game.txtObjectives));
+		Assert.True(Game.menuObjectivesComplete.activeSelf);
 	}
 
 	[Fact]

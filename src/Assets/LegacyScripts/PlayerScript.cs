@@ -3619,6 +3619,8 @@ public class PlayerScript : MonoBehaviour
                 gameScript.NPCAtlasDead();
                 break;
             case 50:
+            case 51:
+            case 52:
                 immobile = true;
                 gameScript.ActivateWait();
                 break;
