@@ -306,6 +306,18 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
+	public void G21_a_friend_dead_is_revived_at_its_body()
+	{
+		NewCharacter();
+		NetworkPlayer friend = Host.Connect();
+		GameObject other = Host.Instantiate(friend, "player", MenuScript.player.transform.position + new Vector3(10, 0, 0));
+		PlayerAppearance look = Host.Get<PlayerAppearance>(((PlayerScript)other.GetComponent("PlayerScript")).e);
+		look.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, new int[12], 0, true);
+		Use(look.reviveObj);
+		Assert.Contains(Host.rpcs, r => r.name == "ReviveFinal" && r.view.gameObject == other && r.toRemote);
+	}
+
+	[Fact]
 	public void G22_the_death_screen_unlocks_what_the_main_menu_then_offers()
 	{
 		DieByLightsworn();

@@ -77,7 +77,13 @@ public static class Scenes
 		script.trigObj.AddComponent<BoxCollider>().isTrigger = true;
 		script.trigObj.AddComponent<PlayerTrigger>().player = player;
 		script.e = Host.Child(player, "e");
-		script.e.AddComponent<PlayerAppearance>().player = player;
+		PlayerAppearance look = script.e.AddComponent<PlayerAppearance>();
+		look.player = player;
+		look.reviveObj = Host.Child(script.e, "revive");
+		look.reviveObj.layer = 12;
+		look.reviveObj.AddComponent<BoxCollider>().isTrigger = true;
+		look.reviveObj.AddComponent<ReviveScript>().player = player;
+		look.reviveObj.SetActive(false);
 		DroidManager droids = Host.Child(player, "DM").AddComponent<DroidManager>();
 		for (int i = 0; i < 6; i++)
 		{

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+public class ReviveScript : MonoBehaviour {
+
+	public GameObject player;
+
+	void TryToRevive () {
+		player.GetComponent<NetworkView>().RPC("ReviveFinal", RPCMode.All);
+	}
+}
