@@ -63,9 +63,11 @@ public class TravelTests : GameTest
 		Host.Wait(3);
 	}
 
+	// the mouse at a point of the ship in build mode, then a click there
 	static void Hover(float x, float y, int button)
 	{
-		Game.hoverBuild.transform.position = new Vector3(x, y, 0);
+		Host.Mouse(x, y);
+		Host.Step();
 		Host.MouseButton(button);
 		Host.Step();
 	}
@@ -238,7 +240,7 @@ public class TravelTests : GameTest
 		Tap("UseItem1");
 		Assert.True(GameScript.buildMode);
 		Hover(-10, -10, 0);
-		Hover(30, 30, 0);
+		Hover(31.5f, 28.7f, 0);
 		Assert.Equal(2000, Tiles.grid[23, 23]);
 		Assert.False(GameScript.buildMode);
 

@@ -52,6 +52,9 @@ public static class Scenes
 		game.TileManager = game.chunkWorldObj;
 		game.WallManager = new GameObject("WallManager");
 		game.WallManager.AddComponent<ChunkWorld>().isWall = true;
+		game.hoverBuild = new GameObject("hoverBuild");
+		game.hoverBuild.AddComponent<HoverBuild>();
+		game.hoverBuild.SetActive(false);
 		game.musicbox = music;
 		spawner.musicbox = music;
 		game.invIcon = new GameObject[45];
