@@ -253,8 +253,9 @@ public class EnemyTests : GameTest
 	}
 
 	[Fact]
-	public void G36_lenny_comes_at_the_end_and_casts()
+	public void G36_lenny_comes_at_the_end_casts_and_his_defeat_moves_the_story_to_step_10()
 	{
+		PreviewLabs.PlayerPrefs.SetInt("0aq", 9);
 		Enter(40);
 		Prefab<LennyBoss>("lennyBoss", 40, 200);
 		Player.SendMessage("FinalDes");
@@ -263,7 +264,8 @@ public class EnemyTests : GameTest
 		LennyBoss s = Spawned<LennyBoss>();
 		Assert.Contains("SendMessage Final has no receiver!", Host.errors);
 		Assert.True(Until(() => Made("proj/lennyS") || Made("proj/lennyProj"), 10));
-		Slay(s, 6000, 52);
+		Slay(s, 6000, 52, 2602);
+		Assert.Equal(10, GameScript.allegianceQuest);
 	}
 
 	[Fact]

@@ -177,6 +177,12 @@ public class LennyBoss : EnemyScript {
 		}
 	}
 	
+	void OnDestroy(){
+		if (dead) {
+			Camera.main.GetComponent<NetworkView>().RPC("dVict1", RPCMode.All);
+		}
+	}
+	
 	void Update(){
 		t.position = new Vector3(t.position.x, t.position.y, 0);
 		if (Network.isServer) {
