@@ -175,6 +175,7 @@ public class EnterTests : GameTest
 		Assert.Equal("空", Menu.txtCharName[0].text);
 		Assert.Equal(0, Pref("0isChar"));
 		Assert.Equal(0, Pref("036id"));
+		Assert.Equal(0, Pref("0生存时间"));
 	}
 
 	[Fact]

@@ -206,11 +206,13 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M5_no_cancels_and_yes_clears_every_inventory_slot_so_the_slot_starts_new()
+	public void M5_no_cancels_and_yes_clears_every_key_so_the_slot_starts_new()
 	{
 		Keep(1, "Ann", 0);
 		Prefs.SetInt("144id", 1500);
 		Prefs.SetInt("15id", 70);
+		Prefs.SetInt("1生存时间", 600);
+		Prefs.SetInt("1cS0", 9);
 		StartMenu();
 		Click("bPlay");
 		Click("del1");
@@ -226,6 +228,8 @@ public class MenuTests : GameTest
 		Host.Wait(1);
 		Assert.Equal("i/i0", Shown(Game.invIcon[44]));
 		Assert.Equal("i/i0", Shown(Game.invIcon[5]));
+		Assert.Equal(0, MenuScript.lifetime / 60);
+		Assert.Equal(0, Menuu.characterStat[0]);
 	}
 
 	[Fact]

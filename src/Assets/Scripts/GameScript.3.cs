@@ -333,6 +333,13 @@ public partial class GameScript : MonoBehaviour
 		PlayerPrefs.SetInt(c + "isChar", 0);
 		PlayerPrefs.SetInt(c + "开始", 0);
 		PlayerPrefs.SetInt(c + "生命值",0);
+		PlayerPrefs.SetInt(c + "法力",0);
+		PlayerPrefs.SetInt(c + "生存时间",0);
+		PlayerPrefs.SetInt(c + "choice",0);
+		for(int n=0; n<11; n++)
+		{
+			PlayerPrefs.SetInt(c + "cS" + n,0);
+		}
 		for(int n=0; n<38; n++)
 		{
 			PlayerPrefs.SetInt(c + "cc" + n,0);
@@ -347,6 +354,9 @@ public partial class GameScript : MonoBehaviour
 			PlayerPrefs.SetInt(c + "" + n + "a0", 0);
 			PlayerPrefs.SetInt(c + "" + n + "a1", 0);
 			PlayerPrefs.SetInt(c + "" + n + "a2", 0);
+			PlayerPrefs.SetInt(c + "" + n + "aL0", 0);
+			PlayerPrefs.SetInt(c + "" + n + "aL1", 0);
+			PlayerPrefs.SetInt(c + "" + n + "aL2", 0);
 		}
 	}
 

@@ -1791,6 +1791,13 @@ print("ya " + menuStuffSelect.activeSelf);
         PlayerPrefs.SetInt(a + "isChar", 0);
         PlayerPrefs.SetInt(a + "开始", 0);
         PlayerPrefs.SetInt(a + "生命值",0);
+        PlayerPrefs.SetInt(a + "法力",0);
+        PlayerPrefs.SetInt(a + "生存时间",0);
+        PlayerPrefs.SetInt(a + "choice",0);
+        for(int i = 0; i < 11; i++)
+        {
+        PlayerPrefs.SetInt(a + "cS" + i,0);
+        }
         for(int i = 0; i < 38; i++)
         {
         PlayerPrefs.SetInt(a + "cc" + i,0);
@@ -1805,6 +1812,9 @@ print("ya " + menuStuffSelect.activeSelf);
                 PlayerPrefs.SetInt(a + "" + i + "a0", 0);
                 PlayerPrefs.SetInt(a + "" + i + "a1", 0);
                 PlayerPrefs.SetInt(a + "" + i + "a2", 0);
+                PlayerPrefs.SetInt(a + "" + i + "aL0", 0);
+                PlayerPrefs.SetInt(a + "" + i + "aL1", 0);
+                PlayerPrefs.SetInt(a + "" + i + "aL2", 0);
             
         }
         
