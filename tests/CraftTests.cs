@@ -8,21 +8,26 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 public class CraftTests : GameTest
 {
 	[Fact]
-	public void G9_gear_forge_fuses_three_emblems_into_a_sword()
+	public void G9_gear_forge_fuses_three_emblems_into_a_sword_whose_preview_shows_once_crafted()
 	{
-		SavedCharacter(0, 0, 0, 101, 1, 1, 111, 1, 2, 121, 1);
+		SavedCharacter(0, 0, 0, 101, 1, 1, 111, 1, 2, 121, 1, 3, 101, 1, 4, 111, 1, 5, 121, 1);
 		Station("npc2101(Clone)");
-		Forge(0, 1, 2);
+		for (int i = 0; i < 3; i++) Put(i, "craft", i);
+		Assert.Equal("i/i0", Shown(Game.previewObj));
+		for (int i = 0; i < 6; i++) Click("bCraft");
 		Assert.Equal("i/i300", Shown(Game.craftIcon[3]));
 		Assert.Equal("i/i0", Shown(Game.craftIcon[0]));
 		Click("3", "craft", 16);
-		Slot(5);
-		Assert.Equal("i/i300", Shown(Game.invIcon[5]));
+		Slot(6);
+		Assert.Equal("i/i300", Shown(Game.invIcon[6]));
+		for (int i = 0; i < 3; i++) Put(i + 3, "craft", i);
+		Assert.Equal("i/i300", Shown(Game.previewObj));
 	}
 
 	[Fact]
 	public void G9_forge_wants_different_emblems_of_one_level_their_order_picks_the_gear()
 	{
+		PlayerPrefs.SetInt("0p2r0", 1);
 		SavedCharacter(0, 0, 0, 111, 1, 1, 101, 1, 2, 122, 1, 3, 121, 1, 4, 11, 1);
 		Station("npc2101(Clone)");
 		Put(4, "craft", 0);

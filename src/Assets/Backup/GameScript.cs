@@ -861,7 +861,7 @@ public partial class GameScript : MonoBehaviour
 			alchemytobecrafted = made;
 		else
 			geartobecrafted = made;
-		previewObj.GetComponent<Renderer>().material = (Material)Resources.Load("i/i"+made.id);
+		previewObj.GetComponent<Renderer>().material = (Material)Resources.Load("i/i"+(made.id != 0 && RecipeCraftedAlready(made.id,made.q) ? made.id : 0));
 	}
 	
 	void Craft () {
