@@ -90,6 +90,18 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
+	public void G1_a_character_continued_without_saved_hp_comes_in_with_full_hp()
+	{
+		PreviewLabs.PlayerPrefs.SetInt("0isChar", 1);
+		PreviewLabs.PlayerPrefs.SetString("0名称", "Ann");
+		StartMenu();
+		Click("bPlay");
+		Click("bs0");
+		Host.Wait(2);
+		Assert.Equal("3/3", Text(Game.txtHP));
+	}
+
+	[Fact]
 	public void G1_the_game_scene_loaded_before_the_menu_goes_back_to_it()
 	{
 		Host.LoadScene(1);
@@ -139,6 +151,19 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
+	public void G2_closing_the_game_saves_it()
+	{
+		NewCharacter(0, "Bob");
+		Tap("Inventory");
+		Slot(0);
+		Slot(4);
+		Application.Quit();
+		Host.Wait(1);
+		PreviewLabs.PlayerPrefs.fileName = PreviewLabs.PlayerPrefs.fileName;
+		Assert.Equal(60, Pref("04id"));
+	}
+
+	[Fact]
 	public void G2_a_dead_character_is_erased_when_leaving()
 	{
 		NewCharacter(0, "Bob");
@@ -150,6 +175,7 @@ public class EnterTests : GameTest
 		Assert.Equal("空", Menu.txtCharName[0].text);
 		Assert.Equal(0, Pref("0isChar"));
 		Assert.Equal(0, Pref("036id"));
+		Assert.Equal(0, Pref("0生存时间"));
 	}
 
 	[Fact]

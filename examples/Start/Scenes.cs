@@ -57,6 +57,9 @@ public static class Scenes
 		game.TileManager = game.chunkWorldObj;
 		game.WallManager = Ship("WallManager", spawner.ship, 6);
 		game.WallManager.AddComponent<ChunkWorld>().isWall = true;
+		game.hoverBuild = new GameObject("hoverBuild");
+		game.hoverBuild.AddComponent<HoverBuild>();
+		game.hoverBuild.SetActive(false);
 		game.musicbox = music;
 		spawner.musicbox = music;
 		game.invIcon = new GameObject[45];
@@ -92,7 +95,13 @@ public static class Scenes
 		script.trigObj.AddComponent<BoxCollider>().isTrigger = true;
 		script.trigObj.AddComponent<PlayerTrigger>().player = player;
 		script.e = Host.Child(player, "e");
-		script.e.AddComponent<PlayerAppearance>().player = player;
+		PlayerAppearance look = script.e.AddComponent<PlayerAppearance>();
+		look.player = player;
+		look.reviveObj = Host.Child(script.e, "revive");
+		look.reviveObj.layer = 12;
+		look.reviveObj.AddComponent<BoxCollider>().isTrigger = true;
+		look.reviveObj.AddComponent<ReviveScript>().player = player;
+		look.reviveObj.SetActive(false);
 		DroidManager droids = Host.Child(player, "DM").AddComponent<DroidManager>();
 		for (int i = 0; i < 6; i++)
 		{
