@@ -60,6 +60,8 @@ namespace UnityEngine
 		public static GameObject Find(string name) { return objects.FirstOrDefault(g => g.name == name); }
 		// the component the object holds, without adding an engine one
 		public static T Get<T>(GameObject go) where T : class { return go.GetComponent(typeof(T), false) as T; }
+		// the scripts of the scene's objects
+		public static IEnumerable<MonoBehaviour> Scripts() { return scripts.Where(m => !m.destroyed && m.gameObject.registered); }
 
 		internal static void Register(GameObject go)
 		{
@@ -639,12 +641,12 @@ namespace UnityEngine
 		}
 		public static void Axis(string name, float value) { Input.axes[name] = value; }
 		public static void Type(string text) { Input.typed += text; }
-		// a click: the mouse on the object, mouse button 0 down for one frame
-		public static void Click(GameObject target)
+		// a click: the mouse on the object, the mouse button (0 the left, 1 the right) down for one frame
+		public static void Click(GameObject target, int button = 0)
 		{
 			Vector3 p = target.transform.position;
 			Mouse(p.x, p.y);
-			MouseButton(0);
+			MouseButton(button);
 			Step();
 		}
 		// presses a button for one frame, then lets it go

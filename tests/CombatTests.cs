@@ -333,7 +333,7 @@ public class CombatTests : GameTest
 		DieByLightsworn();
 		int chest = System.Array.FindIndex(Game.lootChestObj, c => c.activeSelf);
 		int empty = System.Array.FindIndex(Game.lootChestObj, c => !c.activeSelf);
-		for (int hit = 0; hit < 3; hit++) Click("p" + empty);
+		for (int hit = 0; hit < 3; hit++) Host.Click(Game.lootChestObj[empty]);
 		Click("p" + chest);
 		Click("p" + chest);
 		Assert.False(Game.menuUnlocked.activeSelf);

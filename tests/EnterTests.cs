@@ -18,9 +18,7 @@ public class EnterTests : GameTest
 
 	static void RightClick(int n)
 	{
-		Hover(n);
-		Host.MouseButton(1);
-		Host.Step();
+		Host.Click(Scenes.Button(n.ToString(), "Untagged", 16), 1);
 	}
 
 	// the player walks onto something lying in the ship, once it can be picked up
@@ -435,12 +433,18 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
-	public void G8_an_ironman_has_no_storage()
+	public void G8_an_ironman_has_no_storage_and_its_hidden_slots_take_nothing()
 	{
 		PreviewLabs.PlayerPrefs.SetInt("0prof", 1);
-		SavedCharacter(0, 0);
+		SavedCharacter(0, 0, 0, 60, 3);
 		OpenStorage();
 		Assert.False(GameScript.inventoryOpen);
 		Assert.Equal("你是铁人！", ErrorShown());
+		Tap("Inventory");
+		Slot(0);
+		Host.Click(Game.storageIcon[3]);
+		Host.Wait(0.3f);
+		Assert.True(Game.holdingItemObj.activeSelf);
+		Assert.Equal("i/i60", Shown(Game.holdingItemIcon));
 	}
 }

@@ -55,10 +55,11 @@ public abstract class GameTest : IDisposable
 		Host.Wait(1);
 	}
 
-	// a click on the object the scene holds with that name (a blank collider where the scene is unwritten)
+	// a click on the object that the scene holds and shows with that name
 	protected static GameObject Click(string name, string tag = null, int layer = -1)
 	{
 		GameObject b = Scenes.Button(name, tag, layer);
+		Assert.True(b != null, name + " is not shown");
 		Host.Click(b);
 		Host.Wait(0.3f);
 		return b;

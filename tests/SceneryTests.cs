@@ -262,14 +262,11 @@ public class SceneryTests : GameTest
 		SavedCharacter(0, 0, 0, 56, 1);
 		Tap("UseItem1");
 		Host.Wait(2);
-		PackageScript p = Scenery<PackageScript>("p0", s =>
-		{
-			s.gameObject.AddComponent<BoxCollider>();
-			s.transform.position = new Vector3(60, 60, 0);
-		});
+		int chest = System.Array.FindIndex(Game.lootChestObj, c => c.activeSelf);
+		PackageScript p = Host.Get<PackageScript>(Game.lootChestObj[chest]);
 		Assert.Equal(3, p.b.GetComponent<Animation>()["i"].speed);
 		Assert.Same(p.mat1, p.packageBase.GetComponent<Renderer>().material);
-		Click("p0");
+		Click("p" + chest);
 		Assert.Contains(p.e.GetComponent<Animation>().playing, new[] { "pc1", "pc2" });
 		Assert.Contains(Host.instantiated, g => g.name == "pclicky(Clone)");
 	}

@@ -8,13 +8,12 @@ public class StoryTests : GameTest
 {
 	MenuTalking talk;
 
-	// the dialogue box as the scene holds it: MenuTalking, the portrait's blink, and the "talking" box to click
+	// the dialogue box as the scene holds it: MenuTalking and the portrait's blink
 	void Dialogue()
 	{
 		talk = Game.menuTalking.AddComponent<MenuTalking>();
 		Game.talkingPortrait.AddComponent<PortraitScript>();
 		Host.Fill(Game.menuTalking);
-		Scenes.Button("talking", "Untagged", 0, new Vector3(-900, -900, 0)).transform.parent = Game.menuTalking.transform;
 	}
 	string Said { get { return talk.txtTalkingText[0].text; } }
 

@@ -158,7 +158,7 @@ public class TravelTests : GameTest
 		});
 		Use(Host.Find("npc2108(Clone)"));
 		Assert.Equal(new Vector3(-221.5f, 9.5f, 0), MenuScript.player.transform.position);
-		Use(Scenes.Button("doorToShip", "Untagged", 12));
+		Use(Scenes.Button("doorToShip", "Untagged", 12, new Vector3(-500, -500, 0)));
 		Assert.Equal(new Vector3(-20, 0, 0), MenuScript.player.transform.position);
 	}
 
@@ -225,6 +225,7 @@ public class TravelTests : GameTest
 		Assert.Equal(0, Tiles.grid[13, 13]);
 		int[] tiles = Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()).ToArray(), walls = Walls.grid.Cast<int>().ToArray();
 
+		Tap("Cancel"); // out of build mode
 		SaveAndContinue();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(tiles, Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()));

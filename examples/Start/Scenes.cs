@@ -1,12 +1,14 @@
 // The host's part of the game's two scenes and of the prefabs they load, as the unwritten Unity scenes
 // would hold them: the main camera with its scripts, the scene objects that the scripts' fields point
 // at (blank placeholders, but for the ones the code looks for scripts on) and the player's prefab.
-using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public static class Scenes
 {
 	static int placed;
+	// the screens of the scene built last that hold buttons
+	public static readonly List<GameObject> screens = new List<GameObject>();
 
 	public static void Register()
 	{
@@ -31,10 +33,35 @@ public static class Scenes
 		menu.beam = new GameObject[13];
 		menu.buttonHolder = new GameObject[19];
 		menu.txtRaceStats = new TextMesh[12];
-		for (int i = 0; i < menu.box.Length; i++)
-			menu.box[i] = Button(i.ToString(), "Untagged", 22, new Vector3(100 + i % 8 * 2, 100 + i / 8 * 2, 0));
 		Host.Fill(cam);
-		menu.menuStuffSelect.SetActive(false);
+		MenuButtons(menu);
+	}
+
+	// the menu's screens with their buttons; the prompts, the picker and the warnings hidden until the menu shows them
+	static void MenuButtons(Menuu menu)
+	{
+		screens.Clear();
+		placed = 0;
+		Hold(menu.menuMain, "bPlay", "bData", "bOptions", "bQuit", "退出", "bTwitter", "bFacebook", "bReddit");
+		for (int i = 0; i < 6; i++)
+		{
+			Hold(menu.menuCharSelect, "bs" + i);
+			Hold(menu.menuCharSelect, menu.buttonDelete[i], "del" + i);
+		}
+		Hold(menu.menuCharSelect, "bBack");
+		Hold(menu.menuDeleteChar, "delYes", "delNo");
+		Hold(menu.menuCreateCharacter, "enterName", "bRace", "bAugment", "bUniform", "bVariant", "bTrait0", "bTrait1", "bProf", "bFlag", "bCreate", "bBack");
+		for (int i = 1; i <= 6; i++) Hold(menu.menuCreateCharacter, new GameObject(), i.ToString(), "stat", 16);
+		for (int i = 0; i < menu.box.Length; i++) Hold(menu.menuStuffSelect, menu.box[i], i.ToString(), "Untagged", 22);
+		Hold(menu.menuStuffSelect, "bBack2");
+		Hold(menu.menuData, "bResetShip", "bDelData2", "bBack");
+		Hold(menu.menuOptions, "bHigherM", "bLowerM", "bHigherS", "bLowerS", "bFullscreen", "bBack");
+		menu.menuDeleteChar.transform.parent = menu.menuCharSelect.transform;
+		menu.menuStuffSelect.transform.parent = menu.menuCreateCharacter.transform;
+		menu.warning0.transform.parent = menu.menuData.transform;
+		menu.warning1.transform.parent = menu.menuData.transform;
+		foreach (GameObject hidden in new[] { menu.menuDeleteChar, menu.menuStuffSelect, menu.warning0, menu.warning1 })
+			hidden.SetActive(false);
 	}
 
 	// scene 1: the game, on the ship
@@ -63,6 +90,72 @@ public static class Scenes
 			hidden.SetActive(false);
 		foreach (GameObject[] backs in new[] { game.invIconBack, game.storageIconBack, game.craftIconBack, game.modIconBack, game.gatherStorageIconBack, game.invQuestIconBack, new[] { game.holdingItemBack } })
 			foreach (GameObject back in backs) back.AddComponent<AnimIcon>();
+		Screens(game);
+	}
+
+	// the game's screens with their buttons and slots (the icons that the screens' fields hold are the slots)
+	static void Screens(GameScript game)
+	{
+		screens.Clear();
+		placed = 0;
+		Slots(game.inventoryMain, game.invIcon, 45, "Untagged");
+		Hold(game.inventoryMain, new GameObject(), "floor", "Untagged", 17);
+		for (int i = 1; i <= 6; i++) Hold(game.inventoryMain, new GameObject(), i.ToString(), "stat", 16);
+		Slots(game.menuStorage, game.storageIcon, 30, "storage");
+		for (int i = 0; i < 12; i++) Hold(game.menuStorage, game.storageButton[i], "page" + i);
+		Hold(game.menuStorage, "bStorageU");
+		Slots(game.menuCraft, game.craftIcon, 4, "craft");
+		Hold(game.menuCraft, game.buttonCraft, "bCraft");
+		Hold(game.menuCraft, game.bRecipe, "bRecipe");
+		Slots(game.menuRecipe, new GameObject[12], 12, "recipe");
+		Hold(game.menuRecipe, "bRecUp", "bRecDown", "bRecipe2");
+		Slots(game.menuGearMods, game.modIcon, 1, "mod");
+		Hold(game.menuGearMods, "bAddMod0", "bAddMod1", "bAddMod2");
+		Slots(game.menuQuest, game.inventoryQuestIcon, 3, "quest");
+		Hold(game.menuQuest, "bShuffle");
+		Slots(game.menuGather, game.gatherStorageIcon, 9, "gather");
+		Slots(game.menuGather, game.shipDroidIcon, 6, "sd");
+		Slots(game.menuCombat, game.combatChipObj, 38, "combat");
+		Slots(game.menuPlanets, game.planetGuard, 26, "planet");
+		Hold(game.menuPlanets, "bPlanetTele", "bChallenge");
+		Hold(game.menuEmblemForge, game.bbEmblem, "bEmblem");
+		Hold(game.menuTrasher, game.bbTrasher, "bTrasher");
+		Hold(game.menuPrism, game.bbPrism, "bPrism");
+		Hold(game.menuBook, "bb0", "bb1", "bb2", "bb3", "bb4");
+		Hold(game.menuPause, "bResume", "bOptions", "bQuit", "bHigherM", "bLowerM", "bHigherS", "bLowerS", "bFullscreen");
+		// the death screen's loot chests are packages that shake when clicked
+		for (int i = 0; i < 6; i++) Hold(game.menuDeath, game.lootChestObj[i], "p" + i).AddComponent<PackageScript>();
+		Host.Fill(game.menuDeath);
+		Hold(game.menuDeath, game.bMainMenu, "bMainMenu");
+		Hold(game.menuDeath, game.bClone, "bClone");
+		Hold(game.menuUnlocked, "bAccept");
+		Hold(game.menuTalking, "talking");
+		Hold(game.menuStory, "bChoice0", "bChoice1", "bChoice2");
+		game.inventoryMain.SetActive(false);
+	}
+
+	// a button or slot that the screen shows: the object (a placeholder that a script's field holds, or a new
+	// one) as the screen's child with a box collider, at a place of its own far from the world
+	static GameObject Hold(GameObject screen, GameObject go, string name, string tag = "Untagged", int layer = 0)
+	{
+		if (!screens.Contains(screen)) screens.Add(screen);
+		go.name = name;
+		go.tag = tag;
+		go.layer = layer;
+		go.AddComponent<BoxCollider>();
+		go.transform.parent = screen.transform;
+		go.transform.position = new Vector3(-1000 + placed % 40 * 2, -1000 - placed / 40 * 2, 0);
+		placed++;
+		return go;
+	}
+	static void Hold(GameObject screen, params string[] names)
+	{
+		foreach (string name in names) Hold(screen, new GameObject(), name);
+	}
+	// the numbered slots of a screen, tagged by the screen, on the items' layer
+	static void Slots(GameObject screen, GameObject[] icons, int count, string tag)
+	{
+		for (int i = 0; i < count; i++) Hold(screen, icons[i] ?? new GameObject(), i.ToString(), tag, 16);
 	}
 
 	// the prefabs that entering the game loads
@@ -135,12 +228,12 @@ public static class Scenes
 		return go;
 	}
 
-	// the clickable object with that name (and, when given, tag and layer), or a new one in a free place
-	public static GameObject Button(string name, string tag = null, int layer = -1)
+	// the clickable object that the scene holds with that name (and, when given, tag and layer) and shows, or
+	// also hides when asked; null where there is none
+	public static GameObject Button(string name, string tag = null, int layer = -1, bool hidden = false)
 	{
 		foreach (GameObject g in Host.Objects())
-			if (g.name == name && g.activeInHierarchy && Host.Get<Collider>(g) != null && (tag == null || g.tag == tag) && (layer < 0 || g.layer == layer)) return g;
-		placed++;
-		return Button(name, tag ?? "Untagged", Math.Max(0, layer), new Vector3(-500 - placed * 3, -500, 0));
+			if (g.name == name && (hidden || g.activeInHierarchy) && Host.Get<Collider>(g) != null && (tag == null || g.tag == tag) && (layer < 0 || g.layer == layer)) return g;
+		return null;
 	}
 }
