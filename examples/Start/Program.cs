@@ -1,7 +1,8 @@
 // The start: does the engine's part and no more. It loads scene 0 (the main menu), runs frames, applies
 // the input typed on standard input, one command a line, and prints what the game shows: the buttons of
 // each screen that opens, the texts that changed, where the player is, and its log. Commands:
-//   click NAME [tag=TAG] [layer=N]   the mouse on the object so named that the scene shows, and a click
+//   click NAME [tag=TAG] [layer=N]   the mouse on the object so named (and tagged: Untagged unless given) that
+//                                    the scene shows, and a click
 //   rclick NAME [tag=TAG] [layer=N]  the same with the right mouse button
 //   key NAME                         a key (KeyCode) or a button (Cancel, Jump, Inventory, ...) for a frame
 //   hold NAME / release NAME         the same, held down or let go
@@ -59,7 +60,7 @@ public static class Program
 		{
 			case "click":
 			case "rclick":
-				string tag = null;
+				string tag = "Untagged";
 				int layer = -1;
 				foreach (string p in w)
 				{
@@ -135,6 +136,7 @@ public static class Program
 			friend = Host.Connect();
 			friendPlayer = Host.Instantiate(friend, "player", GameScript.spawnPos);
 			((PlayerScript)friendPlayer.GetComponent("PlayerScript")).e.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, new int[GameScript.equippedIDs.Length], 0, false);
+			Console.WriteLine("  (a friend joined)");
 		}
 		else if (what.Length == 0) Console.WriteLine(friendPlayer ? "  (the friend is here)" : "  (no game to join)");
 		else if (!friendPlayer) Console.WriteLine("  (no friend here)");
@@ -143,7 +145,11 @@ public static class Program
 		else if (w[0] == "beam" && w.Length > 1 && int.TryParse(w[1], out port)) friendPlayer.GetComponent<NetworkView>().RPC("BeamP", RPCMode.Server, friend, port);
 		else if (w[0] == "dies") Camera.main.GetComponent<NetworkView>().RPC("AddDeath", RPCMode.Server);
 		else if (w[0] == "revives") Camera.main.GetComponent<NetworkView>().RPC("RemoveDeath", RPCMode.Server);
-		else if (w[0] == "leave") Host.Disconnect(friend);
+		else if (w[0] == "leave")
+		{
+			Host.Disconnect(friend);
+			Console.WriteLine("  (the friend left)");
+		}
 		else Console.WriteLine("  (unknown: friend " + what + ")");
 	}
 
