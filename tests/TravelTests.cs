@@ -166,7 +166,7 @@ public class TravelTests : GameTest
 		});
 		Use(Host.Find("npc2108(Clone)"));
 		Assert.Equal(-221.5f, MenuScript.player.transform.position.x);
-		Use(Scenes.Button("doorToShip", "Untagged", 12));
+		Use(Scenes.Button("doorToShip", "Untagged", 12, new Vector3(-500, -500, 0)));
 		Assert.Equal(-20, MenuScript.player.transform.position.x);
 	}
 
@@ -233,6 +233,7 @@ public class TravelTests : GameTest
 		Assert.Equal(0, Tiles.grid[13, 13]);
 		int[] tiles = Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()).ToArray(), walls = Walls.grid.Cast<int>().ToArray();
 
+		Tap("Cancel"); // out of build mode
 		SaveAndContinue();
 		Assert.Equal(1, Application.loadedLevel);
 		Assert.Equal(tiles, Tiles.grid.Cast<int>().Concat(Tiles.gridSpecial.Cast<int>()));

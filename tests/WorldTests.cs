@@ -139,7 +139,7 @@ public class WorldTests : GameTest
 		Assert.Contains("i/i52", Drops());
 		for (int i = 2; i <= 3; i++)
 		{
-			Use(Place<ObjectiveScript>("objective" + i + "(Clone)", 12, 20).gameObject);
+			Use(Place<ObjectiveScript>("objective" + i + "(Clone)", 12, -10).gameObject);
 			Host.Wait(2.5f);
 		}
 		Assert.Equal("目标3/3", Text(Game.txtObjectives));
