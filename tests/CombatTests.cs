@@ -8,30 +8,11 @@ public class CombatTests : GameTest
 {
 	static PlayerScript Player { get { return (PlayerScript)MenuScript.player.GetComponent("PlayerScript"); } }
 
-	// a fire slime beside the player, as a district spawns it on the enemy layer; kinematic, as the
-	// stand-in has no ground to stop a knocked-back enemy
-	static EnemyScript Slime(float dx)
+	// a glibglob that a district holds beside the player, on the deck's floor: it stays where it is
+	static EnemyScript Glibglob(float dx)
 	{
-		GameObject e = Host.Prefab("e/fireSlime");
-		e.layer = 9;
-		e.AddComponent<BoxCollider>();
-		e.AddComponent<NetworkR2>();
-		EnemyScript s = e.AddComponent<FireSlime>();
-		Host.Fill(e);
-		s.target = null;
-		e.GetComponent<Rigidbody>().isKinematic = true;
-		GameObject g = (GameObject)Network.Instantiate(e, MenuScript.player.transform.position + new Vector3(dx, 0, 0), Quaternion.identity, 0);
-		return (EnemyScript)g.GetComponent("FireSlime");
-	}
-
-	// a projectile of the player's, on the layer the Atalanta eye looks for
-	static Projectile Shot(string path)
-	{
-		Projectile p = Scenes.Prefab<Projectile>(path);
-		p.gameObject.layer = 18;
-		p.speed = 30;
-		p.deathTimer = 1;
-		return p;
+		GameObject g = (GameObject)Network.Instantiate(Resources.Load("e/glibglob"), MenuScript.player.transform.position + new Vector3(dx, 0, 0), Quaternion.identity, 0);
+		return (EnemyScript)g.GetComponent("GlibglobScript");
 	}
 
 	// right click: into (or out of) combat mode
@@ -67,25 +48,26 @@ public class CombatTests : GameTest
 	public void G17_a_sword_swing_in_combat_mode_hits_the_enemy()
 	{
 		SavedCharacter(0, 0, 36, 300, 1);
-		EnemyScript slime = Slime(2);
+		EnemyScript glib = Glibglob(2);
 		Combat();
-		Attack(slime.gameObject);
+		Host.Seed(1);
+		Attack(glib.gameObject);
 		Assert.True(GameScript.combatMode);
-		Assert.Equal(100 - Game.GetFinalStat(1), slime.hp);
-		Assert.Equal(1, Hits(slime.gameObject));
+		Assert.Equal(15 - Game.GetFinalStat(1), glib.hp);
+		Assert.Equal(1, Hits(glib.gameObject));
 	}
 
 	[Fact]
 	public void G17_the_lance_strikes_only_in_combat_mode_and_right_click_leaves_it()
 	{
 		NewCharacter();
-		EnemyScript slime = Slime(1);
-		Attack(slime.gameObject);
-		Assert.Equal(100, slime.hp);
+		EnemyScript glib = Glibglob(8);
+		Attack(glib.gameObject);
+		Assert.Equal(15, glib.hp);
 		Combat();
-		Attack(slime.gameObject);
+		Attack(glib.gameObject);
 		Assert.Equal(350, GameScript.equippedIDs[0]);
-		Assert.True(slime.hp < 100);
+		Assert.True(glib.hp < 15);
 		Combat();
 		Assert.False(GameScript.combatMode);
 	}
@@ -99,60 +81,58 @@ public class CombatTests : GameTest
 		Assert.False(Game.combatSwitching);
 	}
 
+	// a gun shot, then one that the Atalanta eye powers up, kill the enemy: it drops its exp; the plasma
+	// ball's blast and the turret's shots reach the next
 	[Fact]
-	public void G17_gun_shots_and_gadget_chips_reach_the_enemy()
+	public void G17_gun_shots_kill_the_enemy_and_gadget_chips_reach_the_next()
 	{
-		Shot("proj/shot400").gunorcannon = true;
-		Shot("spec/silversh");
-		Scenes.Prefab<PlasmaGadget>("proj/plasma");
-		Scenes.Prefab<PlasmaExplode>("proj/explode").transform.localScale = new Vector3(4, 4, 1);
-		Scenes.Prefab<TurretScript>("proj/turret");
-		Scenes.Prefab<AtalantaEye>("proj/eye").transform.localScale = new Vector3(4, 4, 1);
 		int[] chips = { 12, 13, 11 };
 		for (int i = 0; i < 3; i++) PreviewLabs.PlayerPrefs.SetInt("0cc" + i, chips[i]);
 		SavedCharacter(0, 5000, 36, 400, 1, 0, 71, 1);
 		Tap("UseItem1");
 		Host.Wait(1);
-		EnemyScript slime = Slime(6);
+		EnemyScript glib = Glibglob(6);
 		Combat();
-		Attack(slime.gameObject);
-		Assert.Equal(100 - Game.GetFinalStat(2), slime.hp);
+		Host.Seed(1);
+		Attack(glib.gameObject);
+		Assert.Equal(15 - Game.GetFinalStat(2), glib.hp);
 		Tap("UseItem3");
-		Attack(slime.gameObject);
-		Assert.Equal(100 - 3 * Game.GetFinalStat(2), slime.hp);
-		Tap("UseItem1");
-		Host.Wait(1.5f);
-		Assert.Equal(3, Hits(slime.gameObject));
-		Tap("UseItem2");
-		Host.Wait(1.5f);
-		Assert.Equal(4, Hits(slime.gameObject));
+		Attack(glib.gameObject);
+		Assert.True(glib == null);
+		Assert.Equal(4, Host.instantiated.Where(g => g.name.StartsWith("exp")).Sum(g => Host.Get<EXPScript>(g).exp));
+		foreach (string chip in new[] { "UseItem1", "UseItem2" })
+		{
+			EnemyScript next = Glibglob(6);
+			Host.Mouse(next.transform.position.x, next.transform.position.y);
+			Tap(chip);
+			Host.Wait(1.5f);
+			Assert.Equal(1, Hits(next.gameObject));
+		}
 		Assert.Contains(Host.networkInstantiated, g => g.name == "turret(Clone)");
 	}
 
 	[Fact]
 	public void G17_the_force_sword_knocks_back_an_enemy_beyond_its_reach()
 	{
-		Scenes.Prefab<Force>("spec/force").transform.localScale = new Vector3(6, 6, 1);
 		SavedCharacter(0, 0, 36, 329, 1);
-		EnemyScript slime = Slime(3);
 		Combat();
-		Attack(slime.gameObject);
+		EnemyScript glib = Glibglob(3);
+		float x = glib.transform.position.x;
+		Attack(glib.gameObject);
 		Assert.Equal(1, Rpcs("Force"));
-		Assert.Equal(100, slime.hp);
-		Assert.Equal(25, slime.GetComponent<Rigidbody>().velocity.x);
+		Assert.Equal(15, glib.hp);
+		Assert.True(glib.transform.position.x > x + 2);
 	}
 
 	[Fact]
 	public void G17_the_mage_mash_totem_adds_a_shot_to_each_swing_until_combat_ends()
 	{
-		Scenes.Prefab<MageMash>("spec/magemash").transform.localScale = new Vector3(6, 6, 1);
-		Shot("spec/magemashP");
 		SavedCharacter(0, 5000, 36, 312, 1);
-		EnemyScript slime = Slime(2);
+		EnemyScript glib = Glibglob(2);
 		Combat();
 		Assert.True(PlayerScript.inmagemash > 0);
-		Attack(slime.gameObject);
-		Assert.Equal(2, Hits(slime.gameObject));
+		Attack(glib.gameObject);
+		Assert.Equal(2, Hits(glib.gameObject));
 		Combat();
 		Assert.Equal(0, PlayerScript.inmagemash);
 	}
@@ -183,6 +163,31 @@ public class CombatTests : GameTest
 		Tap("UseItem2");
 		Assert.Equal(1, Rpcs("Swiftness"));
 		Assert.True(GameScript.mana < 5);
+	}
+
+	// the ward heals the player it reaches, the bubble and the prism shield it (mana from the hot-bar's potions;
+	// the prism's shield lasts a sixth of the faith, in whole seconds)
+	[Fact]
+	public void G18_the_ward_heals_and_the_bubble_and_the_prism_shield()
+	{
+		int[] chips = { 16, 17, 27 };
+		for (int i = 0; i < 3; i++) PreviewLabs.PlayerPrefs.SetInt("0cc" + i, chips[i]);
+		SavedCharacter(0, 50000, 36, 300, 1, 0, 71, 2);
+		for (int i = 0; i < 2; i++)
+		{
+			Tap("UseItem1");
+			Host.Wait(1);
+		}
+		Combat();
+		int hp = GameScript.hp;
+		Tap("UseItem1");
+		Assert.Equal(hp + Game.GetFinalStat(5), GameScript.hp);
+		Assert.False(Player.bubbleShield.activeSelf || Player.prismShield.activeSelf);
+		Tap("UseItem2");
+		Assert.True(Player.bubbleShield.activeSelf);
+		Tap("UseItem3");
+		Assert.Equal(1, Rpcs("Bubble2"));
+		Assert.Equal(1, Rpcs("Prism2"));
 	}
 
 	[Fact]
@@ -287,15 +292,25 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
-	public void G21_an_enemy_hit_takes_hp()
+	public void G21_an_enemys_touch_and_shot_take_hp_once_a_flash()
 	{
 		NewCharacter();
-		MenuScript.player.SendMessage("TD", 2);
-		Assert.Equal(2, GameScript.hp);
-		Assert.Equal("2/4", Text(Game.txtHP));
+		Glibglob(0.5f);
+		Host.Wait(0.1f);
+		Assert.Equal(3, GameScript.hp);
+		Assert.Equal("3/4", Text(Game.txtHP));
 		Assert.Equal(1, Hits(MenuScript.player));
-		MenuScript.player.SendMessage("TD", 1);
-		Assert.Equal(2, GameScript.hp);
+		Host.Wait(1);
+		Vector3 at = MenuScript.player.transform.position;
+		for (int i = 0; i < 2; i++)
+		{
+			GameObject meteor = (GameObject)Network.Instantiate(Resources.Load("proj/meteor"), at + new Vector3(8, 0, 0), Quaternion.identity, 0);
+			meteor.SendMessage("EnemySet", at);
+		}
+		Host.Wait(0.6f);
+		Assert.Equal(1, GameScript.hp);
+		Assert.Equal(2, Hits(MenuScript.player));
+		Assert.True(Player.burnObj.activeSelf);
 	}
 
 	[Fact]

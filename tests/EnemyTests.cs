@@ -16,32 +16,10 @@ public class EnemyTests : GameTest
 		NewCharacter();
 	}
 
-	// an enemy's prefab at e/<name>: the script on a body of layer 9 with a rigidbody and NetworkR2, `b`
-	// holding the Animation, and a trigger child whose TriggerScript hands it the players that come near
-	static T Prefab<T>(string name, int id, float reach = 80) where T : EnemyScript
-	{
-		GameObject go = Host.Prefab("e/" + name);
-		go.layer = 9;
-		go.AddComponent<BoxCollider>();
-		go.AddComponent<Rigidbody>();
-		go.AddComponent<NetworkR2>();
-		T enemy = go.AddComponent<T>();
-		enemy.enemyID = id;
-		GameObject trigger = Host.Child(go, "trigger");
-		trigger.transform.localScale = new Vector3(reach, reach, 1);
-		trigger.AddComponent<BoxCollider>().isTrigger = true;
-		trigger.AddComponent<TriggerScript>().parent = go;
-		Host.Fill(go);
-		enemy.target = null;
-		return enemy;
-	}
-
 	// the enemy, entered with a quest for it, spawned beside the player with Network.Instantiate as the levels do
-	static T Spawn<T>(string name, int id, float dx = 10, Action<T> prefab = null) where T : EnemyScript
+	static T Spawn<T>(string name, int id, float dx = 10) where T : EnemyScript
 	{
 		Enter(id);
-		T p = Prefab<T>(name, id);
-		if (prefab != null) prefab(p);
 		return Place<T>(name, dx);
 	}
 	static T Place<T>(string name, float dx) where T : EnemyScript
@@ -93,7 +71,7 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void G35_fire_slime_charges_the_player()
 	{
-		FireSlime s = Spawn<FireSlime>("fireSlime", 13);
+		FireSlime s = Spawn<FireSlime>("fireSlime", 36);
 		Host.Wait(1.5f);
 		Assert.Equal(Player, s.target);
 		Assert.Equal(-3, Velocity(s).x);
@@ -103,7 +81,7 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void G35_lavablob_darts_about_the_player()
 	{
-		Lavablob s = Spawn<Lavablob>("lavablob", 35, 10, p => p.GetComponent<Rigidbody>().useGravity = false);
+		Lavablob s = Spawn<Lavablob>("lavablob", 35);
 		Host.Wait(0.5f);
 		Assert.Equal(Player, s.target);
 		Assert.Contains(Math.Round(Speed(s)), new[] { 3.0, 6.0 });
@@ -152,7 +130,7 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void G35_grompulus_closes_in_and_spits_an_egg()
 	{
-		GrompulusScript s = Spawn<GrompulusScript>("grompulus", 7, 10, p => p.egg = Host.Prefab("proj/gromegg"));
+		GrompulusScript s = Spawn<GrompulusScript>("grompulus", 7);
 		Host.Wait(0.3f);
 		Assert.InRange(Velocity(s).x, -6, -5);
 		Assert.True(Until(() => Made("gromegg"), 5));
@@ -165,7 +143,7 @@ public class EnemyTests : GameTest
 	{
 		Pirate s = Spawn<Pirate>("pirate", 29);
 		Assert.True(Until(() => s.face.GetComponent<Renderer>().material == s.f2, 6));
-		Assert.True(Until(() => Made("proj/pirateproj"), 1.1f));
+		Assert.True(Until(() => Made("pirateproj"), 1.1f));
 		Host.Wait(0.1f);
 		Assert.Contains("Au/pirateshot", Host.sounds);
 		Assert.Equal(s.f1, s.face.GetComponent<Renderer>().material);
@@ -185,12 +163,12 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void G35_treant_hurls_a_projectile()
 	{
-		TreantScript s = Spawn<TreantScript>("treant", 32, 10, p => p.particless.SetActive(false));
+		TreantScript s = Spawn<TreantScript>("treant", 32);
 		Assert.Equal(Player.transform.position.y + 3, s.transform.position.y);
 		Assert.True(Until(() => s.particless.activeSelf, 2));
 		Assert.Equal("a", s.b.GetComponent<Animation>().playing);
 		Assert.Contains("Au/yeti", Host.sounds);
-		Assert.True(Until(() => Made("proj/treantProj"), 2));
+		Assert.True(Until(() => Made("treantProj"), 2));
 		Slay(s, 350, 24, 52);
 	}
 
@@ -198,7 +176,6 @@ public class EnemyTests : GameTest
 	public void G36_plague_beast_hunts_and_grows_with_the_plague()
 	{
 		Enter(28);
-		Prefab<PlagueBeast>("plagueBeast", 28).particles[0].SetActive(false);
 		Player.SendMessage("SpawnPlague");
 		Host.Wait(3.5f);
 		PlagueBeast s = Spawned<PlagueBeast>();
@@ -232,15 +209,13 @@ public class EnemyTests : GameTest
 	public void G36_demon_wakes_when_hit_and_rains_swords()
 	{
 		Enter(30);
-		Prefab<DemonScript>("demon", 30);
-		Scenes.Prefab<DemonSword>("haz/demonsword").burst = Host.Prefab("haz/burst");
 		Player.SendMessage("SpawnDemon");
 		Host.Wait(2);
 		DemonScript s = Spawned<DemonScript>();
 		Assert.Equal(Player, s.target);
 		Assert.DoesNotContain(Host.rpcs, r => r.name == "Swords" || r.name == "Bolt" || r.name == "Summon");
 		Hit(s, 5);
-		Assert.True(Until(() => Made("proj/demonProj") || Made("e/demonsliver") || Made("demonsword"), 5));
+		Assert.True(Until(() => Made("demonProj") || Made("demonsliver") || Made("demonsword"), 5));
 		s.GetComponent<NetworkView>().RPC("Swords", RPCMode.All, -1);
 		Assert.True(Until(() => Made("demonsword"), 1.1f));
 		GameObject sword = Host.instantiated.Last(g => g.name == "demonsword(Clone)");
@@ -257,13 +232,12 @@ public class EnemyTests : GameTest
 	{
 		PreviewLabs.PlayerPrefs.SetInt("0aq", 9);
 		Enter(40);
-		Prefab<LennyBoss>("lennyBoss", 40, 200);
 		Player.SendMessage("FinalDes");
 		Assert.True(Sent("BOSS", 14));
 		Host.Wait(6.5f);
 		LennyBoss s = Spawned<LennyBoss>();
 		Assert.Contains("SendMessage Final has no receiver!", Host.errors);
-		Assert.True(Until(() => Made("proj/lennyS") || Made("proj/lennyProj"), 10));
+		Assert.True(Until(() => Made("lennyS") || Made("lennyProj"), 10));
 		Slay(s, 6000, 52, 2602);
 		Assert.Equal(10, GameScript.allegianceQuest);
 	}
@@ -282,20 +256,6 @@ public class EnemyTests : GameTest
 	public void G36_destroyer_shrugs_off_hits_until_primed()
 	{
 		Enter(6);
-		GameObject worm = Host.Prefab("e/destroyerTrue");
-		worm.layer = 9;
-		DestroyerTrue head = worm.AddComponent<DestroyerTrue>();
-		head.isMainHead = true;
-		head.wormPart = new GameObject[10];
-		for (int i = 1; i < 10; i++)
-		{
-			head.wormPart[i] = Host.Child(worm, "part" + i);
-			DestroyerTrue part = head.wormPart[i].AddComponent<DestroyerTrue>();
-			part.parent = i == 1 ? worm : head.wormPart[i - 1];
-			part.mainHead = worm;
-		}
-		Host.Fill(worm);
-		head.parent = null;
 		GameScript.choice = 1;
 		Player.SendMessage("FinalDes");
 		Assert.True(Sent("BOSS", 12));
@@ -319,8 +279,7 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void Hits_show_their_damage_and_knock_back_one_at_a_time()
 	{
-		GlibglobScript s = Spawn<GlibglobScript>("glibglob", 12);
-		Scenes.Prefab<Force>("spec/force").transform.localScale = new Vector3(30, 30, 1);
+		GlibglobScript s = Spawn<GlibglobScript>("glibglob", 12, 2);
 		Player.GetComponent<NetworkView>().RPC("Force", RPCMode.All);
 		Host.Step();
 		Assert.Equal(new Vector3(25, 3, 0), Velocity(s));
@@ -338,16 +297,15 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void Kills_count_once_for_the_quest_and_drop_more_at_a_challenge()
 	{
-		Enter(0);
+		Enter(21);
 		GameScript.challengeLevel = 20;
-		Ancient s = Prefab<Ancient>("ancient", 0);
-		s = Place<Ancient>("ancient", 10);
+		Ancient s = Place<Ancient>("ancient", 10);
 		Assert.Equal(s.face1, s.face.GetComponent<Renderer>().material);
 		s.SendMessage("TD", new float[] { 100, 0 });
 		s.SendMessage("TD", new float[] { 100, 0 }); // a second hit in the same frame
 		Host.Step();
 		Assert.Single(Host.rpcs, r => r.name == "DropLocal");
-		Assert.Equal(0, GameScript.quest[0].numberOf2);
+		Assert.Equal(1, GameScript.quest[0].numberOf2);
 		Assert.Contains(Items(), id => id >= 201 && id <= 224);
 	}
 
@@ -357,12 +315,11 @@ public class EnemyTests : GameTest
 		GlibglobScript s = Spawn<GlibglobScript>("glibglob", 12, 200);
 		Host.Wait(0.5f);
 		Assert.Null(s.target);
-		Host.Build(() => Scenes.Button("i3(Clone)", "Untagged", 0, s.transform.position));
+		UnityEngine.Object.Instantiate(Resources.Load("i3"), s.transform.position, Quaternion.identity);
 		Host.Wait(0.5f);
 		Assert.Null(s.target);
-		GameObject remote = null;
-		Host.Build(() => remote = Scenes.Button("player(Clone)", "Untagged", 26, s.transform.position));
+		GameObject friend = Host.Instantiate(Host.Connect(), "player", s.transform.position);
 		Host.Wait(0.5f);
-		Assert.Equal(remote, s.target);
+		Assert.Equal(friend, s.target);
 	}
 }

@@ -240,7 +240,7 @@ public class StoryTests : GameTest
 		Read();
 		Assert.Equal(new[] { 1, 2 }, Sent("EPICTEXT"));
 		Assert.Equal(new[] { 1 }, Sent("BOSS"));
-		Assert.Equal(1, Spawned("e/hivemind"));
+		Assert.Equal(1, Spawned("hivemind"));
 		Assert.Contains("Au/hivemind", Host.sounds);
 		Assert.Equal("哦不，是巢灵！快跑向传送门！！！", Said);
 	}
@@ -262,7 +262,7 @@ public class StoryTests : GameTest
 		}
 		Assert.Equal(new[] { 4, 5 }, Sent("EPICTEXT"));
 		Assert.Equal(new[] { 2 }, Sent("BOSS"));
-		Assert.Equal(1, Spawned("e/scarab"));
+		Assert.Equal(1, Spawned("scarab"));
 		Assert.Contains("Au/scarab", Host.sounds);
 	}
 
@@ -276,10 +276,10 @@ public class StoryTests : GameTest
 		SpawnerScript.curBiome = 2;
 		Enter(11, 6);
 		Assert.Equal(new[] { 12 }, Sent("EPICTEXT"));
-		Assert.Equal(1, Spawned("e/glitterbug"));
+		Assert.Equal(1, Spawned("glitterbug"));
 		Enter(35, 37);
 		Assert.Equal(new[] { 12, 10, 11 }, Sent("EPICTEXT"));
-		Assert.Equal(3, Spawned("e/pirate"));
+		Assert.Equal(3, Spawned("pirate"));
 		Enter(69, 31);
 		Assert.Equal(new[] { 12, 10, 11, 10, 13 }, Sent("EPICTEXT"));
 		Assert.True(Spawned("meteor") + Spawned("meteor2") > 0);
@@ -308,7 +308,7 @@ public class StoryTests : GameTest
 		Assert.False(Game.menuBook.activeSelf);
 		Assert.True(GameScript.arenaSummoned);
 		Assert.Equal(new[] { 0 }, Sent("BOSS"));
-		Assert.Equal(1, Spawned("e/millipede"));
+		Assert.Equal(1, Spawned("millipede"));
 		Assert.StartsWith("小心！乌拉格拉克正朝你那边赶去", Said);
 	}
 
@@ -331,7 +331,7 @@ public class StoryTests : GameTest
 		Host.Wait(0.5f);
 		Tap("Up");
 		Assert.False(Game.menuBook.activeSelf);
-		Assert.Equal(1, Spawned("e/millipede"));
+		Assert.Equal(1, Spawned("millipede"));
 	}
 
 	// ---- G39 cheat codes and debug keys ----

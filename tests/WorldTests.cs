@@ -272,7 +272,7 @@ public class WorldTests : GameTest
 		Host.Seed(1);
 		Place<AncientBuilding>("ancient");
 		Host.Wait(1.5f);
-		Assert.Single(Host.networkInstantiated, g => g.name == "e/ancientWorm(Clone)");
+		Assert.Single(Host.networkInstantiated, g => g.name == "ancientWorm(Clone)");
 		Host.Seed(2);
 		AncientBuilding b = Place<AncientBuilding>("ancient", 0, 20);
 		MenuScript.player.transform.position = b.transform.position;
@@ -283,7 +283,7 @@ public class WorldTests : GameTest
 		MenuScript.player.transform.position = b.transform.position;
 		Host.Wait(1.5f);
 		Assert.Equal(3, Drops().Length);
-		Assert.Single(Host.networkInstantiated, g => g.name == "e/ancientWorm(Clone)");
+		Assert.Single(Host.networkInstantiated, g => g.name == "ancientWorm(Clone)");
 	}
 
 	// a vine of the district: its base, that the player touches, and the gas prefab it lets out

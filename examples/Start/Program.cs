@@ -1,6 +1,6 @@
 // The start: does the engine's part and no more. It loads scene 0 (the main menu), runs frames, applies
 // the input typed on standard input, one command a line, and prints what the game shows: the buttons of
-// each screen that opens, the texts that changed, where the player is, and its log. Commands:
+// each screen that opens, the texts that changed, where the player and the enemies are, and its log. Commands:
 //   click NAME [tag=TAG] [layer=N]   the mouse on the object so named (and tagged: Untagged unless given) that
 //                                    the scene shows, and a click
 //   rclick NAME [tag=TAG] [layer=N]  the same with the right mouse button
@@ -31,6 +31,7 @@ public static class Program
 	static string where;
 	static NetworkPlayer friend;
 	static GameObject friendPlayer;
+	static readonly Dictionary<GameObject, string> enemies = new Dictionary<GameObject, string>();
 
 	public static void Main()
 	{
@@ -189,6 +190,20 @@ public static class Program
 			if (at != where) Console.WriteLine("  player: " + at);
 		}
 		where = at;
+		// the enemies (on their layer) that came into the world, moved or are gone
+		foreach (GameObject g in enemies.Keys.ToArray())
+			if (!g)
+			{
+				Console.WriteLine("  enemy " + enemies[g].Substring(0, enemies[g].IndexOf(':')) + ": gone");
+				enemies.Remove(g);
+			}
+		foreach (GameObject g in Host.Objects())
+		{
+			if (g.layer != 9 || !g.activeInHierarchy || g.transform.parent != null) continue;
+			string old, now = g.name + ": (" + (int)Math.Round(g.transform.position.x) + ", " + (int)Math.Round(g.transform.position.y) + ")";
+			if (!enemies.TryGetValue(g, out old) || old != now) Console.WriteLine("  enemy " + now);
+			enemies[g] = now;
+		}
 	}
 
 	// the buttons that a screen shows: their names, and its numbered slots as ranges with their tag and layer

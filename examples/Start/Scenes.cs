@@ -92,6 +92,8 @@ public static class Scenes
 		game.invIcon = new GameObject[45];
 		game.invIconBack = new GameObject[45];
 		game.particles = new GameObject[3];
+		game.meteor = (GameObject)Resources.Load("proj/meteor");
+		game.meteor2 = (GameObject)Resources.Load("proj/meteor2");
 		Host.Fill(cam);
 		// the scene holds its menus and status texts hidden until the game shows them
 		foreach (GameObject hidden in new[] { game.menuBook, game.menuCombat, game.menuCraft, game.menuDeath, game.menuEmblemForge, game.menuGather, game.menuGearMods, game.menuObjectivesComplete, game.menuPause, game.menuPlanets, game.menuPrism, game.menuQuest, game.menuRecipe, game.menuStorage, game.menuStory, game.menuTalking, game.menuTrasher, game.menuUnlocked, game.txtFrost[0].gameObject, game.txtBurn[0].gameObject, game.txtPoison[0].gameObject })
@@ -184,6 +186,7 @@ public static class Scenes
 		player.AddComponent<BoxCollider>();
 		PlayerScript script = player.AddComponent<PlayerScript>();
 		player.AddComponent<NetworkPlayerN>();
+		player.AddComponent<DustScript>();
 		script.trigObj = Host.Child(player, "trigObj");
 		script.trigObj.AddComponent<BoxCollider>().isTrigger = true;
 		script.trigObj.AddComponent<PlayerTrigger>().player = player;
@@ -233,6 +236,166 @@ public static class Scenes
 			orb.exp = worth[i];
 			orb.gameObject.layer = 21;
 		}
+		CombatPrefabs();
+	}
+
+	// the shots and gadgets of the player's weapons and chips; the enemies, their shots and hazards
+	static void CombatPrefabs()
+	{
+		// the player's shots, on the layer that the Atalanta eye looks for (guns' and cannons' it speeds up)
+		for (int id = 400; id < 600; id++) Shot("proj/shot" + id).gunorcannon = id < 500;
+		foreach (string path in new[] { "proj/shot900", "proj/lightning", "proj/blaze", "proj/runelance", "proj/excalibur", "proj/ringaboltp", "proj/shock", "proj/gadgetShot", "spec/silversh", "spec/pyreh", "spec/copterP", "spec/magemashP", "spec/inferno", "spec/atma", "spec/cerberus", "spec/coldsnap", "spec/devilsbane", "spec/doom", "spec/firestorm", "spec/fractured", "spec/hyper", "spec/king1", "spec/king2", "spec/lost", "spec/messenger", "spec/stormbringer", "spec/trigoddess", "spec/valflame" })
+			Shot(path);
+		// the gadgets: the plasma ball and its blast, the turrets, the copter, the gadget, the Atalanta eye,
+		// the force's push and the mage mash totem
+		Prefab<PlasmaGadget>("proj/plasma");
+		Prefab<PlasmaExplode>("proj/explode").transform.localScale = new Vector3(4, 4, 1);
+		Prefab<TurretScript>("proj/turret");
+		Prefab<TurretScript>("spec/silver").isSilver = true;
+		Prefab<TurretScript>("spec/pyre").isPyre = true;
+		TurretScript copter = Prefab<TurretScript>("proj/copter");
+		copter.isCopter = true;
+		copter.gameObject.AddComponent<Rigidbody>().useGravity = false;
+		Host.Fill(copter.gameObject.AddComponent<Copter>().gameObject);
+		Prefab<GadgetScript>("proj/gadget");
+		Prefab<AtalantaEye>("proj/eye").transform.localScale = new Vector3(4, 4, 1);
+		Prefab<Force>("spec/force").transform.localScale = new Vector3(6, 6, 1);
+		Prefab<MageMash>("spec/magemash").transform.localScale = new Vector3(6, 6, 1);
+		// the ward heals, the bubble and the prism shield the players they reach
+		string[][] wards = { new[] { "proj/ward", "WardHeal" }, new[] { "proj/bubble", "Bubble2" }, new[] { "proj/prism", "Prism2" } };
+		foreach (string[] w in wards)
+		{
+			WardScript ward = Prefab<WardScript>(w[0]);
+			ward.transform.localScale = new Vector3(8, 8, 1);
+			ward.message = w[1];
+			ward.networked = w[1] != "WardHeal";
+		}
+
+		// the enemies' shots and hazards hurt the player they touch, some with frost, burn or poison
+		foreach (string path in new[] { "proj/pirateproj", "proj/golem" }) EnemyShot(path, 2);
+		foreach (string path in new[] { "proj/overseerP", "proj/lennyProj", "proj/demonProj" }) EnemyShot(path, 5);
+		Projectile treant = EnemyShot("proj/treantProj", 4);
+		treant.treant = true;
+		treant.GetComponent<DamageScript>().frost = 20;
+		foreach (string path in new[] { "proj/meteorite", "proj/meteor", "proj/meteor2" }) EnemyShot(path, 2).GetComponent<DamageScript>().burn = 2;
+		EnemyShot("proj/gromegg", 1).GetComponent<DamageScript>().poison = 2;
+		DestroyScript swords = Prefab<DestroyScript>("proj/lennyS");
+		swords.wait = 1;
+		swords.transform.localScale = new Vector3(10, 4, 1);
+		swords.gameObject.AddComponent<DamageScript>().damage = 5;
+		Prefab<DemonSword>("haz/demonsword").gameObject.AddComponent<DamageScript>().damage = 5;
+
+		// the enemies that districts, events and bosses spawn: the ids that quests count, and their touch's
+		// damage (one more than a fifth of the level that each script gives itself)
+		Hurt(Enemy<FireSlime>("fireSlime", 36, 2)).burn = 2;
+		Hurt(Enemy<Lavablob>("lavablob", 35, 3, true)).burn = 2;
+		Enemy<Ancient>("ancient", 21, 2);
+		Enemy<seedScript>("seed", 31, 1);
+		Enemy<GlibglobScript>("glibglob", 12, 1, true);
+		GrompulusScript grompulus = Enemy<GrompulusScript>("grompulus", 7, 1);
+		grompulus.egg = grompulus.egg1 = (GameObject)Resources.Load("proj/gromegg");
+		Enemy<Tyrannog>("tyrannog", 22, 1).meteor = (GameObject)Resources.Load("proj/meteor");
+		Enemy<TreantScript>("treant", 32, 4).particless.SetActive(false);
+		Enemy<GlitterBug>("glitterbug", 27, 1, true);
+		Enemy<Pirate>("pirate", 29, 2, true);
+		Enemy<GolemScript>("golem", 24, 2);
+		PlagueBeast plague = Enemy<PlagueBeast>("plagueBeast", 28, 2);
+		Hurt(plague).poison = 3;
+		foreach (GameObject fx in plague.particles) fx.SetActive(false);
+		foreach (GameObject fx in Enemy<DemonScript>("demon", 30, 5, true, 200).particle) fx.SetActive(false);
+		Enemy<LennyBoss>("lennyBoss", 40, 5, true, 200);
+		Enemy<OverseerScript>("overseer", 41, 5, true, 200);
+		Enemy<GlitterBug>("celestial", 0, 1, true, 400).isCelestial = true;
+		foreach (string worm in new[] { "destroyerTrue", "destroyer", "millipede", "ancientWorm" }) Worm(worm);
+		Worm("lavadragon").isLava = true;
+		// the arena's and the events' bosses and the summoned ones, whose own scripts the tree lacks, on the
+		// nearest it holds: the scarab charges as the golem, the bully throws as the treant, the hivemind
+		// watches as the overseer, the slivers and ice worms dart as lava blobs
+		Enemy<GolemScript>("scarab", 16, 2);
+		TreantScript bully = Enemy<TreantScript>("bully", 19, 4);
+		bully.isShroomy = true;
+		bully.particless.SetActive(false);
+		Enemy<OverseerScript>("hivemind", 11, 5, true, 200);
+		foreach (string minion in new[] { "demonsliver", "iceWorm" }) Enemy<Lavablob>(minion, 0, 3, true);
+	}
+
+	// a shot of the player's: a projectile on the layer that the Atalanta eye looks for
+	static Projectile Shot(string path)
+	{
+		Projectile p = Prefab<Projectile>(path);
+		p.gameObject.layer = 18;
+		p.speed = 30;
+		p.deathTimer = 1;
+		return p;
+	}
+
+	// an enemy's shot: a projectile that flies at the player and hurts the one it touches
+	static Projectile EnemyShot(string path, int damage)
+	{
+		Projectile p = Prefab<Projectile>(path);
+		p.isEnemy = true;
+		p.speed = 20;
+		p.deathTimer = 2;
+		p.gameObject.AddComponent<DamageScript>().damage = damage;
+		return p;
+	}
+
+	// an enemy at e/<name>: its script on a body of the enemies' layer that stands on floors (or flies), the
+	// id that quests count, a trigger child whose TriggerScript hands it the players that come near, and a
+	// trigger child as big as the body that hurts the player it touches
+	static T Enemy<T>(string name, int id, int damage, bool flies = false, float reach = 80) where T : EnemyScript
+	{
+		GameObject go = Host.Prefab("e/" + name);
+		go.layer = 9;
+		go.AddComponent<BoxCollider>();
+		go.AddComponent<Rigidbody>().useGravity = !flies;
+		go.AddComponent<NetworkR2>();
+		T enemy = go.AddComponent<T>();
+		enemy.enemyID = id;
+		Reach(go, reach);
+		GameObject hurt = Host.Child(go, "hurt");
+		hurt.AddComponent<BoxCollider>().isTrigger = true;
+		hurt.AddComponent<DamageScript>().damage = damage;
+		Host.Fill(go);
+		enemy.target = null;
+		return enemy;
+	}
+	static DamageScript Hurt(EnemyScript enemy) { return Host.Get<DamageScript>(enemy.transform.FindChild("hurt").gameObject); }
+	static void Reach(GameObject go, float reach)
+	{
+		GameObject trigger = Host.Child(go, "trigger");
+		trigger.transform.localScale = new Vector3(reach, reach, 1);
+		trigger.AddComponent<BoxCollider>().isTrigger = true;
+		trigger.AddComponent<TriggerScript>().parent = go;
+	}
+
+	// a worm at e/<name>: the head and nine parts, each following the one before and handing its hits to the
+	// head; they fly through the ground, on the enemies' layer, and hurt the player they touch
+	static DestroyerTrue Worm(string name)
+	{
+		GameObject head = Host.Prefab("e/" + name);
+		DestroyerTrue worm = WormPart(head);
+		worm.isMainHead = true;
+		worm.wormPart = new GameObject[10];
+		for (int i = 1; i < 10; i++)
+		{
+			worm.wormPart[i] = Host.Child(head, "part" + i);
+			DestroyerTrue part = WormPart(worm.wormPart[i]);
+			part.parent = i == 1 ? head : worm.wormPart[i - 1];
+			part.mainHead = head;
+		}
+		Reach(head, 200);
+		Host.Fill(head);
+		worm.parent = null;
+		return worm;
+	}
+	static DestroyerTrue WormPart(GameObject go)
+	{
+		go.layer = 9;
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		go.AddComponent<Rigidbody>().isKinematic = true;
+		go.AddComponent<DamageScript>().damage = 5;
+		return go.AddComponent<DestroyerTrue>();
 	}
 
 	// a prefab at the path with the script on it, filled as the inspector would

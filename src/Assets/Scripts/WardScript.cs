@@ -1,0 +1,23 @@
+using UnityEngine;
+
+public class WardScript : UnityEngine.MonoBehaviour {
+
+	public string message = "WardHeal";
+	public bool networked;
+
+	private int fth;
+
+	void Set (int a) {
+		fth = a;
+		Destroy(gameObject, 1);
+	}
+
+	void OnTriggerEnter (UnityEngine.Collider c) {
+		if (networked && (c.gameObject.layer == 8 || c.gameObject.layer == 26)) {
+			c.gameObject.GetComponent<NetworkView>().RPC(message, RPCMode.All, fth);
+		}
+		else if (c.gameObject.layer == 8) {
+			c.gameObject.SendMessage(message, fth);
+		}
+	}
+}
