@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class DamageScript : MonoBehaviour 
+public class DamageScript : MonoBehaviour
 {
 	public int damage = 1;
 	public int frost;

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class WardScript : UnityEngine.MonoBehaviour {
+public class WardScript : MonoBehaviour {
 
 	public string message = "WardHeal";
 	public bool networked;
@@ -12,7 +12,7 @@ public class WardScript : UnityEngine.MonoBehaviour {
 		Destroy(gameObject, 1);
 	}
 
-	void OnTriggerEnter (UnityEngine.Collider c) {
+	void OnTriggerEnter (Collider c) {
 		if (networked && (c.gameObject.layer == 8 || c.gameObject.layer == 26)) {
 			c.gameObject.GetComponent<NetworkView>().RPC(message, RPCMode.All, fth);
 		}
