@@ -75,6 +75,14 @@ public abstract class GameTest : IDisposable
 		Tap("Up");
 	}
 
+	// ready to start the mission (the RPC that a player's game sends the server from the ship's portal): with every
+	// player ready, the player is beamed down into a district, where it lands
+	protected static void District()
+	{
+		MenuScript.player.GetComponent<NetworkView>().RPC("RequestBeam", RPCMode.Server, Network.player);
+		Host.Wait(4);
+	}
+
 	protected static void Tap(string button)
 	{
 		Host.Tap(button);

@@ -112,7 +112,9 @@ public class MultiplayerTests : GameTest
 		Assert.Equal(0, MenuScript.playersReady);
 		Assert.Equal(new[] { "AnswerBeam", "AnswerUnBeam" }, Host.rpcs.Where(r => r.mode == "player " + friend && r.name.StartsWith("Answer")).Select(r => r.name));
 
-		Use(Scenes.Button("port0", "Untagged", 12, new Vector3(-500, -500, 0)));
+		view.RPC("RequestBeam", RPCMode.Server, friend);
+		District();
+		Use(Host.Find("port0"));
 		Assert.Equal(1, GameScript.teleporter[0]);
 		view.RPC("BeamP", RPCMode.Server, friend, 0);
 		Assert.Equal(0, GameScript.teleporter[0]);

@@ -225,17 +225,9 @@ public class StoryTests : GameTest
 	{
 		NewCharacter();
 		Dialogue();
-		Vector3 home = MenuScript.player.transform.position, vine = home + new Vector3(20, 0, 0);
-		Host.Build(() =>
-		{
-			GameObject v = new GameObject("vine");
-			v.AddComponent<VineScript>();
-			Host.Fill(v);
-			GameObject b = Host.Child(v, "base");
-			b.AddComponent<BoxCollider>().isTrigger = true;
-			b.AddComponent<VineBaseScript>().p = v;
-			v.transform.position = vine;
-		});
+		District();
+		Vector3 home = MenuScript.player.transform.position;
+		Vector3 vine = Host.networkInstantiated.Select(g => (VineScript)g.GetComponent("VineScript")).First(v => v != null).vineBase.transform.position;
 		for (int i = 0; i < 100 && GameScript.hivemindCounter >= 0; i++) { Walk(vine); Walk(home); }
 		Read();
 		Assert.Equal(new[] { 1, 2 }, Sent("EPICTEXT"));

@@ -10,29 +10,11 @@ public class TravelTests : GameTest
 	static ChunkWorld Walls { get { return Game.WallManager.GetComponent<ChunkWorld>(); } }
 	static GameObject Scout { get { return Host.Find("npc2105(Clone)"); } }
 
-	// the prefabs of travel: the ship's scout console (npc 2105) and fuel room (npc 2108), the district's
-	// chunks with a platform and a ground, the exit with its portal spots, the portal with its appearance
+	// the prefabs of travel: the ship's scout console (npc 2105) and fuel room (npc 2108)
 	public TravelTests()
 	{
 		Npc("npc/npc2105");
 		Npc("npc/npc2108");
-		foreach (string c in new[] { "z/entrance", "z/midChunk0", "z/midChunk1" }) Host.Prefab(c);
-		GameObject chunk = Host.Prefab("z/chunk");
-		Host.Child(chunk, "platform").AddComponent<PlatformScript>();
-		Host.Child(chunk, "ground").AddComponent<GroundScript>().isBG = true;
-		Host.Fill(chunk);
-		GameObject exit = Host.Prefab("z/exit");
-		EntranceScript entrance = exit.AddComponent<EntranceScript>();
-		for (int i = 0; i < 4; i++) (entrance.spawnSpot[i] = Host.Child(exit, "spot" + i)).transform.localPosition = new Vector3(i * 10, 0, 0);
-		GameObject floor = Host.Child(exit, "floor");
-		floor.transform.localPosition = new Vector3(15, -1, 0);
-		floor.transform.localScale = new Vector3(40, 1, 4);
-		floor.AddComponent<BoxCollider>();
-		Host.Fill(exit);
-		GameObject portal = Npc("portal");
-		portal.AddComponent<PortalScript>();
-		Host.Child(portal, "ua").AddComponent<PortalAppearance>().portal = portal;
-		Host.Fill(portal);
 	}
 
 	static GameObject Npc(string path)
@@ -62,11 +44,11 @@ public class TravelTests : GameTest
 		return portal;
 	}
 
-	// ready at the ship's portal: the mission starts and the player is beamed down into the district
+	// ready at the ship's portal: the mission starts and the player is beamed down into the district, where it lands
 	static void Launch(PortalScript portal)
 	{
 		Use(portal.gameObject);
-		Host.Wait(3);
+		Host.Wait(4);
 	}
 
 	// the mouse at a point of the ship in build mode, then a click there
@@ -180,15 +162,39 @@ public class TravelTests : GameTest
 		Assert.Equal(5, made.Count(n => n == "chunk(Clone)"));
 		Assert.Equal(5, made.Count(n => n.StartsWith("midChunk")));
 		Assert.Equal(1, made.Count(n => n == "exit(Clone)"));
-		Assert.Equal(3, Host.errors.Count(e => e.Contains("SetObjective")));
+		Assert.Equal(-8.2f, MenuScript.player.transform.position.y, 2);
 		Assert.Equal("bg/b0bg0", Shown(Spawner.bg[0]));
-		GameObject chunk = Host.Find("chunk(Clone)");
-		Assert.Equal("plat/p0s0", Shown(chunk.transform.GetChild(0).GetComponent<PlatformScript>().b));
-		Assert.Equal("z/z0bg0", Shown(chunk.transform.GetChild(1).GetComponent<GroundScript>().b));
-		Assert.Contains(Host.networkInstantiated, g => g.name.StartsWith("obj/"));
-		Assert.DoesNotContain(Host.networkInstantiated, g => g.name.StartsWith("npc/"));
+		Transform chunk = Host.Find("chunk(Clone)").transform;
+		Assert.Equal("plat/p0s0", Shown(chunk.FindChild("platform").GetComponent<PlatformScript>().b));
+		Assert.Equal("z/z0bg0", Shown(chunk.FindChild("ground").GetComponent<GroundScript>().b));
+		// three chunks hold an objective; each an enemy and a relic, gear chalice, ancient building or plague stand
+		Assert.DoesNotContain(Host.errors, e => e.Contains("SetObjective"));
+		Assert.Equal(3, Placed("objective").Select(g => g.transform.position).Distinct().Count());
+		Assert.Equal(5, Placed("fireSlime").Length);
+		Assert.Equal(new[] { 2, 1, 1, 1 }, new[] { "relic", "gearChalice", "ancientBuilding", "plagueStand" }.Select(n => Placed(n).Length));
+		Assert.Contains(Host.networkInstantiated, g => g.name == "矿物");
+		Assert.Empty(Placed("itemStand"));
 		Assert.InRange(SpawnerScript.hazards, 1, 10);
 		Assert.All(GameScript.endPortal.Take(3), p => Assert.Contains(Info(p), new[] { "荒凉峡谷", "深邃丛林", "空荡洞窟" }));
+	}
+
+	// what the district's chunks, platforms and grounds placed, by a part of its name
+	static GameObject[] Placed(string name) { return Host.networkInstantiated.Where(g => g && g.name.Contains(name)).ToArray(); }
+
+	[Fact]
+	public void G25_the_player_walks_the_district_from_where_it_lands_across_its_chunks()
+	{
+		NewCharacter();
+		Launch(Ship());
+		Host.Button("Left", true);
+		Host.Wait(1);
+		Host.Button("Left", false);
+		Assert.InRange(MenuScript.player.transform.position.x, 236, 238);
+		Host.Button("Right", true);
+		Host.Wait(20);
+		Assert.InRange(MenuScript.player.transform.position.x, 364, 492);
+		float ground = (MenuScript.player.transform.position.y + 8.2f) / 64;
+		Assert.Equal(System.Math.Round(ground), ground, 2);
 	}
 
 	[Fact]
@@ -197,7 +203,7 @@ public class TravelTests : GameTest
 		NewCharacter();
 		Launch(Ship());
 		GameObject[] old = Host.instantiated.Concat(Host.networkInstantiated)
-			.Where(g => g.name == "chunk(Clone)" || g.name.StartsWith("obj/") || g.name.StartsWith("port")).ToArray();
+			.Where(g => g.name == "chunk(Clone)" || g.name == "矿物" || g.name.StartsWith("objective") || g.name == "relic(Clone)" || g.name.StartsWith("port")).ToArray();
 		Use(Host.Find("port1"));
 		int next = GameScript.nextBiome;
 		Host.Wait(3);
@@ -206,9 +212,12 @@ public class TravelTests : GameTest
 		Assert.True(GameScript.isTown);
 		Assert.Equal(next, SpawnerScript.curBiome);
 		Assert.Single(Host.Objects(), g => g.name == "chunk(Clone)");
-		GameObject[] town = Host.networkInstantiated.Where(g => g && g.name.StartsWith("npc/")).ToArray();
-		Assert.Contains(town, g => g.transform.position.y == 2);
-		Assert.Contains(town, g => g.transform.position.y == -6.7f);
+		// stands on the town's ground and platforms, and the chunk's chip and advanced stands
+		GameObject[] stands = Placed("itemStand(Clone)");
+		Assert.Contains(stands, g => g.transform.position.y == -6.7f);
+		Assert.Contains(stands, g => new[] { 6f, 18f, 30f }.Contains(g.transform.position.y));
+		Assert.All(new[] { "chipStand(Clone)", "itemStand2(Clone)", "chipStand2(Clone)" }, n => Assert.Single(Placed(n)));
+		Assert.Empty(Placed("objective"));
 		Assert.Equal("回到船只处", Info(Host.Find("port3")));
 
 		Use(Host.Find("port3"));
@@ -216,7 +225,7 @@ public class TravelTests : GameTest
 		Assert.True(Spawner.ship.activeSelf);
 		Assert.False(GameScript.inInstance);
 		Assert.Equal(0, GameScript.districtLevel);
-		Assert.InRange(MenuScript.player.transform.position.x, -1, 1);
+		Assert.InRange(MenuScript.player.transform.position.x, 9, 11);
 	}
 
 	[Fact]

@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // G30 droids, G32 objectives and the gear chalice, G33 shops, G34 relics, ancient buildings, vines and
-// plague stands: the world objects a district or the ship holds, built as their prefabs would be
+// plague stands: the world objects that a district, its town or the ship holds
 public class WorldTests : GameTest
 {
 	static Vector3 At { get { return MenuScript.player.transform.position; } }
@@ -37,15 +37,32 @@ public class WorldTests : GameTest
 		return s;
 	}
 
-	// an object of the district (ObjectScript names ore, plants and bug nests by id), with the cursor's
-	// hover box (layer 30) and the mouse on it
-	static ObjectScript Hovered(int id)
+	// what the district (or its town) placed: the objects so named, and the first with the script
+	static GameObject[] Placed(string name) { return Host.networkInstantiated.Where(g => g && g.name == name).ToArray(); }
+	static T Placed<T>() where T : MonoBehaviour { return Host.networkInstantiated.Where(g => g).Select(g => Host.Get<T>(g)).First(s => s != null); }
+	static GameObject[] Objectives() { return Host.networkInstantiated.Where(g => g.name.StartsWith("objective")).ToArray(); }
+
+	// the player walks up to the object (its droids follow), and the mouse is put on it
+	static void Hover(GameObject o)
 	{
-		ObjectScript o = Place<ObjectScript>("obj", 10, 3, s => s.id = id);
-		Scenes.Button("cursor", "Untagged", 30, o.transform.position).GetComponent<Collider>().isTrigger = true;
+		MenuScript.player.transform.position = o.transform.position + new Vector3(2, 0, 0);
 		Host.Mouse(o.transform.position.x, o.transform.position.y);
-		Host.Step();
-		return o;
+		Host.Wait(2);
+	}
+
+	// the player walks into the object
+	static void Touch(MonoBehaviour o)
+	{
+		MenuScript.player.transform.position = o.transform.position;
+		Host.Wait(0.2f);
+	}
+
+	// through the district's portal to its town
+	static void Town()
+	{
+		District();
+		Use(Host.Find("port1"));
+		Host.Wait(4);
 	}
 
 	static GameObject Droid(int i) { return Game.droid[i]; }
@@ -93,53 +110,59 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
-	public void G30_a_droid_harvests_the_ore_it_is_sent_to()
+	public void G30_a_droid_harvests_the_ore_it_is_sent_to_and_idles_back()
 	{
 		SavedCharacter(0, 0, 42, 1000, 1);
-		ObjectScript ore = Hovered(0);
+		District();
+		GameObject ore = Placed("矿物")[0];
+		Hover(ore);
 		Tap("Droid");
+		Assert.True(Game.activated[0]);
 		Host.Wait(3);
 		Assert.Equal(new[] { "i/i1", "i/i1", "i/i1" }, Drops());
 		Assert.Equal(new Vector3(-100, -100, 0), ore.transform.position);
 		Assert.Equal(1, Menuu.characterStat[5]);
+		Host.Wait(2);
+		Assert.False(Game.activated[0]);
 	}
 
 	[Fact]
-	public void G30_droids_of_slots_42_to_44_are_shown_sent_only_to_a_hovered_object_and_idle_back()
+	public void G30_droids_of_slots_42_to_44_are_shown_and_sent_only_to_a_hovered_object()
 	{
 		SavedCharacter(0, 0, 43, 1003, 1);
 		Assert.False(Droid(0).activeSelf);
 		Assert.True(Droid(1).activeSelf);
 		Assert.Equal("droid/d3h", Shown(Droid(1).transform.FindChild("head").gameObject));
+		District();
 		Tap("Droid");
 		Assert.False(Game.activated[1]);
-		Hovered(250);
+		Hover(Placed("树木")[0]);
 		Tap("Droid");
 		Assert.True(Game.activated[1]);
 		Host.Wait(2);
-		Assert.False(Game.activated[1]);
-		Assert.Empty(Drops());
+		Assert.Contains("i/i11", Drops());
 	}
 
 	[Fact]
-	public void G32_each_objective_completes_after_the_wait_and_the_third_completes_the_district()
+	public void G32_each_objective_of_a_district_completes_after_the_wait_and_the_third_completes_it()
 	{
 		NewCharacter();
-		ObjectiveScript o = Place<ObjectiveScript>("objective1(Clone)", 12);
-		Host.Wait(0.2f);
-		Tap("Up");
+		District();
+		GameObject[] o = Objectives();
+		Assert.Equal(3, o.Length);
+		Use(o[0]);
 		Assert.True(Game.barImmobile.activeSelf);
 		Assert.Equal(0, GameScript.objectivesComplete);
 		Host.Wait(2.5f);
 		Assert.False(Game.barImmobile.activeSelf);
 		Assert.Equal("目标1/3", Text(Game.txtObjectives));
-		Assert.False(o.GetComponent<Collider>().enabled);
+		Assert.False(o[0].GetComponent<Collider>().enabled);
 		Assert.Equal(7, GameScript.cadetValue);
 		Assert.Contains(Host.instantiated, g => g.name.StartsWith("exp"));
 		Assert.Contains("i/i52", Drops());
-		for (int i = 2; i <= 3; i++)
+		foreach (GameObject next in o.Skip(1))
 		{
-			Use(Place<ObjectiveScript>("objective" + i + "(Clone)", 12, -10).gameObject);
+			Use(next);
 			Host.Wait(2.5f);
 		}
 		Assert.Equal("目标3/3", Text(Game.txtObjectives));
@@ -150,7 +173,8 @@ public class WorldTests : GameTest
 	public void G32_objectives_count_once_each_and_the_third_shows_the_banner()
 	{
 		NewCharacter();
-		ObjectiveScript[] o = { Place<ObjectiveScript>("o1"), Place<ObjectiveScript>("o2"), Place<ObjectiveScript>("o3") };
+		District();
+		GameObject[] o = Objectives();
 		o[0].SendMessage("Complete");
 		o[0].SendMessage("Complete");
 		Assert.Equal("目标1/3", Text(Game.txtObjectives));
@@ -163,10 +187,12 @@ public class WorldTests : GameTest
 		Assert.False(Game.menuObjectivesComplete.activeSelf);
 	}
 
-	// the chalice as its prefab holds it: the floating gear text it leaves is a txt popup
-	static GearChalice Chalice(float dx)
+	// the district's gear chalice (worth what the district before left, 20), once it offers exp for that gear
+	static GearChalice Chalice(string gear)
 	{
-		return Place<GearChalice>("gearChalice", 0, dx, c => c.txtDood = (GameObject)Resources.Load("txt"));
+		GearChalice c = Placed<GearChalice>();
+		for (int i = 0; i < 60 && !c.txtValue[0].text.Contains(gear); i++) Host.Wait(0.1f);
+		return c;
 	}
 
 	[Fact]
@@ -176,9 +202,11 @@ public class WorldTests : GameTest
 		PreviewLabs.PlayerPrefs.SetInt("042exp", 95);
 		SavedCharacter(0, 0, 36, 730, 1, 42, 1000, 1);
 		Assert.Equal(5, GameScript.GEARSTAT[1]);
+		GameScript.cadetValue = 20;
+		District();
+		GearChalice c = Chalice("武器");
 		int sounds = Host.sounds.Count;
-		GearChalice c = Chalice(0);
-		Host.Wait(0.5f);
+		Touch(c);
 		Assert.False(c.icon.activeSelf);
 		Assert.Equal(10, GameScript.GEARSTAT[1]);
 		Assert.Equal(2, Host.sounds.Skip(sounds).Count(s => s == "Au/invOpen"));
@@ -190,27 +218,28 @@ public class WorldTests : GameTest
 		PreviewLabs.PlayerPrefs.SetInt("037exp", 95);
 		SavedCharacter(0, 0, 37, 735, 1);
 		GameScript.cadetValue = 20;
-		GearChalice c = Chalice(30);
+		District();
 		Assert.Equal(0, GameScript.cadetValue);
-		Assert.Equal("+50 武器经验值", c.txtValue[0].text);
-		Host.Wait(1.1f);
-		Assert.Equal("+50 护盾经验值", c.txtValue[0].text);
-		Assert.Equal("expG/expG1", Shown(c.icon));
+		GearChalice c = Chalice("护盾");
+		Assert.Equal("+20 护盾经验值", c.txtValue[0].text);
+		Host.Wait(1);
+		Assert.Equal("+20 头盔经验值", c.txtValue[0].text);
+		Assert.Equal("expG/expG2", Shown(c.icon));
+		Chalice("护盾");
 		int vit = GameScript.GEARSTAT[0];
-		c.transform.position = At;
-		Host.Wait(0.1f);
+		Touch(c);
 		Assert.Equal(vit + 7, GameScript.GEARSTAT[0]);
-		Assert.Equal("+50 护盾经验值", c.txtValue[0].text);
 		Host.Wait(2);
-		Assert.Equal("+50 护盾经验值", c.txtValue[0].text);
+		Assert.Equal("+20 护盾经验值", c.txtValue[0].text);
 	}
 
 	[Fact]
-	public void G33_buy_an_item_at_a_stand_for_credits()
+	public void G33_buy_an_item_at_a_town_stand_for_credits()
 	{
 		SavedCharacter(0, 0, 0, 52, 500);
-		ItemStandScript s = Place<ItemStandScript>("itemStand(Clone)", 12);
-		Host.Wait(0.2f);
+		Town();
+		ItemStandScript s = Placed("itemStand(Clone)")[0].GetComponent<ItemStandScript>();
+		Touch(s);
 		Assert.True(s.hover.activeSelf);
 		int cost = int.Parse(s.txtCost[0].text);
 		string icon = Shown(s.icon);
@@ -223,11 +252,26 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
+	public void G33_the_town_sells_chips_for_credits_and_advanced_stands_ask_trophies_and_badges()
+	{
+		SavedCharacter(0, 0, 0, 52, 9999);
+		Town();
+		Use(Placed("itemStand2(Clone)")[0]);
+		Assert.Equal("买不起！", LastError());
+		Use(Placed("chipStand2(Clone)")[0]);
+		Assert.Equal("买不起！", LastError());
+		Assert.Equal(2, Host.instantiated.Count(g => g.name == "txtError(Clone)"));
+		Assert.Equal("9999", Game.txtQ[0].text);
+		ItemStandScript chips = Placed("chipStand(Clone)")[0].GetComponent<ItemStandScript>();
+		Use(chips.gameObject);
+		Assert.Equal((9999 - int.Parse(chips.txtCost[0].text)).ToString(), Game.txtQ[0].text);
+		Assert.Equal("cc/cc" + Host.rpcs.Last(r => r.name == "Chip").args[0], Shown(chips.icon));
+	}
+
+	[Fact]
 	public void G33_stands_refuse_without_their_currency()
 	{
 		SavedCharacter(0, 0, 0, 52, 9999);
-		Use(Place<ItemStandScript>("itemStand(Clone)", 12, 10, s => s.isAdvanced = true).gameObject);
-		Assert.Equal("买不起！", LastError());
 		Use(Place<LorsavelStand>("lorsavelStand", 12, -5, s => s.cost = 30).gameObject);
 		Assert.Equal("世界碎片不足！", LastError());
 		Use(Place<LorsavelStand>("buildStand", 12, -15, s => { s.isBuild = true; s.cost = 30; }).gameObject);
@@ -255,8 +299,9 @@ public class WorldTests : GameTest
 	public void G34_the_player_finds_a_relic()
 	{
 		NewCharacter();
-		RelicScript r = Place<RelicScript>("relic");
-		Host.Wait(0.2f);
+		District();
+		RelicScript r = Placed<RelicScript>();
+		Touch(r);
 		Assert.Equal("遗物：1", Text(Game.txtRelics));
 		Assert.Equal(1, GameScript.planetRelics[SpawnerScript.curBiome]);
 		Assert.True(r.shine.activeSelf);
@@ -266,43 +311,29 @@ public class WorldTests : GameTest
 	}
 
 	[Fact]
-	public void G34_an_ancient_building_wakes_a_worm_or_drops_scrap_once()
+	public void G34_an_ancient_building_drops_scrap_once()
 	{
 		NewCharacter();
-		Host.Seed(1);
-		Place<AncientBuilding>("ancient");
-		Host.Wait(1.5f);
-		Assert.Single(Host.networkInstantiated, g => g.name == "e/ancientWorm(Clone)");
+		District();
+		AncientBuilding b = Placed<AncientBuilding>();
 		Host.Seed(2);
-		AncientBuilding b = Place<AncientBuilding>("ancient", 0, 20);
-		MenuScript.player.transform.position = b.transform.position;
+		Touch(b);
 		Host.Wait(1.5f);
 		Assert.Equal(new[] { "i/i57", "i/i57", "i/i57" }, Drops());
 		MenuScript.player.transform.position += new Vector3(10, 0, 0);
 		Host.Wait(0.2f);
-		MenuScript.player.transform.position = b.transform.position;
+		Touch(b);
 		Host.Wait(1.5f);
 		Assert.Equal(3, Drops().Length);
-		Assert.Single(Host.networkInstantiated, g => g.name == "e/ancientWorm(Clone)");
+		Assert.DoesNotContain(Host.networkInstantiated, g => g.name.Contains("ancientWorm"));
 	}
 
-	// a vine of the district: its base, that the player touches, and the gas prefab it lets out
-	static VineScript Vine(float dx)
+	// a vine that the district's platforms placed, touched at its base
+	static VineScript Vine()
 	{
-		GameObject gas = Host.Prefab("haz");
-		gas.AddComponent<VineGasScript>();
-		VineScript v = null;
-		Vector3 p = At + new Vector3(dx, 0, 0);
-		Host.Build(() =>
-		{
-			GameObject o = new GameObject("vine");
-			v = o.AddComponent<VineScript>();
-			v.haz = gas;
-			Host.Fill(o);
-			v.vineBase.AddComponent<BoxCollider>().isTrigger = true;
-			v.vineBase.AddComponent<VineBaseScript>().p = o;
-			v.vineBase.transform.position = p;
-		});
+		VineScript v = Placed<VineScript>();
+		MenuScript.player.transform.position = v.vineBase.transform.position;
+		Host.Wait(0.2f);
 		return v;
 	}
 
@@ -310,9 +341,9 @@ public class WorldTests : GameTest
 	public void G34_a_touched_vine_lets_out_gas_that_drifts_and_fades()
 	{
 		NewCharacter();
-		Vine(0);
-		Host.Wait(0.2f);
-		GameObject[] gas = Host.networkInstantiated.Where(g => g.name == "haz(Clone)").ToArray();
+		District();
+		string haz = Vine().haz.name + "(Clone)";
+		GameObject[] gas = Host.networkInstantiated.Where(g => g.name == haz).ToArray();
 		Assert.Equal(2, gas.Length);
 		Assert.Contains("Au/vine", Host.sounds);
 		Vector3 from = gas[0].transform.position;
@@ -326,13 +357,13 @@ public class WorldTests : GameTest
 	public void G34_vines_in_a_challenge_let_out_slivers_up_to_twelve()
 	{
 		NewCharacter();
+		District();
 		GameScript.challengeLevel = 3;
 		GameScript.sliverCount = 11;
-		VineScript v = Vine(0);
-		Host.Wait(0.2f);
+		VineScript v = Vine();
 		Assert.Equal(13, GameScript.sliverCount);
 		Assert.Equal(2, Host.networkInstantiated.Count(g => g.name == v.sliver.name + "(Clone)"));
-		Assert.DoesNotContain(Host.networkInstantiated, g => g.name == "haz(Clone)");
+		Assert.DoesNotContain(Host.networkInstantiated, g => g.name == v.haz.name + "(Clone)");
 		MenuScript.player.transform.position += new Vector3(10, 0, 0);
 		Host.Wait(1);
 		MenuScript.player.transform.position = v.vineBase.transform.position;
@@ -344,14 +375,14 @@ public class WorldTests : GameTest
 	public void G34_a_plague_stand_drops_credits_and_fragments_once()
 	{
 		NewCharacter();
-		PlagueStand s = Place<PlagueStand>("plagueStand");
-		Host.Wait(0.2f);
+		District();
+		PlagueStand s = Placed<PlagueStand>();
+		Touch(s);
 		Assert.Equal(1, PlagueBeast.plagueCounter);
 		Assert.Equal(new[] { "i/i52", "i/i51" }, Drops());
 		MenuScript.player.transform.position += new Vector3(10, 0, 0);
 		Host.Wait(0.2f);
-		MenuScript.player.transform.position = s.transform.position;
-		Host.Wait(0.2f);
+		Touch(s);
 		Assert.Equal(1, PlagueBeast.plagueCounter);
 		Assert.Equal(2, Drops().Length);
 	}

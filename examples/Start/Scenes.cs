@@ -200,7 +200,9 @@ public static class Scenes
 		{
 			droids.droid[i] = Host.Child(player, "droid" + i);
 			droids.droid[i].SetActive(false);
-			droids.droid[i].AddComponent<DroidScript>().id = i;
+			DroidScript d = droids.droid[i].AddComponent<DroidScript>();
+			d.id = i;
+			d.player = player.transform;
 			droids.droidHead[i] = Host.Child(droids.droid[i], "head");
 			droids.droidBody[i] = Host.Child(droids.droid[i], "body");
 		}
@@ -233,6 +235,141 @@ public static class Scenes
 			orb.exp = worth[i];
 			orb.gameObject.layer = 21;
 		}
+		DistrictPrefabs();
+	}
+
+	// the district that SpawnerScript builds: chunks 128 wide and 64 high about their place (turned upside down),
+	// the entrance at their left and the exit at their right, 23 wide; the ground of each 8.7 below its middle,
+	// under where the player lands (242, -2); everything at z 0
+	static void DistrictPrefabs()
+	{
+		Quaternion chunkTurn = Quaternion.Euler(0, 180, 180), exitTurn = Quaternion.Euler(0, 0, 180);
+		GameObject chunk = Host.Prefab("z/chunk");
+		ChunkScript content = chunk.AddComponent<ChunkScript>();
+		// the ground, with a gap down to the chunk below that a plug closes where there is none; the walls that close
+		// the other sides with no chunk beyond (above, right, left)
+		Floor(chunk, chunkTurn, "ground", -28, -8.7f, 72).AddComponent<GroundScript>().isBG = true;
+		Floor(chunk, chunkTurn, "ground2", 44, -8.7f, 40);
+		content.side[2] = Floor(chunk, chunkTurn, "plug", 16, -8.7f, 16);
+		content.side[0] = Wall(chunk, chunkTurn, 0, 32, 128, 1);
+		content.side[1] = Wall(chunk, chunkTurn, 64, 0, 1, 64);
+		content.side[3] = Wall(chunk, chunkTurn, -64, 0, 1, 64);
+		// platforms (x, y, width) that climb towards the ground of the chunk above; the spots of the chunk's stands or
+		// enemy and feature on the right of its ground, and of its objective
+		float[] plat = { -32, 4, 20, 0, 16, 30, 32, 28, 20 };
+		for (int i = 0; i < plat.Length; i += 3)
+			Floor(chunk, chunkTurn, "platform", plat[i], plat[i + 1], plat[i + 2]).AddComponent<PlatformScript>().isBig = plat[i + 2] > 20;
+		for (int i = 0; i < 4; i++) content.spot[i] = Part(chunk, chunkTurn, "spot" + i, i < 3 ? 36 + i * 10 : -20, -7.7f);
+		Host.Fill(chunk);
+		Side("z/entrance", Quaternion.identity, -11.5f);
+		Side("z/exit", exitTurn, 11.5f);
+		foreach (string blank in new[] { "z/midChunk0", "z/midChunk1", "obj/babyStand" }) Host.Prefab(blank);
+		// the district's portal: its appearance the first child, that the RPCs set
+		GameObject portal = Host.Prefab("portal");
+		Touch(portal, 12, 4);
+		portal.AddComponent<PortalScript>();
+		Host.Child(portal, "ua").AddComponent<PortalAppearance>().portal = portal;
+		Host.Fill(portal);
+
+		// what the platforms and grounds place: ore, trees, plants and bug nests (on the layer that droids harvest,
+		// named by id), vines with the gas they let out, stands, houses and folk of each biome
+		Obj("obj/ore", 0);
+		Obj("obj/dunebugHive", 150);
+		GameObject gas = Thing<VineGasScript>("haz/gas", 0, 2).gameObject;
+		for (int b = 0; b <= 12; b++)
+		{
+			Obj("obj/tree" + b, 50 + b % 7);
+			Obj("obj/plant" + b, 100 + b % 3);
+			GameObject vine = Host.Prefab("haz/haz" + b);
+			VineScript v = vine.AddComponent<VineScript>();
+			v.haz = gas;
+			v.sliver = (GameObject)Resources.Load("e/demonsliver");
+			v.vineBase = Host.Child(vine, "base");
+			Touch(v.vineBase, 0, 3);
+			v.vineBase.AddComponent<VineBaseScript>().p = vine;
+			Host.Fill(vine);
+			Host.Prefab("npc/house" + b);
+			GameObject folk = Host.Prefab("npc/npc" + b);
+			folk.AddComponent<npcTurnScript>().e = Host.Child(folk, "e").transform;
+		}
+		string[] stands = { "npc/itemStand", "npc/itemStand2", "npc/chipStand", "npc/chipStand2" };
+		for (int i = 0; i < stands.Length; i++)
+		{
+			ItemStandScript stand = Thing<ItemStandScript>(stands[i], 12, 4);
+			stand.isAdvanced = i % 2 == 1;
+			stand.isChipStand = i > 1;
+			stand.hover.SetActive(false);
+		}
+		// what the chunks place: objectives, relics, gear chalices, ancient buildings, plague stands
+		for (int i = 1; i <= 3; i++) Thing<ObjectiveScript>("objective" + i, 12, 4);
+		Thing<RelicScript>("obj/relic", 0, 3).shine.SetActive(false);
+		Thing<GearChalice>("obj/gearChalice", 0, 3).txtDood = (GameObject)Resources.Load("txt");
+		Thing<AncientBuilding>("obj/ancientBuilding", 0, 6);
+		Thing<PlagueStand>("obj/plagueStand", 0, 4);
+	}
+
+	// a part of a district prefab that the spawner places turned so (a half turn): at (x, y) from its place, at z 0
+	static GameObject Part(GameObject prefab, Quaternion turn, string name, float x, float y)
+	{
+		GameObject go = Host.Child(prefab, name);
+		go.transform.localPosition = turn * new Vector3(x, y, -5);
+		return go;
+	}
+
+	// a floor so wide, its top at (x, y): a mesh facing up that the player stands on and jumps up through, on the
+	// platforms' layer (11)
+	static GameObject Floor(GameObject prefab, Quaternion turn, string name, float x, float y, float width)
+	{
+		GameObject go = Part(prefab, turn, name, x, y);
+		go.layer = 11;
+		go.transform.localScale = new Vector3(width, 1, 2);
+		Mesh quad = new Mesh();
+		quad.vertices = new[] { new Vector3(-0.5f, 0, -0.5f), new Vector3(-0.5f, 0, 0.5f), new Vector3(0.5f, 0, 0.5f), new Vector3(0.5f, 0, -0.5f) };
+		quad.triangles = (turn * Vector3.up).y > 0 ? new[] { 0, 1, 2, 0, 2, 3 } : new[] { 0, 2, 1, 0, 3, 2 };
+		go.AddComponent<MeshCollider>().sharedMesh = quad;
+		return go;
+	}
+
+	// a solid wall so wide and high about (x, y)
+	static GameObject Wall(GameObject prefab, Quaternion turn, float x, float y, float width, float high)
+	{
+		GameObject go = Part(prefab, turn, "wall", x, y);
+		go.layer = 23;
+		go.transform.localScale = new Vector3(width, high, 2);
+		go.AddComponent<BoxCollider>();
+		return go;
+	}
+
+	// the entrance or the exit: EntranceScript with its spots (the exit's hold the portals) on a floor as high as the
+	// chunks' ground, walled at the district's end
+	static void Side(string path, Quaternion turn, float end)
+	{
+		GameObject go = Host.Prefab(path);
+		EntranceScript side = go.AddComponent<EntranceScript>();
+		Floor(go, turn, "floor", 0, -8.7f, 23);
+		Wall(go, turn, end, 0, 1, 64);
+		for (int i = 0; i < 4; i++) side.spawnSpot[i] = Part(go, turn, "spot" + i, i * 5 - 7.5f, -8.7f);
+		Host.Fill(go);
+	}
+
+	// a world object's prefab with its script and a trigger box 2 wide and so high about its place, on the layer
+	static T Thing<T>(string path, int layer, float high) where T : MonoBehaviour
+	{
+		T script = Prefab<T>(path);
+		Touch(script.gameObject, layer, high);
+		return script;
+	}
+	static void Obj(string path, int id)
+	{
+		ObjectScript o = Thing<ObjectScript>(path, 10, 3);
+		o.id = id;
+		o.hover.SetActive(false);
+	}
+	static void Touch(GameObject go, int layer, float high)
+	{
+		go.layer = layer;
+		go.transform.localScale = new Vector3(2, high, 2);
+		if (Host.Get<Collider>(go) == null) go.AddComponent<BoxCollider>().isTrigger = true;
 	}
 
 	// a prefab at the path with the script on it, filled as the inspector would
