@@ -171,7 +171,7 @@ namespace UnityEngine
 		static readonly string[] materialDirs = { "a/", "aug/", "b/", "bg/", "cc/", "construct/", "droid/", "expG/", "flag/", "h/", "i/", "ie/", "mat/", "o/", "par/", "plat/", "r/", "sign/", "特质/", "z/z" };
 		// the prefab registered for the path, else a blank placeholder of the asset's kind, the same one
 		// for the same path: sounds under Au/ are AudioClips, the material paths give Materials (as the
-		// call sites cast them), the rest are prefabs named after the path
+		// call sites cast them), the rest are prefabs named, as Unity names an asset, by the last part of the path
 		internal static Object Load(string path)
 		{
 			Object o;
@@ -184,7 +184,7 @@ namespace UnityEngine
 				o = new GameObject();
 				assetMode = false;
 			}
-			o.name = path;
+			o.name = o is GameObject ? path.Substring(path.LastIndexOf('/') + 1) : path;
 			assets[path] = o;
 			return o;
 		}

@@ -111,6 +111,7 @@ public class CombatTests : GameTest
 		int[] chips = { 12, 13, 11 };
 		for (int i = 0; i < 3; i++) PreviewLabs.PlayerPrefs.SetInt("0cc" + i, chips[i]);
 		SavedCharacter(0, 5000, 36, 400, 1, 0, 71, 1);
+		Host.Seed(0);
 		Tap("UseItem1");
 		Host.Wait(1);
 		EnemyScript slime = Slime(6);
@@ -224,13 +225,6 @@ public class CombatTests : GameTest
 	}
 
 	static Vector3 At { get { return MenuScript.player.transform.position; } }
-
-	static void Hold(string button, float seconds)
-	{
-		Host.Button(button, true);
-		Host.Wait(seconds);
-		Host.Button(button, false);
-	}
 
 	// on the ship's middle deck (floor at y -8, the cargo wall at x 28, the corridor deck above x < 0)
 	[Fact]

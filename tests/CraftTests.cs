@@ -217,10 +217,8 @@ public class CraftTests : GameTest
 		Quest(0, 2, 2, 3, 0, 52, 100);
 		Quest(1, 2, 1, 6, 1, 89, 1);
 		SavedCharacter(0, 0);
-		GameObject npc = Host.Prefab("npcQuest");
-		npc.AddComponent<QuestNPC>().exclamation = Host.Child(npc, "exclamation");
-		GameObject mark = Host.Get<QuestNPC>((GameObject)Object.Instantiate(npc, new Vector3(50, 0, 0), Quaternion.identity)).exclamation;
-		Host.Wait(2.5f);
+		GameObject mark = Host.Get<QuestNPC>(Host.Find("npcQuest(Clone)")).exclamation;
+		Host.Wait(0.5f);
 		Assert.False(mark.activeSelf);
 		Camera.main.SendMessage("EnemyID", 3);
 		Camera.main.SendMessage("EnemyID", 3);
@@ -290,13 +288,8 @@ public class CraftTests : GameTest
 		Assert.False(GameScript.inventoryOpen);
 	}
 
-	// the station's NPC where the player stands, and "Up" to use it
-	static void Station(string npc)
-	{
-		Scenes.Button(npc, "Untagged", 12, MenuScript.player.transform.position);
-		Host.Wait(0.2f);
-		Tap("Up");
-	}
+	// the player goes to the station's NPC that the scene holds and presses Up
+	static void Station(string npc) { Use(Host.Find(npc)); }
 
 	static void Slot(int i) { Click(i.ToString(), "Untagged", 16); }
 

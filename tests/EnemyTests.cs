@@ -71,7 +71,7 @@ public class EnemyTests : GameTest
 
 	static string DamageText() { return Host.instantiated.Last(g => g.name == "txt(Clone)").GetComponent<TxtScript>().text[0].text; }
 	static bool Sent(string rpc, int arg) { return Host.rpcs.Any(r => r.name == rpc && (int)r.args[0] == arg); }
-	static bool Made(string name) { return Host.instantiated.Any(g => g.name == name + "(Clone)"); }
+	static bool Made(string name) { return Host.instantiated.Any(g => g.name == Named(name)); }
 	static Vector3 Velocity(MonoBehaviour e) { return e.GetComponent<Rigidbody>().velocity; }
 	static float Speed(MonoBehaviour e) { return Vector3.Distance(Velocity(e), Vector3.zero); }
 
@@ -132,7 +132,7 @@ public class EnemyTests : GameTest
 	[Fact]
 	public void G35_glitter_bug_flits_and_dies_at_one_hit()
 	{
-		GlitterBug s = Spawn<GlitterBug>("glitterbug", 27);
+		GlitterBug s = Spawn<GlitterBug>("glitterbug", 27, 10, p => p.GetComponent<Rigidbody>().useGravity = false);
 		Host.Wait(0.5f);
 		Assert.InRange(Speed(s), 15, 21);
 		Slay(s, 0, 31);

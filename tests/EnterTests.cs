@@ -35,11 +35,14 @@ public class EnterTests : GameTest
 		return Host.networkInstantiated.Last();
 	}
 
-	// the storage keeper stands where the player is; the player presses Up
+	// from where it appears on the ship, the player walks left to the storage keeper and presses Up
 	static void OpenStorage()
 	{
-		Scenes.Button("npcStorage", "Untagged", 12, MenuScript.player.transform.position);
-		Host.Wait(0.3f);
+		for (int i = 0; i < 2; i++)
+		{
+			Tap("Left");
+			Host.Wait(1);
+		}
 		Tap("Up");
 	}
 
@@ -112,7 +115,8 @@ public class EnterTests : GameTest
 	public void G2_save_and_quit_then_continue_keeps_items_level_and_storage()
 	{
 		NewCharacter(0, "Bob");
-		Touch((GameObject)Object.Instantiate(Resources.Load("exp/exp6"), MenuScript.player.transform.position + new Vector3(0, 6, 0), Quaternion.identity));
+		Object.Instantiate(Resources.Load("exp/exp6"), MenuScript.player.transform.position + new Vector3(0, 6, 0), Quaternion.identity);
+		Host.Wait(2);
 		OpenStorage();
 		Slot(0);
 		Slot(3, "storage");

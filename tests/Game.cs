@@ -68,11 +68,23 @@ public abstract class GameTest : IDisposable
 	// the player walks to the object (out of where it stood first) and presses Up
 	protected static void Use(GameObject at)
 	{
+		Reach(at);
+		Tap("Up");
+	}
+	protected static void Reach(GameObject at)
+	{
 		MenuScript.player.transform.position = at.transform.position + new Vector3(0, 5, 0);
 		Host.Step();
 		MenuScript.player.transform.position = at.transform.position;
 		Host.Wait(0.6f);
-		Tap("Up");
+	}
+
+	// the button held down so long (Left, Right: the player walks)
+	protected static void Hold(string button, float seconds)
+	{
+		Host.Button(button, true);
+		Host.Wait(seconds);
+		Host.Button(button, false);
 	}
 
 	protected static void Tap(string button)
@@ -126,6 +138,8 @@ public abstract class GameTest : IDisposable
 		Host.Wait(2);
 	}
 
+	// the name of a clone of the prefab at the path (Unity names an asset by the last part of its path)
+	protected static string Named(string path) { return path.Substring(path.LastIndexOf('/') + 1) + "(Clone)"; }
 	protected static string Text(TextMesh[] t) { return t[0].text; }
 	protected static string Shown(GameObject o) { return o.GetComponent<Renderer>().material.name; }
 	protected static int Pref(string key) { return PreviewLabs.PlayerPrefs.GetInt(key); }

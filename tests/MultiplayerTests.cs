@@ -8,23 +8,6 @@ public class MultiplayerTests : GameTest
 	static SpawnerScript Spawner { get { return (SpawnerScript)Camera.main.GetComponent("SpawnerScript"); } }
 	static NetworkView GameView { get { return Camera.main.GetComponent<NetworkView>(); } }
 
-	// the ship's portal as the scene holds it
-	static GameObject ShipPortal()
-	{
-		GameObject go = null;
-		Host.Build(() =>
-		{
-			go = Host.Child(Spawner.ship, "portal");
-			go.layer = 12;
-			go.transform.position = new Vector3(12, -6, 0);
-			go.transform.localScale = new Vector3(2, 4, 2);
-			go.AddComponent<BoxCollider>().isTrigger = true;
-			go.AddComponent<PortalScript>().portalOut = true;
-			Host.Fill(go);
-		});
-		return go;
-	}
-
 	// a friend joins: its game sends its player and the player's look, as MenuScript does
 	static GameObject Join(out NetworkPlayer friend)
 	{
@@ -47,7 +30,7 @@ public class MultiplayerTests : GameTest
 	public void G40_a_second_player_is_sent_the_ship_readies_up_and_dies_with_the_first_then_leaves()
 	{
 		NewCharacter();
-		GameObject portal = ShipPortal();
+		GameObject portal = Host.Find("portal");
 		GameObject other = Join(out NetworkPlayer friend);
 		Host.RpcCall look = Host.buffer.Last();
 		ChunkWorld tiles = Game.chunkWorldObj.GetComponent<ChunkWorld>();
@@ -112,7 +95,7 @@ public class MultiplayerTests : GameTest
 		Assert.Equal(0, MenuScript.playersReady);
 		Assert.Equal(new[] { "AnswerBeam", "AnswerUnBeam" }, Host.rpcs.Where(r => r.mode == "player " + friend && r.name.StartsWith("Answer")).Select(r => r.name));
 
-		Use(Scenes.Button("port0", "Untagged", 12, new Vector3(-500, -500, 0)));
+		Use(Scenes.Button("port0", "Untagged", 12, MenuScript.player.transform.position));
 		Assert.Equal(1, GameScript.teleporter[0]);
 		view.RPC("BeamP", RPCMode.Server, friend, 0);
 		Assert.Equal(0, GameScript.teleporter[0]);

@@ -25,11 +25,10 @@ public class SceneryTests : GameTest
 		return s;
 	}
 
-	// the player stands at an NPC of the scene (layer 12) and presses Up; the largest blink of the portrait
+	// the player goes to the helper bot of the scene and presses Up; the largest blink of the portrait
 	static float TalkAndWatch(GameObject face)
 	{
-		Host.Build(() => Scenes.Button("npcHelpBot", "Untagged", 12, MenuScript.player.transform.position).transform.localScale = new Vector3(6, 6, 1));
-		Host.Step(2);
+		Reach(Host.Find("npcHelpBot"));
 		Host.Tap("Up");
 		float blink = 0;
 		for (int i = 0; i < 15; i++) { Host.Step(); blink = System.Math.Max(blink, Offset(face)); }
@@ -120,7 +119,6 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void G37_the_platinum_idol_sends_telvaren_up_with_a_message_that_outlasts_a_hit_popup()
 	{
-		Host.Prefab("telvaren").AddComponent<Telvaren>();
 		SavedCharacter(0, 0, 0, 47, 1);
 		Tap("UseItem1");
 		Host.Wait(0.3f);
@@ -161,18 +159,9 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void G37_the_mod_wires_run_while_a_gear_sits_in_the_mod_slot()
 	{
-		AnimOffset wires = null;
 		SavedCharacter(0, 0, 0, 300, 1);
-		Host.Build(() =>
-		{
-			wires = Game.modWires.AddComponent<AnimOffset>();
-			wires.isMod = true;
-			wires.increment = 0.25f;
-			Host.Fill(Game.modWires);
-		});
-		Scenes.Button("npcGearMod(Clone)", "Untagged", 12, MenuScript.player.transform.position);
-		Host.Wait(0.2f);
-		Tap("Up");
+		AnimOffset wires = Host.Get<AnimOffset>(Game.modWires);
+		Use(Host.Find("npcGearMod(Clone)"));
 		Assert.Same(wires.modnormal, Game.modWires.GetComponent<Renderer>().material);
 		Slot(0);
 		Click("0", "mod", 16);
@@ -188,21 +177,24 @@ public class SceneryTests : GameTest
 	}
 
 	[Fact]
-	public void G37_a_scenery_strip_scrolls_by_its_increment_and_wraps_at_100_a_mod_strip_waits()
+	public void G37_the_stars_scroll_by_their_increment_and_wrap_at_100_the_mod_wires_wait()
 	{
-		AnimOffset strip = Scenery<AnimOffset>("strip", s => s.increment = 10);
-		AnimOffset mod = Scenery<AnimOffset>("mod", s => s.isMod = true);
-		Host.Wait(0.25f);
-		Assert.Equal(30, Offset(strip.gameObject));
-		Host.Wait(0.8f);
-		Assert.Equal(10, Offset(strip.gameObject));
-		Assert.Equal(0, Offset(mod.gameObject));
+		NewCharacter();
+		GameObject stars = Host.Find("stars");
+		float x = Offset(stars);
+		Host.Wait(0.5f);
+		Assert.Equal(x + 0.05f, Offset(stars), 3);
+		stars.GetComponent<Renderer>().material.mainTextureOffset = new Vector2(99.995f, 0);
+		Host.Wait(0.2f);
+		Assert.InRange(Offset(stars), 0, 0.02f);
+		Assert.Equal(0, Offset(Game.modWires));
 	}
 
 	[Fact]
-	public void G37_scenery_animations_start_at_random_times_within_five_seconds()
+	public void G37_the_torches_start_at_random_times_within_five_seconds()
 	{
-		AnimationRandom[] a = Enumerable.Range(0, 6).Select(i => Scenery<AnimationRandom>("torch" + i)).ToArray();
+		NewCharacter();
+		AnimationRandom[] a = Host.Objects().Where(g => g.name == "torch").Select(g => Host.Get<AnimationRandom>(g)).ToArray();
 		Host.Step(2);
 		Assert.Contains(a, s => s.GetComponent<Animation>().playing == null);
 		Host.Wait(5);
@@ -212,7 +204,6 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void G37_a_click_burst_in_the_menu_goes_after_its_wait()
 	{
-		Host.Prefab("clickBurst2").AddComponent<DestroyScript>().wait = 1;
 		StartMenu();
 		Click("bPlay");
 		Click("bs0");
@@ -225,28 +216,23 @@ public class SceneryTests : GameTest
 	}
 
 	[Fact]
-	public void G37_a_menu_object_kept_with_dont_destroy_stays_into_the_game()
+	public void G37_the_music_box_kept_with_dont_destroy_plays_on_into_the_game_and_back()
 	{
-		Host.Scene(0, () =>
-		{
-			Scenes.Menu();
-			new GameObject("keeper").AddComponent<DontDestroy>();
-			new GameObject("plain");
-		});
+		StartMenu();
+		GameObject music = Host.Find("musicBox"), menu = Camera.main.gameObject;
 		NewCharacter();
 		Assert.Equal(1, Application.loadedLevel);
-		Assert.NotNull(Host.Find("keeper"));
-		Assert.Null(Host.Find("plain"));
+		Assert.False(menu);
+		Assert.Same(music, Game.musicbox);
+		SaveAndContinue();
+		Assert.Single(Host.Objects(), g => g.name == "musicBox");
+		Assert.Same(music, Game.musicbox);
 	}
 
 	[Fact]
 	public void G37_the_portrait_blinks_again_at_the_next_talk()
 	{
 		NewCharacter();
-		Game.menuTalking.AddComponent<MenuTalking>();
-		Host.Fill(Game.menuTalking);
-		Game.talkingPortrait.transform.parent = Game.menuTalking.transform;
-		Game.talkingPortrait.AddComponent<PortraitScript>();
 		Assert.Equal(0.5f, TalkAndWatch(Game.talkingPortrait));
 		Tap("Cancel");
 		Host.Wait(1);
@@ -275,7 +261,7 @@ public class SceneryTests : GameTest
 	public void G38_the_controller_cursor_follows_the_stick_around_the_player_within_its_box()
 	{
 		NewCharacter();
-		ControllerCursor c = Scenery<ControllerCursor>("controllerCursor");
+		ControllerCursor c = Host.Get<ControllerCursor>(Host.Find("controllerCursor"));
 		Host.Axis("Horizontal", -1);
 		Host.Button("Left", true);
 		Host.Step();
@@ -284,7 +270,7 @@ public class SceneryTests : GameTest
 		Assert.True(Menuu.usingController);
 		Host.Axis("Horizontal1", 1);
 		Host.Axis("Vertical1", 1);
-		Host.Wait(1);
+		Host.Wait(2);
 		Assert.Same(MenuScript.player.transform, c.transform.parent);
 		Assert.Equal(new Vector3(14, -10, -4.9f), c.transform.localPosition);
 		Assert.Equal(MenuScript.player.transform.position.x + 14, ControllerCursor.staticX, 3);
@@ -295,9 +281,8 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void G38_parallax_layers_slide_with_the_camera_the_farther_the_slower()
 	{
-		StartMenu();
-		ParallaxScript p = Scenery<ParallaxScript>("parallax");
-		Host.Step();
+		NewCharacter();
+		ParallaxScript p = Host.Get<ParallaxScript>(Host.Find("parallax"));
 		Camera.main.transform.position = new Vector3(100, 0, -5);
 		Host.Step();
 		float[] offsets = p.parallax.Select(Offset).ToArray();

@@ -6,24 +6,12 @@ using Xunit;
 
 public class StoryTests : GameTest
 {
-	MenuTalking talk;
+	// the dialogue box that the scene holds
+	static MenuTalking Talk { get { return Host.Get<MenuTalking>(Game.menuTalking); } }
+	static string Said { get { return Talk.txtTalkingText[0].text; } }
 
-	// the dialogue box as the scene holds it: MenuTalking and the portrait's blink
-	void Dialogue()
-	{
-		talk = Game.menuTalking.AddComponent<MenuTalking>();
-		Game.talkingPortrait.AddComponent<PortraitScript>();
-		Host.Fill(Game.menuTalking);
-	}
-	string Said { get { return talk.txtTalkingText[0].text; } }
-
-	// the player stands at an interactive object of the scene (layer 12) and presses Up
-	static void Meet(string name)
-	{
-		Host.Build(() => Scenes.Button(name, "Untagged", 12, MenuScript.player.transform.position).transform.localScale = new Vector3(6, 6, 1));
-		Host.Step(2);
-		Tap("Up");
-	}
+	// the player goes to the scene's crew member (or door, book) so named and presses Up
+	static void Meet(string name) { Use(Host.Find(name)); }
 	static void Read() { Host.Wait(1.5f); }
 	static void Next() { Click("talking"); Read(); }
 	static void Walk(Vector3 to) { MenuScript.player.transform.position = to; Host.Wait(0.5f); }
@@ -32,7 +20,7 @@ public class StoryTests : GameTest
 		foreach (KeyCode k in keys) { Host.Key(k, true); Host.Step(); Host.Key(k, false); Host.Step(); }
 	}
 	static int[] Sent(string rpc) { return Host.rpcs.Where(r => r.name == rpc).Select(r => (int)r.args[0]).ToArray(); }
-	static int Spawned(string path) { return Host.networkInstantiated.Count(g => g.name == path + "(Clone)"); }
+	static int Spawned(string path) { return Host.networkInstantiated.Count(g => g.name == Named(path)); }
 	static string[] Dropped(string prefab)
 	{
 		return Host.instantiated.Where(g => g.name == prefab + "(Clone)").Select(g => Shown(Host.Get<ItemScript>(g).b)).ToArray();
@@ -48,7 +36,6 @@ public class StoryTests : GameTest
 	public void G27_talking_to_a_crew_member_shows_his_lines_one_click_at_a_time()
 	{
 		NewCharacter();
-		Dialogue();
 		Meet("npcGafgard");
 		Read();
 		Assert.True(GameScript.talking);
@@ -63,7 +50,6 @@ public class StoryTests : GameTest
 	public void G27_a_click_while_typing_shows_the_whole_line_the_portrait_blinks_and_the_last_click_ends()
 	{
 		NewCharacter();
-		Dialogue();
 		Meet("npcHelpBot");
 		Read();
 		Click("talking");
@@ -74,8 +60,8 @@ public class StoryTests : GameTest
 		Assert.True(MenuTalking.isWriting);
 		Click("talking");
 		Assert.False(MenuTalking.isWriting);
-		Assert.EndsWith("(ESC)键就行了。", talk.txtTalkingText[1].text);
-		Assert.True(talk.bit.activeSelf);
+		Assert.EndsWith("(ESC)键就行了。", Talk.txtTalkingText[1].text);
+		Assert.True(Talk.bit.activeSelf);
 		Assert.Equal(0f, face.mainTextureOffset.x);
 		Next(); Next();
 		Assert.False(GameScript.talking);
@@ -86,29 +72,22 @@ public class StoryTests : GameTest
 	public void G27_npcs_face_the_player_and_walking_away_ends_the_talk()
 	{
 		NewCharacter();
-		Dialogue();
-		GameObject e = null;
-		Host.Build(() =>
-		{
-			GameObject npc = Scenes.Button("npc", "Untagged", 0, MenuScript.player.transform.position - new Vector3(5, 0, 0));
-			e = Host.Child(npc, "e");
-			npc.AddComponent<npcTurnScript>().e = e.transform;
-		});
-		Host.Step();
-		Assert.Equal(180f, e.transform.eulerAngles.y, 3);
+		Transform e = Host.Find("npcCard").transform.FindChild("e");
 		Meet("npcCard");
 		Read();
 		Assert.True(GameScript.talking);
-		Walk(MenuScript.player.transform.position + new Vector3(30, 0, 0));
+		Hold("Right", 1);
+		Assert.Equal(180f, e.eulerAngles.y, 3);
 		Assert.False(GameScript.talking);
 		Assert.False(Game.menuTalking.activeSelf);
+		Hold("Left", 1.5f);
+		Assert.Equal(0f, e.eulerAngles.y, 3);
 	}
 
 	[Fact]
 	public void G27_flora_gives_her_medkits_once()
 	{
 		NewCharacter();
-		Dialogue();
 		Meet("npcFlora");
 		Read(); Next(); Next();
 		Assert.StartsWith("对了，把这些医疗包拿去吧", Said);
@@ -125,7 +104,6 @@ public class StoryTests : GameTest
 	public void G27_attacking_while_talking_ends_the_talk_and_enters_combat()
 	{
 		NewCharacter();
-		Dialogue();
 		Meet("npcGafgard");
 		Read();
 		Host.Axis("攻击", -1);
@@ -154,13 +132,14 @@ public class StoryTests : GameTest
 	public void G28_atlas_gives_the_crystal_quest_and_the_crystal_waits_for_the_HQ()
 	{
 		Saved(1, 0, 46, 1);
-		Dialogue();
 		Meet("npcAtlas");
 		Read();
 		Assert.StartsWith("这个该死的以太反应器不起作用了", Said);
 		Assert.Equal(1, GameScript.allegianceQuest);
 		Next();
 		Assert.Equal(2, GameScript.allegianceQuest);
+		Use(Host.Objects().Where(g => g.name == "doorToShip").OrderBy(g => Vector3.Distance(g.transform.position, MenuScript.player.transform.position)).First());
+		Assert.True(MenuScript.player.transform.position.y < 0);
 		Tap("UseItem1");
 		Host.Wait(1);
 		Assert.Equal(2, GameScript.allegianceQuest);
@@ -171,7 +150,6 @@ public class StoryTests : GameTest
 	public void G28_atlas_takes_the_crystal_chunk_and_asks_for_the_missing_ores()
 	{
 		Saved(6, 3, 45, 1, 4, 1, 100, 5, 2, 50, 6, 5, 19);
-		Dialogue();
 		Meet("npcAtlas");
 		Read();
 		Assert.Equal(7, GameScript.allegianceQuest);
@@ -187,7 +165,6 @@ public class StoryTests : GameTest
 	public void G28_the_story_choice_then_the_destroyers_defeat_rewards_the_choice()
 	{
 		Saved(8);
-		Dialogue();
 		Meet("npcAtlas");
 		Read(); Next(); Next();
 		Assert.True(Game.menuStory.activeSelf);
@@ -224,7 +201,6 @@ public class StoryTests : GameTest
 	public void G29_touching_the_vines_again_and_again_wakes_the_hivemind()
 	{
 		NewCharacter();
-		Dialogue();
 		Vector3 home = MenuScript.player.transform.position, vine = home + new Vector3(20, 0, 0);
 		Host.Build(() =>
 		{
@@ -249,7 +225,6 @@ public class StoryTests : GameTest
 	public void G29_ore_mined_in_the_caves_warns_twice_then_calls_the_scarab()
 	{
 		NewCharacter();
-		Dialogue();
 		GameScript.challengeLevel = 2;
 		for (int n = 0; n < 4; n++)
 		{
@@ -298,7 +273,6 @@ public class StoryTests : GameTest
 	{
 		PreviewLabs.PlayerPrefs.SetInt("竞技场0", 1);
 		NewCharacter();
-		Dialogue();
 		Meet("chaliceBook(Clone)");
 		Assert.True(Game.menuBook.activeSelf);
 		Assert.Equal("乌拉格拉克", Game.txtBookOption[0].text);
@@ -317,16 +291,14 @@ public class StoryTests : GameTest
 	{
 		PreviewLabs.PlayerPrefs.SetInt("竞技场0", 1);
 		NewCharacter();
-		Dialogue();
-		Vector3 home = MenuScript.player.transform.position;
 		Meet("chaliceBook(Clone)");
 		Click("bb1");
 		Assert.True(Game.menuBook.activeSelf);
 		Assert.Empty(Sent("BOSS"));
-		Walk(home + new Vector3(30, 0, 0));
+		Hold("Right", 0.3f);
+		Host.Wait(1);
 		Assert.False(Game.menuBook.activeSelf);
-		Walk(home);
-		Tap("Up");
+		Meet("chaliceBook(Clone)");
 		Click("bb0");
 		Host.Wait(0.5f);
 		Tap("Up");

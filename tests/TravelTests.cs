@@ -10,12 +10,10 @@ public class TravelTests : GameTest
 	static ChunkWorld Walls { get { return Game.WallManager.GetComponent<ChunkWorld>(); } }
 	static GameObject Scout { get { return Host.Find("npc2105(Clone)"); } }
 
-	// the prefabs of travel: the ship's scout console (npc 2105) and fuel room (npc 2108), the district's
-	// chunks with a platform and a ground, the exit with its portal spots, the portal with its appearance
+	// the prefabs of travel: the district's chunks with a platform and a ground, the exit with its portal
+	// spots, the portal with its appearance
 	public TravelTests()
 	{
-		Npc("npc/npc2105");
-		Npc("npc/npc2108");
 		foreach (string c in new[] { "z/entrance", "z/midChunk0", "z/midChunk1" }) Host.Prefab(c);
 		GameObject chunk = Host.Prefab("z/chunk");
 		Host.Child(chunk, "platform").AddComponent<PlatformScript>();
@@ -44,29 +42,22 @@ public class TravelTests : GameTest
 		return go;
 	}
 
-	// the ship's portal, that shows the next planet, as the scene holds it (the planet menu hidden)
-	static PortalScript Ship()
-	{
-		PortalScript portal = null;
-		Host.Build(() =>
-		{
-			GameObject go = Host.Child(Spawner.ship, "portal");
-			go.layer = 12;
-			go.transform.position = new Vector3(12, -6, 0);
-			go.transform.localScale = new Vector3(2, 4, 2);
-			go.AddComponent<BoxCollider>().isTrigger = true;
-			portal = go.AddComponent<PortalScript>();
-			portal.portalOut = true;
-			Host.Fill(go);
-		});
-		return portal;
-	}
+	// the ship's portal, that shows the next planet
+	static PortalScript Ship() { return Host.Get<PortalScript>(Host.Find("portal")); }
 
 	// ready at the ship's portal: the mission starts and the player is beamed down into the district
 	static void Launch(PortalScript portal)
 	{
 		Use(portal.gameObject);
 		Host.Wait(3);
+	}
+
+	// a step to the right (to the next door or keeper in the town and the market), then Up
+	static void WalkRightAndUse()
+	{
+		Tap("Right");
+		Host.Wait(1);
+		Tap("Up");
 	}
 
 	// the mouse at a point of the ship in build mode, then a click there
@@ -82,6 +73,10 @@ public class TravelTests : GameTest
 	{
 		return Host.instantiated.Last(g => g.name == "txtError(Clone)").GetComponent<TxtScript>().text[0].text;
 	}
+
+	// a clone of the district's prefabs under obj/ (ore, trees, plants, bug nests) or npc/ (stands, houses, npcs)
+	static bool FromObj(string name) { return new[] { "ore", "tree", "plant", "dunebugHive" }.Any(name.StartsWith); }
+	static bool FromNpc(string name) { return new[] { "itemStand", "house", "npc" }.Any(name.StartsWith); }
 
 	static string Info(GameObject portal) { return Text(portal.GetComponent<PortalScript>().infoText); }
 
@@ -158,16 +153,17 @@ public class TravelTests : GameTest
 		Assert.Equal(0, MenuScript.playersReady);
 		Assert.False(PlayerScript.beamed);
 
-		Host.Build(() =>
-		{
-			GameObject door = new GameObject("shipDoor");
-			door.transform.position = new Vector3(-20, 0, 0);
-			door.AddComponent<DoorScript>();
-		});
+		Vector3 door = Host.Find("shipDoor").transform.position;
 		Use(Host.Find("npc2108(Clone)"));
-		Assert.Equal(-221.5f, MenuScript.player.transform.position.x);
-		Use(Scenes.Button("doorToShip", "Untagged", 12, new Vector3(-500, -500, 0)));
-		Assert.Equal(-20, MenuScript.player.transform.position.x);
+		Host.Wait(1);
+		Assert.Equal(new Vector3(-221.5f, 9.5f, 0), MenuScript.player.transform.position);
+		WalkRightAndUse();
+		Assert.Equal(door, MenuScript.player.transform.position);
+		Use(Host.Find("doorToMarket2"));
+		Host.Wait(1);
+		Assert.Equal(new Vector3(-284, 2, 0), MenuScript.player.transform.position);
+		WalkRightAndUse();
+		Assert.Equal(door, MenuScript.player.transform.position);
 	}
 
 	[Fact]
@@ -185,8 +181,8 @@ public class TravelTests : GameTest
 		GameObject chunk = Host.Find("chunk(Clone)");
 		Assert.Equal("plat/p0s0", Shown(chunk.transform.GetChild(0).GetComponent<PlatformScript>().b));
 		Assert.Equal("z/z0bg0", Shown(chunk.transform.GetChild(1).GetComponent<GroundScript>().b));
-		Assert.Contains(Host.networkInstantiated, g => g.name.StartsWith("obj/"));
-		Assert.DoesNotContain(Host.networkInstantiated, g => g.name.StartsWith("npc/"));
+		Assert.Contains(Host.networkInstantiated, g => FromObj(g.name));
+		Assert.DoesNotContain(Host.networkInstantiated, g => FromNpc(g.name));
 		Assert.InRange(SpawnerScript.hazards, 1, 10);
 		Assert.All(GameScript.endPortal.Take(3), p => Assert.Contains(Info(p), new[] { "荒凉峡谷", "深邃丛林", "空荡洞窟" }));
 	}
@@ -197,7 +193,7 @@ public class TravelTests : GameTest
 		NewCharacter();
 		Launch(Ship());
 		GameObject[] old = Host.instantiated.Concat(Host.networkInstantiated)
-			.Where(g => g.name == "chunk(Clone)" || g.name.StartsWith("obj/") || g.name.StartsWith("port")).ToArray();
+			.Where(g => g.name == "chunk(Clone)" || FromObj(g.name) || g.name.StartsWith("port")).ToArray();
 		Use(Host.Find("port1"));
 		int next = GameScript.nextBiome;
 		Host.Wait(3);
@@ -206,7 +202,7 @@ public class TravelTests : GameTest
 		Assert.True(GameScript.isTown);
 		Assert.Equal(next, SpawnerScript.curBiome);
 		Assert.Single(Host.Objects(), g => g.name == "chunk(Clone)");
-		GameObject[] town = Host.networkInstantiated.Where(g => g && g.name.StartsWith("npc/")).ToArray();
+		GameObject[] town = Host.networkInstantiated.Where(g => g && FromNpc(g.name)).ToArray();
 		Assert.Contains(town, g => g.transform.position.y == 2);
 		Assert.Contains(town, g => g.transform.position.y == -6.7f);
 		Assert.Equal("回到船只处", Info(Host.Find("port3")));

@@ -8,17 +8,6 @@ public class WorldTests : GameTest
 {
 	static Vector3 At { get { return MenuScript.player.transform.position; } }
 
-	// the ship's gatherer droid: the prefab that the base ship's block 2107 loads, the player can talk to it
-	static void Gatherer()
-	{
-		GameObject npc = Host.Prefab("npc/npc2107");
-		npc.layer = 12;
-		npc.transform.localScale = new Vector3(2, 4, 2);
-		npc.AddComponent<BoxCollider>();
-		npc.AddComponent<GatherNPCScript>();
-		Host.Fill(npc);
-	}
-
 	// a world object with its script, a trigger box and the inspector's blanks, dx beside the player
 	static T Place<T>(string name, int layer = 0, float dx = 0, System.Action<T> set = null) where T : MonoBehaviour
 	{
@@ -55,7 +44,6 @@ public class WorldTests : GameTest
 	[Fact]
 	public void G30_the_ship_gatherer_fills_gather_storage()
 	{
-		Gatherer();
 		NewCharacter();
 		Host.Wait(15);
 		Use(Host.Find("npc2107(Clone)"));
@@ -67,7 +55,6 @@ public class WorldTests : GameTest
 	[Fact]
 	public void G30_a_gatherer_upgrade_is_refused_without_credits()
 	{
-		Gatherer();
 		NewCharacter();
 		Use(Host.Find("npc2107(Clone)"));
 		Click("1", "sd", 16);
@@ -78,7 +65,6 @@ public class WorldTests : GameTest
 	[Fact]
 	public void G30_gatherer_upgrades_take_credits_up_to_level_5()
 	{
-		Gatherer();
 		PreviewLabs.PlayerPrefs.SetInt("sd2", 5);
 		SavedCharacter(0, 0, 0, 52, 150);
 		Use(Host.Find("npc2107(Clone)"));
@@ -139,7 +125,7 @@ public class WorldTests : GameTest
 		Assert.Contains("i/i52", Drops());
 		for (int i = 2; i <= 3; i++)
 		{
-			Use(Place<ObjectiveScript>("objective" + i + "(Clone)", 12, -10).gameObject);
+			Use(Place<ObjectiveScript>("objective" + i + "(Clone)", 12, 4).gameObject);
 			Host.Wait(2.5f);
 		}
 		Assert.Equal("目标3/3", Text(Game.txtObjectives));
@@ -226,11 +212,11 @@ public class WorldTests : GameTest
 	public void G33_stands_refuse_without_their_currency()
 	{
 		SavedCharacter(0, 0, 0, 52, 9999);
-		Use(Place<ItemStandScript>("itemStand(Clone)", 12, 10, s => s.isAdvanced = true).gameObject);
+		Use(Place<ItemStandScript>("itemStand(Clone)", 12, 8, s => s.isAdvanced = true).gameObject);
 		Assert.Equal("买不起！", LastError());
 		Use(Place<LorsavelStand>("lorsavelStand", 12, -5, s => s.cost = 30).gameObject);
 		Assert.Equal("世界碎片不足！", LastError());
-		Use(Place<LorsavelStand>("buildStand", 12, -15, s => { s.isBuild = true; s.cost = 30; }).gameObject);
+		Use(Place<LorsavelStand>("buildStand", 12, -18, s => { s.isBuild = true; s.cost = 30; }).gameObject);
 		Assert.Equal("金属废料不足！", LastError());
 		Assert.Equal("9999", Game.txtQ[0].text);
 		Assert.Single(Host.networkInstantiated);
@@ -272,7 +258,7 @@ public class WorldTests : GameTest
 		Host.Seed(1);
 		Place<AncientBuilding>("ancient");
 		Host.Wait(1.5f);
-		Assert.Single(Host.networkInstantiated, g => g.name == "e/ancientWorm(Clone)");
+		Assert.Single(Host.networkInstantiated, g => g.name == "ancientWorm(Clone)");
 		Host.Seed(2);
 		AncientBuilding b = Place<AncientBuilding>("ancient", 0, 20);
 		MenuScript.player.transform.position = b.transform.position;
@@ -283,7 +269,7 @@ public class WorldTests : GameTest
 		MenuScript.player.transform.position = b.transform.position;
 		Host.Wait(1.5f);
 		Assert.Equal(3, Drops().Length);
-		Assert.Single(Host.networkInstantiated, g => g.name == "e/ancientWorm(Clone)");
+		Assert.Single(Host.networkInstantiated, g => g.name == "ancientWorm(Clone)");
 	}
 
 	// a vine of the district: its base, that the player touches, and the gas prefab it lets out

@@ -14,6 +14,7 @@ public static class Scenes
 	{
 		Host.Scene(0, Menu);
 		Host.Scene(1, Game);
+		Effects();
 	}
 
 	static GameObject MainCamera()
@@ -35,6 +36,8 @@ public static class Scenes
 		menu.txtRaceStats = new TextMesh[12];
 		Host.Fill(cam);
 		MenuButtons(menu);
+		// the music box, kept from the menu on into the game and back
+		if (!Host.Find("musicBox")) new GameObject("musicBox").AddComponent<DontDestroy>();
 	}
 
 	// the menu's screens with their buttons; the prompts, the picker and the warnings hidden until the menu shows them
@@ -68,7 +71,7 @@ public static class Scenes
 	public static void Game()
 	{
 		Prefabs();
-		GameObject music = new GameObject("musicBox");
+		GameObject music = Host.Find("musicBox") ?? new GameObject("musicBox");
 		GameObject cam = MainCamera();
 		GameScript game = cam.AddComponent<GameScript>();
 		SpawnerScript spawner = cam.AddComponent<SpawnerScript>();
@@ -92,6 +95,7 @@ public static class Scenes
 		game.invIcon = new GameObject[45];
 		game.invIconBack = new GameObject[45];
 		game.particles = new GameObject[3];
+		Crew(game, spawner);
 		Host.Fill(cam);
 		// the scene holds its menus and status texts hidden until the game shows them
 		foreach (GameObject hidden in new[] { game.menuBook, game.menuCombat, game.menuCraft, game.menuDeath, game.menuEmblemForge, game.menuGather, game.menuGearMods, game.menuObjectivesComplete, game.menuPause, game.menuPlanets, game.menuPrism, game.menuQuest, game.menuRecipe, game.menuStorage, game.menuStory, game.menuTalking, game.menuTrasher, game.menuUnlocked, game.txtFrost[0].gameObject, game.txtBurn[0].gameObject, game.txtPoison[0].gameObject })
@@ -99,6 +103,7 @@ public static class Scenes
 		foreach (GameObject[] backs in new[] { game.invIconBack, game.storageIconBack, game.craftIconBack, game.modIconBack, game.gatherStorageIconBack, game.invQuestIconBack, new[] { game.holdingItemBack } })
 			foreach (GameObject back in backs) back.AddComponent<AnimIcon>();
 		Screens(game);
+		Scenery(game, spawner);
 	}
 
 	// the game's screens with their buttons and slots (the icons that the screens' fields hold are the slots)
@@ -176,9 +181,152 @@ public static class Scenes
 		return go;
 	}
 
+	// what the player uses with Up where it stands: on the ship (middle deck's floor at y -8, corridor deck's 0,
+	// lower deck's -20) its portal, crew, storage keeper and the stations that it shows as clones, and the spot
+	// that the doors back to the ship lead to; the town (floor 9) where the fuel room's door leads, the HQ (floor
+	// 93.5) and the market (floor 1.5) that the town's doors lead to, each with a door back to the ship
+	static void Crew(GameScript game, SpawnerScript spawner)
+	{
+		GameObject ship = spawner.ship;
+		PortalScript portal = Place(Interactive(new GameObject("portal")), 25.5f, -8, ship).AddComponent<PortalScript>();
+		portal.portalOut = true;
+		Host.Fill(portal.gameObject);
+		Place(new GameObject("shipDoor"), -22, -8, ship).AddComponent<DoorScript>();
+		Place(Interactive(new GameObject("npcStorage")), 2, -8, ship);
+		Person("npcHelpBot", -7.5f, -8, ship);
+		Person("npcHelpBot2", -14, 0, ship);
+		Place(Clone("npcQuest"), -6, 0, ship);
+		Place(Clone("npcUltimate"), -22, 0, ship);
+		Place(Clone("npcPrism"), -22, -20, ship);
+		Place(Clone("chaliceBook"), -18, -20, ship);
+		Place(Clone("npcGearMod"), -14, -20, ship);
+
+		Area("town", -260, -183, 9);
+		Place(Interactive(new GameObject("doorToMarket2")), -256.5f, 9);
+		Person("npcCard", -249.5f, 9);
+		Person("npcHedwig", -242.5f, 9);
+		Person("npcFlora", -235.5f, 9);
+		Person("npcGafgard", -228.5f, 9);
+		Place(Interactive(new GameObject("doorToShip")), -214.5f, 9);
+		Place(Interactive(new GameObject("doorToHQ")), -207.5f, 9);
+		Place(Interactive(new GameObject("npcCooking")), -200.5f, 9);
+		Place(Interactive(new GameObject("npcTrasher")), -193.5f, 9);
+		Person("npcPeon", -186.5f, 9);
+
+		Area("HQ", -256, -226, 93.5f);
+		game.crystalObj = Place(new GameObject("crystalObj"), -253, 93.5f);
+		game.lenny = Person("npcLenny", -250.5f, 93.5f);
+		game.atlas = Person("npcAtlas", -236.5f, 93.5f);
+		Place(Interactive(new GameObject("doorToShip")), -229.5f, 93.5f);
+
+		Area("market", -309, -273, 1.5f);
+		Stand("buildStand", -305, 2000).isBuild = true;
+		Stand("lorsavelStand", -298, 60);
+		Person("npcLorsavel", -291, 1.5f);
+		Place(Interactive(new GameObject("doorToShip")), -277, 1.5f);
+		foreach (Vector2 t in new[] { new Vector2(-253, 9), new Vector2(-190, 9), new Vector2(-246, 93.5f), new Vector2(-240, 93.5f) })
+			Place(new GameObject("torch"), t.x, t.y).AddComponent<AnimationRandom>();
+	}
+
+	// an object that the player uses with Up: a trigger box on the interactive layer, a cell wide and tall
+	static GameObject Interactive(GameObject go)
+	{
+		go.layer = 12;
+		go.transform.localScale = new Vector3(2, 4, 2);
+		go.AddComponent<BoxCollider>().isTrigger = true;
+		return go;
+	}
+	// the object standing on the floor at x (under the parent, if one)
+	static GameObject Place(GameObject go, float x, float floor, GameObject parent = null)
+	{
+		if (parent) go.transform.parent = parent.transform;
+		go.transform.position = new Vector3(x, floor + go.transform.localScale.y / 2, 0);
+		return go;
+	}
+	static GameObject Clone(string prefab) { return (GameObject)Object.Instantiate(Resources.Load(prefab), Vector3.zero, Quaternion.identity); }
+	// a stand of the market that sells the item for 30
+	static LorsavelStand Stand(string name, float x, int item)
+	{
+		LorsavelStand s = Place(Interactive(new GameObject(name)), x, 1.5f).AddComponent<LorsavelStand>();
+		s.itemID = item;
+		s.cost = 30;
+		Host.Fill(s.gameObject);
+		return s;
+	}
+	// a crew member who turns to face the player
+	static GameObject Person(string name, float x, float floor, GameObject parent = null)
+	{
+		GameObject go = Place(Interactive(new GameObject(name)), x, floor, parent);
+		go.AddComponent<npcTurnScript>().e = Host.Child(go, "e").transform;
+		return go;
+	}
+	// a floor from x0 to x1 with its top at y, walled at both ends, on the walls' layer (that the player stands
+	// on and is stopped by, but cannot drop through)
+	static void Area(string name, float x0, float x1, float y)
+	{
+		Solid(name, (x0 + x1) / 2, y - 0.5f, x1 - x0, 1);
+		Solid(name + "Wall", x0 - 0.5f, y + 9, 1, 20);
+		Solid(name + "Wall", x1 + 0.5f, y + 9, 1, 20);
+	}
+	static void Solid(string name, float x, float y, float width, float height)
+	{
+		GameObject go = new GameObject(name);
+		go.layer = 23;
+		go.AddComponent<BoxCollider>();
+		go.transform.position = new Vector3(x, y, 0);
+		go.transform.localScale = new Vector3(width, height, 4);
+	}
+
+	// the scripts that the scene holds on its screens and scenery: the dialogue box that types and its portrait
+	// that blinks, the gear mod's wires, the stars scrolling past the ship, the parallax, the controller's cursor
+	static void Scenery(GameScript game, SpawnerScript spawner)
+	{
+		game.menuTalking.AddComponent<MenuTalking>();
+		game.talkingPortrait.transform.parent = game.menuTalking.transform;
+		game.talkingPortrait.AddComponent<PortraitScript>();
+		Host.Fill(game.menuTalking);
+		AnimOffset wires = game.modWires.AddComponent<AnimOffset>();
+		wires.isMod = true;
+		wires.increment = 0.25f;
+		Host.Fill(game.modWires);
+		GameObject stars = new GameObject("stars");
+		stars.transform.parent = spawner.ship.transform;
+		stars.transform.position = new Vector3(0, 0, 10);
+		stars.AddComponent<AnimOffset>().increment = 0.01f;
+		GameObject parallax = new GameObject("parallax");
+		parallax.AddComponent<ParallaxScript>();
+		Host.Fill(parallax);
+		new GameObject("controllerCursor").AddComponent<ControllerCursor>();
+	}
+
+	// the ship's stations that its tiles load and the stations that the ship shows as clones
+	static void ShipPrefabs()
+	{
+		for (int i = 2100; i <= 2108; i++)
+		{
+			GameObject npc = Interactive(Host.Prefab("npc/npc" + i));
+			if (i == 2107) npc.AddComponent<GatherNPCScript>();
+			Host.Fill(npc);
+		}
+		foreach (string clone in new[] { "npcPrism", "npcUltimate", "npcGearMod" }) Interactive(Host.Prefab(clone));
+		Interactive(Host.Prefab("chaliceBook")).AddComponent<ChaliceBook>();
+		GameObject quest = Interactive(Host.Prefab("npcQuest"));
+		quest.AddComponent<QuestNPC>();
+		Host.Fill(quest);
+	}
+
+	// the prefabs of both scenes' effects: the short-lived ones go after a second, Telvaren flies off
+	static void Effects()
+	{
+		foreach (string fx in new[] { "clickBurst", "clickBurst2", "beam", "burst", "pclicky", "target", "ex1", "ex2", "ex3", "ex4", "ex5", "爆炸" })
+			Host.Prefab(fx).AddComponent<DestroyScript>().wait = 1;
+		Host.Prefab("telvaren").AddComponent<Telvaren>();
+	}
+
 	// the prefabs that entering the game loads
 	public static void Prefabs()
 	{
+		ShipPrefabs();
 		GameObject player = Host.Prefab("player");
 		player.layer = 8;
 		player.AddComponent<BoxCollider>();
