@@ -10,45 +10,22 @@ public class TravelTests : GameTest
 	static ChunkWorld Walls { get { return Game.WallManager.GetComponent<ChunkWorld>(); } }
 	static GameObject Scout { get { return Host.Find("npc2105(Clone)"); } }
 
-	// the prefabs of travel: the ship's scout console (npc 2105) and fuel room (npc 2108)
-	public TravelTests()
-	{
-		Npc("npc/npc2105");
-		Npc("npc/npc2108");
-	}
-
-	static GameObject Npc(string path)
-	{
-		GameObject go = Host.Prefab(path);
-		go.layer = 12;
-		go.transform.localScale = new Vector3(2, 4, 2);
-		go.AddComponent<BoxCollider>().isTrigger = true;
-		return go;
-	}
-
-	// the ship's portal, that shows the next planet, as the scene holds it (the planet menu hidden)
-	static PortalScript Ship()
-	{
-		PortalScript portal = null;
-		Host.Build(() =>
-		{
-			GameObject go = Host.Child(Spawner.ship, "portal");
-			go.layer = 12;
-			go.transform.position = new Vector3(12, -6, 0);
-			go.transform.localScale = new Vector3(2, 4, 2);
-			go.AddComponent<BoxCollider>().isTrigger = true;
-			portal = go.AddComponent<PortalScript>();
-			portal.portalOut = true;
-			Host.Fill(go);
-		});
-		return portal;
-	}
+	// the ship's portal, that shows the next planet
+	static PortalScript Ship() { return Host.Get<PortalScript>(Host.Find("portal")); }
 
 	// ready at the ship's portal: the mission starts and the player is beamed down into the district, where it lands
 	static void Launch(PortalScript portal)
 	{
 		Use(portal.gameObject);
 		Host.Wait(4);
+	}
+
+	// a step to the right (to the next door or keeper in the town and the market), then Up
+	static void WalkRightAndUse()
+	{
+		Tap("Right");
+		Host.Wait(1);
+		Tap("Up");
 	}
 
 	// the mouse at a point of the ship in build mode, then a click there
@@ -64,6 +41,10 @@ public class TravelTests : GameTest
 	{
 		return Host.instantiated.Last(g => g.name == "txtError(Clone)").GetComponent<TxtScript>().text[0].text;
 	}
+
+	// a clone of the district's prefabs under obj/ (ore, trees, plants, bug nests) or npc/ (stands, houses, npcs)
+	static bool FromObj(string name) { return new[] { "ore", "tree", "plant", "dunebugHive" }.Any(name.StartsWith); }
+	static bool FromNpc(string name) { return new[] { "itemStand", "house", "npc" }.Any(name.StartsWith); }
 
 	static string Info(GameObject portal) { return Text(portal.GetComponent<PortalScript>().infoText); }
 
@@ -140,16 +121,17 @@ public class TravelTests : GameTest
 		Assert.Equal(0, MenuScript.playersReady);
 		Assert.False(PlayerScript.beamed);
 
-		Host.Build(() =>
-		{
-			GameObject door = new GameObject("shipDoor");
-			door.transform.position = new Vector3(-20, 0, 0);
-			door.AddComponent<DoorScript>();
-		});
+		Vector3 door = Host.Find("shipDoor").transform.position;
 		Use(Host.Find("npc2108(Clone)"));
-		Assert.Equal(-221.5f, MenuScript.player.transform.position.x);
-		Use(Scenes.Button("doorToShip", "Untagged", 12, new Vector3(-500, -500, 0)));
-		Assert.Equal(-20, MenuScript.player.transform.position.x);
+		Host.Wait(1);
+		Assert.Equal(new Vector3(-221.5f, 9.5f, 0), MenuScript.player.transform.position);
+		WalkRightAndUse();
+		Assert.Equal(door, MenuScript.player.transform.position);
+		Use(Host.Find("doorToMarket2"));
+		Host.Wait(1);
+		Assert.Equal(new Vector3(-284, 2, 0), MenuScript.player.transform.position);
+		WalkRightAndUse();
+		Assert.Equal(door, MenuScript.player.transform.position);
 	}
 
 	[Fact]

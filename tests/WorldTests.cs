@@ -8,35 +8,6 @@ public class WorldTests : GameTest
 {
 	static Vector3 At { get { return MenuScript.player.transform.position; } }
 
-	// the ship's gatherer droid: the prefab that the base ship's block 2107 loads, the player can talk to it
-	static void Gatherer()
-	{
-		GameObject npc = Host.Prefab("npc/npc2107");
-		npc.layer = 12;
-		npc.transform.localScale = new Vector3(2, 4, 2);
-		npc.AddComponent<BoxCollider>();
-		npc.AddComponent<GatherNPCScript>();
-		Host.Fill(npc);
-	}
-
-	// a world object with its script, a trigger box and the inspector's blanks, dx beside the player
-	static T Place<T>(string name, int layer = 0, float dx = 0, System.Action<T> set = null) where T : MonoBehaviour
-	{
-		T s = null;
-		Vector3 p = At + new Vector3(dx, 0, 0);
-		Host.Build(() =>
-		{
-			GameObject o = new GameObject(name);
-			o.layer = layer;
-			o.AddComponent<BoxCollider>().isTrigger = true;
-			s = o.AddComponent<T>();
-			if (set != null) set(s);
-			Host.Fill(o);
-			o.transform.position = p;
-		});
-		return s;
-	}
-
 	// what the district (or its town) placed: the objects so named, and the first with the script
 	static GameObject[] Placed(string name) { return Host.networkInstantiated.Where(g => g && g.name == name).ToArray(); }
 	static T Placed<T>() where T : MonoBehaviour { return Host.networkInstantiated.Where(g => g).Select(g => Host.Get<T>(g)).First(s => s != null); }
@@ -66,13 +37,12 @@ public class WorldTests : GameTest
 	}
 
 	static GameObject Droid(int i) { return Game.droid[i]; }
-	static string[] Drops() { return Host.instantiated.Where(g => g.name.StartsWith("i3")).Select(g => Shown(g.GetComponent<ItemScript>().b)).ToArray(); }
+	static string[] Drops() { return Host.instantiated.Where(g => g && g.name.StartsWith("i3")).Select(g => Shown(g.GetComponent<ItemScript>().b)).ToArray(); }
 	static string LastError() { return Host.instantiated.Last(g => g.name == "txtError(Clone)").GetComponent<TxtScript>().text[0].text; }
 
 	[Fact]
 	public void G30_the_ship_gatherer_fills_gather_storage()
 	{
-		Gatherer();
 		NewCharacter();
 		Host.Wait(15);
 		Use(Host.Find("npc2107(Clone)"));
@@ -84,7 +54,6 @@ public class WorldTests : GameTest
 	[Fact]
 	public void G30_a_gatherer_upgrade_is_refused_without_credits()
 	{
-		Gatherer();
 		NewCharacter();
 		Use(Host.Find("npc2107(Clone)"));
 		Click("1", "sd", 16);
@@ -95,7 +64,6 @@ public class WorldTests : GameTest
 	[Fact]
 	public void G30_gatherer_upgrades_take_credits_up_to_level_5()
 	{
-		Gatherer();
 		PreviewLabs.PlayerPrefs.SetInt("sd2", 5);
 		SavedCharacter(0, 0, 0, 52, 150);
 		Use(Host.Find("npc2107(Clone)"));
@@ -119,7 +87,8 @@ public class WorldTests : GameTest
 		Tap("Droid");
 		Assert.True(Game.activated[0]);
 		Host.Wait(3);
-		Assert.Equal(new[] { "i/i1", "i/i1", "i/i1" }, Drops());
+		Assert.Equal(3, Host.instantiated.Count(g => g.name == "i3(Clone)"));
+		Assert.All(Drops(), d => Assert.Equal("i/i1", d));
 		Assert.Equal(new Vector3(-100, -100, 0), ore.transform.position);
 		Assert.Equal(1, Menuu.characterStat[5]);
 		Host.Wait(2);
@@ -272,22 +241,22 @@ public class WorldTests : GameTest
 	public void G33_stands_refuse_without_their_currency()
 	{
 		SavedCharacter(0, 0, 0, 52, 9999);
-		Use(Place<LorsavelStand>("lorsavelStand", 12, -5, s => s.cost = 30).gameObject);
+		Use(Host.Find("lorsavelStand"));
 		Assert.Equal("世界碎片不足！", LastError());
-		Use(Place<LorsavelStand>("buildStand", 12, -15, s => { s.isBuild = true; s.cost = 30; }).gameObject);
+		Use(Host.Find("buildStand"));
 		Assert.Equal("金属废料不足！", LastError());
 		Assert.Equal("9999", Game.txtQ[0].text);
-		Assert.Single(Host.networkInstantiated);
+		Assert.DoesNotContain(Host.networkInstantiated, g => g.name == "i(Clone)");
 	}
 
+	// the market's stand of world fragments (item 51)
 	[Fact]
 	public void G33_lorsavel_sells_for_fragments_and_stays_open()
 	{
 		SavedCharacter(0, 0, 0, 51, 100);
-		LorsavelStand s = Place<LorsavelStand>("lorsavelStand", 12, 0, l => { l.itemID = 60; l.cost = 30; });
+		LorsavelStand s = Host.Find("lorsavelStand").GetComponent<LorsavelStand>();
 		Assert.Equal("医疗包 I", s.txtName[0].text);
-		Host.Wait(0.2f);
-		Tap("Up");
+		Use(s.gameObject);
 		Host.Wait(1);
 		Tap("Up");
 		Assert.Equal("40", Game.txtQ[0].text);
