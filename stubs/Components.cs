@@ -61,6 +61,9 @@ namespace UnityEngine
 		public bool enabled = true;
 		// host side: a trigger sends OnTriggerEnter/Stay/Exit instead of blocking
 		public bool isTrigger;
+		// host side: every collider made, in order, for the host to find the scene's
+		internal static readonly List<Collider> made = new List<Collider>();
+		public Collider() { made.Add(this); }
 	}
 
 	public class BoxCollider : Collider
@@ -73,16 +76,28 @@ namespace UnityEngine
 		// host side: the mesh's triangles in the world, one thin box each, made again when the mesh or
 		// the transform changes
 		Physics.Box[] boxes = new Physics.Box[0];
-		object seen;
+		Mesh seenMesh;
+		Vector3[] seenVertices;
+		int[] seenTriangles;
+		Vector3 seenPosition, seenScale;
+		Quaternion seenRotation;
 
 		internal Physics.Box[] Triangles()
 		{
 			Transform t = transform;
-			object now = sharedMesh == null ? null : (object)(sharedMesh, sharedMesh.vertices, sharedMesh.triangles, t.position, t.rotation, t.lossyScale);
-			if (Equals(now, seen)) return boxes;
-			seen = now;
+			Vector3 p = t.position, s = t.lossyScale;
+			Quaternion r = t.rotation;
+			Mesh m = sharedMesh;
+			if (ReferenceEquals(m, seenMesh) && (m == null || (m.vertices == seenVertices && m.triangles == seenTriangles)) && Same(p, seenPosition) && Same(s, seenScale)
+				&& r.x == seenRotation.x && r.y == seenRotation.y && r.z == seenRotation.z && r.w == seenRotation.w) return boxes;
+			seenMesh = m;
+			seenVertices = m == null ? null : m.vertices;
+			seenTriangles = m == null ? null : m.triangles;
+			seenPosition = p;
+			seenScale = s;
+			seenRotation = r;
 			HashSet<Physics.Box> made = new HashSet<Physics.Box>();
-			int[] tris = now == null ? new int[0] : sharedMesh.triangles;
+			int[] tris = m == null ? new int[0] : m.triangles;
 			for (int i = 0; i + 2 < tris.Length; i += 3)
 			{
 				Vector3 a = t.Point(sharedMesh.vertices[tris[i]]), b = t.Point(sharedMesh.vertices[tris[i + 1]]), c = t.Point(sharedMesh.vertices[tris[i + 2]]);
@@ -94,6 +109,7 @@ namespace UnityEngine
 			made.CopyTo(boxes);
 			return boxes;
 		}
+		static bool Same(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }
 		static Vector3 Min(Vector3 a, Vector3 b) { return new Vector3(System.Math.Min(a.x, b.x), System.Math.Min(a.y, b.y), System.Math.Min(a.z, b.z)); }
 		static Vector3 Max(Vector3 a, Vector3 b) { return new Vector3(System.Math.Max(a.x, b.x), System.Math.Max(a.y, b.y), System.Math.Max(a.z, b.z)); }
 		static Vector3 Round(Vector3 a) { return new Vector3((float)System.Math.Round(a.x, 3), (float)System.Math.Round(a.y, 3), (float)System.Math.Round(a.z, 3)); }

@@ -80,10 +80,8 @@ namespace UnityEngine
 		}
 		internal static IEnumerable<Collider> Colliders()
 		{
-			foreach (GameObject g in objects)
-				if (g.activeInHierarchy)
-					foreach (Component c in g.components)
-						if (c is Collider col && col.enabled && !col.destroyed) yield return col;
+			Collider.made.RemoveAll(c => c.destroyed);
+			return Collider.made.Where(c => c.enabled && c.gameObject.registered && c.gameObject.activeInHierarchy);
 		}
 
 		// a new empty prefab for the path, that Resources.Load then gives; its children are made with Child
@@ -462,21 +460,30 @@ namespace UnityEngine
 						foreach (Box b in UnityEngine.Physics.Boxes(c)) solids.Add(new KeyValuePair<Collider, Box>(c, b));
 				foreach (Rigidbody r in bodies) Move(r, dt, solids);
 			}
+			// the boxes (position, scale) that touch, one of them a trigger: found along x, taken in the
+			// colliders' order, the trigger first (of two triggers, the one met first)
 			List<Collider> all = Colliders().ToList();
+			Box[] box = all.Select(c => UnityEngine.Physics.Box.Of(c.transform)).ToArray();
+			int[] byX = Enumerable.Range(0, all.Count).OrderBy(i => box[i].lo.x).ToArray();
+			List<KeyValuePair<int, int>> found = new List<KeyValuePair<int, int>>();
+			for (int p = 0; p < byX.Length; p++)
+				for (int q = p + 1; q < byX.Length && box[byX[q]].lo.x <= box[byX[p]].hi.x; q++)
+				{
+					int i = byX[p], j = byX[q];
+					Collider a = all[i], b = all[j];
+					if ((!a.isTrigger && !b.isTrigger) || a.gameObject == b.gameObject) continue;
+					if (box[i].lo.y > box[j].hi.y || box[j].lo.y > box[i].hi.y || box[i].lo.z > box[j].hi.z || box[j].lo.z > box[i].hi.z) continue;
+					if (UnityEngine.Physics.ignored.Contains(UnityEngine.Physics.Pair(a.gameObject.layer, b.gameObject.layer))) continue;
+					bool first = a.isTrigger && (!b.isTrigger || Id(a) < Id(b));
+					found.Add(first ? new KeyValuePair<int, int>(i, j) : new KeyValuePair<int, int>(j, i));
+				}
 			HashSet<long> now = new HashSet<long>();
 			Dictionary<long, KeyValuePair<Collider, Collider>> pairs = new Dictionary<long, KeyValuePair<Collider, Collider>>();
-			foreach (Collider a in all)
+			foreach (KeyValuePair<int, int> f in found.OrderBy(f => f.Key).ThenBy(f => f.Value))
 			{
-				if (!a.isTrigger) continue;
-				foreach (Collider b in all)
-				{
-					if (a == b || a.gameObject == b.gameObject || (b.isTrigger && Id(b) < Id(a))) continue;
-					if (UnityEngine.Physics.ignored.Contains(UnityEngine.Physics.Pair(a.gameObject.layer, b.gameObject.layer))) continue;
-					if (!UnityEngine.Physics.Overlap(a, b)) continue;
-					long key = ((long)Id(a) << 32) | (uint)Id(b);
-					now.Add(key);
-					pairs[key] = new KeyValuePair<Collider, Collider>(a, b);
-				}
+				long key = ((long)Id(all[f.Key]) << 32) | (uint)Id(all[f.Value]);
+				now.Add(key);
+				pairs[key] = new KeyValuePair<Collider, Collider>(all[f.Key], all[f.Value]);
 			}
 			foreach (long key in touching)
 				if (!now.Contains(key))
@@ -785,7 +792,7 @@ namespace UnityEngine
 		public static void Reset()
 		{
 			foreach (GameObject g in objects.ToArray()) { g.destroyed = true; foreach (Component c in g.components) c.destroyed = true; }
-			objects.Clear(); scripts.Clear(); coroutines.Clear(); doomed.Clear(); assets.Clear(); scenes.Clear();
+			objects.Clear(); scripts.Clear(); Collider.made.Clear(); coroutines.Clear(); doomed.Clear(); assets.Clear(); scenes.Clear();
 			touching.Clear(); touchingPairs.Clear(); colliderIds.Clear(); pendingAwake.Clear();
 			log.Clear(); errors.Clear(); exceptions.Clear(); rpcs.Clear(); buffer.Clear(); sounds.Clear();
 			instantiated.Clear(); networkInstantiated.Clear();

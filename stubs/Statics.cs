@@ -158,23 +158,20 @@ namespace UnityEngine
 		internal struct Box
 		{
 			public Vector3 lo, hi, normal;
+			internal static Box Of(Transform t)
+			{
+				Vector3 p = t.position, s = t.lossyScale;
+				Vector3 h = new Vector3(Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, Math.Abs(s.z) / 2);
+				return new Box { lo = p - h, hi = p + h };
+			}
 		}
 		internal static IEnumerable<Box> Boxes(Collider c)
 		{
 			MeshCollider m = c as MeshCollider;
 			if (m != null) return m.Triangles();
-			Vector3 p = c.transform.position, s = c.transform.lossyScale;
-			Vector3 h = new Vector3(Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, Math.Abs(s.z) / 2);
-			return new[] { new Box { lo = p - h, hi = p + h } };
+			return new[] { Box.Of(c.transform) };
 		}
 		internal static float Axis(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
 		static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }
-		internal static bool Overlap(Collider a, Collider b)
-		{
-			Vector3 pa = a.transform.position, sa = a.transform.lossyScale, pb = b.transform.position, sb = b.transform.lossyScale;
-			return Math.Abs(pa.x - pb.x) * 2 <= Math.Abs(sa.x) + Math.Abs(sb.x)
-				&& Math.Abs(pa.y - pb.y) * 2 <= Math.Abs(sa.y) + Math.Abs(sb.y)
-				&& Math.Abs(pa.z - pb.z) * 2 <= Math.Abs(sa.z) + Math.Abs(sb.z);
-		}
 	}
 }
