@@ -208,25 +208,13 @@ public class CombatTests : GameTest
 	}
 
 	[Fact]
-	public void G19_every_third_level_grows_by_race_and_the_chalice_levels_the_gear_it_shows()
+	public void G19_every_third_level_grows_by_race()
 	{
 		NewCharacter();
 		Object.Instantiate(Resources.Load("exp/exp5"), MenuScript.player.transform.position, Quaternion.identity);
 		Host.Wait(1);
 		Assert.Equal(3, GameScript.playerLevel);
 		for (int i = 0; i < 6; i++) Assert.Equal(System.Math.Max(0, Menuu.raceStat[i] - 2), GameScript.playerBaseStat[i]);
-		int str = GameScript.GEARSTAT[1];
-		GameScript.challengeLevel = 1;
-		Host.Build(() =>
-		{
-			GameObject chalice = new GameObject("chalice");
-			chalice.transform.position = MenuScript.player.transform.position;
-			chalice.AddComponent<BoxCollider>().isTrigger = true;
-			chalice.AddComponent<GearChalice>();
-			Host.Fill(chalice);
-		});
-		Host.Wait(0.5f);
-		Assert.Equal(str + 2 * 2, GameScript.GEARSTAT[1]);
 	}
 
 	static Vector3 At { get { return MenuScript.player.transform.position; } }

@@ -3,6 +3,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -93,6 +94,17 @@ public abstract class GameTest : IDisposable
 	{
 		MenuScript.player.GetComponent<NetworkView>().RPC("RequestBeam", RPCMode.Server, Network.player);
 		Host.Wait(4);
+	}
+
+	// the first object that the district placed with the script
+	protected static T Placed<T>() where T : MonoBehaviour { return Host.networkInstantiated.Where(g => g).Select(g => Host.Get<T>(g)).First(s => s != null); }
+
+	// the district's gear chalice (worth what the district before left), once it offers exp for that gear
+	protected static GearChalice Chalice(string gear)
+	{
+		GearChalice c = Placed<GearChalice>();
+		for (int i = 0; i < 60 && !c.txtValue[0].text.Contains(gear); i++) Host.Wait(0.1f);
+		return c;
 	}
 
 	protected static void Tap(string button)

@@ -12,19 +12,6 @@ public class SceneryTests : GameTest
 	static GameObject Made(string name) { return Host.instantiated.Last(g => g && g.name == name); }
 	static float Offset(GameObject o) { return o.GetComponent<Renderer>().material.mainTextureOffset.x; }
 
-	// a scene object with its script: what the scene set on it, then the inspector's blanks, before it wakes
-	static T Scenery<T>(string name, System.Action<T> set = null) where T : MonoBehaviour
-	{
-		T s = null;
-		Host.Build(() =>
-		{
-			s = new GameObject(name).AddComponent<T>();
-			if (set != null) set(s);
-			Host.Fill(s.gameObject);
-		});
-		return s;
-	}
-
 	// the player goes to the helper bot of the scene and presses Up; the largest blink of the portrait
 	static float TalkAndWatch(GameObject face)
 	{
@@ -96,14 +83,9 @@ public class SceneryTests : GameTest
 	public void G37_gear_popups_name_the_gear_in_its_colour_and_rise_straight()
 	{
 		SavedCharacter(0, 0, 36, 300, 1);
-		Host.Build(() =>
-		{
-			GameObject o = new GameObject("gearChalice");
-			o.AddComponent<BoxCollider>().isTrigger = true;
-			o.AddComponent<GearChalice>().txtDood = (GameObject)Resources.Load("txt");
-			Host.Fill(o);
-			o.transform.position = MenuScript.player.transform.position;
-		});
+		GameScript.cadetValue = 20;
+		District();
+		MenuScript.player.transform.position = Chalice("武器").transform.position;
 		Host.Wait(0.2f);
 		GameObject pop = Made("txt(Clone)");
 		TxtScript t = Host.Get<TxtScript>(pop);
@@ -292,8 +274,9 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void G38_the_cinematic_sets_its_actors_speeds_and_space_changes_nothing()
 	{
-		Cinematic c = Scenery<Cinematic>("cinematic");
-		shipp ship = Scenery<shipp>("ship");
+		Host.LoadScene(2);
+		Cinematic c = Host.Get<Cinematic>(Host.Find("cinematic"));
+		shipp ship = Host.Get<shipp>(Host.Find("ship"));
 		Host.Step();
 		Assert.Equal(2.5f, c.soldier.GetComponent<Animation>()["i"].speed);
 		Assert.Equal(0.3f, c.planet.GetComponent<Animation>()["i"].speed);
@@ -308,7 +291,8 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void G38_a_cinematic_cloud_drifts_left_and_comes_back_past_the_edge()
 	{
-		move cloud = Scenery<move>("cloud", s => s.transform.position = new Vector3(0, 3, 0));
+		Host.LoadScene(2);
+		GameObject cloud = Host.Find("cloud");
 		Host.Wait(1);
 		Assert.Equal(-5, cloud.transform.position.x, 2);
 		cloud.transform.position = new Vector3(-23.5f, 3, 0);
@@ -319,7 +303,7 @@ public class SceneryTests : GameTest
 	[Fact]
 	public void G38_the_network_test_scene_hosts_and_spawns_a_ship_on_space_and_a_worm_on_z()
 	{
-		Scenery<MainScript>("main");
+		Host.LoadScene(3);
 		Host.Step();
 		Assert.True(Network.isServer);
 		Host.Key(KeyCode.Space, true);

@@ -218,12 +218,13 @@ public class StoryTests : GameTest
 	{
 		NewCharacter();
 		GameScript.challengeLevel = 2;
+		GameScript.nextBiome = 2;
+		District();
+		GameObject[] ores = Host.networkInstantiated.Where(g => g && g.name == "矿物").ToArray();
 		for (int n = 0; n < 4; n++)
 		{
 			if (n == 3) SpawnerScript.curBiome = 3;
-			GameObject ore = null;
-			Host.Build(() => { ore = new GameObject("ore"); ore.AddComponent<ObjectScript>(); Host.Fill(ore); });
-			for (int i = 0; i < 3; i++) ore.SendMessage("HitOre");
+			for (int i = 0; i < 3; i++) ores[n].SendMessage("HitOre");
 			Read();
 			if (n == 0) Assert.Equal("有人说这些洞穴是岩石甲虫的巢穴。", Said);
 		}

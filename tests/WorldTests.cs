@@ -10,7 +10,6 @@ public class WorldTests : GameTest
 
 	// what the district (or its town) placed: the objects so named, and the first with the script
 	static GameObject[] Placed(string name) { return Host.networkInstantiated.Where(g => g && g.name == name).ToArray(); }
-	static T Placed<T>() where T : MonoBehaviour { return Host.networkInstantiated.Where(g => g).Select(g => Host.Get<T>(g)).First(s => s != null); }
 	static GameObject[] Objectives() { return Host.networkInstantiated.Where(g => g.name.StartsWith("objective")).ToArray(); }
 
 	// the player walks up to the object (its droids follow), and the mouse is put on it
@@ -154,14 +153,6 @@ public class WorldTests : GameTest
 		Assert.True(Game.menuObjectivesComplete.activeSelf);
 		Host.Wait(3);
 		Assert.False(Game.menuObjectivesComplete.activeSelf);
-	}
-
-	// the district's gear chalice (worth what the district before left, 20), once it offers exp for that gear
-	static GearChalice Chalice(string gear)
-	{
-		GearChalice c = Placed<GearChalice>();
-		for (int i = 0; i < 60 && !c.txtValue[0].text.Contains(gear); i++) Host.Wait(0.1f);
-		return c;
 	}
 
 	[Fact]
@@ -315,6 +306,7 @@ public class WorldTests : GameTest
 		GameObject[] gas = Host.networkInstantiated.Where(g => g.name == haz).ToArray();
 		Assert.Equal(2, gas.Length);
 		Assert.Contains("Au/vine", Host.sounds);
+		Assert.True(Game.txtPoison[0].gameObject.activeSelf);
 		Vector3 from = gas[0].transform.position;
 		Host.Wait(1);
 		Assert.InRange(Vector3.Distance(from, gas[0].transform.position), 7, 9);

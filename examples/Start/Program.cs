@@ -4,6 +4,7 @@
 //   click NAME [tag=TAG] [layer=N]   the mouse on the object so named (and tagged: Untagged unless given) that
 //                                    the scene shows, and a click
 //   rclick NAME [tag=TAG] [layer=N]  the same with the right mouse button
+//   click / rclick                   a click where the mouse is
 //   key NAME                         a key (KeyCode) or a button (Cancel, Jump, Inventory, ...) for a frame
 //   hold NAME / release NAME         the same, held down or let go
 //   axis NAME VALUE                  an axis (Horizontal, ...)
@@ -70,7 +71,13 @@ public static class Program
 					if (p.StartsWith("tag=")) tag = p.Substring(4);
 					if (p.StartsWith("layer=")) int.TryParse(p.Substring(6), out layer);
 				}
-				if (w.Length < 2) break;
+				if (w.Length < 2)
+				{
+					Host.MouseButton(w[0] == "click" ? 0 : 1);
+					Host.Step();
+					Host.Wait(0.5f);
+					break;
+				}
 				GameObject b = Scenes.Button(w[1], tag, layer);
 				if (!b)
 				{

@@ -14,7 +14,24 @@ public static class Scenes
 	{
 		Host.Scene(0, Menu);
 		Host.Scene(1, Game);
+		Host.Scene(2, CinematicScene);
+		Host.Scene(3, NetworkScene);
 		Effects();
+	}
+
+	// the Unity project's two scenes beside the game's, that the game itself never loads: the cinematic (its
+	// actors, the cinematic ship and a cloud) and the network test
+	static void CinematicScene()
+	{
+		MainCamera();
+		Host.Fill(new GameObject("cinematic").AddComponent<Cinematic>().gameObject);
+		Host.Fill(new GameObject("ship").AddComponent<shipp>().gameObject);
+		new GameObject("cloud").AddComponent<move>().transform.position = new Vector3(0, 3, 0);
+	}
+
+	static void NetworkScene()
+	{
+		MainCamera().AddComponent<MainScript>();
 	}
 
 	static GameObject MainCamera()
@@ -587,6 +604,10 @@ public static class Scenes
 		Obj("obj/ore", 0);
 		Obj("obj/dunebugHive", 150);
 		GameObject gas = Thing<VineGasScript>("haz/gas", 0, 2).gameObject;
+		// the gas poisons the player it reaches
+		DamageScript fumes = gas.AddComponent<DamageScript>();
+		fumes.damage = 0;
+		fumes.poison = 2;
 		for (int b = 0; b <= 12; b++)
 		{
 			Obj("obj/tree" + b, 50 + b % 7);
@@ -691,17 +712,6 @@ public static class Scenes
 		T script = go.AddComponent<T>();
 		Host.Fill(go);
 		return script;
-	}
-
-	// a clickable object that the scene would hold: a box collider with that name, tag and layer
-	public static GameObject Button(string name, string tag, int layer, Vector3 position)
-	{
-		GameObject go = new GameObject(name);
-		go.tag = tag;
-		go.layer = layer;
-		go.AddComponent<BoxCollider>();
-		go.transform.position = position;
-		return go;
 	}
 
 	// the clickable object that the scene holds with that name (and, when given, tag and layer) and shows, or
