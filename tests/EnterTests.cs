@@ -478,7 +478,6 @@ public class EnterTests : GameTest
 		Slot(0);
 		Host.Click(Game.storageIcon[3]);
 		Host.Wait(0.3f);
-		Assert.True(Game.holdingItemObj.activeSelf);
-		Assert.Equal("i/i60", Shown(Game.holdingItemIcon));
+		Assert.Equal("i/i0", Shown(Game.storageIcon[3]));
 	}
 }

@@ -32,6 +32,7 @@ public static class Program
 	static string where;
 	static NetworkPlayer friend;
 	static GameObject friendPlayer;
+	static int rpcsSeen;
 	static readonly Dictionary<GameObject, string> enemies = new Dictionary<GameObject, string>();
 
 	public static void Main()
@@ -49,6 +50,7 @@ public static class Program
 			if (line.Length == 0 || line.StartsWith("#")) continue;
 			Console.WriteLine("> " + line);
 			Apply(line);
+			Revived();
 			Show();
 		}
 		// the input ends as the window would close: the game quits
@@ -136,7 +138,7 @@ public static class Program
 
 	// a friend's game: it joins this server with its player (as MenuScript makes one) and the player's look,
 	// then sends what its player and game send: ready or not at the ship's portal, ready at a district's
-	// portal, its death counted or taken back; or it leaves
+	// portal, its death (its look dead, and counted) or its revival; or it leaves
 	static void Friend(string what)
 	{
 		string[] w = what.Split(' ');
@@ -145,7 +147,10 @@ public static class Program
 		{
 			friend = Host.Connect();
 			friendPlayer = Host.Instantiate(friend, "player", GameScript.spawnPos);
-			((PlayerScript)friendPlayer.GetComponent("PlayerScript")).e.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, new int[GameScript.equippedIDs.Length], 0, false);
+			// its game lets it fall onto the floor below, and sends where it stands
+			Transform body = friendPlayer.transform;
+			for (int i = 0; i < 500 && !Physics.Raycast(body.position, Vector3.down, 0.5f, 1 << 9 | 1 << 11 | 1 << 23); i++) body.position = body.position + Vector3.down * 0.1f;
+			Look(false);
 			Console.WriteLine("  (a friend joined)");
 		}
 		else if (what.Length == 0) Console.WriteLine(friendPlayer ? "  (the friend is here)" : "  (no game to join)");
@@ -153,14 +158,34 @@ public static class Program
 		else if (w[0] == "ready") friendPlayer.GetComponent<NetworkView>().RPC("RequestBeam", RPCMode.Server, friend);
 		else if (w[0] == "unready") friendPlayer.GetComponent<NetworkView>().RPC("RequestUnBeam", RPCMode.Server, friend);
 		else if (w[0] == "beam" && w.Length > 1 && int.TryParse(w[1], out port)) friendPlayer.GetComponent<NetworkView>().RPC("BeamP", RPCMode.Server, friend, port);
-		else if (w[0] == "dies") Camera.main.GetComponent<NetworkView>().RPC("AddDeath", RPCMode.Server);
-		else if (w[0] == "revives") Camera.main.GetComponent<NetworkView>().RPC("RemoveDeath", RPCMode.Server);
+		else if (w[0] == "dies" || w[0] == "revives")
+		{
+			Look(w[0] == "dies");
+			Camera.main.GetComponent<NetworkView>().RPC(w[0] == "dies" ? "AddDeath" : "RemoveDeath", RPCMode.Server);
+		}
 		else if (w[0] == "leave")
 		{
 			Host.Disconnect(friend);
 			Console.WriteLine("  (the friend left)");
 		}
 		else Console.WriteLine("  (unknown: friend " + what + ")");
+	}
+
+	// the friend's game, sent ReviveFinal for its dead player, revives it
+	static void Revived()
+	{
+		for (; rpcsSeen < Host.rpcs.Count; rpcsSeen++)
+			if (friendPlayer && Host.rpcs[rpcsSeen].name == "ReviveFinal" && Host.rpcs[rpcsSeen].view && Host.rpcs[rpcsSeen].view.gameObject == friendPlayer)
+			{
+				Friend("revives");
+				Console.WriteLine("  (the friend is revived)");
+			}
+	}
+
+	// the friend's look, alive or dead, as its game sends it
+	static void Look(bool dead)
+	{
+		((PlayerScript)friendPlayer.GetComponent("PlayerScript")).e.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, new int[GameScript.equippedIDs.Length], 0, dead);
 	}
 
 	// what changed since the last command: the buttons of a screen that opened or shows others now, the texts

@@ -133,7 +133,7 @@ public static class Scenes
 		Slots(game.inventoryMain, game.invIcon, 45, "Untagged");
 		// the floor of the bag's screen: all around it, behind the world, so that a held item is let go where the mouse is
 		GameObject floor = Hold(game.inventoryMain, new GameObject(), "floor", "Untagged", 17);
-		floor.transform.position = new Vector3(0, 0, 2.45f);
+		floor.transform.position = new Vector3(-1000, -900, 2.45f);
 		floor.transform.localScale = new Vector3(5000, 5000, 1);
 		for (int i = 1; i <= 6; i++) Hold(game.inventoryMain, new GameObject(), i.ToString(), "stat", 16);
 		Slots(game.menuStorage, game.storageIcon, 30, "storage");
