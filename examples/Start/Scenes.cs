@@ -1,6 +1,7 @@
-// The host's part of the game's two scenes and of the prefabs they load, as the unwritten Unity scenes
-// would hold them: the main camera with its scripts, the scene objects that the scripts' fields point
-// at (blank placeholders, but for the ones the code looks for scripts on) and the player's prefab.
+// The host's part of the game's two scenes (and of the project's cinematic and network-test scenes) and of
+// the prefabs they load, as the unwritten Unity scenes would hold them: the main camera with its scripts,
+// the scene objects that the scripts' fields point at (blank placeholders, but for the ones the code looks
+// for scripts on) and the prefabs.
 using System.Collections.Generic;
 using UnityEngine;
 
