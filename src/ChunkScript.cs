@@ -19,7 +19,7 @@ public class ChunkScript : MonoBehaviour
 			}
 			else
 			{
-				Spawn("e/fireSlime", 0);
+				Spawn("e/glibglob", 0);
 				Spawn(new string[] { "obj/relic", "obj/gearChalice", "obj/ancientBuilding", "obj/plagueStand" }[feature++ % 4], 1);
 			}
 		}

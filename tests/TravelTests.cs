@@ -152,7 +152,7 @@ public class TravelTests : GameTest
 		// three chunks hold an objective; each an enemy and a relic, gear chalice, ancient building or plague stand
 		Assert.DoesNotContain(Host.errors, e => e.Contains("SetObjective"));
 		Assert.Equal(3, Placed("objective").Select(g => g.transform.position).Distinct().Count());
-		Assert.Equal(5, Placed("fireSlime").Length);
+		Assert.Equal(5, Placed("glibglob").Length);
 		Assert.Equal(new[] { 2, 1, 1, 1 }, new[] { "relic", "gearChalice", "ancientBuilding", "plagueStand" }.Select(n => Placed(n).Length));
 		Assert.Contains(Host.networkInstantiated, g => g.name == "矿物");
 		Assert.Empty(Placed("itemStand"));

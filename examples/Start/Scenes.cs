@@ -611,7 +611,7 @@ public static class Scenes
 		// the gas poisons the player it reaches
 		DamageScript fumes = gas.AddComponent<DamageScript>();
 		fumes.damage = 0;
-		fumes.poison = 2;
+		fumes.poison = 1;
 		for (int b = 0; b <= 12; b++)
 		{
 			Obj("obj/tree" + b, 50 + b % 7);
