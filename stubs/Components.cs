@@ -97,10 +97,10 @@ namespace UnityEngine
 			seenScale = s;
 			seenRotation = r;
 			HashSet<Physics.Box> made = new HashSet<Physics.Box>();
-			int[] tris = m == null ? new int[0] : m.triangles;
+			int[] tris = seenTriangles ?? new int[0];
 			for (int i = 0; i + 2 < tris.Length; i += 3)
 			{
-				Vector3 a = t.Point(sharedMesh.vertices[tris[i]]), b = t.Point(sharedMesh.vertices[tris[i + 1]]), c = t.Point(sharedMesh.vertices[tris[i + 2]]);
+				Vector3 a = t.Point(seenVertices[tris[i]]), b = t.Point(seenVertices[tris[i + 1]]), c = t.Point(seenVertices[tris[i + 2]]);
 				Vector3 u = b - a, v = c - a;
 				Vector3 n = new Vector3(u.y * v.z - u.z * v.y, u.z * v.x - u.x * v.z, u.x * v.y - u.y * v.x).normalized;
 				made.Add(new Physics.Box { lo = Round(Min(a, Min(b, c))), hi = Round(Max(a, Max(b, c))), normal = Round(n) });

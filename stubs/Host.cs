@@ -463,7 +463,7 @@ namespace UnityEngine
 			// the boxes (position, scale) that touch, one of them a trigger: found along x, taken in the
 			// colliders' order, the trigger first (of two triggers, the one met first)
 			List<Collider> all = Colliders().ToList();
-			Box[] box = all.Select(c => UnityEngine.Physics.Box.Of(c.transform)).ToArray();
+			Box[] box = all.Select(c => Box.Of(c.transform)).ToArray();
 			int[] byX = Enumerable.Range(0, all.Count).OrderBy(i => box[i].lo.x).ToArray();
 			List<KeyValuePair<int, int>> found = new List<KeyValuePair<int, int>>();
 			for (int p = 0; p < byX.Length; p++)
@@ -529,7 +529,7 @@ namespace UnityEngine
 			bool standing = false;
 			for (int axis = 0; axis < 2; axis++)
 			{
-				Box me = UnityEngine.Physics.Boxes(own).First();
+				Box me = Box.Of(own.transform);
 				float d = A(v, axis) * dt;
 				bool blocked = false;
 				foreach (Box b in near)
@@ -551,7 +551,7 @@ namespace UnityEngine
 			t.position = t.position + new Vector3(0, 0, v.z * dt);
 			// moved into a solid by other means (its script's Translate), it is pushed back out of the side
 			// it entered: a box's nearest side that its centre is beyond, a mesh's triangle where it faces
-			Box body = UnityEngine.Physics.Boxes(own).First();
+			Box body = Box.Of(own.transform);
 			Vector3 push = Vector3.zero;
 			float least = float.MaxValue;
 			foreach (Box b in near)

@@ -254,9 +254,7 @@ public static class Scenes
 	// an object that the player uses with Up: a trigger box on the interactive layer, a cell wide and tall
 	static GameObject Interactive(GameObject go)
 	{
-		go.layer = 12;
-		go.transform.localScale = new Vector3(2, 4, 2);
-		go.AddComponent<BoxCollider>().isTrigger = true;
+		Touch(go, 12, 4);
 		return go;
 	}
 	// the object standing on the floor at x (under the parent, if one)
@@ -598,8 +596,7 @@ public static class Scenes
 		foreach (string blank in new[] { "z/midChunk0", "z/midChunk1", "obj/babyStand" }) Host.Prefab(blank);
 		// the district's portal: its appearance the first child, that the RPCs set
 		GameObject portal = Host.Prefab("portal");
-		Touch(portal, 12, 4);
-		portal.AddComponent<PortalScript>();
+		Interactive(portal).AddComponent<PortalScript>();
 		Host.Child(portal, "ua").AddComponent<PortalAppearance>().portal = portal;
 		Host.Fill(portal);
 
