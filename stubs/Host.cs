@@ -440,8 +440,9 @@ namespace UnityEngine
 			hovered = now;
 		}
 
-		// Unity's default gravity, and the friction of its default material
-		const float gravity = -9.81f, friction = 0.6f, skin = 0.001f;
+		// the project's gravity (Unity's default until the host sets it), and the friction of the default material
+		public static float gravity = -9.81f;
+		const float friction = 0.6f, skin = 0.001f;
 
 		static void Physics()
 		{
@@ -799,7 +800,7 @@ namespace UnityEngine
 			UnityEngine.Physics.ignored.Clear();
 			Input.Reset(); Time.Reset(); Network.Reset();
 			Application.level = 0;
-			pendingLevel = -1; frame = 0; time = 0; batch = 0; quit = false; nextPlayer = 1; hovered = null;
+			pendingLevel = -1; frame = 0; time = 0; batch = 0; quit = false; nextPlayer = 1; hovered = null; gravity = -9.81f;
 			Cursor.visible = true;
 			Random.rng = new System.Random(0);
 		}

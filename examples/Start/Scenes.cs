@@ -13,6 +13,8 @@ public static class Scenes
 
 	public static void Register()
 	{
+		// the Unity project's gravity: a jump (29) rises a deck or a little more, a phase (0.35 s) falls through a platform
+		Host.gravity = -44;
 		Host.Scene(0, Menu);
 		Host.Scene(1, Game);
 		Host.Scene(2, CinematicScene);
