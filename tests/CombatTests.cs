@@ -232,14 +232,28 @@ public class CombatTests : GameTest
 		Host.Wait(2);
 		Assert.Equal(0, Velocity.x);
 		Assert.InRange(At.x, x - 8, x - 1);
-		Tap("Jump");
+		Host.Tap("Jump");
 		Assert.Equal("8/9", Text(Game.txtEnergy));
-		Assert.True(At.y > -5);
-		Host.Wait(4);
+		float top = At.y;
+		for (int i = 0; i < 60; i++, Host.Step()) top = System.Math.Max(top, At.y);
+		Assert.InRange(top, 1.5f, 3);
+		Host.Wait(2);
 		Assert.Equal(-7.5f, At.y, 2);
 	}
 
-	// the lower deck's floor is at y -20, under a gap in the middle deck's floor at -20 < x < -12
+	// Down on the corridor deck (floor at y 0) falls through it to the middle deck
+	[Fact]
+	public void G20_down_phases_through_the_deck_below_the_feet()
+	{
+		NewCharacter();
+		Reach(Host.Find("npcQuest(Clone)"));
+		Assert.Equal(0.5f, At.y, 2);
+		Tap("Down");
+		Host.Wait(1);
+		Assert.Equal(-7.5f, At.y, 2);
+	}
+
+	// the lower deck's floor is at y -20, under a gap in the middle deck's floor at -20 < x < -12: two jumps, Right held, climb back
 	[Fact]
 	public void G20_the_player_drops_to_the_lower_deck_and_jumps_back_up()
 	{
@@ -248,6 +262,8 @@ public class CombatTests : GameTest
 		Host.Wait(2);
 		Assert.Equal(-19.5f, At.y, 2);
 		Assert.InRange(At.x, -20, -12);
+		Host.Button("Right", true);
+		Tap("Jump");
 		Tap("Jump");
 		Hold("Right", 1);
 		Host.Wait(2);

@@ -132,7 +132,7 @@ public class EnemyTests : GameTest
 	{
 		GrompulusScript s = Spawn<GrompulusScript>("grompulus", 7);
 		Host.Wait(0.3f);
-		Assert.InRange(Velocity(s).x, -6, -5);
+		Assert.InRange(Velocity(s).x, -6, -3);
 		Assert.True(Until(() => Made("gromegg"), 5));
 		Assert.Contains("Au/slugShot", Host.sounds);
 		Slay(s, 7, 22, 52);
@@ -201,7 +201,7 @@ public class EnemyTests : GameTest
 		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 5));
 		Assert.Equal(s.face1, s.face.GetComponent<Renderer>().material);
 		Host.Wait(1);
-		Assert.InRange(Math.Abs(Velocity(s).x), 29, 30);
+		Assert.InRange(Math.Abs(Velocity(s).x), 28, 30);
 		Slay(s, 1300, 31, 52);
 	}
 

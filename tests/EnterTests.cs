@@ -35,15 +35,10 @@ public class EnterTests : GameTest
 		return Host.networkInstantiated.Last();
 	}
 
-	// from where it appears on the ship, the player walks left to the storage keeper and presses Up
+	// the player walks to the storage keeper and presses Up
 	static void OpenStorage()
 	{
-		for (int i = 0; i < 2; i++)
-		{
-			Tap("Left");
-			Host.Wait(1);
-		}
-		Tap("Up");
+		Use(Host.Find("npcStorage"));
 	}
 
 	static string ErrorShown()

@@ -23,7 +23,7 @@ public class TravelTests : GameTest
 	// a step to the right (to the next door or keeper in the town and the market), then Up
 	static void WalkRightAndUse()
 	{
-		Tap("Right");
+		Hold("Right", 0.5f);
 		Host.Wait(1);
 		Tap("Up");
 	}
@@ -197,7 +197,7 @@ public class TravelTests : GameTest
 		// stands on the town's ground and platforms, and the chunk's chip and advanced stands
 		GameObject[] stands = Placed("itemStand(Clone)");
 		Assert.Contains(stands, g => g.transform.position.y == -6.7f);
-		Assert.Contains(stands, g => new[] { 6f, 18f, 30f }.Contains(g.transform.position.y));
+		Assert.Contains(stands, g => new[] { 1.3, 9.3, 17.3 }.Contains(System.Math.Round(g.transform.position.y, 1)));
 		Assert.All(new[] { "chipStand(Clone)", "itemStand2(Clone)", "chipStand2(Clone)" }, n => Assert.Single(Placed(n)));
 		Assert.Empty(Placed("objective"));
 		Assert.Equal("回到船只处", Info(Host.Find("port3")));

@@ -586,9 +586,9 @@ public static class Scenes
 		content.side[0] = Wall(chunk, chunkTurn, 0, 32, 128, 1);
 		content.side[1] = Wall(chunk, chunkTurn, 64, 0, 1, 64);
 		content.side[3] = Wall(chunk, chunkTurn, -64, 0, 1, 64);
-		// platforms (x, y, width) that climb towards the ground of the chunk above; the spots of the chunk's stands or
-		// enemy and feature on the right of its ground, and of its objective
-		float[] plat = { -32, 4, 20, 0, 16, 30, 32, 28, 20 };
+		// platforms (x, y, width), each a jump above the one below, that climb towards the ground of the chunk above; the
+		// spots of the chunk's stands or enemy and feature on the right of its ground, and of its objective
+		float[] plat = { -22, -0.7f, 20, 0, 7.3f, 30, 22, 15.3f, 20 };
 		for (int i = 0; i < plat.Length; i += 3)
 			Floor(chunk, chunkTurn, "platform", plat[i], plat[i + 1], plat[i + 2]).AddComponent<PlatformScript>().isBig = plat[i + 2] > 20;
 		for (int i = 0; i < 4; i++) content.spot[i] = Part(chunk, chunkTurn, "spot" + i, i < 3 ? 36 + i * 10 : -20, -7.7f);
