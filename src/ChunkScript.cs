@@ -19,10 +19,22 @@ public class ChunkScript : MonoBehaviour
 			}
 			else
 			{
-				Spawn("e/glibglob", 0);
+				Spawn(Enemy(), 0);
 				Spawn(new string[] { "obj/relic", "obj/gearChalice", "obj/ancientBuilding", "obj/plagueStand" }[feature++ % 4], 1);
 			}
 		}
+	}
+
+	private string Enemy()
+	{
+		switch (SpawnerScript.curBiome)
+		{
+			case 1: return "e/grompulus";
+			case 4: return new string[] { "e/ancient", "e/tyrannog" }[feature % 2];
+			case 6: return new string[] { "e/seed", "e/treant" }[feature % 2];
+			case 7: return new string[] { "e/lavablob", "e/fireSlime" }[feature % 2];
+		}
+		return "e/glibglob";
 	}
 
 	private void InitializeSides(int[] sides)

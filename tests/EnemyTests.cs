@@ -68,6 +68,40 @@ public class EnemyTests : GameTest
 		Assert.Equal(exp, Exp());
 	}
 
+	// a character of an earlier game (its sword 328 strikes as hard as its strength, 100) takes the scout console to
+	// the planet and readies at the ship's portal: the enemies that the district's chunks placed
+	static string[] Land(int planet)
+	{
+		PreviewLabs.PlayerPrefs.SetInt("0pStat0", 100);
+		SavedCharacter(0, 50000, 36, 328, 1);
+		Use(Host.Find("npc2105(Clone)"));
+		Click(planet.ToString(), "planet", 16);
+		Click("bPlanetTele");
+		Use(Host.Find("portal"));
+		Host.Wait(4);
+		return Host.networkInstantiated.Where(g => Host.Get<EnemyScript>(g) != null).Select(g => g.name).ToArray();
+	}
+
+	// in combat mode, the mouse on the enemy, the player attacks until it dies, then walks to its drops and exp orbs:
+	// the bag shows the exp, the item and the credits taken
+	static void Kill(EnemyScript e, string exp, int item)
+	{
+		Tap("CombatMode");
+		Host.Axis("攻击", -1);
+		for (int i = 0; i < 30 && e; i++)
+		{
+			Host.Mouse(e.transform.position.x, e.transform.position.y);
+			Host.Wait(0.1f);
+		}
+		Host.Axis("攻击", 0);
+		Host.Wait(1);
+		foreach (GameObject g in Host.instantiated.Where(g => g && (g.name == "i3(Clone)" || g.name.StartsWith("exp"))).ToArray()) Reach(g);
+		Tap("Inventory");
+		Assert.True(e == null);
+		Assert.Equal(exp, Text(Game.txtEXP));
+		Assert.Equal(new[] { "i/i" + item, "i/i52" }, Game.invIcon.Take(2).Select(Shown));
+	}
+
 	[Fact]
 	public void G35_fire_slime_charges_the_player()
 	{
@@ -170,6 +204,31 @@ public class EnemyTests : GameTest
 		Assert.Contains("Au/yeti", Host.sounds);
 		Assert.True(Until(() => Made("treantProj"), 2));
 		Slay(s, 350, 24, 52);
+	}
+
+	[Fact]
+	public void G35_molten_cliffs_hold_lava_blobs_and_fire_slimes_whose_touch_burns()
+	{
+		Assert.Equal(new[] { "lavablob", "fireSlime", "lavablob", "fireSlime", "lavablob" }.Select(Named), Land(7));
+		FireSlime s = Placed<FireSlime>();
+		int hp = GameScript.hp;
+		Reach(s.gameObject);
+		Assert.True(Game.txtBurn[0].gameObject.activeSelf);
+		Assert.True(GameScript.hp < hp);
+		Kill(s, "50035/52660", 70);
+	}
+
+	[Fact]
+	public void G35_ancient_ruins_hold_ancients_and_tyrannogs_and_an_ancient_rushes_the_player_walking_in()
+	{
+		Assert.Equal(new[] { "ancient", "tyrannog", "ancient", "tyrannog", "ancient" }.Select(Named), Land(4));
+		Ancient s = Placed<Ancient>();
+		Host.Button("Right", true);
+		Assert.True(Until(() => s.target == Player, 10));
+		int hp = GameScript.hp;
+		Assert.True(Until(() => GameScript.hp < hp, 3));
+		Host.Button("Right", false);
+		Kill(s, "50075/52660", 23);
 	}
 
 	[Fact]

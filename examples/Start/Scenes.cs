@@ -458,16 +458,17 @@ public static class Scenes
 		Prefab<DemonSword>("haz/demonsword").gameObject.AddComponent<DamageScript>().damage = 5;
 
 		// the enemies that districts, events and bosses spawn: the ids that quests count, and their touch's
-		// damage (one more than a fifth of the level that each script gives itself)
+		// damage (one more than a fifth of the level that each script gives itself); those that let a target go 40 away
+		// notice it within 30
 		Hurt(Enemy<FireSlime>("fireSlime", 36, 2)).burn = 2;
 		Hurt(Enemy<Lavablob>("lavablob", 35, 3, true)).burn = 2;
-		Enemy<Ancient>("ancient", 21, 2);
+		Enemy<Ancient>("ancient", 21, 2, false, 60);
 		Enemy<seedScript>("seed", 31, 1);
 		Enemy<GlibglobScript>("glibglob", 12, 1, true);
-		GrompulusScript grompulus = Enemy<GrompulusScript>("grompulus", 7, 1);
+		GrompulusScript grompulus = Enemy<GrompulusScript>("grompulus", 7, 1, false, 60);
 		grompulus.egg = grompulus.egg1 = (GameObject)Resources.Load("proj/gromegg");
 		Enemy<Tyrannog>("tyrannog", 22, 1).meteor = (GameObject)Resources.Load("proj/meteor");
-		Enemy<TreantScript>("treant", 32, 4).particless.SetActive(false);
+		Enemy<TreantScript>("treant", 32, 4, false, 60).particless.SetActive(false);
 		Enemy<GlitterBug>("glitterbug", 27, 1, true);
 		Enemy<Pirate>("pirate", 29, 2, true);
 		Enemy<GolemScript>("golem", 24, 2);
