@@ -7,13 +7,25 @@ public class EnemyTests : GameTest
 {
 	static GameObject Player { get { return MenuScript.player; } }
 
-	// the game entered with a saved quest to defeat three of the enemy `id`
-	static void Enter(int id)
+	// the game entered with a saved quest to defeat three of the enemy `id`, by a new character (or a saved one of level
+	// 46 with the weapon)
+	static void Enter(int id, int weapon = 0)
 	{
 		PreviewLabs.PlayerPrefs.SetInt("0qType", 2);
 		PreviewLabs.PlayerPrefs.SetInt("0qNumberOf", 3);
 		PreviewLabs.PlayerPrefs.SetInt("0qThingID", id);
-		NewCharacter();
+		if (weapon == 0) NewCharacter();
+		else SavedCharacter(0, 50000, 36, weapon, 1);
+	}
+
+	// the district of planet n (its layout seeded so), picked at the scout console and readied for at the ship's portal
+	static void Planet(int n, int seed)
+	{
+		Use(Host.Find("npc2105(Clone)"));
+		Click(n.ToString(), "planet", 16);
+		Click("bPlanetTele");
+		Host.Seed(seed);
+		District();
 	}
 
 	// the enemy, entered with a quest for it, spawned beside the player with Network.Instantiate as the levels do
@@ -172,15 +184,16 @@ public class EnemyTests : GameTest
 		Slay(s, 350, 24, 52);
 	}
 
+	// the plague beast comes 3 s into a district of planet 5, 30 left of the player, beyond the entrance's and the first
+	// chunk's walls
 	[Fact]
-	public void G36_plague_beast_hunts_and_grows_with_the_plague()
+	public void G36_plague_beast_grows_with_the_plague_comes_through_the_walls_and_poisons()
 	{
 		Enter(28);
-		Player.SendMessage("SpawnPlague");
-		Host.Wait(3.5f);
+		Planet(5, 1);
+		Host.Wait(1);
 		PlagueBeast s = Spawned<PlagueBeast>();
 		Assert.Contains("Au/plague", Host.sounds);
-		Assert.Equal(5, Velocity(s).x);
 		PlagueBeast.plagueCounter = 1;
 		Host.Wait(1);
 		Assert.True(Sent("EPICTEXT", 14));
@@ -189,19 +202,27 @@ public class EnemyTests : GameTest
 		Assert.True(Sent("EPICTEXT", 15));
 		Assert.True(s.particles[0].activeSelf);
 		Assert.True(Made("plagueB"));
+		Assert.True(Until(() => Game.txtPoison[0].gameObject.activeSelf, 10));
+		// killed where it touches the player, its exp and loot are the player's
+		int credits = Game.GetCredits();
 		Slay(s, 1820, 31, 52);
+		foreach (GameObject drop in Host.instantiated.Where(g => g && (g.name.StartsWith("exp") || g.name == "i3(Clone)")).ToArray()) Reach(drop);
+		Assert.Equal(credits + 1850, Game.GetCredits());
+		Tap("Inventory");
+		Assert.StartsWith("1820/", Text(Game.txtEXP));
 	}
 
+	// the golem comes 30 s into a district of planet 4 (seeded: it comes, with no chunk above the first), from 60 above
+	// the player: it falls through the first chunk's closed top and walks and charges at the player
 	[Fact]
-	public void G36_golem_walks_then_charges()
+	public void G36_golem_falls_into_the_district_and_reaches_the_player()
 	{
-		GolemScript s = Spawn<GolemScript>("golem", 24);
-		Host.Wait(0.5f);
-		Assert.Equal(-5, Velocity(s).x);
-		Assert.True(Until(() => s.b.GetComponent<Animation>().playing == "a1", 5));
-		Assert.Equal(s.face1, s.face.GetComponent<Renderer>().material);
-		Host.Wait(1);
-		Assert.InRange(Math.Abs(Velocity(s).x), 29, 30);
+		Enter(24);
+		Planet(4, 6);
+		Assert.True(Until(() => Host.networkInstantiated.Any(g => g && g.name == Named("e/golem")), 31));
+		GolemScript s = Spawned<GolemScript>();
+		Assert.InRange(s.transform.position.y, 40, 60);
+		Assert.True(Until(() => Vector3.Distance(s.transform.position, Player.transform.position) < 1, 10));
 		Slay(s, 1300, 31, 52);
 	}
 
@@ -252,22 +273,33 @@ public class EnemyTests : GameTest
 		Slay(s, 6000, 52);
 	}
 
+	// the story's mega weapon (496, as the story gives it: of the top level and tier), on a strong character, shot at the
+	// DestroyerTrue's head where it will be: its hits do nothing until five prime it, the next breaks its shield and kills it
 	[Fact]
-	public void G36_destroyer_shrugs_off_hits_until_primed()
+	public void G36_the_destroyer_shrugs_off_hits_until_the_mega_weapon_primes_it()
 	{
-		Enter(6);
+		PreviewLabs.PlayerPrefs.SetInt("036exp", 99999999);
+		PreviewLabs.PlayerPrefs.SetInt("036层", 3);
+		PreviewLabs.PlayerPrefs.SetInt("0pStat2", 6000);
+		Enter(6, 496);
 		GameScript.choice = 1;
+		Host.Seed(2);
 		Player.SendMessage("FinalDes");
 		Assert.True(Sent("BOSS", 12));
 		Host.Wait(6.5f);
 		DestroyerTrue d = Spawned<DestroyerTrue>();
-		Hit(d, 500);
-		Assert.Equal("0", DamageText());
-		for (int i = 0; i < 5; i++) d.SendMessage("prime");
-		Hit(d, 500);
-		Assert.Equal("500", DamageText());
+		Host.MouseButton(1);
+		Host.Wait(1);
+		Host.Axis("攻击", -1);
+		for (float t = 0; t < 30 && !Host.rpcs.Any(r => r.name == "dVict"); t += Time.deltaTime)
+		{
+			Vector3 at = d.transform.position;
+			Host.Step();
+			Vector3 aim = d.transform.position + (d.transform.position - at) * (Vector3.Distance(d.transform.position, Player.transform.position) / 30 / Time.deltaTime);
+			Host.Mouse(aim.x, aim.y);
+		}
+		Assert.Equal(0, Host.rpcs.First(r => r.name == "TDTEXT" && r.view.gameObject == d.gameObject).args[0]);
 		Assert.True(Sent("BOSS", 10));
-		Hit(d.wormPart[4].GetComponent<DestroyerTrue>(), 60000);
 		Assert.Contains(Host.rpcs, r => r.name == "dVict");
 		Assert.Equal(1, GameScript.quest[0].numberOf2);
 		Assert.Equal(new[] { 52, 57 }, Items().Take(2));

@@ -414,8 +414,14 @@ public static class Scenes
 	// the shots and gadgets of the player's weapons and chips; the enemies, their shots and hazards
 	static void CombatPrefabs()
 	{
-		// the player's shots, on the layer that the Atalanta eye looks for (guns' and cannons' it speeds up)
-		for (int id = 400; id < 600; id++) Shot("proj/shot" + id).gunorcannon = id < 500;
+		// the player's shots, on the layer that the Atalanta eye looks for (guns' and cannons' it speeds up); the
+		// mega weapon's (496) primes the worm bosses that it hits
+		for (int id = 400; id < 600; id++)
+		{
+			Projectile shot = Shot("proj/shot" + id);
+			shot.gunorcannon = id < 500;
+			shot.isMega = id == 496;
+		}
 		foreach (string path in new[] { "proj/shot900", "proj/lightning", "proj/blaze", "proj/runelance", "proj/excalibur", "proj/ringaboltp", "proj/shock", "proj/gadgetShot", "spec/silversh", "spec/pyreh", "spec/copterP", "spec/magemashP", "spec/inferno", "spec/atma", "spec/cerberus", "spec/coldsnap", "spec/devilsbane", "spec/doom", "spec/firestorm", "spec/fractured", "spec/hyper", "spec/king1", "spec/king2", "spec/lost", "spec/messenger", "spec/stormbringer", "spec/trigoddess", "spec/valflame" })
 			Shot(path);
 		// the gadgets: the plasma ball and its blast, the turrets, the copter, the gadget, the Atalanta eye,
@@ -471,7 +477,9 @@ public static class Scenes
 		Enemy<GlitterBug>("glitterbug", 27, 1, true);
 		Enemy<Pirate>("pirate", 29, 2, true);
 		Enemy<GolemScript>("golem", 24, 2);
-		PlagueBeast plague = Enemy<PlagueBeast>("plagueBeast", 28, 2);
+		// the plague beast flies through walls, as the worms do, from where it comes to the player
+		PlagueBeast plague = Enemy<PlagueBeast>("plagueBeast", 28, 2, true);
+		plague.GetComponent<BoxCollider>().isTrigger = true;
 		Hurt(plague).poison = 3;
 		foreach (GameObject fx in plague.particles) fx.SetActive(false);
 		foreach (GameObject fx in Enemy<DemonScript>("demon", 30, 5, true, 200).particle) fx.SetActive(false);
@@ -556,7 +564,9 @@ public static class Scenes
 			part.parent = i == 1 ? head : worm.wormPart[i - 1];
 			part.mainHead = head;
 		}
-		Reach(head, 200);
+		// the head four across, its parts with it, and its reach 200 across
+		head.transform.localScale = new Vector3(4, 4, 1);
+		Reach(head, 50);
 		Host.Fill(head);
 		worm.parent = null;
 		return worm;
@@ -578,12 +588,13 @@ public static class Scenes
 		Quaternion chunkTurn = Quaternion.Euler(0, 180, 180), exitTurn = Quaternion.Euler(0, 0, 180);
 		GameObject chunk = Host.Prefab("z/chunk");
 		ChunkScript content = chunk.AddComponent<ChunkScript>();
-		// the ground, with a gap down to the chunk below that a plug closes where there is none; the walls that close
-		// the other sides with no chunk beyond (above, right, left)
+		// the ground, with a gap down to the chunk below that a plug closes where there is none; the top and the walls
+		// that close the other sides with no chunk beyond (above, right, left)
 		Floor(chunk, chunkTurn, "ground", -28, -8.7f, 72).AddComponent<GroundScript>().isBG = true;
 		Floor(chunk, chunkTurn, "ground2", 44, -8.7f, 40);
 		content.side[2] = Floor(chunk, chunkTurn, "plug", 16, -8.7f, 16);
-		content.side[0] = Wall(chunk, chunkTurn, 0, 32, 128, 1);
+		content.side[0] = Floor(chunk, chunkTurn, "top", 0, 32, 128, true);
+		content.side[0].layer = 23;
 		content.side[1] = Wall(chunk, chunkTurn, 64, 0, 1, 64);
 		content.side[3] = Wall(chunk, chunkTurn, -64, 0, 1, 64);
 		// platforms (x, y, width) that climb towards the ground of the chunk above; the spots of the chunk's stands or
@@ -652,15 +663,15 @@ public static class Scenes
 	}
 
 	// a floor so wide, its top at (x, y): a mesh facing up that the player stands on and jumps up through, on the
-	// platforms' layer (11)
-	static GameObject Floor(GameObject prefab, Quaternion turn, string name, float x, float y, float width)
+	// platforms' layer (11); or facing down, that stops what comes from below and lets in what falls from above
+	static GameObject Floor(GameObject prefab, Quaternion turn, string name, float x, float y, float width, bool down = false)
 	{
 		GameObject go = Part(prefab, turn, name, x, y);
 		go.layer = 11;
 		go.transform.localScale = new Vector3(width, 1, 2);
 		Mesh quad = new Mesh();
 		quad.vertices = new[] { new Vector3(-0.5f, 0, -0.5f), new Vector3(-0.5f, 0, 0.5f), new Vector3(0.5f, 0, 0.5f), new Vector3(0.5f, 0, -0.5f) };
-		quad.triangles = (turn * Vector3.up).y > 0 ? new[] { 0, 1, 2, 0, 2, 3 } : new[] { 0, 2, 1, 0, 3, 2 };
+		quad.triangles = (turn * Vector3.up).y > 0 != down ? new[] { 0, 1, 2, 0, 2, 3 } : new[] { 0, 2, 1, 0, 3, 2 };
 		go.AddComponent<MeshCollider>().sharedMesh = quad;
 		return go;
 	}
