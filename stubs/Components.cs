@@ -1,6 +1,7 @@
 // Stand-in for the Unity engine (UnityEngine): the engine's components and assets. They hold their
 // values and draw, sound and simulate nothing, but for what Host.cs does with colliders and rigidbodies.
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -61,6 +62,8 @@ namespace UnityEngine
 		public bool enabled = true;
 		// host side: a trigger sends OnTriggerEnter/Stay/Exit instead of blocking
 		public bool isTrigger;
+		// host side: its box, so many times its object's scale
+		internal Vector3 size = new Vector3(1, 1, 1);
 		// host side: every collider made, in order, for the host to find the scene's
 		internal static readonly List<Collider> made = new List<Collider>();
 		public Collider() { made.Add(this); }
@@ -105,8 +108,12 @@ namespace UnityEngine
 				Vector3 n = new Vector3(u.y * v.z - u.z * v.y, u.z * v.x - u.x * v.z, u.x * v.y - u.y * v.x).normalized;
 				made.Add(new Physics.Box { lo = Round(Min(a, Min(b, c))), hi = Round(Max(a, Max(b, c))), normal = Round(n) });
 			}
-			boxes = new Physics.Box[made.Count];
-			made.CopyTo(boxes);
+			// two faces back to back (two solids side by side) lie inside the solid: they push nothing out
+			List<Physics.Box> outer = new List<Physics.Box>();
+			foreach (var at in made.GroupBy(b => (b.lo.x, b.lo.y, b.lo.z, b.hi.x, b.hi.y, b.hi.z)))
+				foreach (Physics.Box b in at)
+					if (!at.Any(o => o.normal.x * b.normal.x + o.normal.y * b.normal.y + o.normal.z * b.normal.z < -0.99f)) outer.Add(b);
+			boxes = outer.ToArray();
 			return boxes;
 		}
 		static bool Same(Vector3 a, Vector3 b) { return a.x == b.x && a.y == b.y && a.z == b.z; }

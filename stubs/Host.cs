@@ -464,7 +464,7 @@ namespace UnityEngine
 			// the boxes (position, scale) that touch, one of them a trigger: found along x, taken in the
 			// colliders' order, the trigger first (of two triggers, the one met first)
 			List<Collider> all = Colliders().ToList();
-			Box[] box = all.Select(c => Box.Of(c.transform)).ToArray();
+			Box[] box = all.Select(c => Box.Of(c)).ToArray();
 			int[] byX = Enumerable.Range(0, all.Count).OrderBy(i => box[i].lo.x).ToArray();
 			List<KeyValuePair<int, int>> found = new List<KeyValuePair<int, int>>();
 			for (int p = 0; p < byX.Length; p++)
@@ -502,6 +502,11 @@ namespace UnityEngine
 			touchingPairs.Clear();
 			foreach (KeyValuePair<long, KeyValuePair<Collider, Collider>> p in pairs) touchingPairs[p.Key] = p.Value;
 		}
+		// the pairs of the object's colliders are forgotten: still touching, they enter again
+		internal static void LayerChanged(GameObject go)
+		{
+			touching.RemoveWhere(k => touchingPairs[k].Key.gameObject == go || touchingPairs[k].Value.gameObject == go);
+		}
 		// the moving body that carries the object, if any
 		static Rigidbody Body(GameObject g)
 		{
@@ -530,7 +535,7 @@ namespace UnityEngine
 			bool standing = false;
 			for (int axis = 0; axis < 2; axis++)
 			{
-				Box me = Box.Of(own.transform);
+				Box me = Box.Of(own);
 				float d = A(v, axis) * dt;
 				bool blocked = false;
 				foreach (Box b in near)
@@ -552,7 +557,7 @@ namespace UnityEngine
 			t.position = t.position + new Vector3(0, 0, v.z * dt);
 			// moved into a solid by other means (its script's Translate), it is pushed back out of the side
 			// it entered: a box's nearest side that its centre is beyond, a mesh's triangle where it faces
-			Box body = Box.Of(own.transform);
+			Box body = Box.Of(own);
 			Vector3 push = Vector3.zero;
 			float least = float.MaxValue;
 			foreach (Box b in near)
@@ -787,6 +792,8 @@ namespace UnityEngine
 			}
 			finally { Network.owner = Network.player; }
 		}
+		// the collider's box as the prefab sizes it: so many times its object's scale
+		public static void Size(Collider c, Vector3 size) { c.size = size; }
 		public static void Seed(int seed) { Random.rng = new System.Random(seed); }
 
 		// a new run: no objects, prefabs, scenes, time, input, network or records

@@ -64,10 +64,12 @@ namespace UnityEngine
 		internal bool isAsset, keepOnLoad, registered;
 		internal int order;
 		bool active = true;
+		int lay;
 		Transform tf;
 
 		public string tag = "Untagged";
-		public int layer;
+		// a new layer: the object's colliders have their trigger pairs found anew
+		public int layer { get { return lay; } set { if (lay != value) { lay = value; Host.LayerChanged(this); } } }
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

@@ -158,10 +158,10 @@ namespace UnityEngine
 		internal struct Box
 		{
 			public Vector3 lo, hi, normal;
-			internal static Box Of(Transform t)
+			internal static Box Of(Collider c)
 			{
-				Vector3 p = t.position, s = t.lossyScale;
-				Vector3 h = new Vector3(Math.Abs(s.x) / 2, Math.Abs(s.y) / 2, Math.Abs(s.z) / 2);
+				Vector3 p = c.transform.position, s = c.transform.lossyScale;
+				Vector3 h = new Vector3(Math.Abs(s.x * c.size.x) / 2, Math.Abs(s.y * c.size.y) / 2, Math.Abs(s.z * c.size.z) / 2);
 				return new Box { lo = p - h, hi = p + h };
 			}
 		}
@@ -169,7 +169,7 @@ namespace UnityEngine
 		{
 			MeshCollider m = c as MeshCollider;
 			if (m != null) return m.Triangles();
-			return new[] { Box.Of(c.transform) };
+			return new[] { Box.Of(c) };
 		}
 		internal static float Axis(Vector3 v, int i) { return i == 0 ? v.x : i == 1 ? v.y : v.z; }
 		static float Dot(Vector3 a, Vector3 b) { return a.x * b.x + a.y * b.y + a.z * b.z; }

@@ -228,7 +228,7 @@ public class EnemyTests : GameTest
 	}
 
 	[Fact]
-	public void G36_lenny_comes_at_the_end_casts_and_his_defeat_moves_the_story_to_step_10()
+	public void G36_lenny_comes_at_the_end_casts_and_his_defeat_moves_the_story_to_step_10_and_bags_his_reward()
 	{
 		PreviewLabs.PlayerPrefs.SetInt("0aq", 9);
 		Enter(40);
@@ -240,6 +240,8 @@ public class EnemyTests : GameTest
 		Assert.True(Until(() => Made("lennyS") || Made("lennyProj"), 10));
 		Slay(s, 6000, 52, 2602);
 		Assert.Equal(10, GameScript.allegianceQuest);
+		Host.Wait(1);
+		Assert.Contains(Game.invIcon, i => Shown(i) == "i/i2602");
 	}
 
 	[Fact]

@@ -31,7 +31,7 @@ public class EnterTests : GameTest
 
 	static GameObject Loot(int id)
 	{
-		Game.SpawnDroppedItem(id, MenuScript.player.transform.position + new Vector3(6, 0, 0));
+		Game.SpawnDroppedItem(id, MenuScript.player.transform.position + new Vector3(12, 0, 0));
 		return Host.networkInstantiated.Last();
 	}
 
@@ -362,7 +362,7 @@ public class EnterTests : GameTest
 	public void G6_chips_and_exp_orbs_are_picked_up()
 	{
 		NewCharacter();
-		GameObject chip = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position + new Vector3(6, 0, 0), Quaternion.identity, 0);
+		GameObject chip = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position + new Vector3(12, 0, 0), Quaternion.identity, 0);
 		chip.GetComponent<NetworkView>().RPC("Chip", RPCMode.AllBuffered, 5);
 		Touch(chip);
 		Assert.Equal("cc/cc5", Shown(Game.combatChipObj[1]));
@@ -386,7 +386,7 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
-	public void G6_a_full_bag_refuses_new_loot_but_stacks_what_it_holds()
+	public void G6_a_full_bag_refuses_new_loot_but_stacks_what_it_holds_and_a_freed_slot_takes_it()
 	{
 		List<int> bag = new List<int> { 0, 61, 1 };
 		for (int s = 1; s < 36; s++) bag.AddRange(new[] { s, 301, 1 });
@@ -398,6 +398,11 @@ public class EnterTests : GameTest
 		Assert.DoesNotContain(Game.invIcon, i => Shown(i) == "i/i60");
 		Touch(Loot(61));
 		Assert.Equal("2", Game.txtQ[0].text);
+		Tap("UseItem1");
+		Host.Wait(1);
+		Tap("UseItem1");
+		Hold("Left", 1);
+		Assert.Equal("i/i60", Shown(Game.invIcon[0]));
 	}
 
 	[Fact]

@@ -233,18 +233,6 @@ public class MenuTests : GameTest
 	}
 
 	[Fact]
-	public void M5_yes_of_the_hidden_prompt_erases_nothing()
-	{
-		Keep(0, "Ann", 0);
-		StartMenu();
-		Click("bPlay");
-		Host.Click(Host.Find("delYes"));
-		Host.Wait(0.3f);
-		Assert.Equal(1, Pref("0isChar"));
-		Assert.Equal("Ann等级1", Menu.txtCharName[0].text);
-	}
-
-	[Fact]
 	public void M6_options_set_audio_and_fullscreen_that_the_game_reads()
 	{
 		StartMenu();

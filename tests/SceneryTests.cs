@@ -261,14 +261,17 @@ public class SceneryTests : GameTest
 	}
 
 	[Fact]
-	public void G38_parallax_layers_slide_with_the_camera_the_farther_the_slower()
+	public void G38_the_camera_follows_the_player_and_parallax_layers_slide_with_it_the_farther_the_slower()
 	{
 		NewCharacter();
 		ParallaxScript p = Host.Get<ParallaxScript>(Host.Find("parallax"));
-		Camera.main.transform.position = new Vector3(100, 0, -5);
-		Host.Step();
+		Hold("Right", 1);
+		Host.Wait(1);
+		float x = Camera.main.transform.position.x;
+		Assert.Equal(MenuScript.player.transform.position.x, x, 3);
+		Assert.Equal(MenuScript.player.transform.position.y, Camera.main.transform.position.y, 3);
 		float[] offsets = p.parallax.Select(Offset).ToArray();
-		Assert.Equal(new[] { 0.03f, 0.33f, 0.63f, 0.93f, 0f }, offsets.Select(o => (float)System.Math.Round(o, 4)));
+		Assert.Equal(new[] { 0.0003f, 0.0033f, 0.0063f, 0.0093f, 0f }, offsets.Select(o => (float)System.Math.Round(o / x, 4)));
 	}
 
 	[Fact]

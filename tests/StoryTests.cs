@@ -85,7 +85,7 @@ public class StoryTests : GameTest
 	}
 
 	[Fact]
-	public void G27_flora_gives_her_medkits_once()
+	public void G27_flora_gives_her_medkits_once_into_the_bag()
 	{
 		NewCharacter();
 		Meet("npcFlora");
@@ -97,7 +97,8 @@ public class StoryTests : GameTest
 		Tap("Up");
 		Read(); Next(); Next();
 		Assert.False(GameScript.talking);
-		Assert.Equal(new[] { "i/i60" }, Dropped("i3"));
+		Assert.Equal(1, Host.instantiated.Count(g => g.name == "i3(Clone)"));
+		Assert.Equal("8", Game.txtQ[0].text);
 	}
 
 	[Fact]
@@ -301,7 +302,7 @@ public class StoryTests : GameTest
 
 	// ---- G39 cheat codes and debug keys ----
 	[Fact]
-	public void G39_a_cheat_code_typed_in_the_inventory_gives_a_droid()
+	public void G39_a_cheat_code_typed_in_the_inventory_gives_a_droid_into_the_bag()
 	{
 		NewCharacter();
 		Tap("Inventory");
@@ -309,6 +310,8 @@ public class StoryTests : GameTest
 		Host.Wait(0.5f);
 		Assert.Equal(new[] { "i/i1030" }, Dropped("i"));
 		Assert.Contains("Au/glitter", Host.sounds);
+		Host.Wait(1);
+		Assert.Equal("i/i1030", Shown(Game.invIcon[6]));
 	}
 
 	[Fact]

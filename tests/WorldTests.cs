@@ -240,11 +240,11 @@ public class WorldTests : GameTest
 		Assert.DoesNotContain(Host.networkInstantiated, g => g.name == "i(Clone)");
 	}
 
-	// the market's stand of world fragments (item 51)
+	// the market's stands of world fragments (item 51) and of scrap (57): what they sell goes into the bag
 	[Fact]
-	public void G33_lorsavel_sells_for_fragments_and_stays_open()
+	public void G33_lorsavel_and_the_build_stand_sell_into_the_bag_and_stay_open()
 	{
-		SavedCharacter(0, 0, 0, 51, 100);
+		SavedCharacter(0, 0, 0, 51, 100, 1, 57, 30);
 		LorsavelStand s = Host.Find("lorsavelStand").GetComponent<LorsavelStand>();
 		Assert.Equal("医疗包 I", s.txtName[0].text);
 		Use(s.gameObject);
@@ -253,6 +253,10 @@ public class WorldTests : GameTest
 		Assert.Equal("40", Game.txtQ[0].text);
 		Assert.True(s.icon.activeSelf);
 		Assert.Equal(2, Host.networkInstantiated.Count(g => g.name == "i(Clone)"));
+		Use(Host.Find("buildStand"));
+		Host.Wait(1);
+		Assert.Equal("2", Game.txtQ[2].text);
+		Assert.Contains(Game.invIcon, i => Shown(i) == "i/i2000");
 	}
 
 	[Fact]

@@ -391,10 +391,12 @@ public static class Scenes
 		}
 
 		foreach (string txt in new[] { "txt", "txt2", "txt3", "txt4", "txt5", "txtError", "txtF", "txtRelic" }) Prefab<TxtScript>(txt);
-		// loot and exp orbs fall and lie on the floor (a solid box beside the trigger that draws them to the player)
+		// loot and exp orbs fall and lie on the floor (a solid box beside the trigger that draws them to the player:
+		// loot's reaches 5 around it)
 		foreach (string item in new[] { "i", "i2", "i3" })
 		{
 			ItemScript loot = Prefab<ItemScript>(item);
+			Host.Size(loot.GetComponent<Collider>(), new Vector3(10, 10, 1));
 			loot.gameObject.AddComponent<BoxCollider>();
 			loot.localItem = item == "i3";
 			loot.back.AddComponent<AnimIcon>();

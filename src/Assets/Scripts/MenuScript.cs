@@ -16,6 +16,12 @@ public class MenuScript : MonoBehaviour {
 		StartCoroutine(StartGame());
 	}
 
+	void Update () {
+		if (player) {
+			transform.position = new Vector3(player.transform.position.x, player.transform.position.y, transform.position.z);
+		}
+	}
+
 	IEnumerator StartGame () {
 		yield return null;
 		Network.InitializeServer(32, 25000, !Network.HavePublicAddress());
