@@ -288,7 +288,7 @@ public class WorldTests : GameTest
 		Host.Wait(0.2f);
 		Touch(b);
 		Host.Wait(1.5f);
-		Assert.Equal(3, Drops().Length);
+		Assert.Equal(3, Host.instantiated.Count(g => g.name.StartsWith("i3")));
 		Assert.DoesNotContain(Host.networkInstantiated, g => g.name.Contains("ancientWorm"));
 	}
 
