@@ -29,9 +29,9 @@ public class EnterTests : GameTest
 		Host.Wait(0.5f);
 	}
 
-	static GameObject Loot(int id)
+	static GameObject Loot(int id, float dx = 12)
 	{
-		Game.SpawnDroppedItem(id, MenuScript.player.transform.position + new Vector3(12, 0, 0));
+		Game.SpawnDroppedItem(id, MenuScript.player.transform.position + new Vector3(dx, 0, 0));
 		return Host.networkInstantiated.Last();
 	}
 
@@ -391,17 +391,19 @@ public class EnterTests : GameTest
 		List<int> bag = new List<int> { 0, 61, 1 };
 		for (int s = 1; s < 36; s++) bag.AddRange(new[] { s, 301, 1 });
 		SavedCharacter(0, 0, bag.ToArray());
+		Host.Seed(2);
 		GameObject refused = Loot(60);
 		Touch(refused);
 		Assert.True(refused);
 		Assert.NotEqual(-100, refused.transform.position.x);
 		Assert.DoesNotContain(Game.invIcon, i => Shown(i) == "i/i60");
-		Touch(Loot(61));
+		Touch(Loot(61, -12));
 		Assert.Equal("2", Game.txtQ[0].text);
 		Tap("UseItem1");
 		Host.Wait(1);
 		Tap("UseItem1");
-		Hold("Left", 1);
+		Host.Wait(8);
+		Hold("Right", 1.5f);
 		Assert.Equal("i/i60", Shown(Game.invIcon[0]));
 	}
 
