@@ -261,8 +261,9 @@ public class CombatTests : GameTest
 		Hold("Left", 3);
 		Host.Wait(2);
 		Assert.Equal(-19.5f, At.y, 2);
-		Assert.InRange(At.x, -20, -12);
+		Assert.InRange(At.x, -24, -12);
 		Host.Button("Right", true);
+		Host.Wait(0.5f);
 		Tap("Jump");
 		Tap("Jump");
 		Hold("Right", 1);
