@@ -112,7 +112,7 @@ namespace UnityEngine
 			List<Physics.Box> outer = new List<Physics.Box>();
 			foreach (var at in made.GroupBy(b => (b.lo.x, b.lo.y, b.lo.z, b.hi.x, b.hi.y, b.hi.z)))
 				foreach (Physics.Box b in at)
-					if (!at.Any(o => o.normal.x * b.normal.x + o.normal.y * b.normal.y + o.normal.z * b.normal.z < -0.99f)) outer.Add(b);
+					if (!at.Any(o => Physics.Dot(o.normal, b.normal) < -0.99f)) outer.Add(b);
 			boxes = outer.ToArray();
 			return boxes;
 		}

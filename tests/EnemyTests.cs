@@ -91,6 +91,12 @@ public class EnemyTests : GameTest
 		return Host.networkInstantiated.Where(g => Host.Get<EnemyScript>(g) != null).Select(g => g.name).ToArray();
 	}
 
+	// the player walks to each drop and exp orb that lies in the world
+	static void TakeDrops()
+	{
+		foreach (GameObject g in Host.instantiated.Where(g => g && (g.name == "i3(Clone)" || g.name.StartsWith("exp"))).ToArray()) Reach(g);
+	}
+
 	// in combat mode, the mouse on the enemy, the player attacks until it dies, then walks to its drops and exp orbs:
 	// the bag shows the exp, the item and the credits taken
 	static void Kill(EnemyScript e, string exp, int item)
@@ -104,7 +110,7 @@ public class EnemyTests : GameTest
 		}
 		Host.Axis("攻击", 0);
 		Host.Wait(1);
-		foreach (GameObject g in Host.instantiated.Where(g => g && (g.name == "i3(Clone)" || g.name.StartsWith("exp"))).ToArray()) Reach(g);
+		TakeDrops();
 		Tap("Inventory");
 		Assert.True(e == null);
 		Assert.Equal(exp, Text(Game.txtEXP));
@@ -262,7 +268,7 @@ public class EnemyTests : GameTest
 		// killed where it touches the player, its exp and loot are the player's
 		int credits = Game.GetCredits();
 		Slay(s, 1820, 31, 52);
-		foreach (GameObject drop in Host.instantiated.Where(g => g && (g.name.StartsWith("exp") || g.name == "i3(Clone)")).ToArray()) Reach(drop);
+		TakeDrops();
 		Assert.Equal(credits + 1850, Game.GetCredits());
 		Tap("Inventory");
 		Assert.StartsWith("1820/", Text(Game.txtEXP));
