@@ -241,16 +241,28 @@ public class CombatTests : GameTest
 		Assert.Equal(-7.5f, At.y, 2);
 	}
 
-	// Down on the corridor deck (floor at y 0) falls through it to the middle deck
+	// Down leaves the player on the middle deck; in a district (the ground 8 under the first platform, 30 right of where
+	// the player lands) a jump lands on the platform and Down there drops through it back to the ground
 	[Fact]
-	public void G20_down_phases_through_the_deck_below_the_feet()
+	public void G20_down_phases_through_a_district_platform_and_never_through_a_deck()
 	{
 		NewCharacter();
-		Reach(Host.Find("npcQuest(Clone)"));
-		Assert.Equal(0.5f, At.y, 2);
 		Tap("Down");
 		Host.Wait(1);
 		Assert.Equal(-7.5f, At.y, 2);
+		Host.Seed(1);
+		District();
+		float ground = At.y;
+		Hold("Right", 3.3f);
+		Tap("Jump");
+		Host.Wait(1.5f);
+		Assert.Equal(ground + 8, At.y, 1);
+		Tap("Down");
+		Host.Wait(1);
+		Assert.Equal(ground, At.y, 1);
+		Tap("Down");
+		Host.Wait(1);
+		Assert.Equal(ground, At.y, 1);
 	}
 
 	// the lower deck's floor is at y -20, under a gap in the middle deck's floor at -20 < x < -12: two jumps, Right held, climb back

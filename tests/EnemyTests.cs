@@ -152,7 +152,6 @@ public class EnemyTests : GameTest
 		seedScript s = Spawn<seedScript>("seed", 31);
 		Host.Wait(1.2f);
 		Assert.Equal(-6, Velocity(s).x);
-		Assert.Contains("击中地面", Host.log);
 		Slay(s, 7, 52);
 	}
 

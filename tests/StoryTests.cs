@@ -280,6 +280,21 @@ public class StoryTests : GameTest
 		Assert.StartsWith("小心！乌拉格拉克正朝你那边赶去", Said);
 	}
 
+	// bb2's scarab, dropped 20 right of and 45 above the book in the town, lands on the town's floor and charges the player
+	[Fact]
+	public void G31_the_scarab_summoned_from_the_book_comes_to_the_player_and_hurts_it()
+	{
+		PreviewLabs.PlayerPrefs.SetInt("竞技场2", 1);
+		NewCharacter();
+		Meet("chaliceBook(Clone)");
+		Click("bb2");
+		GameObject scarab = Host.networkInstantiated.Last(g => g.name == "scarab(Clone)");
+		float near = 99;
+		for (int i = 0; i < 100; i++, Host.Wait(0.1f)) near = System.Math.Min(near, System.Math.Abs(scarab.transform.position.x - MenuScript.player.transform.position.x));
+		Assert.InRange(near, 0, 4);
+		Assert.True(GameScript.hp < 4);
+	}
+
 	[Fact]
 	public void G31_locked_bosses_are_refused_leaving_closes_the_book_and_a_summoned_arena_keeps_it_shut()
 	{

@@ -97,12 +97,12 @@ public static class Scenes
 		SpawnerScript spawner = cam.AddComponent<SpawnerScript>();
 		cam.AddComponent<MenuScript>();
 		new GameObject("World").AddComponent<World>();
-		// the ship: its tiles are one mesh on the layer that the player stands on and drops through, laid
+		// the ship: its tiles are one mesh on the walls' layer, that the player stands on and jumps up through, laid
 		// flat (grid x, z) and turned up so that cell (x, z) is centred at (x*4-62, z*4-62); its walls stand behind
 		spawner.ship = new GameObject("ship");
 		spawner.ship.transform.position = new Vector3(10, -6, 0);
 		game.chunkWorldObj = Ship("chunkWorldObj", spawner.ship, 2);
-		game.chunkWorldObj.layer = 11;
+		game.chunkWorldObj.layer = 23;
 		game.chunkWorldObj.AddComponent<ChunkWorld>();
 		game.TileManager = game.chunkWorldObj;
 		game.WallManager = Ship("WallManager", spawner.ship, 6);
@@ -208,8 +208,9 @@ public static class Scenes
 
 	// what the player uses with Up where it stands: on the ship (middle deck's floor at y -8, corridor deck's 0,
 	// lower deck's -20) its portal, crew, storage keeper and the stations that it shows as clones, and the spot
-	// that the doors back to the ship lead to; the town (floor 9) where the fuel room's door leads, the HQ (floor
-	// 93.5) and the market (floor 1.5) that the town's doors lead to, each with a door back to the ship
+	// that the doors back to the ship lead to; the town (floor 9, with the arena book) where the fuel room's door
+	// leads, the HQ (floor 93.5) and the market (floor 1.5) that the town's doors lead to, each with a door back to
+	// the ship
 	static void Crew(GameScript game, SpawnerScript spawner)
 	{
 		GameObject ship = spawner.ship;
@@ -223,7 +224,6 @@ public static class Scenes
 		Place(Clone("npcQuest"), -6, 0, ship);
 		Place(Clone("npcUltimate"), -22, 0, ship);
 		Place(Clone("npcPrism"), -22, -20, ship);
-		Place(Clone("chaliceBook"), -18, -20, ship);
 		Place(Clone("npcGearMod"), -14, -20, ship);
 
 		Area("town", -260, -183, 9);
@@ -232,6 +232,7 @@ public static class Scenes
 		Person("npcHedwig", -242.5f, 9);
 		Person("npcFlora", -235.5f, 9);
 		Person("npcGafgard", -228.5f, 9);
+		Place(Clone("chaliceBook"), -221.5f, 9);
 		Place(Interactive(new GameObject("doorToShip")), -214.5f, 9);
 		Place(Interactive(new GameObject("doorToHQ")), -207.5f, 9);
 		Place(Interactive(new GameObject("npcCooking")), -200.5f, 9);
@@ -597,7 +598,6 @@ public static class Scenes
 		Floor(chunk, chunkTurn, "ground2", 44, -8.7f, 40);
 		content.side[2] = Floor(chunk, chunkTurn, "plug", 16, -8.7f, 16);
 		content.side[0] = Floor(chunk, chunkTurn, "top", 0, 32, 128, true);
-		content.side[0].layer = 23;
 		content.side[1] = Wall(chunk, chunkTurn, 64, 0, 1, 64);
 		content.side[3] = Wall(chunk, chunkTurn, -64, 0, 1, 64);
 		// platforms (x, y, width), each a jump above the one below, that climb towards the ground of the chunk above; the
@@ -666,11 +666,12 @@ public static class Scenes
 	}
 
 	// a floor so wide, its top at (x, y): a mesh facing up that the player stands on and jumps up through, on the
-	// platforms' layer (11); or facing down, that stops what comes from below and lets in what falls from above
+	// walls' layer (23) or, a platform, on the platforms' (11) that the player drops through; or facing down, that
+	// stops what comes from below and lets in what falls from above
 	static GameObject Floor(GameObject prefab, Quaternion turn, string name, float x, float y, float width, bool down = false)
 	{
 		GameObject go = Part(prefab, turn, name, x, y);
-		go.layer = 11;
+		go.layer = name == "platform" ? 11 : 23;
 		go.transform.localScale = new Vector3(width, 1, 2);
 		Mesh quad = new Mesh();
 		quad.vertices = new[] { new Vector3(-0.5f, 0, -0.5f), new Vector3(-0.5f, 0, 0.5f), new Vector3(0.5f, 0, 0.5f), new Vector3(0.5f, 0, -0.5f) };
