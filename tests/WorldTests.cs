@@ -111,6 +111,21 @@ public class WorldTests : GameTest
 		Assert.Contains("i/i11", Drops());
 	}
 
+	// both droids put in their slots through the inventory's clicks leave the player standing where it stood
+	[Fact]
+	public void G30_droids_put_in_their_slots_leave_the_player_where_it_stood()
+	{
+		Host.Seed(3);
+		SavedCharacter(0, 0, 1, 1000, 1, 2, 1030, 1);
+		Vector3 before = At;
+		Tap("Inventory");
+		foreach (int i in new[] { 1, 42, 2, 43 }) Click(i.ToString(), "Untagged", 16);
+		Tap("Inventory");
+		Host.Wait(2);
+		Assert.True(Droid(0).activeSelf && Droid(1).activeSelf);
+		Assert.Equal(before, At);
+	}
+
 	[Fact]
 	public void G32_each_objective_of_a_district_completes_after_the_wait_and_the_third_completes_it()
 	{

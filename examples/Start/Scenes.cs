@@ -373,6 +373,7 @@ public static class Scenes
 		{
 			droids.droid[i] = Host.Child(player, "droid" + i);
 			droids.droid[i].SetActive(false);
+			droids.droid[i].AddComponent<BoxCollider>().isTrigger = true;
 			DroidScript d = droids.droid[i].AddComponent<DroidScript>();
 			d.id = i;
 			d.player = player.transform;
