@@ -82,20 +82,20 @@ public class PlayerAppearance : MonoBehaviour
             arm2Obj.GetComponent<Renderer>().material = (Material)Resources.Load("a/a" + ei[6]);
         }
 
+        particleColossus.SetActive(false);
+        doomCircle.SetActive(false);
+        particles.SetActive(false);
+        wings.SetActive(false);
+        ruin.SetActive(false);
+        galaxylance.SetActive(false);
+        stormb.SetActive(false);
+        magma.SetActive(false);
+        chaingun.SetActive(false);
+        wrathObj.SetActive(false);
         if (a == 0)
         {
             weaponObj.SetActive(false);
             offhandObj.SetActive(false);
-            particleColossus.SetActive(false);
-            doomCircle.SetActive(false);
-            particles.SetActive(false);
-            wings.SetActive(false);
-            ruin.SetActive(false);
-            galaxylance.SetActive(false);
-            stormb.SetActive(false);
-            magma.SetActive(false);
-            chaingun.SetActive(false);
-            wrathObj.SetActive(false);
         }
         else
         {

@@ -64,6 +64,19 @@ public class SceneryTests : GameTest
 	}
 
 	[Fact]
+	public void G37_a_new_weapon_armed_shows_only_its_own_effect()
+	{
+		SavedCharacter(0, 0, 36, 302, 1);
+		Host.MouseButton(1);
+		Host.Wait(1);
+		Assert.True(Avatar.particleColossus.activeSelf);
+		GameScript.equippedIDs[0] = 303;
+		MenuScript.playerAppearance.GetComponent<NetworkView>().RPC("UA", RPCMode.AllBuffered, GameScript.equippedIDs, 1, false);
+		Assert.True(Avatar.doomCircle.activeSelf);
+		Assert.False(Avatar.particleColossus.activeSelf);
+	}
+
+	[Fact]
 	public void G37_a_hit_pops_its_damage_that_rises_and_goes_after_a_second()
 	{
 		NewCharacter();

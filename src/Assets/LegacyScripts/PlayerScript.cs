@@ -805,7 +805,7 @@ public class PlayerScript : MonoBehaviour
             Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
             GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), shot.transform.position, Quaternion.identity);
             proj.SendMessage("Set", pack);
-            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, 414, targ, dmg);
+            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, GameScript.equippedIDs[0], targ, dmg);
             yield return new WaitForSeconds(0.6f);
             if (GameScript.combatMode == false)
             {
@@ -1381,7 +1381,7 @@ public class PlayerScript : MonoBehaviour
         Package2 pack = new Package2(pos, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/stormbringer"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
-        GetComponent<NetworkView>().RPC("Shock2", RPCMode.Others, pos, dmg);
+        GetComponent<NetworkView>().RPC("Stormbringer2", RPCMode.Others, pos, dmg);
     }
     [RPC]
     void Stormbringer2(Vector3 pos, int d)
@@ -1414,9 +1414,9 @@ public class PlayerScript : MonoBehaviour
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
         int dmg = d;
-        Vector3 targ = transform.position;
+        Vector3 targ = pos;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
-        GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shock"), transform.position, Quaternion.identity);
+        GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shock"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
     }
     void Messenger()
@@ -1531,7 +1531,7 @@ public class PlayerScript : MonoBehaviour
         Package2 pack = new Package2(pos, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/hyper"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
-        GetComponent<NetworkView>().RPC("Shock2", RPCMode.Others, pos, dmg);
+        GetComponent<NetworkView>().RPC("HyperBeam2", RPCMode.Others, pos, dmg);
     }
     [RPC]
     void HyperBeam2(Vector3 pos, int d)
@@ -2638,11 +2638,11 @@ public class PlayerScript : MonoBehaviour
                         StartCoroutine(TripleShot());
                     }
                     Vector3 targ1 = Camera.main.ScreenToWorldPoint(Input.mousePosition) - t.position;
-                    targ1 = new Vector3(targ.x + Random.Range(-2, 3), targ.y + Random.Range(-2, 3), 0);
+                    targ1 = new Vector3(targ1.x + Random.Range(-2, 3), targ1.y + Random.Range(-2, 3), 0);
                     Package2 pack1 = new Package2(targ1, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
                     GameObject proj1 = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), new Vector3(shot.transform.position.x, shot.transform.position.y + 10, 0), Quaternion.identity);
                     proj1.SendMessage("Set", pack1);
-                    GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, dmg);
+                    GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ1, dmg);
                     if (triple)
                     {
                         StartCoroutine(TripleShot());
@@ -3754,13 +3754,13 @@ public class PlayerScript : MonoBehaviour
         if (prismShield.activeSelf == false)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/bubble"), Menuu.soundLevel / 10);
-            StartCoroutine(Prism3());
+            StartCoroutine(Prism3(fth));
         }
     }
-    IEnumerator Prism3()
+    IEnumerator Prism3(int fth)
     {
         prismShield.SetActive(true);
-        float w = gameScript.GetFinalStat(5) / 6;
+        float w = fth / 6;
         print("watiing " + w);
         yield return new WaitForSeconds(w);
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shatter"), Menuu.soundLevel / 10);
