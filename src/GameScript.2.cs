@@ -503,7 +503,8 @@ public partial class GameScript : MonoBehaviour
     private void OnApplicationQuit()
     {
         this.savingGameMenu.SetActive(true);
-        this.Quit();
+        onPurpose = true;
+        this.Quit3();
     }
     private void OnServerInitialized()
     {

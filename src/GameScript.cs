@@ -826,8 +826,8 @@ public partial class GameScript : MonoBehaviour {
 		txtEXP.SendMessage("InitExp",exp);
 		playerExp += exp;
 		int pl = GetPlayerLevel();
-		if(pl > playerLevel){
-			playerLevel = pl;
+		while(pl > playerLevel){
+			playerLevel++;
 			LevelUp();
 		}
 	}
@@ -838,8 +838,8 @@ public partial class GameScript : MonoBehaviour {
 		txtEXP.SendMessage("InitExp",exp);
 		playerExp += exp;
 		int pl = GetPlayerLevel();
-		if(pl > playerLevel){
-			playerLevel = pl;
+		while(pl > playerLevel){
+			playerLevel++;
 			LevelUp();
 		}
 	}

@@ -386,9 +386,10 @@ namespace UnityEngine
 
 		// ---- the frame ----
 		public static void Step() { Step(1); }
+		// no frame runs once the game has quit
 		public static void Step(int frames)
 		{
-			for (int i = 0; i < frames; i++) Frame();
+			for (int i = 0; i < frames && !quit; i++) Frame();
 		}
 		// runs frames for so many seconds of the host's clock (not scaled by timeScale)
 		public static void Wait(float seconds)

@@ -214,7 +214,8 @@ public class CombatTests : GameTest
 		Object.Instantiate(Resources.Load("exp/exp5"), MenuScript.player.transform.position, Quaternion.identity);
 		Host.Wait(1);
 		Assert.Equal(3, GameScript.playerLevel);
-		for (int i = 0; i < 6; i++) Assert.Equal(System.Math.Max(0, Menuu.raceStat[i] - 2), GameScript.playerBaseStat[i]);
+		Assert.Equal(2, Rpcs("LevelUp"));
+		for (int i = 0; i < 6; i++) Assert.Equal(System.Math.Max(0, Menuu.raceStat[i] - 2) + (i == Menuu.curTrait0 || i == Menuu.curTrait1 ? 1 : 0), GameScript.playerBaseStat[i]);
 	}
 
 	static Vector3 At { get { return MenuScript.player.transform.position; } }
@@ -375,13 +376,9 @@ public class CombatTests : GameTest
 		Assert.Contains(Host.rpcs, r => r.name == "ReviveFinal" && r.view.gameObject == other && r.toRemote);
 	}
 
-	[Fact]
-	public void G22_the_death_screen_unlocks_what_the_main_menu_then_offers()
+	// every chest that the death screen offers, hit open until none is left
+	static void OpenChests()
 	{
-		DieByLightsworn();
-		Assert.True(GameScript.dead);
-		Assert.True(Game.menuDeath.activeSelf);
-		Assert.Equal("Ann", Text(Game.txtDeathName));
 		for (int n = 0; n < 30; n++)
 			for (int i = 0; i < 6; i++)
 				if (Game.lootChestObj[i].activeSelf)
@@ -389,12 +386,33 @@ public class CombatTests : GameTest
 					for (int hit = 0; hit < 3; hit++) Click("p" + i);
 					Host.Wait(0.5f);
 				}
+	}
+
+	[Fact]
+	public void G22_the_death_screen_unlocks_what_the_main_menu_then_offers()
+	{
+		DieByLightsworn();
+		Assert.True(GameScript.dead);
+		Assert.True(Game.menuDeath.activeSelf);
+		Assert.Equal("Ann", Text(Game.txtDeathName));
+		OpenChests();
 		Assert.Equal(1, Pref("uR11"));
 		Click("bMainMenu");
 		Host.Wait(2);
 		Assert.Equal(0, Application.loadedLevel);
 		Assert.Equal(1, Menuu.unlockedRace[11]);
 		Assert.Equal(0, Pref("0isChar"));
+	}
+
+	// ten rocks broken make the miners' chest a chance of one in four, as its peers' are, not a certainty
+	[Fact]
+	public void G22_the_miners_chest_is_a_chance_not_a_certainty()
+	{
+		PreviewLabs.PlayerPrefs.SetInt("0cS5", 10);
+		DieByLightsworn();
+		OpenChests();
+		Assert.Equal(1, Pref("uR11"));
+		Assert.Equal(0, Pref("uR3"));
 	}
 
 	[Fact]

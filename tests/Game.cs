@@ -49,9 +49,10 @@ public abstract class GameTest : IDisposable
 	protected static GameScript Game { get { return (GameScript)Camera.main.GetComponent("GameScript"); } }
 	protected static Menuu Menu { get { return (Menuu)Camera.main.GetComponent("Menuu"); } }
 
-	// scene 0, as the game starts
+	// scene 0, as the game starts (again, if it quit)
 	protected static void StartMenu()
 	{
+		Host.quit = false;
 		Host.LoadScene(0);
 		Host.Wait(1);
 	}
