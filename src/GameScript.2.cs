@@ -75,7 +75,7 @@ public partial class GameScript : MonoBehaviour
         }
         if (talking)
         {
-            StartCoroutine(ExitTalking());
+            yield return StartCoroutine(ExitTalking());
         }
         MenuScript.player.SendMessage("CM", 2);
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/combat"), Menuu.soundLevel / 10f);
@@ -140,7 +140,7 @@ public partial class GameScript : MonoBehaviour
         StartCoroutine(CameraZoom(1));
         Cursor.visible = true;
         actionCursor.SetActive(false);
-        skillBar.SetActive(true);
+        skillBar.SetActive(false);
         inventoryBar.GetComponent<Animation>().Play();
         print("\u9000\u51fa\u6218\u6597\u6a21\u5f0f");
         Network.RemoveRPCs(MenuScript.playerAppearance.GetComponent<NetworkView>().viewID);

@@ -17,6 +17,7 @@ public partial class GameScript : MonoBehaviour {
 		if(id != 0){
 			itemName.text = GetItemName(id);
 			if(id < 300 || id >= 1000){
+				itemexpbar.SetActive(false);
 				itemName.color = Color.white;
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
 				itemLevel.text = string.Empty;
@@ -92,6 +93,7 @@ public partial class GameScript : MonoBehaviour {
 		if(id != 0){
 			itemName.text = GetItemName(id);
 			if(id < 300 || id >= 1200){
+				itemexpbar.SetActive(false);
 				itemName.color = Color.white;
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
 				itemLevel.text = string.Empty;
@@ -198,6 +200,7 @@ public partial class GameScript : MonoBehaviour {
 		if(id != 0){
 			itemName.text = GetItemName(id);
 			if(id < 300 || id >= 1200){
+				itemexpbar.SetActive(false);
 				itemName.color = Color.white;
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
 				itemLevel.text = string.Empty;
@@ -439,6 +442,7 @@ public partial class GameScript : MonoBehaviour {
 		if(id != 0){
 			itemName.text = GetItemName(id);
 			if(id < 300 || id >= 1000){
+				itemexpbar.SetActive(false);
 				itemName.color = Color.white;
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
 				itemLevel.text = string.Empty;
@@ -482,9 +486,16 @@ public partial class GameScript : MonoBehaviour {
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
 					int s = 0;
+					int s3 = 0;
+					for(int q = 0; q < 3; q++){
+						if(gatherStorage[slot].aspect[q] - 200 == i + 1){
+							s3 += gatherStorage[slot].aspectLvl[q];
+						}
+					}
 					if(sts[i] > 0){
 						s = sts[i] * curLevel + itm.tier * 3;
 					}
+					s += s3;
 					if(s > 0){
 						itemStat[i].text = "+" + s;
 					}else{
@@ -510,7 +521,7 @@ public partial class GameScript : MonoBehaviour {
 			bonus += lvl * 3;
 			levelCap = pastCap + 20 + bonus;
 		}
-		float perc = (float)(exp - pastCap) / levelCap * 1.75f;
+		float perc = (float)(exp - pastCap) / (levelCap - pastCap) * 1.75f;
 
 		return perc;
 	}
