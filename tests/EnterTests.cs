@@ -310,6 +310,22 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
+	public void G5_gear_shift_clicked_into_storage_takes_its_aspects_and_leaves_the_race()
+	{
+		PreviewLabs.PlayerPrefs.SetInt("0种族", 3);
+		PreviewLabs.PlayerPrefs.SetInt("040a0", 202);
+		PreviewLabs.PlayerPrefs.SetInt("040aL0", 4);
+		SavedCharacter(0, 0, 40, 901, 1);
+		OpenStorage();
+		Assert.Equal(new[] { 0, 7, 0, 0, 0, 0 }, GameScript.GEARSTAT);
+		Host.Key(KeyCode.LeftShift, true);
+		Slot(40);
+		Assert.Equal("i/i901", Shown(Game.storageIcon[0]));
+		Assert.Equal(new int[6], GameScript.GEARSTAT);
+		Assert.Equal(3, GameScript.equippedIDs[4]);
+	}
+
+	[Fact]
 	public void G5_with_three_droids_out_a_fourth_is_not_swapped_into_the_hot_bar()
 	{
 		SavedCharacter(0, 0, 42, 1000, 1, 43, 1000, 1, 44, 1000, 1, 0, 60, 1, 10, 1001, 1);

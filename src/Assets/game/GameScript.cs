@@ -366,10 +366,10 @@ public partial class GameScript : MonoBehaviour {
 								equippedIDs[3] = 0;
 							}
 							else if(slot == 40){
-								equippedIDs[4] = 0;
+								equippedIDs[4] = Menuu.curRace;
 							}
 							else if(slot == 41){
-								equippedIDs[5] = 0;
+								equippedIDs[5] = Menuu.curVariant;
 							}
 							int[] bs = GetGearBaseStats(inventory[slot].id);
 							int iLevel = GetItemLevel(inventory[slot].exp);
@@ -377,6 +377,12 @@ public partial class GameScript : MonoBehaviour {
 								if(bs[b]>0){
 									GEARSTAT[b]-=inventory[slot].tier*3+bs[b]*iLevel;
 									txtPlayerStat[b].GetComponent<Animation>().Play();
+								}
+								for(int a=0;a<3;a++){
+									if(inventory[slot].aspect[a]-200==b+1){
+										GEARSTAT[b]-=inventory[slot].aspectLvl[a];
+										txtPlayerStat[b].GetComponent<Animation>().Play();
+									}
 								}
 							}
 							RefreshStats();
