@@ -781,6 +781,10 @@ public partial class GameScript : MonoBehaviour
             UpdateHP();
             UpdateMana();
         }
+        else
+        {
+            p.obj.SendMessage("FinalReply", false);
+        }
     }
     public IEnumerator AddItem(Package package)
     {

@@ -716,6 +716,12 @@ public partial class GameScript : MonoBehaviour
             RefreshSlot(slot);
             RefreshHoldingSlot();
             print("持有物品" + holdingItem.id + " x" + holdingItem.q);
+            if (inventory[slot].id >= 1000 && slot > 41 && slot < 45 && inventory[slot].id < 2000)
+            {
+                droidCount++;
+                UpdateDroids();
+                droid[slot - 42].SendMessage("SetStats", inventory[slot].id);
+            }
             if (slot > 35)
             {
                 GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/bling"), Menuu.soundLevel / 10.0f);
@@ -752,6 +758,14 @@ public partial class GameScript : MonoBehaviour
                     {
                         GEARSTAT[g] += inventory[slot].tier * 3 + (am[g] * lvl);
                         txtPlayerStat[g].GetComponent<Animation>().Play();
+                    }
+                    for (int a = 0; a < 3; a++)
+                    {
+                        if (inventory[slot].aspect[a] - 200 == g + 1)
+                        {
+                            GEARSTAT[g] += inventory[slot].aspectLvl[a];
+                            txtPlayerStat[g].GetComponent<Animation>().Play();
+                        }
                     }
                 }
                 RefreshStats();
