@@ -61,6 +61,10 @@ public class Pirate : EnemyScript
             {
                 GetComponent<NetworkView>().RPC("MakeFace", RPCMode.All);
                 yield return new WaitForSeconds(1f);
+                if (!target)
+                {
+                    continue;
+                }
                 shooting = true;
                 GameObject g = (GameObject)Network.Instantiate(Resources.Load("proj/pirateproj"), t.position, Quaternion.identity, 0);
                 g.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);

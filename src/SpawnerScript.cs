@@ -214,7 +214,7 @@ public class SpawnerScript : MonoBehaviour {
 		int k;
 		int j;
 		seed = new int[19];
-		seed[temp] = GameScript.nextBiome;
+		seed[temp] = GameScript.nextBiome == 98 ? curBiome : GameScript.nextBiome;
 
 		
 		temp++;
@@ -446,7 +446,7 @@ public class SpawnerScript : MonoBehaviour {
 			}
 			
 		}
-		 else if(curBiome == 4 && Menuu.curAllegiance == 0 && GameScript.allegianceQuest == 2) {
+		 else if(curBiome == 4 && Menuu.curAllegiance == 0 && GameScript.allegianceQuest == 4) {
 			GetComponent<NetworkView>().RPC ("Destroyer", RPCMode.Server);
 		}
 		else if (curBiome == 2 && Menuu.curAllegiance == 0 && GameScript.allegianceQuest == 6) {

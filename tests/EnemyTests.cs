@@ -220,6 +220,27 @@ public class EnemyTests : GameTest
 		Slay(s, 350, 24, 52);
 	}
 
+	// a friend comes to the enemy (placed far from the player) and leaves as it aims: no shot, but the next friend that
+	// comes is shot at
+	static void AimedAtOneWhoLeaves(EnemyScript s, string shot)
+	{
+		NetworkPlayer friend = Host.Connect();
+		Host.Instantiate(friend, "player", s.transform.position);
+		Assert.True(Until(() => Host.rpcs.Any(r => r.name == "MakeFace" && r.view.gameObject == s.gameObject), 6));
+		Host.Disconnect(friend);
+		Host.Wait(2);
+		Assert.False(Made(shot));
+		Host.Instantiate(Host.Connect(), "player", s.transform.position);
+		Assert.True(Until(() => Made(shot), 8));
+	}
+
+	[Fact]
+	public void G35_a_pirate_or_treant_whose_target_leaves_as_it_aims_shoots_at_the_next_player()
+	{
+		AimedAtOneWhoLeaves(Spawn<Pirate>("pirate", 29, 200), "pirateproj");
+		AimedAtOneWhoLeaves(Place<TreantScript>("treant", -200), "treantProj");
+	}
+
 	[Fact]
 	public void G35_molten_cliffs_hold_lava_blobs_and_fire_slimes_whose_touch_burns()
 	{

@@ -368,7 +368,7 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
-	public void G6_a_clients_pickup_request_is_answered_with_success_once()
+	public void G6_a_clients_pickup_request_is_answered_with_success_once_and_an_exp_orb_taken_so_leaves_every_game()
 	{
 		NewCharacter();
 		GameObject loot = Loot(61);
@@ -378,6 +378,12 @@ public class EnterTests : GameTest
 		Assert.Equal("i/i61", Shown(Game.invIcon[1]));
 		Assert.Equal("i/i0", Shown(Game.invIcon[2]));
 		Assert.Equal(1, Host.rpcs.Count(r => r.name == "Success" && r.mode == "player " + Network.player));
+
+		NetworkPlayer friend = Host.Connect();
+		GameObject orb = (GameObject)Object.Instantiate(Resources.Load("exp/exp3"), MenuScript.player.transform.position + new Vector3(-30, 0, 0), Quaternion.identity);
+		orb.GetComponent<NetworkView>().RPC("Set", RPCMode.Server, friend);
+		Assert.Contains(Host.rpcs, r => r.name == "Success" && r.mode == "player " + friend);
+		Assert.Equal(new Vector3(-100, -500, 0), orb.transform.position);
 	}
 
 	[Fact]

@@ -210,6 +210,23 @@ public class TravelTests : GameTest
 		Assert.InRange(MenuScript.player.transform.position.x, 9, 11);
 	}
 
+	// the town's portal back to the ship touched (not used) as the next district comes: it is of the town's planet
+	[Fact]
+	public void G25_a_district_that_comes_after_the_town_portal_to_the_ship_was_touched_is_of_the_towns_planet()
+	{
+		NewCharacter();
+		Launch(Ship());
+		Use(Host.Find("port1"));
+		Host.Wait(3);
+		int town = SpawnerScript.curBiome;
+		Reach(Host.Find("port3"));
+		MenuScript.player.GetComponent<NetworkView>().RPC("ReloadLevel", RPCMode.All);
+		Host.Wait(3);
+		Assert.False(GameScript.isTown);
+		Assert.Equal(town, SpawnerScript.curBiome);
+		Assert.Equal("bg/b" + town + "bg0", Shown(Spawner.bg[0]));
+	}
+
 	[Fact]
 	public void G26_a_ship_built_is_the_same_after_a_save_and_a_new_game()
 	{

@@ -59,6 +59,7 @@ public class EXPScript : MonoBehaviour {
 		yield return new WaitForSeconds(5);
 		Destroy(gameObject);
 	}
+	[RPC]
 	private void Die () {
 		transform.position = new Vector3(-100, -500, 0);
 		Menuu.characterStat[2]++;

@@ -53,6 +53,11 @@ public class TreantScript : EnemyScript
 					shooting = true;
 					GetComponent<NetworkView>().RPC("MakeFace", RPCMode.All);
 					yield return new WaitForSeconds(1.1f);
+					if(!target)
+					{
+						shooting = false;
+						continue;
+					}
 					GameObject p = (GameObject)Network.Instantiate(Resources.Load("proj/treantProj"), hand.transform.position, Quaternion.identity, 0);
 					p.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 					if(target.transform.position.x > t.position.x)

@@ -114,9 +114,9 @@ public class Tyrannog : EnemyScript
 		yield return new WaitForSeconds(0.5f);
 		if(Network.isServer)
 		{
-			if(Vector3.Distance(target.transform.position, t.position) < 30)
+			if(target && Vector3.Distance(target.transform.position, t.position) < 30)
 			{
-				for(int i = 0; i < 5; i++)
+				for(int i = 0; i < 5 && target; i++)
 				{
 					GameObject p = (GameObject)Network.Instantiate(meteor, t.position, Quaternion.identity, 0);
 					Vector3 targetPos = target.transform.position;
