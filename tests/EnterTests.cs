@@ -368,7 +368,7 @@ public class EnterTests : GameTest
 	}
 
 	[Fact]
-	public void G6_a_clients_pickup_request_is_answered_with_success_once_and_an_exp_orb_taken_so_leaves_every_game()
+	public void G6_a_clients_pickup_request_is_answered_with_success_once_and_an_exp_orb_so_taken_is_hidden_in_every_game()
 	{
 		NewCharacter();
 		GameObject loot = Loot(61);
