@@ -243,6 +243,38 @@ public class WorldTests : GameTest
 		Assert.Equal("cc/cc" + Host.rpcs.Last(r => r.name == "Chip").args[0], Shown(chips.icon));
 	}
 
+	// a client's game asks the server for an advanced stand's item (RequestN, as its Request sends it), and pays
+	// when the server confirms: here the player, short of trophies and badges, was refused first
+	[Fact]
+	public void G33_a_client_pays_advanced_stands_in_trophies_and_badges()
+	{
+		SavedCharacter(0, 0, 0, 52, 9999, 1, 59, 9, 2, 49, 4);
+		Town();
+		foreach (string name in new[] { "itemStand2(Clone)", "chipStand2(Clone)" })
+		{
+			GameObject stand = Placed(name)[0];
+			Use(stand);
+			stand.GetComponent<NetworkView>().RPC("RequestN", RPCMode.Server, Network.player);
+			Assert.False(stand.GetComponent<ItemStandScript>().icon.activeSelf);
+		}
+		Assert.Equal("9999", Game.txtQ[0].text);
+		Assert.Equal(0, Game.GetTrophies());
+		Assert.Equal(0, Game.GetBadges());
+	}
+
+	// what a friend buys at a stand is of a tier drawn as the host's purchase draws it
+	[Fact]
+	public void G33_a_clients_item_from_a_stand_has_a_random_tier()
+	{
+		NewCharacter();
+		Town();
+		NetworkPlayer friend = Host.Connect();
+		Host.Seed(14);
+		Placed("itemStand(Clone)")[0].GetComponent<NetworkView>().RPC("RequestN", RPCMode.Server, friend);
+		Assert.Equal(2, ((int[])Host.rpcs.Last(r => r.name == "Init").args[0])[3]);
+		Assert.Contains(Host.rpcs, r => r.name == "Success" && r.mode == "player " + friend);
+	}
+
 	[Fact]
 	public void G33_stands_refuse_without_their_currency()
 	{

@@ -115,7 +115,7 @@ public class ItemStandScript : MonoBehaviour {
 				GameObject g1 = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
 				g1.GetComponent<NetworkView>().RPC ("Chip", RPCMode.AllBuffered, itemID);
 			}else{
-				Item item = new Item(itemID, 1, 0, 0, 0, new int[3], new int[3]);
+				Item item = new Item(itemID, 1, 0, GetRandomTier(), 0, new int[3], new int[3]);
 				int[]pa = new int[]{item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2]};
 				GameObject g2 = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
 				g2.GetComponent<NetworkView>().RPC ("Init", RPCMode.AllBuffered, pa);
@@ -142,7 +142,15 @@ public class ItemStandScript : MonoBehaviour {
 	[RPC]
 	void Success(){
         GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/purchase") as AudioClip, Menuu.soundLevel / 10f);
-		gameScript.RemoveCredits(cost);
+		if(isAdvanced){
+			if(isChipStand){
+				gameScript.RemoveBadges(cost);
+			}else{
+				gameScript.RemoveTrophies(cost);
+			}
+		}else{
+			gameScript.RemoveCredits(cost);
+		}
 	}
 	int GetItem(){
 		int id = 0;

@@ -166,7 +166,11 @@ public class LorsavelStand : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/purchase"), Menuu.soundLevel/10);
 		if( isBuild ) {
 			if( isCredits ) {
-				gameScript.RemoveCredits( cost );
+				if( isTrophies ) {
+					gameScript.RemoveTrophies( cost );
+				} else {
+					gameScript.RemoveCredits( cost );
+				}
 			} else {
 			 	gameScript.RemoveScraps( cost );
 			}
