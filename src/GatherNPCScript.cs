@@ -10,6 +10,7 @@ public class GatherNPCScript : MonoBehaviour
 		if (!this.gameScript.gatherer)
 		{
 			this.gameScript.gatherer = true;
+			this.gathering = true;
 			for (int i = 0; i < 6; i++)
 			{
 				base.StartCoroutine(this.Gather(i));
@@ -19,7 +20,10 @@ public class GatherNPCScript : MonoBehaviour
 
 	private void OnDestroy()
 	{
-		this.gameScript.gatherer = false;
+		if (this.gathering)
+		{
+			this.gameScript.gatherer = false;
+		}
 	}
 
 	private IEnumerator Gather(int i)
@@ -76,4 +80,6 @@ public class GatherNPCScript : MonoBehaviour
 	public GameObject obj;
 
 	private GameScript gameScript;
+
+	private bool gathering;
 }

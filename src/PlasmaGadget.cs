@@ -53,7 +53,7 @@ public class PlasmaGadget : MonoBehaviour
     {
         if (init)
         {
-            t.position = Vector3.Lerp(t.position, target, 2f * Time.fixedDeltaTime);
+            t.position = Vector3.Lerp(t.position, target, 2f * Time.deltaTime);
         }
     }
 }

@@ -342,6 +342,10 @@ namespace UnityEngine
 			if (!co.done) coroutines.Add(co);
 			return co;
 		}
+		internal static void StopCoroutines(MonoBehaviour owner)
+		{
+			foreach (Coroutine co in coroutines) if (co.owner == owner) co.stopped = true;
+		}
 		static void Advance(Coroutine co)
 		{
 			co.waiting = null;

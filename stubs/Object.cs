@@ -189,6 +189,7 @@ namespace UnityEngine
 
 		public Coroutine StartCoroutine(IEnumerator routine) { return Host.StartCoroutine(this, routine); }
 		public void StopCoroutine(Coroutine routine) { if (routine != null) routine.stopped = true; }
+		public void StopAllCoroutines() { Host.StopCoroutines(this); }
 		public static void print(object message) { Host.Print(message); }
 	}
 

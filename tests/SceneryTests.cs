@@ -279,7 +279,7 @@ public class SceneryTests : GameTest
 	{
 		Host.LoadScene(2);
 		Cinematic c = Host.Get<Cinematic>(Host.Find("cinematic"));
-		shipp ship = Host.Get<shipp>(Host.Find("ship"));
+		ship ship = Host.Get<ship>(Host.Find("ship"));
 		Host.Step();
 		Assert.Equal(2.5f, c.soldier.GetComponent<Animation>()["i"].speed);
 		Assert.Equal(0.3f, c.planet.GetComponent<Animation>()["i"].speed);

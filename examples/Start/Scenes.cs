@@ -28,7 +28,7 @@ public static class Scenes
 	{
 		MainCamera();
 		Host.Fill(new GameObject("cinematic").AddComponent<Cinematic>().gameObject);
-		Host.Fill(new GameObject("ship").AddComponent<shipp>().gameObject);
+		Host.Fill(new GameObject("ship").AddComponent<ship>().gameObject);
 		new GameObject("cloud").AddComponent<move>().transform.position = new Vector3(0, 3, 0);
 	}
 

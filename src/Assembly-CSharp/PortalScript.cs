@@ -34,9 +34,14 @@ public class PortalScript : MonoBehaviour
 	{
 	}
 
-	private void OnEnabled()
+	private void OnEnable()
 	{
 		this.info.SetActive(false);
+		base.StartCoroutine(this.Check());
+		if (this.portalOut)
+		{
+			base.StartCoroutine(this.GetBiome());
+		}
 	}
 
 	private void Start()
@@ -51,11 +56,6 @@ public class PortalScript : MonoBehaviour
 	private void Awake()
 	{
 		this.info.SetActive(false);
-		base.StartCoroutine(this.Check());
-		if (this.portalOut)
-		{
-			base.StartCoroutine(this.GetBiome());
-		}
 	}
 
 	private IEnumerator GetBiome()

@@ -369,6 +369,8 @@ public class ChunkWorld : MonoBehaviour {
 	
 	 
 	public virtual void CreateVisualMesh(){
+		if(visualMesh)
+			Destroy(visualMesh);
 		visualMesh = new Mesh();
 		
 		List<Vector3> verts = new List<Vector3>();

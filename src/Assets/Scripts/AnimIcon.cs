@@ -26,6 +26,7 @@ public class AnimIcon : UnityEngine.MonoBehaviour {
 	void OnDisable () {
 		r.material.mainTextureOffset = new UnityEngine.Vector2(0,0);
 		animating = false;
+		StopAllCoroutines();
 	}
 	
 	private IEnumerator Anim () {

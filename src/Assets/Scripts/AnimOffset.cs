@@ -52,6 +52,7 @@ public class AnimOffset : UnityEngine.MonoBehaviour {
 				w = 0.1f;
 			}
 			
+			StopAllCoroutines();
 			StartCoroutine(Anim());
 		}
 	}

@@ -86,7 +86,7 @@ public class DroidScript : MonoBehaviour {
 		mousePos = new Vector3(mousePos.x, mousePos.y, 0);
 		activated = true;
 		StartCoroutine(Gather());
-		GetComponent<NetworkView>().RPC("AnimOff", RPCMode.All);
+		GetComponent<NetworkView>().RPC("AnimOn", RPCMode.All);
 	}
 	[RPC]
 	private void AnimOn () {

@@ -1,6 +1,6 @@
 using UnityEngine;
 
-public class shipp : MonoBehaviour {
+public class ship : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 	    GetComponent<Animation>()["cinship"].speed = 1.5f;
