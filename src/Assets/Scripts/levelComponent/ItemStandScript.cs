@@ -78,16 +78,7 @@ public class ItemStandScript : MonoBehaviour {
 			if(Network.isServer){
 				if(!purchased){
 					purchased = true;
-					GetComponent<AudioSource> ().PlayOneShot(Resources.Load("Au/purchase") as AudioClip, Menuu.soundLevel/10f);
-					if(isAdvanced){
-						if(isChipStand){
-							gameScript.RemoveBadges(cost);
-						}else{
-							gameScript.RemoveTrophies(cost);
-						}
-					}else{
-						gameScript.RemoveCredits(cost);
-					}
+					Success();
 					if(isChipStand){
 						GameObject g1 = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
 						g1.GetComponent<NetworkView>().RPC ("Chip", RPCMode.AllBuffered, itemID);
