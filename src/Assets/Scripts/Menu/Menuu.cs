@@ -425,8 +425,7 @@ void LoadCharacter()
         curLevel = PlayerPrefs.GetInt(curChar + "等级");
         curClass = PlayerPrefs.GetInt(curChar + "级别");
 
-        int[] howeverHesGottaBeRuined = GetRaceStats(curRace);
-         raceStat = howeverHesGottaBeRuined;
+        raceStat = GetRaceStats(curRace);
         print("菜单刷新");
         PlayerPrefs.Flush();
         StartCoroutine(LoadingLevel());
