@@ -549,14 +549,13 @@ int GetPlayerLevel(int playerExp)
     {
        int level = 1;
         int baseXP = 10;
-        int requiredXP = playerExp;
         int previousBaseXP = 0;
-        int gimmeXP = 0;
-        while (requiredXP >= baseXP){
+        int bonusXP = 0;
+        while (playerExp >= baseXP){
             level ++;
             previousBaseXP = baseXP;
-            gimmeXP += level*3;
-            baseXP = previousBaseXP + 20 + gimmeXP;
+            bonusXP += level*3;
+            baseXP = previousBaseXP + 20 + bonusXP;
         }
 
         return level;
