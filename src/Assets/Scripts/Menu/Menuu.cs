@@ -408,10 +408,10 @@ string GetRandomName()
 void LoadCharacter()
     {
      
-        int temp0 = (int)musicLevel;
-        int temp1 = (int)soundLevel;
-        PlayerPrefs.SetInt("musicLevel",temp0);
-        PlayerPrefs.SetInt("soundLevel",temp1);
+        int music = (int)musicLevel;
+        int sound = (int)soundLevel;
+        PlayerPrefs.SetInt("musicLevel",music);
+        PlayerPrefs.SetInt("soundLevel",sound);
         
         curName = PlayerPrefs.GetString(curChar + "名称");
         curRace = PlayerPrefs.GetInt(curChar + "种族");
@@ -627,10 +627,10 @@ string GetStatInfo(int id)
 
      IEnumerator Quit()
     {
-        int t0 = (int)musicLevel;
-        int t1 = (int)soundLevel;
-        PlayerPrefs.SetInt("musicLevel",t0);
-        PlayerPrefs.SetInt("soundLevel",t1);
+        int music = (int)musicLevel;
+        int sound = (int)soundLevel;
+        PlayerPrefs.SetInt("musicLevel",music);
+        PlayerPrefs.SetInt("soundLevel",sound);
         print("菜单刷新");
         PlayerPrefs.Flush();
         fadeObj.SendMessage("fadeOut3");
@@ -838,13 +838,13 @@ print("ya " + menuStuffSelect.activeSelf);
 
     void LoadGame()
     {
-        int t0 = (int)musicLevel;
+        int music = (int)musicLevel;
         
-        int t1 = (int)soundLevel;
+        int sound = (int)soundLevel;
         PlayerPrefs.SetInt(curChar + "isChar", 1);
         
-        PlayerPrefs.SetInt("musicLevel",t0);
-        PlayerPrefs.SetInt("soundLevel",t1);
+        PlayerPrefs.SetInt("musicLevel",music);
+        PlayerPrefs.SetInt("soundLevel",sound);
         
         PlayerPrefs.SetString(curChar + "名称",curName);
         PlayerPrefs.SetInt(curChar + "种族",curRace);
@@ -1759,10 +1759,10 @@ print("ya " + menuStuffSelect.activeSelf);
             else
                 soundLevel=0;
         }
-        int temp0 = (int)musicLevel;
-        int temp1 = (int)soundLevel;
-        PlayerPrefs.SetInt("musicLevel",temp0);
-        PlayerPrefs.SetInt("soundLevel",temp1);
+        int music = (int)musicLevel;
+        int sound = (int)soundLevel;
+        PlayerPrefs.SetInt("musicLevel",music);
+        PlayerPrefs.SetInt("soundLevel",sound);
         RefreshAudio();
     }
 
