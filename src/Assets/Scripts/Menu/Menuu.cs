@@ -999,7 +999,7 @@ print("ya " + menuStuffSelect.activeSelf);
         txtVariant[1].text = txtVariant[0].text;
         playerHead.GetComponent<Renderer>().material = Resources.Load("r/r" + curRace + "v" + curVariant) as Material;
     }
-    void SelectVariant2()
+    void SelectPrevVariant()
     {
         
         if(curVariant > 0)
@@ -1540,7 +1540,7 @@ print("ya " + menuStuffSelect.activeSelf);
 
                     //CUSTOMISE CHARACTER:
                     case "bVariant":
-                        SelectVariant2();
+                        SelectPrevVariant();
                         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/confirm"), soundLevel / 10);
                         break;
                     case "bRace":
