@@ -137,15 +137,15 @@ public class SpawnerScript : MonoBehaviour {
 		}
 		curW++;
 
-		int foo = Random.Range(0,2);
-		int bar = Random.Range(0,3);
-		if (foo == 0) { //PATH0, WAVY
-			if (bar == 0) { //straight upish
+		int path = Random.Range(0,2);
+		int shape = Random.Range(0,3);
+		if (path == 0) { //PATH0, WAVY
+			if (shape == 0) { //straight upish
 				grid[curW,mid] = Random.Range(1,10);
 				grid[curW,mid+1] = Random.Range (1,10);
 				grid[curW,mid+2] = Random.Range (1,10);
 			}
-			else if (bar == 1) { //wavy bottom
+			else if (shape == 1) { //wavy bottom
 				grid[curW,mid] = Random.Range (1,10);
 				grid[curW,mid-1] = Random.Range (1,10);
 				grid[curW,mid+1] = Random.Range (1,10);
@@ -157,12 +157,12 @@ public class SpawnerScript : MonoBehaviour {
 			}
 		}
 		else if (isUp) { //WAVY UP
-			if (bar == 0) { //straight upish
+			if (shape == 0) { //straight upish
 				grid[curW,mid+1] = Random.Range(1,10);
 				grid[curW,mid+2] = Random.Range (1,10);
 				grid[curW,mid+3] = Random.Range (1,10);
 			}
-			else if (bar == 1) { //wavy bottom
+			else if (shape == 1) { //wavy bottom
 				grid[curW,mid] = Random.Range (1,10);
 				grid[curW,mid+1] = Random.Range (1,10);
 				grid[curW,mid+2] = Random.Range (1,10);
@@ -174,12 +174,12 @@ public class SpawnerScript : MonoBehaviour {
 			}
 		}
 		else { //WAVY DOWN
-			if (bar == 0) { //straight upish
+			if (shape == 0) { //straight upish
 				grid[curW,mid] = Random.Range(1,10);
 				grid[curW,mid+1] = Random.Range (1,10);
 				grid[curW,mid+2] = Random.Range (1,10);
 			}
-			else if (bar == 1) { //wavy bottom
+			else if (shape == 1) { //wavy bottom
 				grid[curW,mid] = Random.Range (1,10);
 				grid[curW,mid-1] = Random.Range (1,10);
 				grid[curW,mid-2] = Random.Range (1,10);
@@ -210,18 +210,18 @@ public class SpawnerScript : MonoBehaviour {
 
 
 
-		int temp=0;
+		int seedIndex=0;
 		int k;
 		int j;
 		seed = new int[19];
-		seed[temp] = GameScript.nextBiome == 98 ? curBiome : GameScript.nextBiome;
+		seed[seedIndex] = GameScript.nextBiome == 98 ? curBiome : GameScript.nextBiome;
 
 		
-		temp++;
+		seedIndex++;
 		for (k = 0; k < 2; k++) {
 			for (j = 0; j < 9; j++) {
-				seed[temp] = grid[k,j];
-				temp++;
+				seed[seedIndex] = grid[k,j];
+				seedIndex++;
 			}
 			
 		}
@@ -317,18 +317,18 @@ public class SpawnerScript : MonoBehaviour {
 		//MAP
 		int[,] grid = new int[gridWidth,gridHeight];
 		int j;
-		int temp = 1;
+		int seedIndex = 1;
 		int x = 300;
 		int y = (-1)*64*(gridHeight/2);
-		int num = 0;
+		int chunkCount = 0;
 		int midCounter = 0;
 
 		//everything posted with local has no syncing over network. It is created immediately locally on each player's computer.
 		
 		for (int i = 0; i < gridWidth; i++) {
 			for (j = 0; j < gridHeight; j++) {
-				grid[i,j] = s[temp];
-				temp++;
+				grid[i,j] = s[seedIndex];
+				seedIndex++;
 				
 			}
 		}
@@ -343,12 +343,12 @@ public class SpawnerScript : MonoBehaviour {
 
 
 			//ENTRANCE THING
-			chunks[num] = Instantiate(Resources.Load("z/entrance"),new Vector3(224.5F,0,5),Quaternion.Euler(0,0,0)) as GameObject;
-			num++;
+			chunks[chunkCount] = Instantiate(Resources.Load("z/entrance"),new Vector3(224.5F,0,5),Quaternion.Euler(0,0,0)) as GameObject;
+			chunkCount++;
 		for (int i = 0; i < gridWidth; i++) {
 			for (j = 0; j < gridHeight; j++) {
 				if (grid[i,j] > 0) {
-					chunks[num] = Instantiate(Resources.Load("z/chunk"), new Vector3(300 + (i*128), y + (j *64),5),Quaternion.Euler(0,180,180)) as GameObject;
+					chunks[chunkCount] = Instantiate(Resources.Load("z/chunk"), new Vector3(300 + (i*128), y + (j *64),5),Quaternion.Euler(0,180,180)) as GameObject;
 					//1 right 2 down 3 left
 					int[] sides = new int[4];
 					if (j > 0) {
@@ -375,18 +375,18 @@ public class SpawnerScript : MonoBehaviour {
 							sides[3] = 1;
 						}
 					}
-					chunks[num].SendMessage("InitializeSides",sides);
-					num++;
+					chunks[chunkCount].SendMessage("InitializeSides",sides);
+					chunkCount++;
 					
 					if (curBiome != 8 && curBiome != 11) { //if not town or tutorial
 						if (grid[i,j] > 3) {
 							midChunks[midCounter] = Instantiate (Resources.Load("z/midChunk0"), new Vector3(300 + (i*128), y + (j *64),5),Quaternion.Euler(0,180,180)) as GameObject;
-							midChunks[midCounter].gameObject.SendMessage("Init",chunks[num-1]);
+							midChunks[midCounter].gameObject.SendMessage("Init",chunks[chunkCount-1]);
 							midCounter++;
 						}
 						else if (grid[i,j] > 0) {
 							midChunks[midCounter] = Instantiate (Resources.Load("z/midChunk1"), new Vector3(300 + (i*128), y + (j *64),5),Quaternion.Euler(0,180,180)) as GameObject;
-							midChunks[midCounter].gameObject.SendMessage("Init",chunks[num-1]);
+							midChunks[midCounter].gameObject.SendMessage("Init",chunks[chunkCount-1]);
 							midCounter++;
 						}
 					}
@@ -394,10 +394,10 @@ public class SpawnerScript : MonoBehaviour {
 				
 			}
 		}
-		chunks[num-1].SendMessage("AlmostEnd"); //modifies progress indicator
+		chunks[chunkCount-1].SendMessage("AlmostEnd"); //modifies progress indicator
 		//EXIT THING
-			chunks[num] = Instantiate(Resources.Load("z/exit"),new Vector3(503.5F,chunks[num-1].transform.position.y,5),Quaternion.Euler(0,0,180)) as GameObject;
-			num++;
+			chunks[chunkCount] = Instantiate(Resources.Load("z/exit"),new Vector3(503.5F,chunks[chunkCount-1].transform.position.y,5),Quaternion.Euler(0,0,180)) as GameObject;
+			chunkCount++;
 			
 		
 		
@@ -406,8 +406,8 @@ public class SpawnerScript : MonoBehaviour {
 
 	//TELEPORT TO FIRST CHUNK
 		if (Network.isServer) {
-			SpawnObjectives(num-1);
-			chunks[num-1].SendMessage("SpawnEndPortal");
+			SpawnObjectives(chunkCount-1);
+			chunks[chunkCount-1].SendMessage("SpawnEndPortal");
 		}
 		gameScript.TeleportPlayer(0);
 		yield return new WaitForSeconds(0.8F);
@@ -550,7 +550,7 @@ public class SpawnerScript : MonoBehaviour {
 		
 		//FIRST ARRAY GIVES BIOME
 		curBiome = s[0];
-		int dood = s[1];
+		int midChunkKind = s[1];
 		
 		
 		//changed game method to also change background
@@ -578,7 +578,7 @@ public class SpawnerScript : MonoBehaviour {
 		int temp = 1;
 		int x = 300;
 		int y = (-1)*64*(gridHeight/2);
-		int num = 0;
+		int chunkCount = 0;
 		int midCounter = 0;
 		
 		//everything posted with local has no syncing over network. It is created immediately locally on each player's computer.
@@ -587,33 +587,33 @@ public class SpawnerScript : MonoBehaviour {
 
 		//CREATE CHUNKS
 		//entrance chunk
-		chunks[num] = Instantiate(Resources.Load("z/entrance"),new Vector3(224.5F,0,5),Quaternion.Euler(0,0,0)) as GameObject;
-		num++;
+		chunks[chunkCount] = Instantiate(Resources.Load("z/entrance"),new Vector3(224.5F,0,5),Quaternion.Euler(0,0,0)) as GameObject;
+		chunkCount++;
 		//tutorial chunk
 			int i = 0;
 			j =0;
-			chunks[num] = Instantiate(Resources.Load("z/chunk"), new Vector3(300 + (i*128), 0,5),Quaternion.Euler(0,180,180)) as GameObject;
+			chunks[chunkCount] = Instantiate(Resources.Load("z/chunk"), new Vector3(300 + (i*128), 0,5),Quaternion.Euler(0,180,180)) as GameObject;
 			//1 right 2 down 3 left
 			int[] sides = new int[4];
 			sides[1] = 1;
 			sides[3] = 1;
-			chunks[num].SendMessage("InitializeSides",sides);
-			num++;
-		if (dood == 0) {
+			chunks[chunkCount].SendMessage("InitializeSides",sides);
+			chunkCount++;
+		if (midChunkKind == 0) {
 			midChunks[midCounter] = Instantiate (Resources.Load("z/midChunk0"), new Vector3(300 + (i*128), 0,5),Quaternion.Euler(0,180,180)) as GameObject;
-			midChunks[midCounter].gameObject.SendMessage("Init",chunks[num-1]);
+			midChunks[midCounter].gameObject.SendMessage("Init",chunks[chunkCount-1]);
 			midCounter++;
 		}
 		else {
 			midChunks[midCounter] = Instantiate (Resources.Load("z/midChunk1"), new Vector3(300 + (i*128), 0,5),Quaternion.Euler(0,180,180)) as GameObject;
-			midChunks[midCounter].gameObject.SendMessage("Init",chunks[num-1]);
+			midChunks[midCounter].gameObject.SendMessage("Init",chunks[chunkCount-1]);
 			midCounter++;
 		}		//exit chunk
-		chunks[num] = Instantiate(Resources.Load("z/exit"),new Vector3(375.5F,chunks[num-1].transform.position.y,5),Quaternion.Euler(0,0,180)) as GameObject;
-		num++;
+		chunks[chunkCount] = Instantiate(Resources.Load("z/exit"),new Vector3(375.5F,chunks[chunkCount-1].transform.position.y,5),Quaternion.Euler(0,0,180)) as GameObject;
+		chunkCount++;
 		
 		if (Network.isServer) {
-			chunks[num-1].SendMessage("SpawnTownPortal");
+			chunks[chunkCount-1].SendMessage("SpawnTownPortal");
 
 			//free allegiance mods
 			//shroudeater
@@ -641,9 +641,9 @@ public class SpawnerScript : MonoBehaviour {
 	void SpawnObjectives(int maxs) {
 
 		int i;
-		int num = 3;
+		int objectiveCount = 3;
 		int[] spawned = new int[maxs];
-		for (i = 0; i < num; i++) {
+		for (i = 0; i < objectiveCount; i++) {
 			int ran = Random.Range (1,maxs); //never the starting chunk, no one will notice anyways
 			while (spawned[ran] == 1) {
 				ran++;
