@@ -67,27 +67,27 @@ public class ChunkWorld : MonoBehaviour {
 	
 	private void MultiplayerSupport(){
 		Network.RemoveRPCs(gameObject.GetComponent<NetworkView>().viewID);
-		int[] dsf = new int[64*64]; // Holds the 2d array
-		int[] dsff = new int[64*64]; // Holds the special 2d array
-		int yy = 0;
+		int[] flatGrid = new int[64*64]; // Holds the 2d array
+		int[] flatGridSpecial = new int[64*64]; // Holds the special 2d array
+		int index = 0;
 		if(isWall){
 			for(int xx = 0; xx < 64; xx ++){
 				for(int zz = 0; zz < 64; zz ++){
-					dsf[yy] = grid[xx, zz];
-					yy ++;
+					flatGrid[index] = grid[xx, zz];
+					index ++;
 				}
 			}
-			gameObject.GetComponent<NetworkView>().RPC("RefreshWall", RPCMode.OthersBuffered, dsf);
+			gameObject.GetComponent<NetworkView>().RPC("RefreshWall", RPCMode.OthersBuffered, flatGrid);
 		}
 		else{
 			for(int xx = 0; xx < 64; xx ++){
 				for(int zz = 0; zz < 64; zz ++){
-					dsf[yy] = grid[xx, zz];
-					dsff[yy] = gridSpecial[xx, zz];
-					yy ++;
+					flatGrid[index] = grid[xx, zz];
+					flatGridSpecial[index] = gridSpecial[xx, zz];
+					index ++;
 				}
 			}
-			gameObject.GetComponent<NetworkView>().RPC("RefreshShip", RPCMode.OthersBuffered, dsf, dsff);
+			gameObject.GetComponent<NetworkView>().RPC("RefreshShip", RPCMode.OthersBuffered, flatGrid, flatGridSpecial);
 		}
 	}
 	
@@ -96,31 +96,31 @@ public class ChunkWorld : MonoBehaviour {
 	}
 	
 	[RPC]
-	void RefreshWall(int[] gg){
-		if(gg == null || gg.Length < 64*64){
+	void RefreshWall(int[] flatGrid){
+		if(flatGrid == null || flatGrid.Length < 64*64){
 			return;
 		}
-		int yy = 0;
+		int index = 0;
 		for(int xx = 0; xx < 64; xx ++){
 			for(int zz = 0; zz < 64; zz ++){
-				grid[xx, zz] = gg[yy];
-				yy ++;
+				grid[xx, zz] = flatGrid[index];
+				index ++;
 			}
 		}
 		print("RefreshWall()");
 		CreateVisualMesh();
 	}
 	[RPC]
-	void RefreshShip(int[] gg, int[] ggs){
-		if(gg == null || ggs == null || gg.Length < 64*64 || ggs.Length < 64*64){
+	void RefreshShip(int[] flatGrid, int[] flatGridSpecial){
+		if(flatGrid == null || flatGridSpecial == null || flatGrid.Length < 64*64 || flatGridSpecial.Length < 64*64){
 			return;
 		}
-		int yy = 0;
+		int index = 0;
 		for(int xx = 0; xx < 64; xx ++){
 			for(int zz = 0; zz < 64; zz ++){
-				grid[xx, zz] = gg[yy];
-				gridSpecial[xx, zz] = ggs[yy];
-				yy ++;
+				grid[xx, zz] = flatGrid[index];
+				gridSpecial[xx, zz] = flatGridSpecial[index];
+				index ++;
 			}
 		}
 		print("RefreshShip()");
