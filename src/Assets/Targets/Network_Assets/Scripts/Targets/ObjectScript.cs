@@ -285,30 +285,30 @@ public class ObjectScript : MonoBehaviour
         }
 
 
-        int a = 0;
+        int harvestMod = 0;
         if (id < 50)
         {
-            a = GameScript.MODS[19];
+            harvestMod = GameScript.MODS[19];
         }
         else if (id < 150)
         {
-            a = GameScript.MODS[20];
+            harvestMod = GameScript.MODS[20];
         }
         else if (id < 200)
         {
-            a = GameScript.MODS[22];
+            harvestMod = GameScript.MODS[22];
         }
        
-        int rand2 = Random.Range(0, 90);
-        rand2 += (int)(a * 1.5f);
+        int roll = Random.Range(0, 90);
+        roll += (int)(harvestMod * 1.5f);
         int bonus = 0;
-        if (rand2 > 110)
+        if (roll > 110)
             bonus = 4;
-        else if (rand2 > 100)
+        else if (roll > 100)
             bonus = 3;
-        else if (rand2 > 90)
+        else if (roll > 90)
             bonus = 2;
-        else if (rand2 > 80)
+        else if (roll > 80)
             bonus = 1;
 
         st[1] = st[1] + bonus;
