@@ -33,7 +33,7 @@ public class GatherNPCScript : MonoBehaviour
 			if (GameScript.shipDroid[i] > 0)
 			{
 				this.GatherLoot();
-				float w = 0.5f * (float)UnityEngine.Random.Range(-3, 4) + this.GetWait(GameScript.shipDroid[i]);
+				float w = 0.5f * UnityEngine.Random.Range(-3, 4) + this.GetWait(GameScript.shipDroid[i]);
 				yield return new WaitForSeconds(w);
 			}
 			else
@@ -73,7 +73,7 @@ public class GatherNPCScript : MonoBehaviour
 		this.obj.GetComponent<Animation>().Play();
 		if (!GameScript.inInstance)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/shipdroid" + UnityEngine.Random.Range(0, 3)) as AudioClip, (float)Menuu.soundLevel / 10f);
+			base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/shipdroid" + UnityEngine.Random.Range(0, 3)) as AudioClip, Menuu.soundLevel / 10f);
 		}
 	}
 

@@ -58,7 +58,7 @@ public class GearChalice : MonoBehaviour
 		yield return new WaitForSeconds(1f);
 		while (!this.opened)
 		{
-			base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/chalice") as AudioClip, (float)Menuu.soundLevel / 10f);
+			base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/chalice") as AudioClip, Menuu.soundLevel / 10f);
 			this.counter++;
 			if (this.counter > 4)
 			{
@@ -90,7 +90,7 @@ public class GearChalice : MonoBehaviour
 			UnityEngine.Object.Instantiate(this.explode, this.icon.transform.position, Quaternion.identity);
 			GameObject gameObject = UnityEngine.Object.Instantiate(this.txtDood, this.icon.transform.position, Quaternion.identity) as GameObject;
 			gameObject.SendMessage("InitGear", this.counter);
-			base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, (float)Menuu.soundLevel / 10f);
+			base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10f);
 			this.baseObj.GetComponent<Animation>().Play();
 			this.txtValue[0].gameObject.SetActive(false);
 			int[] val = new int[]

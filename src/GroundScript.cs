@@ -39,16 +39,16 @@ public class GroundScript : MonoBehaviour
 				int curThing = UnityEngine.Random.Range(0, 10);
 				if (curThing < 5)
 				{
-					this.stuff[i] = (Network.Instantiate(Resources.Load("npc/itemStand"), new Vector3(curX + (float)i * 3f, -6.7f, 0f), Quaternion.identity, 0) as GameObject);
+					this.stuff[i] = (Network.Instantiate(Resources.Load("npc/itemStand"), new Vector3(curX + i * 3f, -6.7f, 0f), Quaternion.identity, 0) as GameObject);
 				}
 				else if (curThing < 7)
 				{
-					this.stuff[i] = (Network.Instantiate(Resources.Load("npc/house" + SpawnerScript.curBiome), new Vector3(curX + (float)i * 3f, -6.7f, 0f), Quaternion.identity, 0) as GameObject);
+					this.stuff[i] = (Network.Instantiate(Resources.Load("npc/house" + SpawnerScript.curBiome), new Vector3(curX + i * 3f, -6.7f, 0f), Quaternion.identity, 0) as GameObject);
 					negate = true;
 				}
 				else if (curThing < 9)
 				{
-					this.stuff[i] = (Network.Instantiate(Resources.Load("npc/npc" + SpawnerScript.curBiome), new Vector3(curX + (float)i * 3f, -6.7f, 0f), Quaternion.identity, 0) as GameObject);
+					this.stuff[i] = (Network.Instantiate(Resources.Load("npc/npc" + SpawnerScript.curBiome), new Vector3(curX + i * 3f, -6.7f, 0f), Quaternion.identity, 0) as GameObject);
 				}
 			}
 			else

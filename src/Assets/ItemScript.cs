@@ -138,7 +138,7 @@ public class ItemScript : MonoBehaviour {
 			a.anim = 0;
 		} else {
 			back.GetComponent<Renderer>().material = Resources.Load("iBack"+item.tier) as Material;
-			if ((int)item.tier == 3) {a.anim = 1;} else {a.anim = 0;}
+			if (item.tier == 3) {a.anim = 1;} else {a.anim = 0;}
 			back.SetActive(true);
 		}
 		StartCoroutine(Burst());
@@ -153,7 +153,7 @@ public class ItemScript : MonoBehaviour {
 			a.anim = 0;
 		} else {
 			back.GetComponent<Renderer>().material = Resources.Load("iBack"+item.tier) as Material;
-			if ((int)item.tier == 3) {a.anim = 1;} else {a.anim = 0;}
+			if (item.tier == 3) {a.anim = 1;} else {a.anim = 0;}
 			back.SetActive(true);
 		}
 		StartCoroutine(Burst());
@@ -164,7 +164,7 @@ public class ItemScript : MonoBehaviour {
 				bursting = true;
 			}
 			
-			int dir = (int)Random.Range(0,2);
+			int dir = Random.Range(0,2);
 			if (dir == 0) {
 				modifier = -3;
 			} else {
@@ -180,7 +180,7 @@ public class ItemScript : MonoBehaviour {
 					bursting = true;
 				}
 				
-				int dir = (int)Random.Range(0,2);
+				int dir = Random.Range(0,2);
 				if (dir == 0) {
 					modifier = -3;
 				} else {
