@@ -88,8 +88,8 @@ public class GearChalice : MonoBehaviour
 			this.opened = true;
 			this.icon.SetActive(false);
 			UnityEngine.Object.Instantiate(this.explode, this.icon.transform.position, Quaternion.identity);
-			GameObject gameObject = UnityEngine.Object.Instantiate(this.txtDood, this.icon.transform.position, Quaternion.identity) as GameObject;
-			gameObject.SendMessage("InitGear", this.counter);
+			GameObject gearText = UnityEngine.Object.Instantiate(this.txtDood, this.icon.transform.position, Quaternion.identity) as GameObject;
+			gearText.SendMessage("InitGear", this.counter);
 			base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10f);
 			this.baseObj.GetComponent<Animation>().Play();
 			this.txtValue[0].gameObject.SetActive(false);
