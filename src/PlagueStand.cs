@@ -42,12 +42,12 @@ public class PlagueStand : MonoBehaviour
         if (!spawning)
         {
             spawning = true;
-            StartCoroutine(F());
+            StartCoroutine(Burst());
             spawned = true;
         }
     }
 
-    private IEnumerator F()
+    private IEnumerator Burst()
     {
         GetComponent<Animation>().Play();
         PlagueBeast.plagueCounter++;
@@ -60,12 +60,12 @@ public class PlagueStand : MonoBehaviour
     private void DropLocal()
     {
         Item item = new Item(52, Random.Range(1, 6), Random.Range(5, 35), 0, 0, new int[3], new int[3]);
-        int[] n = new int[] { item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2] };
-        GameObject g = (GameObject)Instantiate(Resources.Load("i3"), transform.position, Quaternion.identity);
-        g.SendMessage("InitL", n);
+        int[] creditStats = new int[] { item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2] };
+        GameObject creditDrop = (GameObject)Instantiate(Resources.Load("i3"), transform.position, Quaternion.identity);
+        creditDrop.SendMessage("InitL", creditStats);
         item = new Item(51, Random.Range(1, 6), Random.Range(5, 35), 0, 0, new int[3], new int[3]);
-        int[] x = new int[] { item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2] };
-        GameObject p = (GameObject)Instantiate(Resources.Load("i3"), transform.position, Quaternion.identity);
-        p.SendMessage("InitL", x);
+        int[] fragmentStats = new int[] { item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2] };
+        GameObject fragmentDrop = (GameObject)Instantiate(Resources.Load("i3"), transform.position, Quaternion.identity);
+        fragmentDrop.SendMessage("InitL", fragmentStats);
     }
 }
