@@ -17,14 +17,14 @@ public class PortalAppearance : MonoBehaviour
 	}
 
 	[RPC]
-	private void Set(int b, int h, int num)
+	private void Set(int biome, int h, int slot)
 	{
-		int[] args = new int[] { b, num };
+		int[] args = new int[] { biome, slot };
 		this.portal.SendMessage("SE", args);
 		this.portal.SendMessage("Activate");
 		if (!GameScript.inInstance)
 		{
-			GameScript.curPlanetTrue = b;
+			GameScript.curPlanetTrue = biome;
 		}
 	}
 }

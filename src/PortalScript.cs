@@ -123,10 +123,10 @@ public class PortalScript : MonoBehaviour
 		base.GetComponent<Collider>().enabled = true;
 	}
 
-	public void SE(int[] poo)
+	public void SE(int[] args)
 	{
-		base.gameObject.name = string.Concat("port", poo[1]);
-		this.biome = poo[0];
+		base.gameObject.name = string.Concat("port", args[1]);
+		this.biome = args[0];
 		base.GetComponent<Animation>().Play();
 		this.infoText[0].text = string.Concat(string.Empty, this.GetBiomeName());
 		this.infoText[1].text = this.infoText[0].text;
@@ -163,7 +163,7 @@ public class PortalScript : MonoBehaviour
 		if (!GameScript.inInstance)
 		{
 			base.GetComponent<Collider>().enabled = true;
-			this.graphic.GetComponent<Renderer>().material = (Material)Resources.Load(string.Concat("sign/sign", poo[0]));
+			this.graphic.GetComponent<Renderer>().material = (Material)Resources.Load(string.Concat("sign/sign", args[0]));
 			this.b.GetComponent<Animation>().Play();
 		}
 	}
