@@ -52,8 +52,8 @@ public class ItemScript : MonoBehaviour {
 			Die ();
 		}
 	}
-	IEnumerator Bounce (int a) {
-		if (a == 0) spd = -spd;
+	IEnumerator Bounce (int axis) {
+		if (axis == 0) spd = -spd;
 		else spdx = -spdx;
 		yield return new WaitForSeconds(0.5f);
 		bouncing = false;

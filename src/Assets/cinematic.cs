@@ -5,7 +5,7 @@ public class Cinematic : MonoBehaviour {
 	public TextMesh mainText;
 	private string[] txt = new string[]{"收集物资\n用于制作", "拯救银河系", "收集\n史诗战利品", "制作一间武器\n军火库", "制作 & 解锁\n新的机器人"};
 	public GameObject soldier, planet, flamethrower, targetCube, human, sword, lighting;
-	private int scene, temp;
+	private int scene, textIndex;
 	// Use this for initialization
 	void Start () {
 		soldier.GetComponent<Animation>()["i"].speed = 2.5f;
@@ -23,11 +23,11 @@ public class Cinematic : MonoBehaviour {
 		mainText.text = string.Empty;
 		yield return new WaitForSeconds(1);
 		StartCoroutine(SceneText());
-		for(int i = 0; i < txt[temp].Length; i++){
-			mainText.text = mainText.text + string.Empty + txt[temp][i];
+		for(int i = 0; i < txt[textIndex].Length; i++){
+			mainText.text = mainText.text + string.Empty + txt[textIndex][i];
 			yield return new WaitForSeconds(0.01f);
 		}
-		temp++;
+		textIndex++;
 	}
 	IEnumerator SceneText(){
 		Camera.main.orthographicSize = 4.3f;

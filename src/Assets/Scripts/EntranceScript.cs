@@ -31,10 +31,10 @@ public class EntranceScript : MonoBehaviour {
 	public void SpawnEndPortal () {
 		int[] biome = new int[4];
 		
-		int fB = SpawnerScript.curBiome;
+		int fromBiome = SpawnerScript.curBiome;
 		
 		for(int i = 0; i < 3; i++) {
-			biome[i] = GetPotentialBiome(fB);
+			biome[i] = GetPotentialBiome(fromBiome);
 		}
 		
 		biome[3] = 98;
