@@ -80,13 +80,13 @@ public class ItemStandScript : MonoBehaviour {
 					purchased = true;
 					Success();
 					if(isChipStand){
-						GameObject g1 = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
-						g1.GetComponent<NetworkView>().RPC ("Chip", RPCMode.AllBuffered, itemID);
+						GameObject chipDrop = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
+						chipDrop.GetComponent<NetworkView>().RPC ("Chip", RPCMode.AllBuffered, itemID);
 					}else{
 						Item item = new Item(itemID, 1, 0, GetRandomTier(), 0, new int[3], new int[3]);
-						int[]p = new int[]{item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2]};
-						GameObject g2 = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
-						g2.GetComponent<NetworkView>().RPC ("Init", RPCMode.AllBuffered, p);
+						int[]stats = new int[]{item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2]};
+						GameObject itemDrop = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
+						itemDrop.GetComponent<NetworkView>().RPC ("Init", RPCMode.AllBuffered, stats);
 					}
 					this.GetComponent<NetworkView>().RPC("Deactivate", RPCMode.AllBuffered);
 				}
@@ -103,13 +103,13 @@ public class ItemStandScript : MonoBehaviour {
 		if(!purchased){
 			purchased = true;
 			if(isChipStand){
-				GameObject g1 = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
-				g1.GetComponent<NetworkView>().RPC ("Chip", RPCMode.AllBuffered, itemID);
+				GameObject chipDrop = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
+				chipDrop.GetComponent<NetworkView>().RPC ("Chip", RPCMode.AllBuffered, itemID);
 			}else{
 				Item item = new Item(itemID, 1, 0, GetRandomTier(), 0, new int[3], new int[3]);
-				int[]pa = new int[]{item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2]};
-				GameObject g2 = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
-				g2.GetComponent<NetworkView>().RPC ("Init", RPCMode.AllBuffered, pa);
+				int[]stats = new int[]{item.id, item.q, item.exp, item.tier, item.corrupted, item.aspect[0], item.aspect[1], item.aspect[2], item.aspectLvl[0], item.aspectLvl[1], item.aspectLvl[2]};
+				GameObject itemDrop = (GameObject)Network.Instantiate(Resources.Load("i"), this.transform.position, Quaternion.identity, 0);
+				itemDrop.GetComponent<NetworkView>().RPC ("Init", RPCMode.AllBuffered, stats);
 			}
 			this.GetComponent<NetworkView>().RPC("Deactivate", RPCMode.AllBuffered);
 			this.GetComponent<NetworkView>().RPC("Success", p);
