@@ -71,22 +71,22 @@ public class LorsavelStand : MonoBehaviour {
 		if( !gameScript ) {
 			gameScript = (GameScript)Camera.main.GetComponent("GameScript");
 		}
-		int c = 0;
+		int funds = 0;
 		if( isBuild ){
 			if( isCredits ){
 				if( isTrophies ) {
-					c = gameScript.GetTrophies();
+					funds = gameScript.GetTrophies();
 				} else {
-					c = gameScript.GetCredits();
+					funds = gameScript.GetCredits();
 				}
 			} else {
-			 	c = gameScript.GetScraps();
+			 	funds = gameScript.GetScraps();
 			}
 		} else {
-		 	c = gameScript.GetFragments();
+		 	funds = gameScript.GetFragments();
 		}
-		print("你的资金：" + c + "花费：" + cost);
-		if( c >= cost ){
+		print("你的资金：" + funds + "花费：" + cost);
+		if( funds >= cost ){
 			print("你可以购买这个。");
 			if (Network.isServer) {
 				if(!purchased){
@@ -105,23 +105,23 @@ public class LorsavelStand : MonoBehaviour {
 					} else {
 					 	gameScript.RemoveFragments( cost );
 					}
-					int[] p = new int[11];
+					int[] stats = new int[11];
 					GameObject spawn;
 					Item instance = new Item(itemID, 1, 0, 0, 0, new int[3] , new int[3] );
-					p[0] = instance.id;
-					p[1] = instance.q;
-					p[2] = instance.exp;
-					p[3] = instance.tier;
-					p[4] = instance.corrupted;
-					p[5] = instance.aspect[0] ;
-					p[6] = instance.aspect[1] ;
-					p[7] = instance.aspect[2]; 
-					p[8] = instance.aspectLvl[0] ;
-					p[9] = instance.aspectLvl[1] ;
-					p[10] = instance.aspectLvl[2];
+					stats[0] = instance.id;
+					stats[1] = instance.q;
+					stats[2] = instance.exp;
+					stats[3] = instance.tier;
+					stats[4] = instance.corrupted;
+					stats[5] = instance.aspect[0] ;
+					stats[6] = instance.aspect[1] ;
+					stats[7] = instance.aspect[2]; 
+					stats[8] = instance.aspectLvl[0] ;
+					stats[9] = instance.aspectLvl[1] ;
+					stats[10] = instance.aspectLvl[2];
 					
 					spawn = (GameObject)Network.Instantiate(Resources.Load("i"), transform.position, Quaternion.identity, 0); 				
-					spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, p );
+					spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, stats );
 					StartCoroutine( EndPurchased());
 				}
 			} else {
@@ -140,22 +140,22 @@ public class LorsavelStand : MonoBehaviour {
 	private void RequestN( NetworkPlayer p ){
 		if(!purchased){
 			purchased = true;
-			int[] k = new int[11];
+			int[] stats = new int[11];
 			GameObject spawn;
 			Item instance = new Item(itemID, 1, 0, 0, 0, new int[3] , new int[3] );
-			k[0] = instance.id;
-			k[1] = instance.q;
-			k[2] = instance.exp;
-			k[3] = instance.tier;
-			k[4] = instance.corrupted;
-			k[5] = instance.aspect[0] ;
-			k[6] = instance.aspect[1] ;
-			k[7] = instance.aspect[2]; 
-			k[8] = instance.aspectLvl[0] ;
-			k[9] = instance.aspectLvl[1] ;
-			k[10] = instance.aspectLvl[2];
+			stats[0] = instance.id;
+			stats[1] = instance.q;
+			stats[2] = instance.exp;
+			stats[3] = instance.tier;
+			stats[4] = instance.corrupted;
+			stats[5] = instance.aspect[0] ;
+			stats[6] = instance.aspect[1] ;
+			stats[7] = instance.aspect[2]; 
+			stats[8] = instance.aspectLvl[0] ;
+			stats[9] = instance.aspectLvl[1] ;
+			stats[10] = instance.aspectLvl[2];
 			spawn = (GameObject)Network.Instantiate(Resources.Load("i"), transform.position, Quaternion.identity, 0);
-			spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, k ); 
+			spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, stats ); 
 			GetComponent<NetworkView>().RPC("Success", p);
 			StartCoroutine( EndPurchased());
 		}
