@@ -270,17 +270,17 @@ public class ObjectScript : MonoBehaviour
             if (Random.Range(0, 200) < GameScript.challengeLevel * 2)
             {
                 Camera.main.SendMessage("AUDSPEC2", SendMessageOptions.DontRequireReceiver);
-                int[] stt = new int[11] { Random.Range(201, 221), 1, 0, 0,0,0,0,0,0,0,0 };
-                GameObject itt = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
+                int[] rareStats = new int[11] { Random.Range(201, 221), 1, 0, 0,0,0,0,0,0,0,0 };
+                GameObject rareDrop = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
                
-                itt.SendMessage("InitL", stt);
+                rareDrop.SendMessage("InitL", rareStats);
             }
             if (Random.Range(0,200) < GameScript.challengeLevel * 1)
             {
                 Camera.main.SendMessage("AUDSPEC3", SendMessageOptions.DontRequireReceiver);
-                int[] stt = new int[11] { Random.Range(86, 89), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
-                GameObject itt = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
-                itt.SendMessage("InitL", stt);
+                int[] rareStats = new int[11] { Random.Range(86, 89), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                GameObject rareDrop = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
+                rareDrop.SendMessage("InitL", rareStats);
             }
         }
 
