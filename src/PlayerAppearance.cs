@@ -32,7 +32,7 @@ public class PlayerAppearance : MonoBehaviour
     }
 
     [RPC]
-    private void UA(int[] ei, int a, bool dead)
+    private void UA(int[] ei, int weaponMode, bool dead)
     {
         if (ei[0] < 300 || ei[0] >= 2000)
         {
@@ -92,7 +92,7 @@ public class PlayerAppearance : MonoBehaviour
         magma.SetActive(false);
         chaingun.SetActive(false);
         wrathObj.SetActive(false);
-        if (a == 0)
+        if (weaponMode == 0)
         {
             weaponObj.SetActive(false);
             offhandObj.SetActive(false);
@@ -102,7 +102,7 @@ public class PlayerAppearance : MonoBehaviour
             weaponObj.SetActive(true);
             if (ei[1] > 0)
             {
-                if (a == 1)
+                if (weaponMode == 1)
                 {
                     offhandObj.SetActive(true);
                 }
