@@ -659,7 +659,7 @@ public class SpawnerScript : MonoBehaviour {
 	
 	
 	[RPC] 
-	public void DestroyWorld(int a){
+	public void DestroyWorld(int advance){
 		//FOR DESTROYERS/HAT
 		finaldesed = false;
 		celestialed = false;
@@ -692,10 +692,10 @@ public class SpawnerScript : MonoBehaviour {
 			Network.RemoveRPCs(GetComponent<NetworkView>().viewID);
 			Camera.main.SendMessage ("StartWipe");
 		}
-		StartCoroutine(DestroyWorldFinal(a));
+		StartCoroutine(DestroyWorldFinal(advance));
 	}
 	
-	IEnumerator DestroyWorldFinal(int a) {
+	IEnumerator DestroyWorldFinal(int advance) {
 		GameScript.curBonusPortal = 0;
 		GameScript.objectivesComplete = 0;
 		
@@ -733,7 +733,7 @@ public class SpawnerScript : MonoBehaviour {
 		yield return new WaitForSeconds(0.2F);
 		//then generates next wave 
 		
-		if(Network.isServer&&a==1) {
+		if(Network.isServer&&advance==1) {
 			//increases instacne level
 			//same function as boss kill, but quicker change
 
