@@ -132,13 +132,13 @@ public class ItemScript : MonoBehaviour {
 		item = new Item (stats[0], stats[1], stats[2], stats[3], stats[4], new int[] {stats[5], stats[6], stats[7]}, new int[] {stats[8], stats[9], stats[10]} );
 		package = new Package(item,gameObject,localItem);
 		b.GetComponent<Renderer>().material = Resources.Load("i/i"+item.id) as Material;
-		AnimIcon a = back.GetComponent("AnimIcon") as AnimIcon;
+		AnimIcon animIcon = back.GetComponent("AnimIcon") as AnimIcon;
 		if (item.id < 300 || item.id >= 2000) {
 			back.SetActive(false);
-			a.anim = 0;
+			animIcon.anim = 0;
 		} else {
 			back.GetComponent<Renderer>().material = Resources.Load("iBack"+item.tier) as Material;
-			if (item.tier == 3) {a.anim = 1;} else {a.anim = 0;}
+			if (item.tier == 3) {animIcon.anim = 1;} else {animIcon.anim = 0;}
 			back.SetActive(true);
 		}
 		StartCoroutine(Burst());
@@ -147,13 +147,13 @@ public class ItemScript : MonoBehaviour {
 		item = new Item (stats[0], stats[1], stats[2], stats[3], stats[4], new int[] {stats[5], stats[6], stats[7]}, new int[] {stats[8], stats[9], stats[10]} );
 		package = new Package(item,gameObject,localItem);
 		b.GetComponent<Renderer>().material = Resources.Load("i/i"+item.id) as Material;
-		AnimIcon a = back.GetComponent("AnimIcon") as AnimIcon;
+		AnimIcon animIcon = back.GetComponent("AnimIcon") as AnimIcon;
 		if (item.id < 300 || item.id >= 2000) {
 			back.SetActive(false);
-			a.anim = 0;
+			animIcon.anim = 0;
 		} else {
 			back.GetComponent<Renderer>().material = Resources.Load("iBack"+item.tier) as Material;
-			if (item.tier == 3) {a.anim = 1;} else {a.anim = 0;}
+			if (item.tier == 3) {animIcon.anim = 1;} else {animIcon.anim = 0;}
 			back.SetActive(true);
 		}
 		StartCoroutine(Burst());
