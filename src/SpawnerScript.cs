@@ -119,7 +119,7 @@ public class SpawnerScript : MonoBehaviour {
 
 		print("GenerateSeed()");
 		//Generates a random, simple level based on predetermined constraints
-		int[,] grid = new int[2,9];
+		int[,] grid = new int[gridWidth,gridHeight];
 		int curW = 0;
 		int mid = 4;
 		int up;
@@ -218,8 +218,8 @@ public class SpawnerScript : MonoBehaviour {
 
 		
 		seedIndex++;
-		for (k = 0; k < 2; k++) {
-			for (j = 0; j < 9; j++) {
+		for (k = 0; k < gridWidth; k++) {
+			for (j = 0; j < gridHeight; j++) {
 				seed[seedIndex] = grid[k,j];
 				seedIndex++;
 			}
