@@ -270,45 +270,45 @@ public class ObjectScript : MonoBehaviour
             if (Random.Range(0, 200) < GameScript.challengeLevel * 2)
             {
                 Camera.main.SendMessage("AUDSPEC2", SendMessageOptions.DontRequireReceiver);
-                int[] stt = new int[11] { Random.Range(201, 221), 1, 0, 0,0,0,0,0,0,0,0 };
-                GameObject itt = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
+                int[] rareStats = new int[11] { Random.Range(201, 221), 1, 0, 0,0,0,0,0,0,0,0 };
+                GameObject rareDrop = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
                
-                itt.SendMessage("InitL", stt);
+                rareDrop.SendMessage("InitL", rareStats);
             }
             if (Random.Range(0,200) < GameScript.challengeLevel * 1)
             {
                 Camera.main.SendMessage("AUDSPEC3", SendMessageOptions.DontRequireReceiver);
-                int[] stt = new int[11] { Random.Range(86, 89), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
-                GameObject itt = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
-                itt.SendMessage("InitL", stt);
+                int[] rareStats = new int[11] { Random.Range(86, 89), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                GameObject rareDrop = (GameObject)Instantiate((GameObject)Resources.Load("i3"), transform.position, Quaternion.identity);
+                rareDrop.SendMessage("InitL", rareStats);
             }
         }
 
 
-        int a = 0;
+        int harvestMod = 0;
         if (id < 50)
         {
-            a = GameScript.MODS[19];
+            harvestMod = GameScript.MODS[19];
         }
         else if (id < 150)
         {
-            a = GameScript.MODS[20];
+            harvestMod = GameScript.MODS[20];
         }
         else if (id < 200)
         {
-            a = GameScript.MODS[22];
+            harvestMod = GameScript.MODS[22];
         }
        
-        int rand2 = Random.Range(0, 90);
-        rand2 += (int)(a * 1.5f);
+        int roll = Random.Range(0, 90);
+        roll += (int)(harvestMod * 1.5f);
         int bonus = 0;
-        if (rand2 > 110)
+        if (roll > 110)
             bonus = 4;
-        else if (rand2 > 100)
+        else if (roll > 100)
             bonus = 3;
-        else if (rand2 > 90)
+        else if (roll > 90)
             bonus = 2;
-        else if (rand2 > 80)
+        else if (roll > 80)
             bonus = 1;
 
         st[1] = st[1] + bonus;
