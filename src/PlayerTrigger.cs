@@ -10,10 +10,6 @@ public class PlayerTrigger : MonoBehaviour
 
 	private GameScript gameScript;
 
-	public PlayerTrigger()
-	{
-	}
-
 	private void Awake()
 	{
 		this.playerScript = (PlayerScript)this.player.GetComponent("PlayerScript");

@@ -4,10 +4,6 @@ public class PortalAppearance : MonoBehaviour
 {
 	public GameObject portal;
 
-	public PortalAppearance()
-	{
-	}
-
 	private void Start()
 	{
 	}

@@ -30,10 +30,6 @@ public class PortalScript : MonoBehaviour
 
 	private int biome = -1;
 
-	public PortalScript()
-	{
-	}
-
 	private void OnEnable()
 	{
 		this.info.SetActive(false);

@@ -7,10 +7,6 @@ public class PortraitScript : MonoBehaviour
 
 	private Renderer r;
 
-	public PortraitScript()
-	{
-	}
-
 	private void Awake()
 	{
 		this.r = base.GetComponent<Renderer>();

@@ -5,10 +5,6 @@ public class QuestNPC : MonoBehaviour
 {
 	public GameObject exclamation;
 
-	public QuestNPC()
-	{
-	}
-
 	private IEnumerator CheckQuests()
 	{
 		yield return new WaitForSeconds(2f);

@@ -14,10 +14,6 @@ public class RelicScript : MonoBehaviour
 
 	private bool activated;
 
-	public RelicScript()
-	{
-	}
-
 	[RPC]
 	private void Anim()
 	{
