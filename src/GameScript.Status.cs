@@ -193,8 +193,8 @@ public partial class GameScript : MonoBehaviour
     }
     public void UpdateHP()
     {
-        int num = GetFinalStat(0) / 4;
-        maxhp = 3 + playerLevel / 2 + num;
+        int statBonus = GetFinalStat(0) / 4;
+        maxhp = 3 + playerLevel / 2 + statBonus;
         if (maxhp > 100)
         {
             if (Menuu.curAugment == 1)
@@ -234,13 +234,13 @@ public partial class GameScript : MonoBehaviour
                 hp = 100;
             }
         }
-        int num2 = hp;
+        int shownHP = hp;
         if (hp > maxhp)
         {
-            num2 = maxhp;
+            shownHP = maxhp;
         }
-        barHP.transform.localScale = new Vector3((float)num2 * 0.01f, barHP.transform.localScale.y, barHP.transform.localScale.z);
-        barHPback.transform.localScale = new Vector3((float)maxhp * 0.01f + 0.015f, barHPback.transform.localScale.y, barHPback.transform.localScale.z);
+        barHP.transform.localScale = new Vector3(shownHP * 0.01f, barHP.transform.localScale.y, barHP.transform.localScale.z);
+        barHPback.transform.localScale = new Vector3(maxhp * 0.01f + 0.015f, barHPback.transform.localScale.y, barHPback.transform.localScale.z);
         this.txtHP[0].text = string.Empty + hp + "/" + maxhp;
         this.txtHP[1].text = this.txtHP[0].text;
     }
@@ -256,7 +256,7 @@ public partial class GameScript : MonoBehaviour
                 this.LevelUpAllegiance();
                 PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar + "故事线", 1);
                 GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel / 10f);
-                int[] input = new int[]
+                int[] dropInfo = new int[]
                 {
                     2600,
                     1,
@@ -270,8 +270,8 @@ public partial class GameScript : MonoBehaviour
                     0,
                     0
                 };
-                GameObject gameObject = (GameObject)Instantiate(Resources.Load("i3"), MenuScript.player.transform.position, Quaternion.identity);
-                gameObject.SendMessage("InitL", input);
+                GameObject drop = (GameObject)Instantiate(Resources.Load("i3"), MenuScript.player.transform.position, Quaternion.identity);
+                drop.SendMessage("InitL", dropInfo);
             }
             else
             {
@@ -279,7 +279,7 @@ public partial class GameScript : MonoBehaviour
                 this.LevelUpAllegiance();
                 PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar + "故事线", 1);
                 GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel / 10f);
-                int[] input2 = new int[]
+                int[] dropInfo = new int[]
                 {
                     2601,
                     1,
@@ -293,8 +293,8 @@ public partial class GameScript : MonoBehaviour
                     0,
                     0
                 };
-                GameObject gameObject2 = (GameObject)Instantiate(Resources.Load("i3"), MenuScript.player.transform.position, Quaternion.identity);
-                gameObject2.SendMessage("InitL", input2);
+                GameObject drop = (GameObject)Instantiate(Resources.Load("i3"), MenuScript.player.transform.position, Quaternion.identity);
+                drop.SendMessage("InitL", dropInfo);
             }
         }
     }
@@ -305,7 +305,7 @@ public partial class GameScript : MonoBehaviour
         if (Menuu.curAllegiance == 0 && allegianceQuest == 9)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel / 10f);
-            int[] input = new int[]
+            int[] dropInfo = new int[]
             {
                 2602,
                 1,
@@ -319,8 +319,8 @@ public partial class GameScript : MonoBehaviour
                 0,
                 0
             };
-            GameObject gameObject = (GameObject)Instantiate(Resources.Load("i3"), MenuScript.player.transform.position, Quaternion.identity);
-            gameObject.SendMessage("InitL", input);
+            GameObject drop = (GameObject)Instantiate(Resources.Load("i3"), MenuScript.player.transform.position, Quaternion.identity);
+            drop.SendMessage("InitL", dropInfo);
             allegianceQuest = 10;
             this.LevelUpAllegiance();
             PreviewLabs.PlayerPrefs.SetInt(Menuu.curChar + "故事线", 1);
@@ -335,12 +335,12 @@ public partial class GameScript : MonoBehaviour
     }
     public void UpdateEnergy()
     {
-        int num = GetFinalStat(2);
-        if (num < GetFinalStat(3))
+        int statBonus = GetFinalStat(2);
+        if (statBonus < GetFinalStat(3))
         {
-            num = GetFinalStat(3);
+            statBonus = GetFinalStat(3);
         }
-        maxenergy = 5 + playerLevel + num;
+        maxenergy = 5 + playerLevel + statBonus;
         if (maxenergy > 100)
         {
             maxenergy = 100;
@@ -357,19 +357,19 @@ public partial class GameScript : MonoBehaviour
         {
             energy = maxenergy;
         }
-        barEnergy.transform.localScale = new Vector3((float)energy * 0.01f, barEnergy.transform.localScale.y, barHP.transform.localScale.z);
-        barEnergyback.transform.localScale = new Vector3((float)maxenergy * 0.01f + 0.015f, barEnergyback.transform.localScale.y, barHPback.transform.localScale.z);
+        barEnergy.transform.localScale = new Vector3(energy * 0.01f, barEnergy.transform.localScale.y, barHP.transform.localScale.z);
+        barEnergyback.transform.localScale = new Vector3(maxenergy * 0.01f + 0.015f, barEnergyback.transform.localScale.y, barHPback.transform.localScale.z);
         this.txtEnergy[0].text = string.Empty + energy + "/" + maxenergy;
         this.txtEnergy[1].text = this.txtEnergy[0].text;
     }
     public void UpdateMana()
     {
-        int num = GetFinalStat(4);
-        if (num < GetFinalStat(5))
+        int statBonus = GetFinalStat(4);
+        if (statBonus < GetFinalStat(5))
         {
-            num = GetFinalStat(5);
+            statBonus = GetFinalStat(5);
         }
-        maxmana = 3 + playerLevel + num;
+        maxmana = 3 + playerLevel + statBonus;
         if (maxmana > 100)
         {
             if (Menuu.curAugment == 4)
@@ -411,8 +411,8 @@ public partial class GameScript : MonoBehaviour
             mana = 0;
             maxmana = 0;
         }
-        barMana.transform.localScale = new Vector3((float)mana * 0.01f, barMana.transform.localScale.y, barHP.transform.localScale.z);
-        barManaback.transform.localScale = new Vector3((float)maxmana * 0.01f + 0.015f, barManaback.transform.localScale.y, barHPback.transform.localScale.z);
+        barMana.transform.localScale = new Vector3(mana * 0.01f, barMana.transform.localScale.y, barHP.transform.localScale.z);
+        barManaback.transform.localScale = new Vector3(maxmana * 0.01f + 0.015f, barManaback.transform.localScale.y, barHPback.transform.localScale.z);
         this.txtMana[0].text = string.Empty + mana + "/" + maxmana;
         this.txtMana[1].text = this.txtMana[0].text;
     }
@@ -432,10 +432,8 @@ public partial class GameScript : MonoBehaviour
     private void Quit3()
     {
         print("Quit3()");
-        int num = (int)Menuu.musicLevel;
-        int num2 = (int)Menuu.soundLevel;
-        PreviewLabs.PlayerPrefs.SetInt("musicLevel", num);
-        PreviewLabs.PlayerPrefs.SetInt("soundLevel", num2);
+        PreviewLabs.PlayerPrefs.SetInt("musicLevel", (int)Menuu.musicLevel);
+        PreviewLabs.PlayerPrefs.SetInt("soundLevel", (int)Menuu.soundLevel);
         Time.timeScale = 1f;
         if (dead)
         {
@@ -510,12 +508,12 @@ public partial class GameScript : MonoBehaviour
     {
         dead = false;
         inventoryBar.SetActive(true);
-        int num = GetFinalStat(2);
-        if (num < GetFinalStat(3))
+        int statBonus = GetFinalStat(2);
+        if (statBonus < GetFinalStat(3))
         {
-            num = GetFinalStat(3);
+            statBonus = GetFinalStat(3);
         }
-        maxenergy = 5 + playerLevel + num;
+        maxenergy = 5 + playerLevel + statBonus;
         energy = maxenergy;
         UpdateEnergy();
         RefreshMODS();
@@ -525,12 +523,12 @@ public partial class GameScript : MonoBehaviour
         dead = false;
         inventoryBar.SetActive(true);
         txtBuild.SetActive(false);
-        int num = GetFinalStat(2);
-        if (num < GetFinalStat(3))
+        int statBonus = GetFinalStat(2);
+        if (statBonus < GetFinalStat(3))
         {
-            num = GetFinalStat(3);
+            statBonus = GetFinalStat(3);
         }
-        maxenergy = 5 + playerLevel + num;
+        maxenergy = 5 + playerLevel + statBonus;
         energy = maxenergy;
         UpdateEnergy();
         RefreshMODS();
@@ -584,23 +582,23 @@ public partial class GameScript : MonoBehaviour
         {
             StartCoroutine(Nodmg());
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/ow"), Menuu.soundLevel / 10f);
-            bool flag = false;
+            bool survives = false;
             if (hp > 1 && hp - dmg <= 0 && !cantdying)
             {
                 cantdying = true;
-                flag = true;
+                survives = true;
                 StartCoroutine(CantDying());
             }
             else
             {
-                flag = false;
+                survives = false;
             }
             hp -= dmg;
             this.moloching = false;
             Menuu.characterStat[7] += dmg;
             if (hp <= 0)
             {
-                if (flag)
+                if (survives)
                 {
                     hp = 1;
                     if (Menuu.curUniform == 20 && Random.Range(0, 5) == 0)
@@ -662,8 +660,7 @@ public partial class GameScript : MonoBehaviour
     }
     private void AddBonusChest()
     {
-        int num = Random.Range(0, 5);
-        if (num == 0)
+        if (Random.Range(0, 5) == 0)
         {
             this.AddChest(9999);
         }
