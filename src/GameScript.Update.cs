@@ -1344,7 +1344,7 @@ public partial class GameScript : MonoBehaviour
 									}
 									else
 									{
-										Talk(curA,curB,curC);
+										Talk(talkNpc,talkTopic,talkLine);
 									}
 									break;
 								case "bChoice0":

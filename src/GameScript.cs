@@ -99,9 +99,9 @@ public partial class GameScript : MonoBehaviour {
 	private bool shiftclicking;
 	private bool shifting;
 	private bool quickCrafting;
-	private int curA;
-	private int curB;
-	private int curC;
+	private int talkNpc;
+	private int talkTopic;
+	private int talkLine;
 	private int playerExp;   //Player experience;
 	private int levelCap; //For leveling profile, this is the backend value.
 	private int pastCap; //For player experience capping - CurEXP does not go below this level after you level up.
