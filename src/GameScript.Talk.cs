@@ -155,10 +155,10 @@ public partial class GameScript : MonoBehaviour
                         StartCoroutine(ExitTalking());
                     }
                 } else if (b == 6) {//Quest turn in item -- Return crystal chunk
-                    var CS = ItemExistsSlot(45);
-                    if (CS != -1) {
-                        inventory[CS] = EmptyItem();
-                        RefreshSlot(CS);
+                    var chunkSlot = ItemExistsSlot(45);
+                    if (chunkSlot != -1) {
+                        inventory[chunkSlot] = EmptyItem();
+                        RefreshSlot(chunkSlot);
                         allegianceQuest = 7;
                         LevelUpAllegiance();
                         if (c == 0) {
@@ -175,14 +175,14 @@ public partial class GameScript : MonoBehaviour
                         StartCoroutine(ExitTalking());
                     }
                 } else if (b == 7) {//You can make the thing now -- accept justicite/crystal chunk
-                    var IA = ItemExistsSlot(1);
-                    var IB = ItemExistsSlot(2);
-                    var IC = ItemExistsSlot(5);
-                    if (IA != -1 && IB != -1 && IC != -1 && inventory[IA].q >= 100 && inventory[IB].q >= 50 && inventory[IC].q >= 20) {
+                    var oreSlot = ItemExistsSlot(1);
+                    var meteoriteSlot = ItemExistsSlot(2);
+                    var crystalSlot = ItemExistsSlot(5);
+                    if (oreSlot != -1 && meteoriteSlot != -1 && crystalSlot != -1 && inventory[oreSlot].q >= 100 && inventory[meteoriteSlot].q >= 50 && inventory[crystalSlot].q >= 20) {
                         //What a pain to type this out
-                        inventory[IA].q -= 100; RefreshSlot(IA);
-                        inventory[IB].q -= 50; RefreshSlot(IB);
-                        inventory[IC].q -= 20; RefreshSlot(IC);
+                        inventory[oreSlot].q -= 100; RefreshSlot(oreSlot);
+                        inventory[meteoriteSlot].q -= 50; RefreshSlot(meteoriteSlot);
+                        inventory[crystalSlot].q -= 20; RefreshSlot(crystalSlot);
                         allegianceQuest = 8;
                         LevelUpAllegiance();
                         if (c == 0) {
@@ -353,9 +353,9 @@ public partial class GameScript : MonoBehaviour
                 if (questline[1] == 0) {
                     questline[1] = 1;
                     PreviewLabs.PlayerPrefs.SetInt("quest1", 1);
-                    var I = new int[11] { 60, 5, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
-                    GameObject IS = Instantiate(Resources.Load("i3"),new Vector3(transform.position.x,transform.position.y,0),Quaternion.identity) as GameObject;
-                    IS.SendMessage("InitL", I);
+                    var dropInfo = new int[11] { 60, 5, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                    GameObject drop = Instantiate(Resources.Load("i3"),new Vector3(transform.position.x,transform.position.y,0),Quaternion.identity) as GameObject;
+                    drop.SendMessage("InitL", dropInfo);
                     StartCoroutine(ExitTalking());
                 }else {
                     StartCoroutine(ExitTalking());
@@ -468,14 +468,14 @@ public partial class GameScript : MonoBehaviour
                 if (SpawnerScript.wallace == 2) {
                     SpawnerScript.wallace = 3;
                     GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
-                    int[] I;
+                    int[] dropInfo;
                     if (UnityEngine.Random.Range(0,30)< 29) {
-                        I = new int[] { UnityEngine.Random.Range(213,219), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                        dropInfo = new int[] { UnityEngine.Random.Range(213,219), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
                     }else {
-                        I = new int[11] { 397, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
+                        dropInfo = new int[11] { 397, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
                     }
-                    GameObject IS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                    IS.SendMessage("InitL", I);
+                    GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                    drop.SendMessage("InitL", dropInfo);
                 }
                 StartCoroutine(ExitTalking());
             }
@@ -498,14 +498,14 @@ public partial class GameScript : MonoBehaviour
                 if (SpawnerScript.gromwell == 2) {
                     SpawnerScript.gromwell = 3;
                     GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
-                    int[] I;
+                    int[] dropInfo;
                     if (UnityEngine.Random.Range(0, 30) < 29) {
-                        I = new int[] { 65, UnityEngine.Random.Range(1,6), 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                        dropInfo = new int[] { 65, UnityEngine.Random.Range(1,6), 0, 0, 0, 0, 0, 0, 0, 0, 0 };
                     } else {
-                        I = new int[11] { 497, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
+                        dropInfo = new int[11] { 497, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
                     }
-                    GameObject IS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                    IS.SendMessage("InitL", I);
+                    GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                    drop.SendMessage("InitL", dropInfo);
                 }
                 StartCoroutine(ExitTalking());
             }
@@ -529,13 +529,13 @@ public partial class GameScript : MonoBehaviour
                     SpawnerScript.perceval = 3;
                     GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
                     if (UnityEngine.Random.Range(0, 30) < 29) {//Fire
-                        var I = new int[11] { UnityEngine.Random.Range(50, 56), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
-                        GameObject IS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                        IS.SendMessage("InitL", I);
+                        var dropInfo = new int[11] { UnityEngine.Random.Range(50, 56), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0 };
+                        GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                        drop.SendMessage("InitL", dropInfo);
                     } else {
-                        var J = new int[11] { 597, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
-                        GameObject ISS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                        ISS.SendMessage("InitL", J);
+                        var dropInfo = new int[11] { 597, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
+                        GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                        drop.SendMessage("InitL", dropInfo);
                     }
                 }
                 StartCoroutine(ExitTalking());
@@ -559,12 +559,12 @@ public partial class GameScript : MonoBehaviour
                 if (SpawnerScript.ringabolt == 2) {
                     SpawnerScript.ringabolt = 3;
                     GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
-                    var InRoll = UnityEngine.Random.Range(0, 30);
-                    var Ind = (InRoll < 15) ? (60) : ((InRoll<22) ? (65) : ((InRoll<29)? (70) : (346)));
-                    var Q = (Ind > 300) ? (1) : (3);
-                    var J = new int[11] { Ind, Q, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
-                    GameObject ISS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                    ISS.SendMessage("InitL", J);
+                    var roll = UnityEngine.Random.Range(0, 30);
+                    var dropID = (roll < 15) ? (60) : ((roll<22) ? (65) : ((roll<29)? (70) : (346)));
+                    var quantity = (dropID > 300) ? (1) : (3);
+                    var dropInfo = new int[11] { dropID, quantity, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
+                    GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                    drop.SendMessage("InitL", dropInfo);
                 }
                 StartCoroutine(ExitTalking());
             }
@@ -587,12 +587,12 @@ public partial class GameScript : MonoBehaviour
                 if (SpawnerScript.winston == 2) {
                     SpawnerScript.winston = 3;
                     GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
-                    var InRoll = UnityEngine.Random.Range(0, 30);
-                    var Ind = (InRoll < 29) ? (57) : ((UnityEngine.Random.Range(0, 10) < 9) ? (832) : (732));
-                    var Q = (Ind > 300) ? (1) : (500);
-                    var J = new int[11] { Ind, Q, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
-                    GameObject ISS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                    ISS.SendMessage("InitL", J);
+                    var roll = UnityEngine.Random.Range(0, 30);
+                    var dropID = (roll < 29) ? (57) : ((UnityEngine.Random.Range(0, 10) < 9) ? (832) : (732));
+                    var quantity = (dropID > 300) ? (1) : (500);
+                    var dropInfo = new int[11] { dropID, quantity, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
+                    GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                    drop.SendMessage("InitL", dropInfo);
                 }
                 StartCoroutine(ExitTalking());
             }
@@ -615,12 +615,12 @@ public partial class GameScript : MonoBehaviour
                 if (SpawnerScript.seizer == 2) {
                     SpawnerScript.seizer = 3;
                     GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
-                    var InRoll = UnityEngine.Random.Range(0, 30);
-                    var Ind = (InRoll < 29) ? (50) : ((UnityEngine.Random.Range(0, 10) < 9) ? (831) : (731));
-                    var Q = (Ind > 300) ? (1) : (5);
-                    var J = new int[11] { Ind, Q, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
-                    GameObject ISS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                    ISS.SendMessage("InitL", J);
+                    var roll = UnityEngine.Random.Range(0, 30);
+                    var dropID = (roll < 29) ? (50) : ((UnityEngine.Random.Range(0, 10) < 9) ? (831) : (731));
+                    var quantity = (dropID > 300) ? (1) : (5);
+                    var dropInfo = new int[11] { dropID, quantity, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
+                    GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                    drop.SendMessage("InitL", dropInfo);
                 }
                 StartCoroutine(ExitTalking());
             }
@@ -643,12 +643,12 @@ public partial class GameScript : MonoBehaviour
                 if (SpawnerScript.bolgon == 2) {
                     SpawnerScript.bolgon = 3;
                     GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
-                    var InRoll = UnityEngine.Random.Range(0, 30);
-                    var Ind = (InRoll < 29) ? (52) : ((UnityEngine.Random.Range(0, 10) < 9) ? (830) : (730));
-                    var Q = (Ind > 300) ? (1) : (1000);
-                    var J = new int[11] { Ind, Q, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
-                    GameObject ISS = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
-                    ISS.SendMessage("InitL", J);
+                    var roll = UnityEngine.Random.Range(0, 30);
+                    var dropID = (roll < 29) ? (52) : ((UnityEngine.Random.Range(0, 10) < 9) ? (830) : (730));
+                    var quantity = (dropID > 300) ? (1) : (1000);
+                    var dropInfo = new int[11] { dropID, quantity, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0 };
+                    GameObject drop = Instantiate(Resources.Load("i3"), new Vector3(transform.position.x, transform.position.y, 0), Quaternion.identity) as GameObject;
+                    drop.SendMessage("InitL", dropInfo);
                 }
                 StartCoroutine(ExitTalking());
             }
@@ -679,13 +679,13 @@ public partial class GameScript : MonoBehaviour
 				talkLine++;
 			} else {
 				GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glitter") as AudioClip, Menuu.soundLevel / 10.0f);
-				Item S = new Item (496, 1, 99999999, 3, 0, new int[3] { 0, 0, 0}, new int[3] { 0, 0, 0});
-                var J = new int[11] { S.id, S.q, S.exp, S.tier, S.corrupted, S.aspect[0], S.aspect[1], S.aspect[2], S.aspectLvl[0], S.aspectLvl[1], S.aspectLvl[2] };
+				Item reward = new Item (496, 1, 99999999, 3, 0, new int[3] { 0, 0, 0}, new int[3] { 0, 0, 0});
+                var serializeItem = new int[11] { reward.id, reward.q, reward.exp, reward.tier, reward.corrupted, reward.aspect[0], reward.aspect[1], reward.aspect[2], reward.aspectLvl[0], reward.aspectLvl[1], reward.aspectLvl[2] };
                 if (Network.isServer) {
-                    GameObject I = (GameObject) Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
-                    I.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, J);
+                    GameObject clone = (GameObject) Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
+                    clone.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, serializeItem);
                 } else {
-                    GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, J, MenuScript.player.transform.position);
+                    GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, serializeItem, MenuScript.player.transform.position);
                 }
                 StartCoroutine(ExitTalking());
 			}
