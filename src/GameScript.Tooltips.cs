@@ -78,9 +78,9 @@ public partial class GameScript : MonoBehaviour {
 		}
 	}
 	private void HoverItemStorage(int slot){
-		int s = slot + curStoragePage * 30;
-		Item itm = storage[s];
-		int id = storage[s].id;
+		int storageSlot = slot + curStoragePage * 30;
+		Item itm = storage[storageSlot];
+		int id = storage[storageSlot].id;
 		txtHoverStat[0].text = string.Empty;
 		txtHoverStat[1].text = txtHoverStat[0].text;
 		txtHoverStatInfo.text = string.Empty;
@@ -109,7 +109,7 @@ public partial class GameScript : MonoBehaviour {
 				itemexpbar.SetActive(true);
 				itemName.color = Color.white;
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
-				float[] xpStat = GetItemLevel2(storage[s].exp);
+				float[] xpStat = GetItemLevel2(storage[storageSlot].exp);
 				int curLevel = (int)xpStat[0];
 				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
 				if(curLevel < 10){
@@ -138,7 +138,7 @@ public partial class GameScript : MonoBehaviour {
 				}
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat2;
 				itemDesc.text = string.Empty;
-				float[] xpStat = GetItemLevel2(storage[s].exp);
+				float[] xpStat = GetItemLevel2(storage[storageSlot].exp);
 				int curLevel = (int)xpStat[0];
 				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
 				if(curLevel < 10){
@@ -147,8 +147,8 @@ public partial class GameScript : MonoBehaviour {
 					itemLevel.text = "最大";
 				}
 				for(int i = 0; i < 3; i++){
-					if(storage[s].aspectLvl[i] > 0){
-						itemAspect[i].text = GetGearAspect(storage[s].aspect[i] - 200) + " " + storage[s].aspectLvl[i];
+					if(storage[storageSlot].aspectLvl[i] > 0){
+						itemAspect[i].text = GetGearAspect(storage[storageSlot].aspect[i] - 200) + " " + storage[storageSlot].aspectLvl[i];
 					}else{
 						itemAspect[i].text = "(空)";
 					}
@@ -156,19 +156,19 @@ public partial class GameScript : MonoBehaviour {
 				}
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
-					int s2 = 0;
-					int s3 = 0;
+					int s = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
-						if(storage[s].aspect[q] - 200 == i + 1){
-							s3 += storage[s].aspectLvl[q];
+						if(storage[storageSlot].aspect[q] - 200 == i + 1){
+							aspectBonus += storage[storageSlot].aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
-						s2 = sts[i] * curLevel + itm.tier * 3;
+						s = sts[i] * curLevel + itm.tier * 3;
 					}
-					s2 += s3;
-					if(s2 > 0){
-						itemStat[i].text = "+" + s2;
+					s += aspectBonus;
+					if(s > 0){
+						itemStat[i].text = "+" + s;
 					}else{
 						itemStat[i].text = string.Empty;
 					}
@@ -263,19 +263,19 @@ public partial class GameScript : MonoBehaviour {
 				}
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
-					int s2 = 0;
-					int s3 = 0;
+					int s = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
 						if(itm.aspect[q] - 200 == i + 1){
-							s3 += itm.aspectLvl[q];
+							aspectBonus += itm.aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
-						s2 = sts[i] * curLevel + itm.tier * 3;
+						s = sts[i] * curLevel + itm.tier * 3;
 					}
-					s2 += s3;
-					if(s2 > 0){
-						itemStat[i].text = "+" + s2;
+					s += aspectBonus;
+					if(s > 0){
+						itemStat[i].text = "+" + s;
 					}else{
 						itemStat[i].text = string.Empty;
 					}
@@ -486,16 +486,16 @@ public partial class GameScript : MonoBehaviour {
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
 					int s = 0;
-					int s3 = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
 						if(gatherStorage[slot].aspect[q] - 200 == i + 1){
-							s3 += gatherStorage[slot].aspectLvl[q];
+							aspectBonus += gatherStorage[slot].aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
 						s = sts[i] * curLevel + itm.tier * 3;
 					}
-					s += s3;
+					s += aspectBonus;
 					if(s > 0){
 						itemStat[i].text = "+" + s;
 					}else{
@@ -529,12 +529,12 @@ public partial class GameScript : MonoBehaviour {
 		int level = 1;
 		int baseXP = 10;
 		int previousBaseXP = 0;
-		int gimmeXP = 0;
+		int bonusXP = 0;
 		while(playerExp >= baseXP){
 			level++;
 			previousBaseXP = baseXP;
-			gimmeXP += level * 3;
-			baseXP = previousBaseXP + 20 + gimmeXP;
+			bonusXP += level * 3;
+			baseXP = previousBaseXP + 20 + bonusXP;
 		}
 		return level;
 	}
@@ -645,16 +645,16 @@ public partial class GameScript : MonoBehaviour {
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
 					int s = 0;
-					int s3 = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
 						if(inventory[slot].aspect[q] - 200 == i + 1){
-							s3 += inventory[slot].aspectLvl[q];
+							aspectBonus += inventory[slot].aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
-						s = sts[i] * curLevel + itm.tier * 3 + s3;
+						s = sts[i] * curLevel + itm.tier * 3 + aspectBonus;
 					}else{
-						s = s3;
+						s = aspectBonus;
 					}
 					if(s > 0){
 						itemStat[i].text = "+" + s;
@@ -680,8 +680,7 @@ public partial class GameScript : MonoBehaviour {
 		if(Menuu.curUniform == 8){
 			int pl = GetPlayerLevel();
 			if(pl >= 20){
-				int fff = pl/20;
-				val -= fff;
+				val -= pl/20;
 			}
 		}
 		if(val < 1){
@@ -722,12 +721,12 @@ public partial class GameScript : MonoBehaviour {
 		MenuScript.player.GetComponent<NetworkView>().RPC("LevelUp",RPCMode.All);
 		if(playerLevel > 100){
 			Item tierup = new Item(49,1,0,1,0,new int[]{2,2,2},new int[]{0,0,0});
-			int[] st = {tierup.id,tierup.q,tierup.exp,tierup.tier,tierup.corrupted,tierup.aspect[0],tierup.aspect[1],tierup.aspect[2],tierup.aspectLvl[0],tierup.aspectLvl[1],tierup.aspectLvl[2]};
+			int[] serializeItem = {tierup.id,tierup.q,tierup.exp,tierup.tier,tierup.corrupted,tierup.aspect[0],tierup.aspect[1],tierup.aspect[2],tierup.aspectLvl[0],tierup.aspectLvl[1],tierup.aspectLvl[2]};
 			if(Network.isServer){
-				GameObject it = (GameObject)Network.Instantiate(Resources.Load("i"),MenuScript.player.transform.position, Quaternion.identity,0);
-				it.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered,st);
+				GameObject clone = (GameObject)Network.Instantiate(Resources.Load("i"),MenuScript.player.transform.position, Quaternion.identity,0);
+				clone.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered,serializeItem);
 			}else{
-				GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server, st, MenuScript.player.transform.position);
+				GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server, serializeItem, MenuScript.player.transform.position);
 			}
 		}else{
 			int[] bonus = new int[6];
@@ -793,29 +792,29 @@ public partial class GameScript : MonoBehaviour {
 			}
 			if(playerLevel % 3 == 0){
 				for(int i = 0; i < 6; i++){
-					int mm = Menuu.raceStat[i] - 2;
-					mm += bonus[i];
-					if(mm > 0){
-						playerBaseStat[i] += mm;
-						statUptxt[i].text = GetStatN(i) + "+" + mm;
+					int statGain = Menuu.raceStat[i] - 2;
+					statGain += bonus[i];
+					if(statGain > 0){
+						playerBaseStat[i] += statGain;
+						statUptxt[i].text = GetStatN(i) + "+" + statGain;
 						statUptxt[i + 6].text = statUptxt[i].text;
 						statUp[i].SendMessage("Play");
 					}
 				}
 			}else{
 				for(int i = 0; i < 6; i++){
-					int mm = 0;
+					int statGain = 0;
 					if(bonus[i] > 0){
-						mm += bonus[i];
+						statGain += bonus[i];
 					}
 					if(Menuu.curTrait0 == i){
-						mm++;
+						statGain++;
 					}else if(Menuu.curTrait1 == i){
-						mm++;
+						statGain++;
 					}
-					if(mm > 0){
-						playerBaseStat[i] += mm;
-						statUptxt[i].text = GetStatN(i) + "+" + mm;
+					if(statGain > 0){
+						playerBaseStat[i] += statGain;
+						statUptxt[i].text = GetStatN(i) + "+" + statGain;
 						statUptxt[i + 6].text = statUptxt[i].text;
 						statUp[i].SendMessage("Play");
 					}
@@ -833,8 +832,8 @@ public partial class GameScript : MonoBehaviour {
 	}
 	public void AddExp(int exp){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickupEXP"),Menuu.soundLevel/10f);
-		GameObject txtEXP = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
-		txtEXP.SendMessage("InitExp",exp);
+		GameObject expText = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
+		expText.SendMessage("InitExp",exp);
 		playerExp += exp;
 		int pl = GetPlayerLevel();
 		while(pl > playerLevel){
@@ -845,8 +844,8 @@ public partial class GameScript : MonoBehaviour {
 	[RPC]
 	private void AddExpN(int exp){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickupEXP"),Menuu.soundLevel/10f);
-		GameObject txtEXP = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
-		txtEXP.SendMessage("InitExp",exp);
+		GameObject expText = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
+		expText.SendMessage("InitExp",exp);
 		playerExp += exp;
 		int pl = GetPlayerLevel();
 		while(pl > playerLevel){
