@@ -103,10 +103,10 @@ public partial class GameScript : MonoBehaviour
 					}
 					else if(hit.transform.gameObject.tag == "planet")
 					{
-						int ii = int.Parse(hit.transform.gameObject.name);
-						if(portalUses[ii] > 0 || portalUses[ii] == -1)
+						int planet = int.Parse(hit.transform.gameObject.name);
+						if(portalUses[planet] > 0 || portalUses[planet] == -1)
 						{
-							HoverPlanet(ii);
+							HoverPlanet(planet);
 						}
 					}
 					else
@@ -467,10 +467,10 @@ public partial class GameScript : MonoBehaviour
 							if(hit.transform.gameObject.tag == "storage")
 							{
 								slotID = int.Parse(hit.transform.gameObject.name);
-								int slotid = slotID + ((30) * curStoragePage);
+								int storageSlot = slotID + ((30) * curStoragePage);
 								if(holdingItem.id != 0)
 								{
-									if(storage[slotid].id == holdingItem.id)
+									if(storage[storageSlot].id == holdingItem.id)
 									{
 										if(holdingItem.id < 300 || holdingItem.id >= 2000)
 										{
@@ -481,7 +481,7 @@ public partial class GameScript : MonoBehaviour
 											SwapItemStorage(slotID);
 										}
 									}
-									else if(storage[slotid].id == 0)
+									else if(storage[storageSlot].id == 0)
 									{
 										print("放置物品至贮存处");
 										PlaceItemStorage(slotID);
@@ -493,7 +493,7 @@ public partial class GameScript : MonoBehaviour
 								}
 								else
 								{
-									if(storage[slotid].id != 0)
+									if(storage[storageSlot].id != 0)
 									{
 										if(!shifting)
 										{
@@ -1430,12 +1430,12 @@ public partial class GameScript : MonoBehaviour
 								if(hit.transform.gameObject.tag == "storage")
 								{
 									slotID = int.Parse(hit.transform.gameObject.name);
-									int slotid = slotID + ((30) * curStoragePage);
+									int storageSlot = slotID + ((30) * curStoragePage);
 									if(holdingItem.id != 0) // when you're holding an item
 									{
 										if(holdingItem.id < 300 || holdingItem.id >= 2000)
 										{
-											if(storage[slotid].id == 0 || (storage[slotid].id == holdingItem.id && storage[slotid].q<9999))
+											if(storage[storageSlot].id == 0 || (storage[storageSlot].id == holdingItem.id && storage[storageSlot].q<9999))
 											{
 												PlaceOneItemStorage(slotID);
 											}
@@ -1446,7 +1446,7 @@ public partial class GameScript : MonoBehaviour
 										}
 										else
 										{
-											if(storage[slotid].id == 0)
+											if(storage[storageSlot].id == 0)
 											{
 												PlaceItemStorage(slotID); 
 											}
@@ -1458,7 +1458,7 @@ public partial class GameScript : MonoBehaviour
 									}
 									else
 									{
-										if(storage[slotid].id < 300 || storage[slotid].id >= 2000)
+										if(storage[storageSlot].id < 300 || storage[storageSlot].id >= 2000)
 										{
 											SplitItemStorage(slotID);
 										}
