@@ -510,7 +510,7 @@ public partial class GameScript : MonoBehaviour
             GetComponent<AudioSource>()
                 .PlayOneShot((AudioClip) Resources.Load("Au/glitter"), Menuu.soundLevel / 10);
             var item = new Item(Random.Range(1030, 1031), 1, 0, GetRandomTier(), 0, new int[3], new int[3]);
-            int[] jsonItem = {
+            int[] serializeItem = {
                 item.id,
                 item.q,
                 item.exp,
@@ -528,11 +528,11 @@ public partial class GameScript : MonoBehaviour
                 var spawn =
                     (GameObject)Network.Instantiate((GameObject) Resources.Load("i"), MenuScript.player.transform.position,
                      Quaternion.identity, 0);
-                spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, jsonItem);
+                spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, serializeItem);
             }
             else
             {
-                GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, jsonItem,
+                GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, serializeItem,
                 MenuScript.player.transform.position);
             }
 
@@ -543,7 +543,7 @@ public partial class GameScript : MonoBehaviour
             GetComponent<AudioSource>()
                 .PlayOneShot((AudioClip) Resources.Load("Au/glitter"), Menuu.soundLevel / 10);
             var item = new Item(Random.Range(47, 48), 1, 0, GetRandomTier(), 0, new int[3], new int[3]);
-            int[] jsonItem = {
+            int[] serializeItem = {
                 item.id,
                 item.q,
                 item.exp,
@@ -561,11 +561,11 @@ public partial class GameScript : MonoBehaviour
                 var spawn =
                     (GameObject)Network.Instantiate((GameObject) Resources.Load("i"), MenuScript.player.transform.position,
                      Quaternion.identity, 0);
-                spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, jsonItem);
+                spawn.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, serializeItem);
             }
             else
             {
-                GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, jsonItem,
+                GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, serializeItem,
                 MenuScript.player.transform.position);
             }
 
