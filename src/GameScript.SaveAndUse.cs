@@ -4,13 +4,13 @@ using PlayerPrefs = PreviewLabs.PlayerPrefs;
 
 public partial class GameScript : MonoBehaviour
 {
-	public void SaveGame(int dood)
+	public void SaveGame(int saveShip)
 	{
 		if(!savingGame)
 		{
 			print("SaveGame()");
 			
-			if(dood==1)
+			if(saveShip==1)
 			{
 				chunkWorld.SaveShip();
 				chunkWorldWall.SaveShip();
