@@ -16,8 +16,8 @@ public partial class GameScript : MonoBehaviour
         {
             RefreshChallengeButton();
 
-            Vector3 wtsp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-            Instantiate(Resources.Load("clickBurst"), new Vector3(wtsp.x, wtsp.y, 0), Quaternion.identity);
+            Vector3 mousePoint = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+            Instantiate(Resources.Load("clickBurst"), new Vector3(mousePoint.x, mousePoint.y, 0), Quaternion.identity);
 
             planetTeleing = true;
             if (Network.isServer)

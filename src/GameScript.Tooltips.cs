@@ -315,16 +315,16 @@ public partial class GameScript : MonoBehaviour {
 		inventoryMain.SetActive(false);
 	}
 	private int GetDroidCost(int lvl){
-		int cost2 = 0;
+		int cost = 0;
 		switch(lvl){
-			case 1: cost2 = 100; break;
-			case 2: cost2 = 500; break;
-			case 3: cost2 = 1000; break;
-			case 4: cost2 = 5000; break;
-			case 5: cost2 = 9999; break;
-			default: cost2 = 0; break;
+			case 1: cost = 100; break;
+			case 2: cost = 500; break;
+			case 3: cost = 1000; break;
+			case 4: cost = 5000; break;
+			case 5: cost = 9999; break;
+			default: cost = 0; break;
 		}
-		return cost2;
+		return cost;
 	}
 	private void HoverDroid(int slot){
 		hoverItem.transform.localPosition = new Vector3(5f,-4f,-4.55f);
@@ -521,9 +521,7 @@ public partial class GameScript : MonoBehaviour {
 			bonus += lvl * 3;
 			levelCap = pastCap + 20 + bonus;
 		}
-		float perc = (float)(exp - pastCap) / (levelCap - pastCap) * 1.75f;
-
-		return perc;
+		return (float)(exp - pastCap) / (levelCap - pastCap) * 1.75f;
 	}
 	private int GetPlayerLevel(){
 		int level = 1;
