@@ -492,8 +492,8 @@ public partial class GameScript : MonoBehaviour {
 		}
 	}
 
-	public void Frosted(int a) {
-		frost += a;
+	public void Frosted(int amount) {
+		frost += amount;
 		if (!txtFrost[0].gameObject.activeSelf) {
 			txtFrost[0].gameObject.SetActive(true);
 			StartCoroutine(Frosted2());
@@ -511,8 +511,8 @@ public partial class GameScript : MonoBehaviour {
 		MenuScript.player.GetComponent<NetworkView>().RPC("fro", RPCMode.All, 0);
 	}
 
-	public void Burned(int a) {
-		burn += a;
+	public void Burned(int amount) {
+		burn += amount;
 		if (!txtBurn[0].gameObject.activeSelf) {
 			txtBurn[0].gameObject.SetActive(true);
 			StartCoroutine(Burned2());
@@ -538,8 +538,8 @@ public partial class GameScript : MonoBehaviour {
 		MenuScript.player.GetComponent<NetworkView>().RPC("bur", RPCMode.All, 0);
 	}
 
-	public void Poisoned(int a) {
-		poison += a;
+	public void Poisoned(int amount) {
+		poison += amount;
 		if (!txtPoison[0].gameObject.activeSelf) {
 			txtPoison[0].gameObject.SetActive(true);
 			StartCoroutine(Poisoned2());
@@ -549,9 +549,9 @@ public partial class GameScript : MonoBehaviour {
 	IEnumerator Poisoned2() {
 		while (poison > 0) {
 			int poisonDmg = 1;
-			int psncounter = poison;
-			while (psncounter > 50) {
-				psncounter -= 50;
+			int poisonCounter = poison;
+			while (poisonCounter > 50) {
+				poisonCounter -= 50;
 				poisonDmg++;
 			}
 			poison -= 1 + MODS[9] / 2;
