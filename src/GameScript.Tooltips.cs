@@ -358,14 +358,14 @@ public partial class GameScript : MonoBehaviour {
 		txtChipDesc[1].text = txtChipDesc[0].text;
 		int cost = GetChipCost(combatChips[slot]);
 		if(cost == -1 && txtChipName[0].text != string.Empty){
-			if(slot != curhoveringstat){
-				curhoveringstat = slot;
+			if(slot != lastHoveredSlot){
+				lastHoveredSlot = slot;
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 			}
 			txtChipCost[0].text = "被动";
 		}else if(cost > 0){
-			if(slot != curhoveringstat){
-				curhoveringstat = slot;
+			if(slot != lastHoveredSlot){
+				lastHoveredSlot = slot;
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 			}
 			txtChipCost[0].text = cost + "法力";
@@ -375,8 +375,8 @@ public partial class GameScript : MonoBehaviour {
 		txtChipCost[1].text = txtChipCost[0].text;
 	}
 	private void HoverStat(int slot){
-		if(slot != curhoveringstat){
-			curhoveringstat = slot;
+		if(slot != lastHoveredSlot){
+			lastHoveredSlot = slot;
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 		}
 		itemexpbar.SetActive(false);
@@ -399,8 +399,8 @@ public partial class GameScript : MonoBehaviour {
 		hoverItem.SetActive(true);
 	}
 	private void HoverPlanet(int slot){
-		if(slot != curhoveringstat){
-			curhoveringstat = slot;
+		if(slot != lastHoveredSlot){
+			lastHoveredSlot = slot;
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 		}
 		hoverDroid.SetActive(false);
@@ -692,7 +692,7 @@ public partial class GameScript : MonoBehaviour {
 		}
 		return tier;
 	}
-	private string GetStatN(int i){
+	private string GetStatName(int i){
 		string s = string.Empty;
 		switch(i){
 			case 0: s = "体力"; break;
@@ -794,7 +794,7 @@ public partial class GameScript : MonoBehaviour {
 					statGain += bonus[i];
 					if(statGain > 0){
 						playerBaseStat[i] += statGain;
-						statUptxt[i].text = GetStatN(i) + "+" + statGain;
+						statUptxt[i].text = GetStatName(i) + "+" + statGain;
 						statUptxt[i + 6].text = statUptxt[i].text;
 						statUp[i].SendMessage("Play");
 					}
@@ -812,7 +812,7 @@ public partial class GameScript : MonoBehaviour {
 					}
 					if(statGain > 0){
 						playerBaseStat[i] += statGain;
-						statUptxt[i].text = GetStatN(i) + "+" + statGain;
+						statUptxt[i].text = GetStatName(i) + "+" + statGain;
 						statUptxt[i + 6].text = statUptxt[i].text;
 						statUp[i].SendMessage("Play");
 					}

@@ -368,7 +368,7 @@ public partial class GameScript : MonoBehaviour {
 	public TextMesh[] itemStat = new TextMesh[6];
 	public GameObject[] blackBar = new GameObject[2];
 
-	private int curhoveringstat = 99;
+	private int lastHoveredSlot = 99;
 	public bool[] activated = new bool[6]; // When a droid is gathering, set true.
 
 	void Awake () {
