@@ -78,9 +78,9 @@ public partial class GameScript : MonoBehaviour {
 		}
 	}
 	private void HoverItemStorage(int slot){
-		int s = slot + curStoragePage * 30;
-		Item itm = storage[s];
-		int id = storage[s].id;
+		int storageSlot = slot + curStoragePage * 30;
+		Item itm = storage[storageSlot];
+		int id = storage[storageSlot].id;
 		txtHoverStat[0].text = string.Empty;
 		txtHoverStat[1].text = txtHoverStat[0].text;
 		txtHoverStatInfo.text = string.Empty;
@@ -109,7 +109,7 @@ public partial class GameScript : MonoBehaviour {
 				itemexpbar.SetActive(true);
 				itemName.color = Color.white;
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat1;
-				float[] xpStat = GetItemLevel2(storage[s].exp);
+				float[] xpStat = GetItemLevel2(storage[storageSlot].exp);
 				int curLevel = (int)xpStat[0];
 				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
 				if(curLevel < 10){
@@ -138,7 +138,7 @@ public partial class GameScript : MonoBehaviour {
 				}
 				hoverItem.GetComponent<Renderer>().material = hoverItemMat2;
 				itemDesc.text = string.Empty;
-				float[] xpStat = GetItemLevel2(storage[s].exp);
+				float[] xpStat = GetItemLevel2(storage[storageSlot].exp);
 				int curLevel = (int)xpStat[0];
 				itemexpbar.transform.localScale = new Vector3(xpStat[1],.015f,1);
 				if(curLevel < 10){
@@ -147,8 +147,8 @@ public partial class GameScript : MonoBehaviour {
 					itemLevel.text = "最大";
 				}
 				for(int i = 0; i < 3; i++){
-					if(storage[s].aspectLvl[i] > 0){
-						itemAspect[i].text = GetGearAspect(storage[s].aspect[i] - 200) + " " + storage[s].aspectLvl[i];
+					if(storage[storageSlot].aspectLvl[i] > 0){
+						itemAspect[i].text = GetGearAspect(storage[storageSlot].aspect[i] - 200) + " " + storage[storageSlot].aspectLvl[i];
 					}else{
 						itemAspect[i].text = "(空)";
 					}
@@ -156,19 +156,19 @@ public partial class GameScript : MonoBehaviour {
 				}
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
-					int s2 = 0;
-					int s3 = 0;
+					int s = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
-						if(storage[s].aspect[q] - 200 == i + 1){
-							s3 += storage[s].aspectLvl[q];
+						if(storage[storageSlot].aspect[q] - 200 == i + 1){
+							aspectBonus += storage[storageSlot].aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
-						s2 = sts[i] * curLevel + itm.tier * 3;
+						s = sts[i] * curLevel + itm.tier * 3;
 					}
-					s2 += s3;
-					if(s2 > 0){
-						itemStat[i].text = "+" + s2;
+					s += aspectBonus;
+					if(s > 0){
+						itemStat[i].text = "+" + s;
 					}else{
 						itemStat[i].text = string.Empty;
 					}
@@ -263,19 +263,19 @@ public partial class GameScript : MonoBehaviour {
 				}
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
-					int s2 = 0;
-					int s3 = 0;
+					int s = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
 						if(itm.aspect[q] - 200 == i + 1){
-							s3 += itm.aspectLvl[q];
+							aspectBonus += itm.aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
-						s2 = sts[i] * curLevel + itm.tier * 3;
+						s = sts[i] * curLevel + itm.tier * 3;
 					}
-					s2 += s3;
-					if(s2 > 0){
-						itemStat[i].text = "+" + s2;
+					s += aspectBonus;
+					if(s > 0){
+						itemStat[i].text = "+" + s;
 					}else{
 						itemStat[i].text = string.Empty;
 					}
@@ -315,16 +315,16 @@ public partial class GameScript : MonoBehaviour {
 		inventoryMain.SetActive(false);
 	}
 	private int GetDroidCost(int lvl){
-		int cost2 = 0;
+		int cost = 0;
 		switch(lvl){
-			case 1: cost2 = 100; break;
-			case 2: cost2 = 500; break;
-			case 3: cost2 = 1000; break;
-			case 4: cost2 = 5000; break;
-			case 5: cost2 = 9999; break;
-			default: cost2 = 0; break;
+			case 1: cost = 100; break;
+			case 2: cost = 500; break;
+			case 3: cost = 1000; break;
+			case 4: cost = 5000; break;
+			case 5: cost = 9999; break;
+			default: cost = 0; break;
 		}
-		return cost2;
+		return cost;
 	}
 	private void HoverDroid(int slot){
 		hoverItem.transform.localPosition = new Vector3(5f,-4f,-4.55f);
@@ -358,14 +358,14 @@ public partial class GameScript : MonoBehaviour {
 		txtChipDesc[1].text = txtChipDesc[0].text;
 		int cost = GetChipCost(combatChips[slot]);
 		if(cost == -1 && txtChipName[0].text != string.Empty){
-			if(slot != curhoveringstat){
-				curhoveringstat = slot;
+			if(slot != lastHoveredSlot){
+				lastHoveredSlot = slot;
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 			}
 			txtChipCost[0].text = "被动";
 		}else if(cost > 0){
-			if(slot != curhoveringstat){
-				curhoveringstat = slot;
+			if(slot != lastHoveredSlot){
+				lastHoveredSlot = slot;
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 			}
 			txtChipCost[0].text = cost + "法力";
@@ -375,8 +375,8 @@ public partial class GameScript : MonoBehaviour {
 		txtChipCost[1].text = txtChipCost[0].text;
 	}
 	private void HoverStat(int slot){
-		if(slot != curhoveringstat){
-			curhoveringstat = slot;
+		if(slot != lastHoveredSlot){
+			lastHoveredSlot = slot;
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 		}
 		itemexpbar.SetActive(false);
@@ -399,8 +399,8 @@ public partial class GameScript : MonoBehaviour {
 		hoverItem.SetActive(true);
 	}
 	private void HoverPlanet(int slot){
-		if(slot != curhoveringstat){
-			curhoveringstat = slot;
+		if(slot != lastHoveredSlot){
+			lastHoveredSlot = slot;
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/hover"), Menuu.soundLevel/10f);
 		}
 		hoverDroid.SetActive(false);
@@ -486,16 +486,16 @@ public partial class GameScript : MonoBehaviour {
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
 					int s = 0;
-					int s3 = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
 						if(gatherStorage[slot].aspect[q] - 200 == i + 1){
-							s3 += gatherStorage[slot].aspectLvl[q];
+							aspectBonus += gatherStorage[slot].aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
 						s = sts[i] * curLevel + itm.tier * 3;
 					}
-					s += s3;
+					s += aspectBonus;
 					if(s > 0){
 						itemStat[i].text = "+" + s;
 					}else{
@@ -521,20 +521,18 @@ public partial class GameScript : MonoBehaviour {
 			bonus += lvl * 3;
 			levelCap = pastCap + 20 + bonus;
 		}
-		float perc = (float)(exp - pastCap) / (levelCap - pastCap) * 1.75f;
-
-		return perc;
+		return (float)(exp - pastCap) / (levelCap - pastCap) * 1.75f;
 	}
 	private int GetPlayerLevel(){
 		int level = 1;
 		int baseXP = 10;
 		int previousBaseXP = 0;
-		int gimmeXP = 0;
+		int bonusXP = 0;
 		while(playerExp >= baseXP){
 			level++;
 			previousBaseXP = baseXP;
-			gimmeXP += level * 3;
-			baseXP = previousBaseXP + 20 + gimmeXP;
+			bonusXP += level * 3;
+			baseXP = previousBaseXP + 20 + bonusXP;
 		}
 		return level;
 	}
@@ -645,16 +643,16 @@ public partial class GameScript : MonoBehaviour {
 				int[] sts = GetGearBaseStats(id);
 				for(int i = 0; i < 6; i++){
 					int s = 0;
-					int s3 = 0;
+					int aspectBonus = 0;
 					for(int q = 0; q < 3; q++){
 						if(inventory[slot].aspect[q] - 200 == i + 1){
-							s3 += inventory[slot].aspectLvl[q];
+							aspectBonus += inventory[slot].aspectLvl[q];
 						}
 					}
 					if(sts[i] > 0){
-						s = sts[i] * curLevel + itm.tier * 3 + s3;
+						s = sts[i] * curLevel + itm.tier * 3 + aspectBonus;
 					}else{
-						s = s3;
+						s = aspectBonus;
 					}
 					if(s > 0){
 						itemStat[i].text = "+" + s;
@@ -680,8 +678,7 @@ public partial class GameScript : MonoBehaviour {
 		if(Menuu.curUniform == 8){
 			int pl = GetPlayerLevel();
 			if(pl >= 20){
-				int fff = pl/20;
-				val -= fff;
+				val -= pl/20;
 			}
 		}
 		if(val < 1){
@@ -695,7 +692,7 @@ public partial class GameScript : MonoBehaviour {
 		}
 		return tier;
 	}
-	private string GetStatN(int i){
+	private string GetStatName(int i){
 		string s = string.Empty;
 		switch(i){
 			case 0: s = "体力"; break;
@@ -722,12 +719,12 @@ public partial class GameScript : MonoBehaviour {
 		MenuScript.player.GetComponent<NetworkView>().RPC("LevelUp",RPCMode.All);
 		if(playerLevel > 100){
 			Item tierup = new Item(49,1,0,1,0,new int[]{2,2,2},new int[]{0,0,0});
-			int[] st = {tierup.id,tierup.q,tierup.exp,tierup.tier,tierup.corrupted,tierup.aspect[0],tierup.aspect[1],tierup.aspect[2],tierup.aspectLvl[0],tierup.aspectLvl[1],tierup.aspectLvl[2]};
+			int[] serializeItem = {tierup.id,tierup.q,tierup.exp,tierup.tier,tierup.corrupted,tierup.aspect[0],tierup.aspect[1],tierup.aspect[2],tierup.aspectLvl[0],tierup.aspectLvl[1],tierup.aspectLvl[2]};
 			if(Network.isServer){
-				GameObject it = (GameObject)Network.Instantiate(Resources.Load("i"),MenuScript.player.transform.position, Quaternion.identity,0);
-				it.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered,st);
+				GameObject clone = (GameObject)Network.Instantiate(Resources.Load("i"),MenuScript.player.transform.position, Quaternion.identity,0);
+				clone.GetComponent<NetworkView>().RPC("Init",RPCMode.AllBuffered,serializeItem);
 			}else{
-				GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server, st, MenuScript.player.transform.position);
+				GetComponent<NetworkView>().RPC("SpawnItem",RPCMode.Server, serializeItem, MenuScript.player.transform.position);
 			}
 		}else{
 			int[] bonus = new int[6];
@@ -793,29 +790,29 @@ public partial class GameScript : MonoBehaviour {
 			}
 			if(playerLevel % 3 == 0){
 				for(int i = 0; i < 6; i++){
-					int mm = Menuu.raceStat[i] - 2;
-					mm += bonus[i];
-					if(mm > 0){
-						playerBaseStat[i] += mm;
-						statUptxt[i].text = GetStatN(i) + "+" + mm;
+					int statGain = Menuu.raceStat[i] - 2;
+					statGain += bonus[i];
+					if(statGain > 0){
+						playerBaseStat[i] += statGain;
+						statUptxt[i].text = GetStatName(i) + "+" + statGain;
 						statUptxt[i + 6].text = statUptxt[i].text;
 						statUp[i].SendMessage("Play");
 					}
 				}
 			}else{
 				for(int i = 0; i < 6; i++){
-					int mm = 0;
+					int statGain = 0;
 					if(bonus[i] > 0){
-						mm += bonus[i];
+						statGain += bonus[i];
 					}
 					if(Menuu.curTrait0 == i){
-						mm++;
+						statGain++;
 					}else if(Menuu.curTrait1 == i){
-						mm++;
+						statGain++;
 					}
-					if(mm > 0){
-						playerBaseStat[i] += mm;
-						statUptxt[i].text = GetStatN(i) + "+" + mm;
+					if(statGain > 0){
+						playerBaseStat[i] += statGain;
+						statUptxt[i].text = GetStatName(i) + "+" + statGain;
 						statUptxt[i + 6].text = statUptxt[i].text;
 						statUp[i].SendMessage("Play");
 					}
@@ -833,8 +830,8 @@ public partial class GameScript : MonoBehaviour {
 	}
 	public void AddExp(int exp){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickupEXP"),Menuu.soundLevel/10f);
-		GameObject txtEXP = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
-		txtEXP.SendMessage("InitExp",exp);
+		GameObject expText = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
+		expText.SendMessage("InitExp",exp);
 		playerExp += exp;
 		int pl = GetPlayerLevel();
 		while(pl > playerLevel){
@@ -845,8 +842,8 @@ public partial class GameScript : MonoBehaviour {
 	[RPC]
 	private void AddExpN(int exp){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickupEXP"),Menuu.soundLevel/10f);
-		GameObject txtEXP = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
-		txtEXP.SendMessage("InitExp",exp);
+		GameObject expText = (GameObject)Instantiate(Resources.Load("txtGet2"),MenuScript.player.transform.position, Quaternion.identity);
+		expText.SendMessage("InitExp",exp);
 		playerExp += exp;
 		int pl = GetPlayerLevel();
 		while(pl > playerLevel){
