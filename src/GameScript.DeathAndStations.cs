@@ -808,7 +808,7 @@ public partial class GameScript : MonoBehaviour
 				craftValue = 0;
 			if (craftValue > 100)
 				craftValue = 100;
-			float cV = (float)craftValue;
+			float cV = craftValue;
 			barCraft.transform.localScale = new Vector3 (cV/100 * 11.5f,0.6f,1);
 			if (cV > 0) {
 				txtCraft[0].text = ""+cV+"%";

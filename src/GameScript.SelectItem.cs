@@ -714,7 +714,7 @@ public partial class GameScript : MonoBehaviour {
 		RefreshChipStats();
 		int gear = GEARSTAT[a];
 		if(a==0){
-			gear = (int)(gear/2);
+			gear = gear/2;
 		}
 		int num = playerBaseStat[a]+gear+Menuu.raceStat[a]+CHIPSTAT[a];
 		return num;

@@ -19,7 +19,7 @@ public partial class GameScript : MonoBehaviour
         StartCoroutine(Crafting());
         menuCraft.SetActive(true);
         CraftCheck();
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         inventoryOpen = true;
     }
@@ -29,7 +29,7 @@ public partial class GameScript : MonoBehaviour
         StartCoroutine(RefreshExpBar());
         menuPrism.SetActive(true);
         bbPrism.GetComponent<Animation>().Stop();
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         inventoryOpen = true;
     }
@@ -38,7 +38,7 @@ public partial class GameScript : MonoBehaviour
         StartCoroutine(RefreshExpBar());
         menuTrasher.SetActive(true);
         bbTrasher.GetComponent<Animation>().Stop();
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         inventoryOpen = true;
     }
@@ -127,7 +127,7 @@ public partial class GameScript : MonoBehaviour
         if (i < 36)
         {
             RefreshSlot(i);
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/emblem"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/emblem"), Menuu.soundLevel / 10.0f);
             Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[i].transform.position.x, invIcon[i].transform.position.y, 0), Quaternion.identity);
         }
         else
@@ -138,14 +138,14 @@ public partial class GameScript : MonoBehaviour
     }
     void TrashItem(int slot)
     {
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), Menuu.soundLevel / 10.0f);
         Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[slot].transform.position.x, invIcon[slot].transform.position.y, 0), Quaternion.identity);
         inventory[slot] = EmptyItem();
         RefreshSlot(slot);
     }
     void PrismItem(int slot)
     {
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel / 10.0f);
         Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[slot].transform.position.x, invIcon[slot].transform.position.y, 0), Quaternion.identity);
         inventory[slot].id += 3;
         RefreshSlot(slot);
@@ -155,7 +155,7 @@ public partial class GameScript : MonoBehaviour
         curStoragePage = 0;
         StartCoroutine(RefreshStoragePage(curStoragePage));
         StartCoroutine(RefreshExpBar());
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         menuStorage.SetActive(true);
         inventoryOpen = true;
@@ -228,7 +228,7 @@ public partial class GameScript : MonoBehaviour
     {
         if (p <= storageLevel)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/CLICK1"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/CLICK1"), Menuu.soundLevel / 10.0f);
             curStoragePage = p;
             StartCoroutine(RefreshStoragePage(p));
         }
@@ -242,7 +242,7 @@ public partial class GameScript : MonoBehaviour
             {
                 RemoveCredits(cost);
                 storageLevel++;
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/purchaseDif"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/purchaseDif"), Menuu.soundLevel / 10.0f);
                 Storage();
             }
             else
@@ -731,7 +731,7 @@ public partial class GameScript : MonoBehaviour
         }
         if (complete)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
             Vector3 v = MenuScript.player.transform.position;
             GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
             g2.SendMessage("InitChip", GetChipName(p.id));
@@ -771,7 +771,7 @@ public partial class GameScript : MonoBehaviour
         }
         if (complete)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
 
             Vector3 v = MenuScript.player.transform.position;
             GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
@@ -838,7 +838,7 @@ public partial class GameScript : MonoBehaviour
         }
         if (complete)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
             Vector3 v = MenuScript.player.transform.position;
             GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
             Package1 p = new Package1(GetItemName(package.item.id), package.item.q);
@@ -912,7 +912,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[gear].id);
                 for (counter = 0; counter < 6; counter++)
                 {
@@ -951,7 +951,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[42].id);
                 for (counter = 0; counter < 6; counter++)
                 {
@@ -971,7 +971,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[43].id);
                 for (counter = 0; counter < 6; counter++)
                 {
@@ -991,7 +991,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[44].id);
                 for (counter = 0; counter < 6; counter++)
                 {
