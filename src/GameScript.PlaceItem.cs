@@ -403,16 +403,14 @@ public partial class GameScript : MonoBehaviour
     IEnumerator Warding(int t)
     {
         warding = true;
-        float ti = t * 0.2f;
-        yield return new WaitForSeconds(ti);
+        yield return new WaitForSeconds(t * 0.2f);
         warding = false;
     }
 
     IEnumerator Auguring(int t)
     {
         auguring = true;
-        float ti = t * 0.2f;
-        yield return new WaitForSeconds(ti);
+        yield return new WaitForSeconds(t * 0.2f);
         auguring = false;
     }
 

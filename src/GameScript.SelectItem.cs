@@ -9,35 +9,35 @@ public partial class GameScript : MonoBehaviour {
 		while(exp > 0){
 			if((exp - 1000) > 0){
 				exp -= 1000;
-				Object expObj = Instantiate(Resources.Load("exp/exp7"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp7"),pos,Quaternion.identity);
 			}
 			else if((exp - 250) > 0){
 				exp -= 250;
-				Object expObj = Instantiate(Resources.Load("exp/exp6"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp6"),pos,Quaternion.identity);
 			}
 			else if((exp - 60) > 0){
 				exp -= 60;
-				Object expObj = Instantiate(Resources.Load("exp/exp5"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp5"),pos,Quaternion.identity);
 			}
 			else if((exp - 20) > 0){
 				exp -= 20;
-				Object expObj = Instantiate(Resources.Load("exp/exp4"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp4"),pos,Quaternion.identity);
 			}
 			else if((exp - 15) > 0){
 				exp -= 15;
-				Object expObj = Instantiate(Resources.Load("exp/exp3"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp3"),pos,Quaternion.identity);
 			}
 			else if((exp - 10) > 0){
 				exp -= 10;
-				Object expObj = Instantiate(Resources.Load("exp/exp2"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp2"),pos,Quaternion.identity);
 			}
 			else if((exp - 5) > 0){
 				exp -= 5;
-				Object expObj = Instantiate(Resources.Load("exp/exp1"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp1"),pos,Quaternion.identity);
 			}
 			else{
 				exp -= 1;
-				Object expObj = Instantiate(Resources.Load("exp/exp0"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp0"),pos,Quaternion.identity);
 			}
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -160,8 +160,7 @@ public partial class GameScript : MonoBehaviour {
 					for(i=0;i<36;i++){
 						if(inventory[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = gatherStorage[slot];
-							inventory[i] = n;
+							inventory[i] = gatherStorage[slot];
 							gatherStorage[slot] = EmptyItem();
 							RefreshSlot(i);
 							RefreshSlotGather(slot);
@@ -174,8 +173,7 @@ public partial class GameScript : MonoBehaviour {
 				for(i=0;i<36;i++){
 					if(inventory[i].id==0){
 						GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-						Item n = gatherStorage[slot];
-						inventory[i] = n;
+						inventory[i] = gatherStorage[slot];
 						gatherStorage[slot] = EmptyItem();
 						RefreshSlot(i);
 						RefreshSlotGather(slot);
@@ -217,8 +215,7 @@ public partial class GameScript : MonoBehaviour {
 					for(i=0;i<36;i++){
 						if(inventory[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = craft[slot];
-							inventory[i] = n;
+							inventory[i] = craft[slot];
 							craft[slot] = EmptyItem();
 							RefreshSlot(i);
 							RefreshSlotCraft(slot);
@@ -232,8 +229,7 @@ public partial class GameScript : MonoBehaviour {
 				for(i=0;i<36;i++){
 					if(inventory[i].id==0){
 						GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-						Item n = craft[slot];
-						inventory[i] = n;
+						inventory[i] = craft[slot];
 						craft[slot] = EmptyItem();
 						RefreshSlot(i);
 						RefreshSlotCraft(slot);
@@ -275,8 +271,7 @@ public partial class GameScript : MonoBehaviour {
 					for(i=0;i<36;i++){
 						if(inventory[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = storage[trueI];
-							inventory[i] = n;
+							inventory[i] = storage[trueI];
 							storage[trueI] = EmptyItem();
 							RefreshSlot(i);
 							StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -291,8 +286,7 @@ public partial class GameScript : MonoBehaviour {
 							Error(2);
 						}else{
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = storage[trueI];
-							inventory[i] = n;
+							inventory[i] = storage[trueI];
 							storage[trueI] = EmptyItem();
 							RefreshSlot(i);
 							StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -339,8 +333,7 @@ public partial class GameScript : MonoBehaviour {
 					for(i=dd;i<limit;i++){
 						if(storage[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = inventory[slot];
-							storage[i] = n;
+							storage[i] = inventory[slot];
 							inventory[slot] = EmptyItem();
 							RefreshSlot(slot);
 							StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -393,8 +386,7 @@ public partial class GameScript : MonoBehaviour {
 							UpdateMana();
 						}
 						GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-						Item n = inventory[slot];
-						storage[i] = n;
+						storage[i] = inventory[slot];
 						inventory[slot] = EmptyItem();
 						RefreshSlot(slot);
 						StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -440,8 +432,7 @@ public partial class GameScript : MonoBehaviour {
 						for(i=0;i<3;i++){
 							if(craft[i].id==0){
 								GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-								Item n = inventory[slot];
-								craft[i] = n;
+								craft[i] = inventory[slot];
 								inventory[slot] = EmptyItem();
 								RefreshSlot(slot);
 								RefreshSlotCraft(i);
@@ -475,8 +466,7 @@ public partial class GameScript : MonoBehaviour {
 						for(i=0;i<3;i++){
 							if(craft[i].id==0){
 								GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-								Item n = inventory[slot];
-								craft[i] = n;
+								craft[i] = inventory[slot];
 								inventory[slot] = EmptyItem();
 								RefreshSlot(slot);
 								RefreshSlotCraft(i);
@@ -716,8 +706,7 @@ public partial class GameScript : MonoBehaviour {
 		if(a==0){
 			gear = gear/2;
 		}
-		int num = playerBaseStat[a]+gear+Menuu.raceStat[a]+CHIPSTAT[a];
-		return num;
+		return playerBaseStat[a]+gear+Menuu.raceStat[a]+CHIPSTAT[a];
 	}
 	void CombineItem(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);

@@ -808,8 +808,7 @@ public partial class GameScript : MonoBehaviour
                     {
                         Item item2 = new Item(package.item.id, (inventory[i].q - 9999), 0, 0, 0, new int[3], new int[3]);
                         inventory[i].q = 9999;
-                        Package package2 = new Package(item2, package.obj, localItem);
-                        AddItem(package2);
+                        AddItem(new Package(item2, package.obj, localItem));
                     }
                     RefreshSlot(i);
                     complete = true;
@@ -1009,7 +1008,6 @@ public partial class GameScript : MonoBehaviour
         int level = 1;
         int cap = 100;		//lvl 2 at 100 TNL
         int temp = exp;
-        float up;
         int boost = 0;
         while (temp > cap)
         {
@@ -1062,8 +1060,7 @@ public partial class GameScript : MonoBehaviour
         {
             up = ((temp) / cap) * 1.75f;
         }
-        float[] a = { level, up };
-        return a;
+        return new float[] { level, up };
     }
     string GetGearAspect(int id)
     {
