@@ -96,8 +96,8 @@ public partial class GameScript : MonoBehaviour
         if (id > 1000)
         {
             id -= 1000;
-            GameObject a = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
-            a.GetComponent<NetworkView>()
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            drop.GetComponent<NetworkView>()
                 .RPC("Chip", RPCMode.AllBuffered, new object[] { id });
         }
         else
@@ -106,10 +106,10 @@ public partial class GameScript : MonoBehaviour
             {
                 corrupted = 3;
             }
-            int[] MYREALREP = new int[11] { id, q, 0, corrupted, 0, 0, 0, 0, 0, 0, 0 };
-            GameObject a = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
-            a.GetComponent<NetworkView>()
-                .RPC("Init", RPCMode.AllBuffered, new object[] { MYREALREP });
+            int[] itemData = new int[11] { id, q, 0, corrupted, 0, 0, 0, 0, 0, 0, 0 };
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            drop.GetComponent<NetworkView>()
+                .RPC("Init", RPCMode.AllBuffered, new object[] { itemData });
         }
     }
 
@@ -195,8 +195,8 @@ public partial class GameScript : MonoBehaviour
         if (id > 1000)
         {
             id -= 1000;
-            GameObject a = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
-            a.GetComponent<NetworkView>()
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            drop.GetComponent<NetworkView>()
                 .RPC("Chip", RPCMode.AllBuffered, new object[] { id });
         }
         else
@@ -205,10 +205,10 @@ public partial class GameScript : MonoBehaviour
             {
                 corrupted = 3;
             }
-            int[] MYREALREP = new int[11] { id, q, 0, corrupted, 0, 0, 0, 0, 0, 0, 0 };
-            GameObject a = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
-            a.GetComponent<NetworkView>()
-                .RPC("Init", RPCMode.AllBuffered, new object[] { MYREALREP });
+            int[] itemData = new int[11] { id, q, 0, corrupted, 0, 0, 0, 0, 0, 0, 0 };
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            drop.GetComponent<NetworkView>()
+                .RPC("Init", RPCMode.AllBuffered, new object[] { itemData });
         }
     }
 
@@ -437,13 +437,13 @@ public partial class GameScript : MonoBehaviour
     {
         if (modSlot[0].id > 0)
         {
-            int[] MYREALREP = new int[] { modSlot[0].id, modSlot[0].q, modSlot[0].exp, modSlot[0].tier,
+            int[] itemData = new int[] { modSlot[0].id, modSlot[0].q, modSlot[0].exp, modSlot[0].tier,
                 modSlot[0].corrupted, modSlot[0].aspect[0], modSlot[0].aspect[1], modSlot[0].aspect[2],
                 modSlot[0].aspectLvl[0], modSlot[0].aspectLvl[1], modSlot[0].aspectLvl[2]};
             modSlot[0] = EmptyItem();
-            GameObject a = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
-            a.GetComponent<NetworkView>()
-                .RPC("Init", RPCMode.AllBuffered, new object[] { MYREALREP });
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
+            drop.GetComponent<NetworkView>()
+                .RPC("Init", RPCMode.AllBuffered, new object[] { itemData });
             RefreshSlotMod(0);
         }
     }
@@ -454,11 +454,11 @@ public partial class GameScript : MonoBehaviour
         {
             if (craft[i].id > 0)
             {
-                int[] MYREALREP = new int[] { craft[i].id, craft[i].q, craft[i].exp, craft[i].tier, craft[i].corrupted, craft[i].aspect[0], craft[i].aspect[1], craft[i].aspect[2], craft[i].aspectLvl[0], craft[i].aspectLvl[1], craft[i].aspectLvl[2] };
+                int[] itemData = new int[] { craft[i].id, craft[i].q, craft[i].exp, craft[i].tier, craft[i].corrupted, craft[i].aspect[0], craft[i].aspect[1], craft[i].aspect[2], craft[i].aspectLvl[0], craft[i].aspectLvl[1], craft[i].aspectLvl[2] };
                 craft[i] = EmptyItem();
-                GameObject a = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
-                a.GetComponent<NetworkView>()
-                    .RPC("Init", RPCMode.AllBuffered, new object[] { MYREALREP });
+                GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
+                drop.GetComponent<NetworkView>()
+                    .RPC("Init", RPCMode.AllBuffered, new object[] { itemData });
                 RefreshSlotCraft(i);
             }
         }
@@ -472,19 +472,19 @@ public partial class GameScript : MonoBehaviour
         if (holdingCombatChip)
         {
             Vector3 p = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
-            GameObject a = (GameObject)Network.Instantiate(Resources.Load("i2"), p, Quaternion.identity, 0);
-            a.GetComponent<NetworkView>()
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i2"), p, Quaternion.identity, 0);
+            drop.GetComponent<NetworkView>()
                     .RPC("Chip", RPCMode.AllBuffered, new object[] { h.id });
             droppingItem = false;
             holdingCombatChip = false;
         }
         else
         {
-            int[] MYREALREP = new int[] { h.id, h.q, h.exp, h.tier, h.corrupted, h.aspect[0], h.aspect[1], h.aspect[2], h.aspectLvl[0], h.aspectLvl[1], h.aspectLvl[2] };
+            int[] itemData = new int[] { h.id, h.q, h.exp, h.tier, h.corrupted, h.aspect[0], h.aspect[1], h.aspect[2], h.aspectLvl[0], h.aspectLvl[1], h.aspectLvl[2] };
             Vector3 p = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
-            GameObject a = (GameObject)Network.Instantiate(Resources.Load("i2"), p, Quaternion.identity, 0);
-            a.GetComponent<NetworkView>()
-                    .RPC("Init", RPCMode.AllBuffered, new object[] { MYREALREP });
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i2"), p, Quaternion.identity, 0);
+            drop.GetComponent<NetworkView>()
+                    .RPC("Init", RPCMode.AllBuffered, new object[] { itemData });
             droppingItem = false;
             
 
@@ -596,13 +596,13 @@ public partial class GameScript : MonoBehaviour
                     equippedIDs[3] = inventory[slot].id;
                 }
                 int g;
-                int[] am = GetGearBaseStats(inventory[slot].id);
+                int[] baseStats = GetGearBaseStats(inventory[slot].id);
                 int lvl = GetItemLevel(inventory[slot].exp);
                 for (g = 0; g < 6; g++)
                 {
-                    if (am[g] > 0)
+                    if (baseStats[g] > 0)
                     {
-                        GEARSTAT[g] += inventory[slot].tier * 3 + (am[g] * lvl);
+                        GEARSTAT[g] += inventory[slot].tier * 3 + (baseStats[g] * lvl);
                         txtPlayerStat[g].GetComponent<Animation>().Play();
                     }
 					for (int a = 0; a < 3; a++)
@@ -748,13 +748,13 @@ public partial class GameScript : MonoBehaviour
                     equippedIDs[5] = inventory[slot].id;
                 }
                 int g;
-                int[] am = GetGearBaseStats(inventory[slot].id);
+                int[] baseStats = GetGearBaseStats(inventory[slot].id);
                 int lvl = GetItemLevel(inventory[slot].exp);
                 for (g = 0; g < 6; g++)
                 {
-                    if (am[g] > 0)
+                    if (baseStats[g] > 0)
                     {
-                        GEARSTAT[g] += inventory[slot].tier * 3 + (am[g] * lvl);
+                        GEARSTAT[g] += inventory[slot].tier * 3 + (baseStats[g] * lvl);
                         txtPlayerStat[g].GetComponent<Animation>().Play();
                     }
                     for (int a = 0; a < 3; a++)
