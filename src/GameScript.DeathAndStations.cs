@@ -267,12 +267,12 @@ public partial class GameScript : MonoBehaviour
 			AddChest (418);			
 		}
 		if (Menuu.unlockedAugment[19] == 0) {
-			bool dod = true;
+			bool allDroidsMaxed = true;
 			for (int a=0;a<6;a++) {
 				if (shipDroid[a] < 5) 
-					dod= false;
+					allDroidsMaxed= false;
 			}
-			if (dod) 
+			if (allDroidsMaxed) 
 				AddChest(419);
 		}
 		if (Menuu.unlockedAugment[20] == 0 && PreviewLabs.PlayerPrefs.GetInt(Menuu.curChar+"故事线") == 1  ) { // growth

@@ -733,8 +733,8 @@ public partial class GameScript : MonoBehaviour
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
             Vector3 v = MenuScript.player.transform.position;
-            GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
-            g2.SendMessage("InitChip", GetChipName(p.id));
+            GameObject txtGet = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
+            txtGet.SendMessage("InitChip", GetChipName(p.id));
             if (Network.isServer)
             {
                 p.obj.SendMessage("FinalReply", complete);
@@ -774,8 +774,8 @@ public partial class GameScript : MonoBehaviour
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
 
             Vector3 v = MenuScript.player.transform.position;
-            GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
-            g2.SendMessage("InitChip", GetChipName(p.id));
+            GameObject txtGet = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
+            txtGet.SendMessage("InitChip", GetChipName(p.id));
             p.obj.SendMessage("FinalReply", complete);
 
             UpdateHP();
@@ -806,9 +806,9 @@ public partial class GameScript : MonoBehaviour
                     inventory[i].q += package.item.q;
                     if (inventory[i].q > 9999)
                     {
-                        Item item2 = new Item(package.item.id, (inventory[i].q - 9999), 0, 0, 0, new int[3], new int[3]);
+                        Item overflow = new Item(package.item.id, (inventory[i].q - 9999), 0, 0, 0, new int[3], new int[3]);
                         inventory[i].q = 9999;
-                        AddItem(new Package(item2, package.obj, localItem));
+                        AddItem(new Package(overflow, package.obj, localItem));
                     }
                     RefreshSlot(i);
                     complete = true;
@@ -839,9 +839,9 @@ public partial class GameScript : MonoBehaviour
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
             Vector3 v = MenuScript.player.transform.position;
-            GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
+            GameObject txtGet = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
             Package1 p = new Package1(GetItemName(package.item.id), package.item.q);
-            g2.SendMessage("Init", p);
+            txtGet.SendMessage("Init", p);
         }
         if (localItem)
         {
@@ -889,10 +889,10 @@ public partial class GameScript : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         itemWiper.SetActive(false);
     }
-    void EXPGEAR(int[] a)
+    void EXPGEAR(int[] gearAndExp)
     {
-        int gear = a[0];
-        int exp = a[1];
+        int gear = gearAndExp[0];
+        int exp = gearAndExp[1];
         int counter;
         int secondlevel = 0;
         gear = gear + 36;
