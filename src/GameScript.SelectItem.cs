@@ -309,11 +309,11 @@ public partial class GameScript : MonoBehaviour {
 			int id = inventory[slot].id;
 			bool foundStack = false;
 			int foundSlot = 0;
-			int dd = curStoragePage*30;
-			int limit = dd+30;
+			int pageStart = curStoragePage*30;
+			int limit = pageStart+30;
 			int i = 0;
 			if((id >= 300 && id < 2000)==false){
-				for(i=dd;i<limit;i++){
+				for(i=pageStart;i<limit;i++){
 					if(storage[i].id == id){
 						if(storage[i].q+inventory[slot].q<=9999){
 							foundStack = true;
@@ -330,7 +330,7 @@ public partial class GameScript : MonoBehaviour {
 					StartCoroutine(RefreshStoragePage(curStoragePage));
 				}
 				else{
-					for(i=dd;i<limit;i++){
+					for(i=pageStart;i<limit;i++){
 						if(storage[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
 							storage[i] = inventory[slot];
@@ -343,7 +343,7 @@ public partial class GameScript : MonoBehaviour {
 				}
 			}
 			else{
-				for(i=dd;i<limit;i++){
+				for(i=pageStart;i<limit;i++){
 					if(storage[i].id==0){
 						if(slot > 35){
 							if(slot == 36){
@@ -533,11 +533,11 @@ public partial class GameScript : MonoBehaviour {
 	void SplitItemCraft(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK2"),Menuu.soundLevel/10);
 		if(craft[slot].q > 1){
-			int i = craft[slot].q;
+			int total = craft[slot].q;
 			craft[slot].q/=2;
-			int c = i-craft[slot].q;
-			print(c+" minus "+craft[slot].q);
-			holdingItem = new Item(craft[slot].id,c,craft[slot].exp,craft[slot].tier,craft[slot].corrupted,craft[slot].aspect,craft[slot].aspectLvl);
+			int taken = total-craft[slot].q;
+			print(taken+" minus "+craft[slot].q);
+			holdingItem = new Item(craft[slot].id,taken,craft[slot].exp,craft[slot].tier,craft[slot].corrupted,craft[slot].aspect,craft[slot].aspectLvl);
 			RefreshSlotCraft(slot);
 			RefreshHoldingSlot();
 			CraftCheck();
@@ -547,11 +547,11 @@ public partial class GameScript : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK2"),Menuu.soundLevel/10);
 		int trueI = slot+(30*curStoragePage);
 		if(storage[trueI].q > 1){
-			int i = storage[trueI].q;
+			int total = storage[trueI].q;
 			storage[trueI].q/=2;
-			int c = i-storage[trueI].q;
-			print(c+" minus "+storage[trueI].q);
-			holdingItem = new Item(storage[trueI].id,c,storage[trueI].exp,storage[trueI].tier,storage[trueI].corrupted,storage[trueI].aspect,storage[trueI].aspectLvl);
+			int taken = total-storage[trueI].q;
+			print(taken+" minus "+storage[trueI].q);
+			holdingItem = new Item(storage[trueI].id,taken,storage[trueI].exp,storage[trueI].tier,storage[trueI].corrupted,storage[trueI].aspect,storage[trueI].aspectLvl);
 			RefreshSlotStorage(slot);
 			RefreshHoldingSlot();
 		}
@@ -559,11 +559,11 @@ public partial class GameScript : MonoBehaviour {
 	void SplitItem(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK2"),Menuu.soundLevel/10);
 		if(inventory[slot].q > 1){
-			int i = inventory[slot].q;
+			int total = inventory[slot].q;
 			inventory[slot].q/=2;
-			int c = i-inventory[slot].q;
-			print(c+" minus "+inventory[slot].q);
-			holdingItem = new Item(inventory[slot].id,c,inventory[slot].exp,inventory[slot].tier,inventory[slot].corrupted,inventory[slot].aspect,inventory[slot].aspectLvl);
+			int taken = total-inventory[slot].q;
+			print(taken+" minus "+inventory[slot].q);
+			holdingItem = new Item(inventory[slot].id,taken,inventory[slot].exp,inventory[slot].tier,inventory[slot].corrupted,inventory[slot].aspect,inventory[slot].aspectLvl);
 			RefreshSlot(slot);
 			RefreshHoldingSlot();
 		}
@@ -604,9 +604,9 @@ public partial class GameScript : MonoBehaviour {
 		}
 	}
 	void RefreshGearMods(){
-		int headc = modSlot[0].id;
+		int modItemId = modSlot[0].id;
 			for(int i=0;i<3;i++){
-				if(headc>0){
+				if(modItemId>0){
 					if(modSlot[0].aspect[i]>0 && modSlot[0].aspectLvl[i]>0){
 						modObj[i].GetComponent<Renderer>().material = (Material) Resources.Load("i/i"+modSlot[0].aspect[i]);
 						txtMods[i].text = GetItemName(modSlot[0].aspect[i])+" "+modSlot[0].aspectLvl[i];
@@ -716,9 +716,9 @@ public partial class GameScript : MonoBehaviour {
 		}
 		holdingItem.q = 0;
 		if(inventory[slot].q > 9999){
-			int num = (inventory[slot].q - 9999);
+			int overflow = (inventory[slot].q - 9999);
 			inventory[slot].q = 9999;
-			holdingItem.q = num;
+			holdingItem.q = overflow;
 			RefreshSlot(slot);
 			RefreshHoldingSlot();
 		}
@@ -729,18 +729,18 @@ public partial class GameScript : MonoBehaviour {
 	}
 	void SwapItemCraft(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
-		Item i = holdingItem;
+		Item held = holdingItem;
 		holdingItem = craft[slot];
-		craft[slot] = i;
+		craft[slot] = held;
 		RefreshSlotCraft(slot);
 		RefreshHoldingSlot();
 		CraftCheck();
 	}
 	void SwapCombatChip(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
-		int i = holdingItem.id;
+		int heldChip = holdingItem.id;
 		holdingItem.id = combatChips[slot];
-		combatChips[slot] = i;
+		combatChips[slot] = heldChip;
 		RefreshCombatChipMenu();
 		RefreshHoldingSlot();
 		UpdateHP();
@@ -748,9 +748,9 @@ public partial class GameScript : MonoBehaviour {
 	}
 	void SwapItemMod(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
-		Item i = holdingItem;
+		Item held = holdingItem;
 		holdingItem = modSlot[slot];
-		modSlot[slot] = i;
+		modSlot[slot] = held;
 		RefreshGearMods();
 		RefreshSlotMod(slot);
 		RefreshHoldingSlot();
@@ -758,9 +758,9 @@ public partial class GameScript : MonoBehaviour {
 	void SwapItemStorage(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
 		int trueI = slot+(curStoragePage*30);
-		Item i = holdingItem;
+		Item held = holdingItem;
 		holdingItem = storage[trueI];
-		storage[trueI] = i;
+		storage[trueI] = held;
 		RefreshSlotStorage(slot);
 		RefreshHoldingSlot();
 	}
