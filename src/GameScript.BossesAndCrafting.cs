@@ -168,15 +168,15 @@ public partial class GameScript : MonoBehaviour {
 		musicbox.SendMessage("UpdateVolume");
 		RefreshAudio();
 	}
-	[RPC] void ChangePortal(int a,int challenge){
-		print("传送门已改变。下一生态区："+a);
+	[RPC] void ChangePortal(int biome,int challenge){
+		print("传送门已改变。下一生态区："+biome);
 		challengeLevel = challenge;
-		nextBiome = a;
+		nextBiome = biome;
 		GetComponent<NetworkView>().RPC("PortalAudio",RPCMode.All);
-		GetComponent<NetworkView>().RPC("ChangePortal2",RPCMode.Others,a,challenge);
+		GetComponent<NetworkView>().RPC("ChangePortal2",RPCMode.Others,biome,challenge);
 	}
-	[RPC] void ChangePortal2(int a,int challenge){
-		nextBiome = a;
+	[RPC] void ChangePortal2(int biome,int challenge){
+		nextBiome = biome;
 		challengeLevel = challenge;
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/portalChange"),Menuu.soundLevel/10);
 	}
@@ -340,17 +340,17 @@ public partial class GameScript : MonoBehaviour {
 			}
 			for(int i=0;i<3;i++){
 				print("m[i] "+m[i]);
-				int a = ItemExistsSlot(m[i]);
-				int b = ItemExistsCraft(m[i]);
-				if(a != -1 || b != -1){
-					if(a != -1){//在槽位中
+				int inventorySlot = ItemExistsSlot(m[i]);
+				int craftSlot = ItemExistsCraft(m[i]);
+				if(inventorySlot != -1 || craftSlot != -1){
+					if(inventorySlot != -1){//在槽位中
 						print(m[i]+"存在于槽位中"+i);
-						slot[i] = a;
-					}else if(b != -1){//在制作槽位中
+						slot[i] = inventorySlot;
+					}else if(craftSlot != -1){//在制作槽位中
 						print(m[i]+"存在于制作槽位中"+i);
-						slot[i] = b+1000;
+						slot[i] = craftSlot+1000;
 					}else{
-						print("有什么不对劲。   d:"+a+"  g:"+b);
+						print("有什么不对劲。   d:"+inventorySlot+"  g:"+craftSlot);
 					}
 				}else{
 					success = false;
@@ -831,9 +831,9 @@ public partial class GameScript : MonoBehaviour {
 		return z;
 	}
 	void ChallengeUp(){
-		int a = GetChallengeCost(challengeLevel);
-		if(GetCredits() >= a){//can afford
-			RemoveCredits(a);
+		int cost = GetChallengeCost(challengeLevel);
+		if(GetCredits() >= cost){//can afford
+			RemoveCredits(cost);
 			if(Network.isServer){
 				ChallengeUp2();
 			}else{
@@ -872,23 +872,23 @@ public partial class GameScript : MonoBehaviour {
 			GetComponent<NetworkView>().RPC("ChallengeUp3",RPCMode.Others,challengeLevel);
 		}
 	}
-	[RPC] void ChallengeUp3(int a){
-		challengeLevel = a;
+	[RPC] void ChallengeUp3(int level){
+		challengeLevel = level;
 		RefreshChallengeButton();
 	}
-	int GetChallengeCost(int a){
-		int b = 0;
-		switch(a){
+	int GetChallengeCost(int level){
+		int cost = 0;
+		switch(level){
 		case 0:
-			b = 5000;
+			cost = 5000;
 			break;
 		case 1:
-			b = 10000;
+			cost = 10000;
 			break;
 		case 2:
-			b = 15000;
+			cost = 15000;
 			break;
 		}
-		return b;
+		return cost;
 	}
 }
