@@ -266,12 +266,12 @@ public partial class GameScript : MonoBehaviour {
 				if(Network.isServer && MenuScript.player != null) {
 					for(int m=0;m<50;m++) {
 						if(!isTown && inInstance) {
-							Vector3 spawnPos = new Vector3(MenuScript.player.transform.position.x+Random.Range(-20,70),MenuScript.player.transform.position.y+40,0);
+							Vector3 meteorPos = new Vector3(MenuScript.player.transform.position.x+Random.Range(-20,70),MenuScript.player.transform.position.y+40,0);
 							GameObject thisEnemy;
 							if(Random.Range(0,3) == 0)
-								thisEnemy = (GameObject)Network.Instantiate(meteor, spawnPos, Quaternion.identity, 0);
+								thisEnemy = (GameObject)Network.Instantiate(meteor, meteorPos, Quaternion.identity, 0);
 							else
-								thisEnemy = (GameObject)Network.Instantiate(meteor2, spawnPos, Quaternion.identity, 0);
+								thisEnemy = (GameObject)Network.Instantiate(meteor2, meteorPos, Quaternion.identity, 0);
 							Vector3 target = new Vector3(MenuScript.player.transform.position.x+Random.Range(-20,70),MenuScript.player.transform.position.y,0);
 							thisEnemy.SendMessage("EnemySet", target, SendMessageOptions.DontRequireReceiver);
 							yield return new WaitForSeconds(1f);
@@ -357,15 +357,15 @@ public partial class GameScript : MonoBehaviour {
 		if(Menuu.curAllegiance == 0) {
 			if(a == 0) { //got cosmic cannon
 				GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel/10);
-				Item a2 = new Item(496, 1, 99999999, 3, 0, new int[3], new int[3]);
-				int[] it = {a2.id, a2.q, a2.exp, a2.tier, a2.corrupted, a2.aspect[0], a2.aspect[1], a2.aspect[2], a2.aspectLvl[0], a2.aspectLvl[1], a2.aspectLvl[2]};
+				Item cannon = new Item(496, 1, 99999999, 3, 0, new int[3], new int[3]);
+				int[] itemData = {cannon.id, cannon.q, cannon.exp, cannon.tier, cannon.corrupted, cannon.aspect[0], cannon.aspect[1], cannon.aspect[2], cannon.aspectLvl[0], cannon.aspectLvl[1], cannon.aspectLvl[2]};
 
 				if(Network.isServer) {
-					GameObject GO = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
-					GO.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, it);
+					GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), MenuScript.player.transform.position, Quaternion.identity, 0);
+					drop.GetComponent<NetworkView>().RPC("Init", RPCMode.AllBuffered, itemData);
 				}
 				else {
-					GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, it, MenuScript.player.transform.position);
+					GetComponent<NetworkView>().RPC("SpawnItem", RPCMode.Server, itemData, MenuScript.player.transform.position);
 				}		
 				StartCoroutine(EnterTalking());
 				Talk(1,allegianceQuest,0);
