@@ -1062,9 +1062,9 @@ public partial class GameScript : MonoBehaviour
 			}
 		}
 		else if (craftType == 1) {
-			int[] i = GetAlchemyIndex(a, q);
-			p = i[0];
-			n = i[1];
+			int[] index = GetAlchemyIndex(a, q);
+			p = index[0];
+			n = index[1];
 			if (recipeUnlocked1[p, n] == 0) {
 				print("已解锁配方" + n + "于页面" + p);
 				recipeUnlocked1[p, n] = 1;
@@ -1173,9 +1173,9 @@ public partial class GameScript : MonoBehaviour
 			}
 		}
 		else if (craftType == 1) {
-			int[] i = GetAlchemyIndex(a, q);
-			p = i[0];
-			n = i[1];
+			int[] index = GetAlchemyIndex(a, q);
+			p = index[0];
+			n = index[1];
 			if (recipeUnlocked1[p, n] == 0) {
 				return false;
 			}
@@ -1251,7 +1251,7 @@ public partial class GameScript : MonoBehaviour
 	private int[] GetAlchemyIndex(int a, int q) {
 		int p = 0;
 		int n = 0;
-		int[] i = new int[2];
+		int[] index = new int[2];
 		switch (a) {
 		case 60:
 			if (q <= 3) {
@@ -1382,9 +1382,9 @@ public partial class GameScript : MonoBehaviour
 			n = 11;
 			break;
 		}
-		i[0] = p;
-		i[1] = n;
-		return i;
+		index[0] = p;
+		index[1] = n;
+		return index;
 	}
 	
 	private IEnumerator RecipeVictory() {
