@@ -1034,11 +1034,11 @@ public partial class GameScript : MonoBehaviour
         float temp = exp;
         float up;
         int boost = 0;
-        float pastCap = 0f;
+        float lastCap = 0f;
         while (temp > cap)
         {
             temp = temp - cap;
-            pastCap = cap;
+            lastCap = cap;
             boost++;
             cap = cap + 75 + (boost * 100);
             level++;
