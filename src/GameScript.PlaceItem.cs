@@ -4,12 +4,12 @@ using System.Collections;
 public partial class GameScript : MonoBehaviour
 {
     [RPC]
-    void EpicPrize(Vector3 pp)
+    void EpicPrize(Vector3 pos)
     {
         int s = Random.Range(0, 100);
         int id = 0;
         int q = 1;
-        pp = new Vector3(pp.x, pp.y, 0);
+        pos = new Vector3(pos.x, pos.y, 0);
         if (s == 0)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter4"), Menuu.soundLevel / 10.0f);
@@ -96,7 +96,7 @@ public partial class GameScript : MonoBehaviour
         if (id > 1000)
         {
             id -= 1000;
-            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pos, Quaternion.identity, 0);
             drop.GetComponent<NetworkView>()
                 .RPC("Chip", RPCMode.AllBuffered, new object[] { id });
         }
@@ -107,19 +107,19 @@ public partial class GameScript : MonoBehaviour
                 corrupted = 3;
             }
             int[] itemData = new int[11] { id, q, 0, corrupted, 0, 0, 0, 0, 0, 0, 0 };
-            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pos, Quaternion.identity, 0);
             drop.GetComponent<NetworkView>()
                 .RPC("Init", RPCMode.AllBuffered, new object[] { itemData });
         }
     }
 
     [RPC]
-    void MysteryBox(Vector3 pp)
+    void MysteryBox(Vector3 pos)
     {
         int s = Random.Range(0, 100);
         int id = 0;
         int q = 1;
-        pp = new Vector3(pp.x, pp.y, 0);
+        pos = new Vector3(pos.x, pos.y, 0);
         if (s == 0)
         {
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter4"), Menuu.soundLevel / 10.0f);
@@ -195,7 +195,7 @@ public partial class GameScript : MonoBehaviour
         if (id > 1000)
         {
             id -= 1000;
-            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pos, Quaternion.identity, 0);
             drop.GetComponent<NetworkView>()
                 .RPC("Chip", RPCMode.AllBuffered, new object[] { id });
         }
@@ -206,7 +206,7 @@ public partial class GameScript : MonoBehaviour
                 corrupted = 3;
             }
             int[] itemData = new int[11] { id, q, 0, corrupted, 0, 0, 0, 0, 0, 0, 0 };
-            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pp, Quaternion.identity, 0);
+            GameObject drop = (GameObject)Network.Instantiate(Resources.Load("i"), pos, Quaternion.identity, 0);
             drop.GetComponent<NetworkView>()
                 .RPC("Init", RPCMode.AllBuffered, new object[] { itemData });
         }
@@ -224,17 +224,17 @@ public partial class GameScript : MonoBehaviour
         if (!activated[a])
         {
             activated[a] = true;
-            Vector3 pp;
+            Vector3 target;
             if (Menuu.usingController)
             {
-                pp = new Vector3(ControllerCursor.staticX, ControllerCursor.staticY, 0);
+                target = new Vector3(ControllerCursor.staticX, ControllerCursor.staticY, 0);
             }
             else
             {
-                pp = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+                target = Camera.main.ScreenToWorldPoint(Input.mousePosition);
             }
-            droid[a].SendMessage("Activate", pp);
-            Instantiate(Resources.Load("target"), new Vector3(pp.x, pp.y, 0), Quaternion.identity);
+            droid[a].SendMessage("Activate", target);
+            Instantiate(Resources.Load("target"), new Vector3(target.x, target.y, 0), Quaternion.identity);
         }
     }
 

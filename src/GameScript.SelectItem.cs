@@ -364,11 +364,11 @@ public partial class GameScript : MonoBehaviour {
 							else if(slot == 41){
 								equippedIDs[5] = Menuu.curVariant;
 							}
-							int[] bs = GetGearBaseStats(inventory[slot].id);
+							int[] baseStats = GetGearBaseStats(inventory[slot].id);
 							int iLevel = GetItemLevel(inventory[slot].exp);
 							for(int b=0;b<6;b++){
-								if(bs[b]>0){
-									GEARSTAT[b]-=inventory[slot].tier*3+bs[b]*iLevel;
+								if(baseStats[b]>0){
+									GEARSTAT[b]-=inventory[slot].tier*3+baseStats[b]*iLevel;
 									txtPlayerStat[b].GetComponent<Animation>().Play();
 								}
 								for(int a=0;a<3;a++){
@@ -506,12 +506,12 @@ public partial class GameScript : MonoBehaviour {
 			else if(slot == 39){
 				equippedIDs[3] = inventory[slot].id;
 			}
-			int[] bs = GetGearBaseStats(holdingItem.id);
+			int[] baseStats = GetGearBaseStats(holdingItem.id);
 			int iLevel = GetItemLevel(holdingItem.exp);
 			int b = 0;
 			for(b=0;b<6;b++){
-				if(bs[b]>0){
-					GEARSTAT[b]-=holdingItem.tier*3+bs[b]*iLevel;
+				if(baseStats[b]>0){
+					GEARSTAT[b]-=holdingItem.tier*3+baseStats[b]*iLevel;
 					txtPlayerStat[b].GetComponent<Animation>().Play();
 				}
 				for(int i=0;i<3;i++){
