@@ -393,11 +393,11 @@ public partial class GameScript : MonoBehaviour
         }
         craftIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + craft[i].id);
 
-        AnimIcon a = (AnimIcon)craftIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)craftIconBack[i].GetComponent("AnimIcon");
         if (craft[i].id < 300 || craft[i].id >= 2000)
         {
             craftIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
@@ -405,11 +405,11 @@ public partial class GameScript : MonoBehaviour
             print("inviconback tier " + craft[i].tier);
             if (craft[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             craftIconBack[i].SetActive(true);
         }
@@ -427,22 +427,22 @@ public partial class GameScript : MonoBehaviour
     {
         modIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + modSlot[i].id);
 
-        AnimIcon a = (AnimIcon)modIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)modIconBack[i].GetComponent("AnimIcon");
         if (modSlot[i].id < 300 || modSlot[i].id >= 2000)
         {
             modIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
             modIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + modSlot[i].tier);
             if (modSlot[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             modIconBack[i].SetActive(true);
         }
@@ -453,11 +453,11 @@ public partial class GameScript : MonoBehaviour
         int j = i + curStoragePage * 30;
         storageIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + storage[j].id);
 
-        AnimIcon a = (AnimIcon)storageIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)storageIconBack[i].GetComponent("AnimIcon");
         if (storage[j].id < 300 || storage[j].id >= 2000)
         {
             storageIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
@@ -465,11 +465,11 @@ public partial class GameScript : MonoBehaviour
             storageIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + storage[j].tier);
             if (storage[j].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             storageIconBack[i].SetActive(true);
         }
@@ -488,22 +488,22 @@ public partial class GameScript : MonoBehaviour
         {
             invIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + inventory[i].id);
 
-            AnimIcon a = (AnimIcon)invIconBack[i].GetComponent("AnimIcon");
+            AnimIcon aIcon = (AnimIcon)invIconBack[i].GetComponent("AnimIcon");
             if (inventory[i].id < 300 || inventory[i].id >= 2000)
             {
                 invIconBack[i].SetActive(false);
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             else
             {
                 invIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + inventory[i].tier);
                 if (inventory[i].tier == 3)
                 {
-                    a.anim = 1;
+                    aIcon.anim = 1;
                 }
                 else
                 {
-                    a.anim = 0;
+                    aIcon.anim = 0;
                 }
                 invIconBack[i].SetActive(true);
             }
@@ -562,22 +562,22 @@ public partial class GameScript : MonoBehaviour
                 if (holdingItem.q > 0)
                 {
                     holdingItemIcon.GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + holdingItem.id);
-                    AnimIcon a = (AnimIcon)holdingItemBack.GetComponent("AnimIcon");
+                    AnimIcon aIcon = (AnimIcon)holdingItemBack.GetComponent("AnimIcon");
                     if (holdingItem.id < 300 || holdingItem.id >= 2000)
                     {
                         holdingItemBack.SetActive(false);
-                        a.anim = 0;
+                        aIcon.anim = 0;
                     }
                     else
                     {
                         holdingItemBack.GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + holdingItem.tier);
                         if (holdingItem.tier == 3)
                         {
-                            a.anim = 1;
+                            aIcon.anim = 1;
                         }
                         else
                         {
-                            a.anim = 0;
+                            aIcon.anim = 0;
                         }
                         holdingItemBack.SetActive(true);
                     }
@@ -608,22 +608,22 @@ public partial class GameScript : MonoBehaviour
     {
         gatherStorageIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + gatherStorage[i].id);
 
-        AnimIcon a = (AnimIcon)gatherStorageIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)gatherStorageIconBack[i].GetComponent("AnimIcon");
         if (gatherStorage[i].id < 300 || gatherStorage[i].id >= 2000)
         {
             gatherStorageIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
             gatherStorageIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + gatherStorage[i].tier);
             if (gatherStorage[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             gatherStorageIconBack[i].SetActive(true);
         }
@@ -640,22 +640,22 @@ public partial class GameScript : MonoBehaviour
     {
         inventoryQuestIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + inventoryQuest[i].id);
 
-        AnimIcon a = (AnimIcon)invQuestIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)invQuestIconBack[i].GetComponent("AnimIcon");
         if (inventoryQuest[i].id < 300 || inventoryQuest[i].id >= 2000)
         {
             invQuestIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
             invQuestIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + inventoryQuest[i].tier);
             if (inventoryQuest[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             invQuestIconBack[i].SetActive(true);
         }
