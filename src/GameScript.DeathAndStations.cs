@@ -267,12 +267,12 @@ public partial class GameScript : MonoBehaviour
 			AddChest (418);			
 		}
 		if (Menuu.unlockedAugment[19] == 0) {
-			bool dod = true;
+			bool allDroidsMaxed = true;
 			for (int a=0;a<6;a++) {
 				if (shipDroid[a] < 5) 
-					dod= false;
+					allDroidsMaxed= false;
 			}
-			if (dod) 
+			if (allDroidsMaxed) 
 				AddChest(419);
 		}
 		if (Menuu.unlockedAugment[20] == 0 && PreviewLabs.PlayerPrefs.GetInt(Menuu.curChar+"故事线") == 1  ) { // growth
@@ -808,7 +808,7 @@ public partial class GameScript : MonoBehaviour
 				craftValue = 0;
 			if (craftValue > 100)
 				craftValue = 100;
-			float cV = (float)craftValue;
+			float cV = craftValue;
 			barCraft.transform.localScale = new Vector3 (cV/100 * 11.5f,0.6f,1);
 			if (cV > 0) {
 				txtCraft[0].text = ""+cV+"%";

@@ -9,35 +9,35 @@ public partial class GameScript : MonoBehaviour {
 		while(exp > 0){
 			if((exp - 1000) > 0){
 				exp -= 1000;
-				Object expObj = Instantiate(Resources.Load("exp/exp7"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp7"),pos,Quaternion.identity);
 			}
 			else if((exp - 250) > 0){
 				exp -= 250;
-				Object expObj = Instantiate(Resources.Load("exp/exp6"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp6"),pos,Quaternion.identity);
 			}
 			else if((exp - 60) > 0){
 				exp -= 60;
-				Object expObj = Instantiate(Resources.Load("exp/exp5"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp5"),pos,Quaternion.identity);
 			}
 			else if((exp - 20) > 0){
 				exp -= 20;
-				Object expObj = Instantiate(Resources.Load("exp/exp4"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp4"),pos,Quaternion.identity);
 			}
 			else if((exp - 15) > 0){
 				exp -= 15;
-				Object expObj = Instantiate(Resources.Load("exp/exp3"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp3"),pos,Quaternion.identity);
 			}
 			else if((exp - 10) > 0){
 				exp -= 10;
-				Object expObj = Instantiate(Resources.Load("exp/exp2"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp2"),pos,Quaternion.identity);
 			}
 			else if((exp - 5) > 0){
 				exp -= 5;
-				Object expObj = Instantiate(Resources.Load("exp/exp1"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp1"),pos,Quaternion.identity);
 			}
 			else{
 				exp -= 1;
-				Object expObj = Instantiate(Resources.Load("exp/exp0"),pos,Quaternion.identity);
+				Instantiate(Resources.Load("exp/exp0"),pos,Quaternion.identity);
 			}
 			yield return new WaitForSeconds(0.1f);
 		}
@@ -160,8 +160,7 @@ public partial class GameScript : MonoBehaviour {
 					for(i=0;i<36;i++){
 						if(inventory[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = gatherStorage[slot];
-							inventory[i] = n;
+							inventory[i] = gatherStorage[slot];
 							gatherStorage[slot] = EmptyItem();
 							RefreshSlot(i);
 							RefreshSlotGather(slot);
@@ -174,8 +173,7 @@ public partial class GameScript : MonoBehaviour {
 				for(i=0;i<36;i++){
 					if(inventory[i].id==0){
 						GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-						Item n = gatherStorage[slot];
-						inventory[i] = n;
+						inventory[i] = gatherStorage[slot];
 						gatherStorage[slot] = EmptyItem();
 						RefreshSlot(i);
 						RefreshSlotGather(slot);
@@ -217,8 +215,7 @@ public partial class GameScript : MonoBehaviour {
 					for(i=0;i<36;i++){
 						if(inventory[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = craft[slot];
-							inventory[i] = n;
+							inventory[i] = craft[slot];
 							craft[slot] = EmptyItem();
 							RefreshSlot(i);
 							RefreshSlotCraft(slot);
@@ -232,8 +229,7 @@ public partial class GameScript : MonoBehaviour {
 				for(i=0;i<36;i++){
 					if(inventory[i].id==0){
 						GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-						Item n = craft[slot];
-						inventory[i] = n;
+						inventory[i] = craft[slot];
 						craft[slot] = EmptyItem();
 						RefreshSlot(i);
 						RefreshSlotCraft(slot);
@@ -275,8 +271,7 @@ public partial class GameScript : MonoBehaviour {
 					for(i=0;i<36;i++){
 						if(inventory[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = storage[trueI];
-							inventory[i] = n;
+							inventory[i] = storage[trueI];
 							storage[trueI] = EmptyItem();
 							RefreshSlot(i);
 							StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -291,8 +286,7 @@ public partial class GameScript : MonoBehaviour {
 							Error(2);
 						}else{
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = storage[trueI];
-							inventory[i] = n;
+							inventory[i] = storage[trueI];
 							storage[trueI] = EmptyItem();
 							RefreshSlot(i);
 							StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -315,11 +309,11 @@ public partial class GameScript : MonoBehaviour {
 			int id = inventory[slot].id;
 			bool foundStack = false;
 			int foundSlot = 0;
-			int dd = curStoragePage*30;
-			int limit = dd+30;
+			int pageStart = curStoragePage*30;
+			int limit = pageStart+30;
 			int i = 0;
 			if((id >= 300 && id < 2000)==false){
-				for(i=dd;i<limit;i++){
+				for(i=pageStart;i<limit;i++){
 					if(storage[i].id == id){
 						if(storage[i].q+inventory[slot].q<=9999){
 							foundStack = true;
@@ -336,11 +330,10 @@ public partial class GameScript : MonoBehaviour {
 					StartCoroutine(RefreshStoragePage(curStoragePage));
 				}
 				else{
-					for(i=dd;i<limit;i++){
+					for(i=pageStart;i<limit;i++){
 						if(storage[i].id==0){
 							GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-							Item n = inventory[slot];
-							storage[i] = n;
+							storage[i] = inventory[slot];
 							inventory[slot] = EmptyItem();
 							RefreshSlot(slot);
 							StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -350,7 +343,7 @@ public partial class GameScript : MonoBehaviour {
 				}
 			}
 			else{
-				for(i=dd;i<limit;i++){
+				for(i=pageStart;i<limit;i++){
 					if(storage[i].id==0){
 						if(slot > 35){
 							if(slot == 36){
@@ -371,11 +364,11 @@ public partial class GameScript : MonoBehaviour {
 							else if(slot == 41){
 								equippedIDs[5] = Menuu.curVariant;
 							}
-							int[] bs = GetGearBaseStats(inventory[slot].id);
+							int[] baseStats = GetGearBaseStats(inventory[slot].id);
 							int iLevel = GetItemLevel(inventory[slot].exp);
 							for(int b=0;b<6;b++){
-								if(bs[b]>0){
-									GEARSTAT[b]-=inventory[slot].tier*3+bs[b]*iLevel;
+								if(baseStats[b]>0){
+									GEARSTAT[b]-=inventory[slot].tier*3+baseStats[b]*iLevel;
 									txtPlayerStat[b].GetComponent<Animation>().Play();
 								}
 								for(int a=0;a<3;a++){
@@ -393,8 +386,7 @@ public partial class GameScript : MonoBehaviour {
 							UpdateMana();
 						}
 						GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-						Item n = inventory[slot];
-						storage[i] = n;
+						storage[i] = inventory[slot];
 						inventory[slot] = EmptyItem();
 						RefreshSlot(slot);
 						StartCoroutine(RefreshStoragePage(curStoragePage));
@@ -440,8 +432,7 @@ public partial class GameScript : MonoBehaviour {
 						for(i=0;i<3;i++){
 							if(craft[i].id==0){
 								GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-								Item n = inventory[slot];
-								craft[i] = n;
+								craft[i] = inventory[slot];
 								inventory[slot] = EmptyItem();
 								RefreshSlot(slot);
 								RefreshSlotCraft(i);
@@ -475,8 +466,7 @@ public partial class GameScript : MonoBehaviour {
 						for(i=0;i<3;i++){
 							if(craft[i].id==0){
 								GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK3"),Menuu.soundLevel/10);
-								Item n = inventory[slot];
-								craft[i] = n;
+								craft[i] = inventory[slot];
 								inventory[slot] = EmptyItem();
 								RefreshSlot(slot);
 								RefreshSlotCraft(i);
@@ -516,12 +506,12 @@ public partial class GameScript : MonoBehaviour {
 			else if(slot == 39){
 				equippedIDs[3] = inventory[slot].id;
 			}
-			int[] bs = GetGearBaseStats(holdingItem.id);
+			int[] baseStats = GetGearBaseStats(holdingItem.id);
 			int iLevel = GetItemLevel(holdingItem.exp);
 			int b = 0;
 			for(b=0;b<6;b++){
-				if(bs[b]>0){
-					GEARSTAT[b]-=holdingItem.tier*3+bs[b]*iLevel;
+				if(baseStats[b]>0){
+					GEARSTAT[b]-=holdingItem.tier*3+baseStats[b]*iLevel;
 					txtPlayerStat[b].GetComponent<Animation>().Play();
 				}
 				for(int i=0;i<3;i++){
@@ -543,11 +533,11 @@ public partial class GameScript : MonoBehaviour {
 	void SplitItemCraft(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK2"),Menuu.soundLevel/10);
 		if(craft[slot].q > 1){
-			int i = craft[slot].q;
+			int total = craft[slot].q;
 			craft[slot].q/=2;
-			int c = i-craft[slot].q;
-			print(c+" minus "+craft[slot].q);
-			holdingItem = new Item(craft[slot].id,c,craft[slot].exp,craft[slot].tier,craft[slot].corrupted,craft[slot].aspect,craft[slot].aspectLvl);
+			int taken = total-craft[slot].q;
+			print(taken+" minus "+craft[slot].q);
+			holdingItem = new Item(craft[slot].id,taken,craft[slot].exp,craft[slot].tier,craft[slot].corrupted,craft[slot].aspect,craft[slot].aspectLvl);
 			RefreshSlotCraft(slot);
 			RefreshHoldingSlot();
 			CraftCheck();
@@ -557,11 +547,11 @@ public partial class GameScript : MonoBehaviour {
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK2"),Menuu.soundLevel/10);
 		int trueI = slot+(30*curStoragePage);
 		if(storage[trueI].q > 1){
-			int i = storage[trueI].q;
+			int total = storage[trueI].q;
 			storage[trueI].q/=2;
-			int c = i-storage[trueI].q;
-			print(c+" minus "+storage[trueI].q);
-			holdingItem = new Item(storage[trueI].id,c,storage[trueI].exp,storage[trueI].tier,storage[trueI].corrupted,storage[trueI].aspect,storage[trueI].aspectLvl);
+			int taken = total-storage[trueI].q;
+			print(taken+" minus "+storage[trueI].q);
+			holdingItem = new Item(storage[trueI].id,taken,storage[trueI].exp,storage[trueI].tier,storage[trueI].corrupted,storage[trueI].aspect,storage[trueI].aspectLvl);
 			RefreshSlotStorage(slot);
 			RefreshHoldingSlot();
 		}
@@ -569,11 +559,11 @@ public partial class GameScript : MonoBehaviour {
 	void SplitItem(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK2"),Menuu.soundLevel/10);
 		if(inventory[slot].q > 1){
-			int i = inventory[slot].q;
+			int total = inventory[slot].q;
 			inventory[slot].q/=2;
-			int c = i-inventory[slot].q;
-			print(c+" minus "+inventory[slot].q);
-			holdingItem = new Item(inventory[slot].id,c,inventory[slot].exp,inventory[slot].tier,inventory[slot].corrupted,inventory[slot].aspect,inventory[slot].aspectLvl);
+			int taken = total-inventory[slot].q;
+			print(taken+" minus "+inventory[slot].q);
+			holdingItem = new Item(inventory[slot].id,taken,inventory[slot].exp,inventory[slot].tier,inventory[slot].corrupted,inventory[slot].aspect,inventory[slot].aspectLvl);
 			RefreshSlot(slot);
 			RefreshHoldingSlot();
 		}
@@ -614,9 +604,9 @@ public partial class GameScript : MonoBehaviour {
 		}
 	}
 	void RefreshGearMods(){
-		int headc = modSlot[0].id;
+		int modItemId = modSlot[0].id;
 			for(int i=0;i<3;i++){
-				if(headc>0){
+				if(modItemId>0){
 					if(modSlot[0].aspect[i]>0 && modSlot[0].aspectLvl[i]>0){
 						modObj[i].GetComponent<Renderer>().material = (Material) Resources.Load("i/i"+modSlot[0].aspect[i]);
 						txtMods[i].text = GetItemName(modSlot[0].aspect[i])+" "+modSlot[0].aspectLvl[i];
@@ -714,10 +704,9 @@ public partial class GameScript : MonoBehaviour {
 		RefreshChipStats();
 		int gear = GEARSTAT[a];
 		if(a==0){
-			gear = (int)(gear/2);
+			gear = gear/2;
 		}
-		int num = playerBaseStat[a]+gear+Menuu.raceStat[a]+CHIPSTAT[a];
-		return num;
+		return playerBaseStat[a]+gear+Menuu.raceStat[a]+CHIPSTAT[a];
 	}
 	void CombineItem(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
@@ -727,9 +716,9 @@ public partial class GameScript : MonoBehaviour {
 		}
 		holdingItem.q = 0;
 		if(inventory[slot].q > 9999){
-			int num = (inventory[slot].q - 9999);
+			int overflow = (inventory[slot].q - 9999);
 			inventory[slot].q = 9999;
-			holdingItem.q = num;
+			holdingItem.q = overflow;
 			RefreshSlot(slot);
 			RefreshHoldingSlot();
 		}
@@ -740,18 +729,18 @@ public partial class GameScript : MonoBehaviour {
 	}
 	void SwapItemCraft(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
-		Item i = holdingItem;
+		Item held = holdingItem;
 		holdingItem = craft[slot];
-		craft[slot] = i;
+		craft[slot] = held;
 		RefreshSlotCraft(slot);
 		RefreshHoldingSlot();
 		CraftCheck();
 	}
 	void SwapCombatChip(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
-		int i = holdingItem.id;
+		int heldChip = holdingItem.id;
 		holdingItem.id = combatChips[slot];
-		combatChips[slot] = i;
+		combatChips[slot] = heldChip;
 		RefreshCombatChipMenu();
 		RefreshHoldingSlot();
 		UpdateHP();
@@ -759,9 +748,9 @@ public partial class GameScript : MonoBehaviour {
 	}
 	void SwapItemMod(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
-		Item i = holdingItem;
+		Item held = holdingItem;
 		holdingItem = modSlot[slot];
-		modSlot[slot] = i;
+		modSlot[slot] = held;
 		RefreshGearMods();
 		RefreshSlotMod(slot);
 		RefreshHoldingSlot();
@@ -769,9 +758,9 @@ public partial class GameScript : MonoBehaviour {
 	void SwapItemStorage(int slot){
 		GetComponent<AudioSource>().PlayOneShot((AudioClip) Resources.Load("Au/CLICK1"),Menuu.soundLevel/10);
 		int trueI = slot+(curStoragePage*30);
-		Item i = holdingItem;
+		Item held = holdingItem;
 		holdingItem = storage[trueI];
-		storage[trueI] = i;
+		storage[trueI] = held;
 		RefreshSlotStorage(slot);
 		RefreshHoldingSlot();
 	}

@@ -19,7 +19,7 @@ public partial class GameScript : MonoBehaviour
         StartCoroutine(Crafting());
         menuCraft.SetActive(true);
         CraftCheck();
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         inventoryOpen = true;
     }
@@ -29,7 +29,7 @@ public partial class GameScript : MonoBehaviour
         StartCoroutine(RefreshExpBar());
         menuPrism.SetActive(true);
         bbPrism.GetComponent<Animation>().Stop();
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         inventoryOpen = true;
     }
@@ -38,7 +38,7 @@ public partial class GameScript : MonoBehaviour
         StartCoroutine(RefreshExpBar());
         menuTrasher.SetActive(true);
         bbTrasher.GetComponent<Animation>().Stop();
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         inventoryOpen = true;
     }
@@ -127,7 +127,7 @@ public partial class GameScript : MonoBehaviour
         if (i < 36)
         {
             RefreshSlot(i);
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/emblem"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/emblem"), Menuu.soundLevel / 10.0f);
             Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[i].transform.position.x, invIcon[i].transform.position.y, 0), Quaternion.identity);
         }
         else
@@ -138,14 +138,14 @@ public partial class GameScript : MonoBehaviour
     }
     void TrashItem(int slot)
     {
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/chesthit2"), Menuu.soundLevel / 10.0f);
         Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[slot].transform.position.x, invIcon[slot].transform.position.y, 0), Quaternion.identity);
         inventory[slot] = EmptyItem();
         RefreshSlot(slot);
     }
     void PrismItem(int slot)
     {
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/glitter"), Menuu.soundLevel / 10.0f);
         Instantiate(Resources.Load("clickBurst"), new Vector3(invIcon[slot].transform.position.x, invIcon[slot].transform.position.y, 0), Quaternion.identity);
         inventory[slot].id += 3;
         RefreshSlot(slot);
@@ -155,7 +155,7 @@ public partial class GameScript : MonoBehaviour
         curStoragePage = 0;
         StartCoroutine(RefreshStoragePage(curStoragePage));
         StartCoroutine(RefreshExpBar());
-        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+        GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
         inventoryMain.SetActive(true);
         menuStorage.SetActive(true);
         inventoryOpen = true;
@@ -228,7 +228,7 @@ public partial class GameScript : MonoBehaviour
     {
         if (p <= storageLevel)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/CLICK1"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/CLICK1"), Menuu.soundLevel / 10.0f);
             curStoragePage = p;
             StartCoroutine(RefreshStoragePage(p));
         }
@@ -242,7 +242,7 @@ public partial class GameScript : MonoBehaviour
             {
                 RemoveCredits(cost);
                 storageLevel++;
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/purchaseDif"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/purchaseDif"), Menuu.soundLevel / 10.0f);
                 Storage();
             }
             else
@@ -393,11 +393,11 @@ public partial class GameScript : MonoBehaviour
         }
         craftIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + craft[i].id);
 
-        AnimIcon a = (AnimIcon)craftIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)craftIconBack[i].GetComponent("AnimIcon");
         if (craft[i].id < 300 || craft[i].id >= 2000)
         {
             craftIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
@@ -405,11 +405,11 @@ public partial class GameScript : MonoBehaviour
             print("inviconback tier " + craft[i].tier);
             if (craft[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             craftIconBack[i].SetActive(true);
         }
@@ -427,22 +427,22 @@ public partial class GameScript : MonoBehaviour
     {
         modIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + modSlot[i].id);
 
-        AnimIcon a = (AnimIcon)modIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)modIconBack[i].GetComponent("AnimIcon");
         if (modSlot[i].id < 300 || modSlot[i].id >= 2000)
         {
             modIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
             modIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + modSlot[i].tier);
             if (modSlot[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             modIconBack[i].SetActive(true);
         }
@@ -453,11 +453,11 @@ public partial class GameScript : MonoBehaviour
         int j = i + curStoragePage * 30;
         storageIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + storage[j].id);
 
-        AnimIcon a = (AnimIcon)storageIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)storageIconBack[i].GetComponent("AnimIcon");
         if (storage[j].id < 300 || storage[j].id >= 2000)
         {
             storageIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
@@ -465,11 +465,11 @@ public partial class GameScript : MonoBehaviour
             storageIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + storage[j].tier);
             if (storage[j].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             storageIconBack[i].SetActive(true);
         }
@@ -488,22 +488,22 @@ public partial class GameScript : MonoBehaviour
         {
             invIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + inventory[i].id);
 
-            AnimIcon a = (AnimIcon)invIconBack[i].GetComponent("AnimIcon");
+            AnimIcon aIcon = (AnimIcon)invIconBack[i].GetComponent("AnimIcon");
             if (inventory[i].id < 300 || inventory[i].id >= 2000)
             {
                 invIconBack[i].SetActive(false);
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             else
             {
                 invIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + inventory[i].tier);
                 if (inventory[i].tier == 3)
                 {
-                    a.anim = 1;
+                    aIcon.anim = 1;
                 }
                 else
                 {
-                    a.anim = 0;
+                    aIcon.anim = 0;
                 }
                 invIconBack[i].SetActive(true);
             }
@@ -562,22 +562,22 @@ public partial class GameScript : MonoBehaviour
                 if (holdingItem.q > 0)
                 {
                     holdingItemIcon.GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + holdingItem.id);
-                    AnimIcon a = (AnimIcon)holdingItemBack.GetComponent("AnimIcon");
+                    AnimIcon aIcon = (AnimIcon)holdingItemBack.GetComponent("AnimIcon");
                     if (holdingItem.id < 300 || holdingItem.id >= 2000)
                     {
                         holdingItemBack.SetActive(false);
-                        a.anim = 0;
+                        aIcon.anim = 0;
                     }
                     else
                     {
                         holdingItemBack.GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + holdingItem.tier);
                         if (holdingItem.tier == 3)
                         {
-                            a.anim = 1;
+                            aIcon.anim = 1;
                         }
                         else
                         {
-                            a.anim = 0;
+                            aIcon.anim = 0;
                         }
                         holdingItemBack.SetActive(true);
                     }
@@ -608,22 +608,22 @@ public partial class GameScript : MonoBehaviour
     {
         gatherStorageIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + gatherStorage[i].id);
 
-        AnimIcon a = (AnimIcon)gatherStorageIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)gatherStorageIconBack[i].GetComponent("AnimIcon");
         if (gatherStorage[i].id < 300 || gatherStorage[i].id >= 2000)
         {
             gatherStorageIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
             gatherStorageIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + gatherStorage[i].tier);
             if (gatherStorage[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             gatherStorageIconBack[i].SetActive(true);
         }
@@ -640,22 +640,22 @@ public partial class GameScript : MonoBehaviour
     {
         inventoryQuestIcon[i].GetComponent<Renderer>().material = (Material)Resources.Load("i/i" + inventoryQuest[i].id);
 
-        AnimIcon a = (AnimIcon)invQuestIconBack[i].GetComponent("AnimIcon");
+        AnimIcon aIcon = (AnimIcon)invQuestIconBack[i].GetComponent("AnimIcon");
         if (inventoryQuest[i].id < 300 || inventoryQuest[i].id >= 2000)
         {
             invQuestIconBack[i].SetActive(false);
-            a.anim = 0;
+            aIcon.anim = 0;
         }
         else
         {
             invQuestIconBack[i].GetComponent<Renderer>().material = (Material)Resources.Load("iBack" + inventoryQuest[i].tier);
             if (inventoryQuest[i].tier == 3)
             {
-                a.anim = 1;
+                aIcon.anim = 1;
             }
             else
             {
-                a.anim = 0;
+                aIcon.anim = 0;
             }
             invQuestIconBack[i].SetActive(true);
         }
@@ -731,10 +731,10 @@ public partial class GameScript : MonoBehaviour
         }
         if (complete)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
             Vector3 v = MenuScript.player.transform.position;
-            GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
-            g2.SendMessage("InitChip", GetChipName(p.id));
+            GameObject txtGet = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
+            txtGet.SendMessage("InitChip", GetChipName(p.id));
             if (Network.isServer)
             {
                 p.obj.SendMessage("FinalReply", complete);
@@ -771,11 +771,11 @@ public partial class GameScript : MonoBehaviour
         }
         if (complete)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
 
             Vector3 v = MenuScript.player.transform.position;
-            GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
-            g2.SendMessage("InitChip", GetChipName(p.id));
+            GameObject txtGet = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
+            txtGet.SendMessage("InitChip", GetChipName(p.id));
             p.obj.SendMessage("FinalReply", complete);
 
             UpdateHP();
@@ -806,10 +806,9 @@ public partial class GameScript : MonoBehaviour
                     inventory[i].q += package.item.q;
                     if (inventory[i].q > 9999)
                     {
-                        Item item2 = new Item(package.item.id, (inventory[i].q - 9999), 0, 0, 0, new int[3], new int[3]);
+                        Item overflow = new Item(package.item.id, (inventory[i].q - 9999), 0, 0, 0, new int[3], new int[3]);
                         inventory[i].q = 9999;
-                        Package package2 = new Package(item2, package.obj, localItem);
-                        AddItem(package2);
+                        AddItem(new Package(overflow, package.obj, localItem));
                     }
                     RefreshSlot(i);
                     complete = true;
@@ -838,11 +837,11 @@ public partial class GameScript : MonoBehaviour
         }
         if (complete)
         {
-            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), (float)Menuu.soundLevel / 10.0f);
+            GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pickup"), Menuu.soundLevel / 10.0f);
             Vector3 v = MenuScript.player.transform.position;
-            GameObject g2 = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
+            GameObject txtGet = (GameObject)Instantiate(Resources.Load("txtGet"), new Vector3(v.x, v.y + 1, -3.2f), Quaternion.identity);
             Package1 p = new Package1(GetItemName(package.item.id), package.item.q);
-            g2.SendMessage("Init", p);
+            txtGet.SendMessage("Init", p);
         }
         if (localItem)
         {
@@ -890,10 +889,10 @@ public partial class GameScript : MonoBehaviour
         yield return new WaitForSeconds(0.5f);
         itemWiper.SetActive(false);
     }
-    void EXPGEAR(int[] a)
+    void EXPGEAR(int[] gearAndExp)
     {
-        int gear = a[0];
-        int exp = a[1];
+        int gear = gearAndExp[0];
+        int exp = gearAndExp[1];
         int counter;
         int secondlevel = 0;
         gear = gear + 36;
@@ -912,7 +911,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[gear].id);
                 for (counter = 0; counter < 6; counter++)
                 {
@@ -951,7 +950,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[42].id);
                 for (counter = 0; counter < 6; counter++)
                 {
@@ -971,7 +970,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[43].id);
                 for (counter = 0; counter < 6; counter++)
                 {
@@ -991,7 +990,7 @@ public partial class GameScript : MonoBehaviour
             int levelDif = newlevel - prevlevel;
             if (levelDif > 0)
             {
-                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), (float)Menuu.soundLevel / 10.0f);
+                GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/invOpen"), Menuu.soundLevel / 10.0f);
                 int[] gearbase = GetGearBaseStats(inventory[44].id);
                 for (counter = 0; counter < 6; counter++)
                 {
@@ -1009,7 +1008,6 @@ public partial class GameScript : MonoBehaviour
         int level = 1;
         int cap = 100;		//lvl 2 at 100 TNL
         int temp = exp;
-        float up;
         int boost = 0;
         while (temp > cap)
         {
@@ -1036,11 +1034,11 @@ public partial class GameScript : MonoBehaviour
         float temp = exp;
         float up;
         int boost = 0;
-        float pastCap = 0f;
+        float lastCap = 0f;
         while (temp > cap)
         {
             temp = temp - cap;
-            pastCap = cap;
+            lastCap = cap;
             boost++;
             cap = cap + 75 + (boost * 100);
             level++;
@@ -1062,8 +1060,7 @@ public partial class GameScript : MonoBehaviour
         {
             up = ((temp) / cap) * 1.75f;
         }
-        float[] a = { level, up };
-        return a;
+        return new float[] { level, up };
     }
     string GetGearAspect(int id)
     {
