@@ -238,10 +238,10 @@ public partial class GameScript : MonoBehaviour
         }
     }
 
-    IEnumerator SkillUsin(int slot)
+    IEnumerator SkillUsing(int slot)
     {
         yield return new WaitForSeconds(0.2f);
-        skillUsin[slot] = false;
+        skillUsing[slot] = false;
     }
 
     void UseSkill(int slot)
@@ -249,10 +249,10 @@ public partial class GameScript : MonoBehaviour
         int chipID = combatChips[slot];
         if (!skilling)
         {
-            if (!skillUsin[slot])
+            if (!skillUsing[slot])
             {
-                skillUsin[slot] = true;
-                StartCoroutine(SkillUsin(slot));
+                skillUsing[slot] = true;
+                StartCoroutine(SkillUsing(slot));
                 if (chipID > 0)
                 {
                     GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/error"), Menuu.soundLevel / 10.0f);

@@ -272,7 +272,7 @@ public partial class GameScript : MonoBehaviour {
 	public GameObject unlockedParticles;
 	public TextMesh[] txtUnlockedType = new TextMesh[2];
 	public TextMesh[] txtUnlockedName = new TextMesh[2];
-	private bool[] skillUsin = new bool[6]; // space use animation
+	private bool[] skillUsing = new bool[6]; // space use animation
 	public Material hoverStat2Material;
 	public GameObject unlockedIcon;
 	public GameObject menuUnlocked; //Boost of Exp and Credits after beating an arena
