@@ -347,9 +347,9 @@ public class PlayerScript : MonoBehaviour
                     if (beamed) { r.velocity = new Vector3(0, 0, 0); }
                     if (dashing) r.velocity = new Vector3(r.velocity.x, 2, 0);
                     if (jumping) r.velocity = new Vector3(0, r.velocity.y, 0);
-                    Vector3 fwd = t.TransformDirection(Vector3.down);
+                    Vector3 down = t.TransformDirection(Vector3.down);
                     Debug.DrawRay(transform.position, Vector3.down, Color.green);
-                    if (Physics.Raycast(t.position, fwd, out hit, 1, 8391168))
+                    if (Physics.Raycast(t.position, down, out hit, 1, 8391168))
                     {
                         if (hit.transform.gameObject.layer == 11 || hit.transform.gameObject.layer == 9 || hit.transform.gameObject.layer == 23)
                         {
@@ -409,8 +409,8 @@ public class PlayerScript : MonoBehaviour
                     {
                         wallLeft = false;
                     }
-                    Vector3 fwd2 = new Vector3(t.position.x, t.position.y + 1.3f, 0);
-                    if (Physics.Raycast(fwd2, fwd, out hit, 1, 2048))
+                    Vector3 overhead = new Vector3(t.position.x, t.position.y + 1.3f, 0);
+                    if (Physics.Raycast(overhead, down, out hit, 1, 2048))
                     {
                         if (!phasing)
                         {
@@ -478,32 +478,32 @@ public class PlayerScript : MonoBehaviour
                                 {
                                     fspd = (int)((spd + (GameScript.MODS[16] * 0.5f)) + boon - (GameScript.frost * 0.2f));
                                 }
-                                int boonster = 0;
+                                int speedBonus = 0;
                                 if (GameScript.combatMode && GameScript.equippedIDs[0] == 316)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 363)
                                 {
-                                    boonster = -5;
+                                    speedBonus = -5;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 369)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 571)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 if (Menuu.curAugment == 15)
                                 {
-                                    boonster += 5;
+                                    speedBonus += 5;
                                 }
                                 if (Menuu.curAugment == 20)
                                 {
-                                    boonster += 10;
+                                    speedBonus += 10;
                                 }
-                                fspd += boonster;
+                                fspd += speedBonus;
                                 if (fspd < 3)
                                 {
                                     fspd = 3;
@@ -541,32 +541,32 @@ public class PlayerScript : MonoBehaviour
                                 {
                                     fspd = (int)((spd + (GameScript.MODS[16] * 0.5f)) + boon - (GameScript.frost * 0.2f));
                                 }
-                                int boonster = 0;
+                                int speedBonus = 0;
                                 if (GameScript.combatMode && GameScript.equippedIDs[0] == 316)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 363)
                                 {
-                                    boonster = -5;
+                                    speedBonus = -5;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 369)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 571)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 if (Menuu.curAugment == 15)
                                 {
-                                    boonster += 5;
+                                    speedBonus += 5;
                                 }
                                 if (Menuu.curAugment == 20)
                                 {
-                                    boonster += 10;
+                                    speedBonus += 10;
                                 }
-                                fspd += boonster;
+                                fspd += speedBonus;
                                 if (fspd < 3)
                                 {
                                     fspd = 3;
@@ -633,7 +633,7 @@ public class PlayerScript : MonoBehaviour
 
                         if (Input.GetButtonDown("Down") && !immobile && grounded && !phasing)
                         {
-                            if (Physics.Raycast(t.position, fwd, out hit, 1, 2048))
+                            if (Physics.Raycast(t.position, down, out hit, 1, 2048))
                             {
                                 phasing = true;
                                 StartCoroutine(Phase());
