@@ -2244,26 +2244,26 @@ public class PlayerScript : MonoBehaviour
                     else
                     {
                         //crit
-                        int doodman = 0;
+                        int critChance = 0;
                         if (wepID == 423)
                         {
-                            doodman = 10;
+                            critChance = 10;
                         }
                         if (Menuu.curUniform == 1)
                         {
-                            doodman += 5;
+                            critChance += 5;
                         }
-                        if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                        if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                         {
                             GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                             float dmg2 = dmg;
                             Instantiate(crit, transform.position, Quaternion.identity);
-                            float boonus = 0;
+                            float critBonus = 0;
                             if (wepID == 417 || wepID == 423)
                             {
-                                boonus = 0.5f;
+                                critBonus = 0.5f;
                             }
-                            dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + boonus);
+                            dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + critBonus);
                             dmg = (int)dmg2;
                         }
                         Vector3 targ;
@@ -2360,26 +2360,26 @@ public class PlayerScript : MonoBehaviour
                         HyperBeam();
                     }
                     //crit
-                    int doodman = 0;
+                    int critChance = 0;
                     if (wepID == 475)
                     {
-                        doodman = 10;
+                        critChance = 10;
                     }
                     if (Menuu.curUniform == 1)
                     {
-                        doodman += 5;
+                        critChance += 5;
                     }
-                    if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                    if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                     {
                         GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                         float dmg2 = dmg;
                         Instantiate(crit, transform.position, Quaternion.identity);
-                        float boonus = 0;
+                        float critBonus = 0;
                         if (wepID == 475)
                         {
-                            boonus = 0.5f;
+                            critBonus = 0.5f;
                         }
-                        dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + boonus);
+                        dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + critBonus);
                         dmg = (int)dmg2;
                     }
 
@@ -2581,10 +2581,10 @@ public class PlayerScript : MonoBehaviour
                         dmg += gameScript.GetFinalStat(4) * 2;
                         break;
                 }
-                int doodman = 0;
+                int critChance = 0;
                 if (wepID == 518)
                 {
-                    doodman = 25;
+                    critChance = 25;
                 }
                 else if (wepID == 526)
                 {
@@ -2598,9 +2598,9 @@ public class PlayerScript : MonoBehaviour
                 }
                 if (Menuu.curUniform == 1)
                 {
-                    doodman += 5;
+                    critChance += 5;
                 }
-                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                 {
                     GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                     float dmg2 = dmg;
@@ -2834,12 +2834,12 @@ public class PlayerScript : MonoBehaviour
                     dmg += (GameScript.maxhp - GameScript.hp) * 7;
                 }
                 //crit
-                int doodman = 0;
+                int critChance = 0;
                 if (Menuu.curUniform == 1)
                 {
-                    doodman += 5;
+                    critChance += 5;
                 }
-                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                 {
                     GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                     float dmg2 = dmg;
@@ -2983,12 +2983,12 @@ public class PlayerScript : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                 float dmg2 = dmg;
                 Instantiate(crit, transform.position, Quaternion.identity);
-                float boonus = 0;
+                float critBonus = 0;
                 if (wepID == 417)
                 {
-                    boonus = 0.5f;
+                    critBonus = 0.5f;
                 }
-                dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + boonus);
+                dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + critBonus);
                 dmg = (int)dmg2;
             }
             Vector3 targ;
