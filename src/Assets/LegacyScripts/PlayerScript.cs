@@ -3158,21 +3158,21 @@ public class PlayerScript : MonoBehaviour
                     gameScript.UpdateMana();
                 }
             }
-            int bobonus = 0;
+            int jumpBonus = 0;
             if (GameScript.equippedIDs[0] == 320 || GameScript.equippedIDs[0] == 521 || GameScript.equippedIDs[0] == 529 || GameScript.equippedIDs[0] == 572)
             {
-                bobonus = 10;
+                jumpBonus = 10;
             }
             else if (GameScript.equippedIDs[0] == 370)
             {
-                bobonus = -2;
+                jumpBonus = -2;
             }
 
             if (Menuu.curAugment == 8)
             {
-                bobonus += 10;
+                jumpBonus += 10;
             }
-            r.velocity = new Vector3(r.velocity.x, jumpValue + (GameScript.MODS[18]*0.7f) + bobonus, 0);
+            r.velocity = new Vector3(r.velocity.x, jumpValue + (GameScript.MODS[18]*0.7f) + jumpBonus, 0);
             if (!GameScript.combatMode)
             {
                 if (grounded)
@@ -3287,15 +3287,15 @@ public class PlayerScript : MonoBehaviour
             {
                 bonus += 10;
             }
-            float xx;
+            float dashSpeed;
             if (grounded)
             {
-                xx = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
-                if (xx > -5)
+                dashSpeed = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
+                if (dashSpeed > -5)
                 {
-                    xx = -5;
+                    dashSpeed = -5;
                 }
-                r.velocity = new Vector3(xx, 20, 0);
+                r.velocity = new Vector3(dashSpeed, 20, 0);
             }
             else
             {
@@ -3307,12 +3307,12 @@ public class PlayerScript : MonoBehaviour
                 {
                     GetComponent<NetworkView>().RPC("AnimE2", RPCMode.All, 0);
                 }
-                xx = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
-                if (xx > -5)
+                dashSpeed = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
+                if (dashSpeed > -5)
                 {
-                    xx = -5;
+                    dashSpeed = -5;
                 }
-                r.velocity = new Vector3(xx, r.velocity.y + 5, 0);
+                r.velocity = new Vector3(dashSpeed, r.velocity.y + 5, 0);
             }
         }
         yield return new WaitForSeconds(0.4f);
@@ -3359,15 +3359,15 @@ public class PlayerScript : MonoBehaviour
             {
                 bonus += 10;
             }
-            float xx;
+            float dashSpeed;
             if (grounded)
             {
-                xx = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
-                if (xx < 5)
+                dashSpeed = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
+                if (dashSpeed < 5)
                 {
-                    xx = 5;
+                    dashSpeed = 5;
                 }
-                r.velocity = new Vector3(xx, 20, 0);
+                r.velocity = new Vector3(dashSpeed, 20, 0);
             }
             else
             {
@@ -3379,12 +3379,12 @@ public class PlayerScript : MonoBehaviour
                 {
                     GetComponent<NetworkView>().RPC("AnimE2", RPCMode.All, 0);
                 }
-                xx = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
-                if (xx < 5)
+                dashSpeed = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
+                if (dashSpeed < 5)
                 {
-                    xx = 5;
+                    dashSpeed = 5;
                 }
-                r.velocity = new Vector3(xx, r.velocity.y + 5, 0);
+                r.velocity = new Vector3(dashSpeed, r.velocity.y + 5, 0);
             }
         }
         yield return new WaitForSeconds(0.4f);
