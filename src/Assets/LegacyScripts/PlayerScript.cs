@@ -1102,9 +1102,9 @@ public class PlayerScript : MonoBehaviour
     IEnumerator Cerberus()
     {
         int wepID = GameScript.equippedIDs[0];
-        int dmgdmg = gameScript.GetFinalStat(3) / 2;
+        int shotDmg = gameScript.GetFinalStat(3) / 2;
         Vector3 targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - t.position;
-        Package2 pack = new Package2(targ, dmgdmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(targ, shotDmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         int i = 0;
         while (i < 3)
         {
@@ -1112,21 +1112,21 @@ public class PlayerScript : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             GameObject proj = (GameObject)Instantiate(Resources.Load("spec/cerberus"), shot.transform.position, Quaternion.identity);
             proj.SendMessage("Set", pack);
-            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, dmgdmg);
+            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, shotDmg);
             i++;
         }
     }
     void Trigoddess()
     {
         int wepID = GameScript.equippedIDs[0];
-        int dmgdmg = gameScript.GetFinalStat(4) / 3;
+        int shotDmg = gameScript.GetFinalStat(4) / 3;
         Vector3 targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - t.position;
-        Package2 pack = new Package2(targ, dmgdmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(targ, shotDmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         for (int i = 0; i < 3; i++)
         {
             GameObject proj = (GameObject)Instantiate(Resources.Load("spec/trigoddess"), shot.transform.position, Quaternion.identity);
             proj.SendMessage("Set", pack);
-            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, dmgdmg);
+            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, shotDmg);
         }
     }
     void Fractured()
@@ -2171,12 +2171,12 @@ public class PlayerScript : MonoBehaviour
                 {
                     MageMash();
                 }
-                float bonus = 0.2f;
+                float hitTime = 0.2f;
                 if (wepID == 370)
                 {
-                    bonus = 0.4f;
+                    hitTime = 0.4f;
                 }
-                yield return new WaitForSeconds(bonus);
+                yield return new WaitForSeconds(hitTime);
                 attackCube3.SetActive(false);
             }
             //gun
@@ -2397,16 +2397,16 @@ public class PlayerScript : MonoBehaviour
                         r.velocity = new Vector3(10, r.velocity.y + 5, 0);
                     }
                     Vector3 targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - t.position;
-                    float dmgdmg = dmg / 2;
+                    float shotDmg = dmg / 2;
                     if (wepID == 497)
                     {
-                        Package2 pack = new Package2(targ, (int)dmgdmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+                        Package2 pack = new Package2(targ, (int)shotDmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
                         int i = 0;
                         while (i < 3)
                         {
                             GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), shot.transform.position, Quaternion.identity);
                             proj.SendMessage("Set", pack);
-                            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, (int)dmgdmg);
+                            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, (int)shotDmg);
                             if (triple)
                             {
                                 StartCoroutine(TripleShot());
@@ -2480,9 +2480,9 @@ public class PlayerScript : MonoBehaviour
                             StartCoroutine(TripleShot());
                         }
                         targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - new Vector3(t.position.x, t.position.y - 5, 0);
-                        Package2 pack33 = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
-                        GameObject proj33 = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), shot.transform.position, Quaternion.identity);
-                        proj33.SendMessage("Set", pack33);
+                        Package2 pack1 = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+                        GameObject proj1 = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), shot.transform.position, Quaternion.identity);
+                        proj1.SendMessage("Set", pack1);
                         GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, dmg);
                         if (triple)
                         {
@@ -3130,13 +3130,13 @@ public class PlayerScript : MonoBehaviour
     [RPC]
     void ShootSpecial(int id, Vector3 targ, int dmg)
     {
-        string nameName = string.Empty;
+        string projName = string.Empty;
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/plasma1"), Menuu.soundLevel / 10);
         if (id == 1001)
         {
-            nameName = "plasma";
+            projName = "plasma";
         }
-        GameObject proj = (GameObject)Instantiate(Resources.Load("proj/" + nameName), shot.transform.position, Quaternion.identity);
+        GameObject proj = (GameObject)Instantiate(Resources.Load("proj/" + projName), shot.transform.position, Quaternion.identity);
         PackPlasma pack = new PackPlasma(dmg, targ);
         proj.SendMessage("Plasma2", pack);
     }
