@@ -3760,9 +3760,9 @@ public class PlayerScript : MonoBehaviour
     IEnumerator Prism3(int fth)
     {
         prismShield.SetActive(true);
-        float w = fth / 6;
-        print("watiing " + w);
-        yield return new WaitForSeconds(w);
+        float duration = fth / 6;
+        print("watiing " + duration);
+        yield return new WaitForSeconds(duration);
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shatter"), Menuu.soundLevel / 10);
         prismShield.SetActive(false);
     }
@@ -3779,10 +3779,10 @@ public class PlayerScript : MonoBehaviour
     }
     IEnumerator Bubble3()
     {
-        int ap = bubbleCounter;
+        int thisBubble = bubbleCounter;
         bubbleShield.SetActive(true);
         yield return new WaitForSeconds(20);
-        if (ap == bubbleCounter)
+        if (thisBubble == bubbleCounter)
         {
             if (bubbleShield.activeSelf)
             {
@@ -4286,12 +4286,12 @@ public class PlayerScript : MonoBehaviour
                     }
                     if (GameScript.equippedIDs[0] == 323 && GameScript.combatMode == true)
                     {
-                        int da = Random.Range(1, gameScript.GetFinalStat(4) / 4);
-                        if (da > 15)
+                        int blocked = Random.Range(1, gameScript.GetFinalStat(4) / 4);
+                        if (blocked > 15)
                         {
-                            da = 15;
+                            blocked = 15;
                         }
-                        dmg = dmg - da;
+                        dmg = dmg - blocked;
                         if (dmg < 1)
                         {
                             dmg = 1;
@@ -4299,12 +4299,12 @@ public class PlayerScript : MonoBehaviour
                     }
                     else if (GameScript.equippedIDs[0] == 362 && GameScript.combatMode == true)
                     {
-                        int da = Random.Range(1, gameScript.GetFinalStat(2) / 4);
-                        if (da > 15)
+                        int blocked = Random.Range(1, gameScript.GetFinalStat(2) / 4);
+                        if (blocked > 15)
                         {
-                            da = 15;
+                            blocked = 15;
                         }
-                        dmg = dmg - da;
+                        dmg = dmg - blocked;
                         if (dmg < 1)
                         {
                             dmg = 1;
