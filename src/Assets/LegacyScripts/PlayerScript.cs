@@ -1153,11 +1153,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("MageMash2", RPCMode.Others, t.position, dmg, targ);
     }
     [RPC]
-    void MageMash2(Vector3 pos, int d, Vector3 dir)
+    void MageMash2(Vector3 pos, int dmg, Vector3 targ)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/magemash"), Menuu.soundLevel / 10);
-        int dmg = d;
-        Vector3 targ = dir;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/magemashP"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
@@ -1183,10 +1181,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Excalibur2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Excalibur2(Vector3 pos, int d)
+    void Excalibur2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Vector3 targ = transform.position;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/excalibur"), pos, Quaternion.identity);
@@ -1206,10 +1203,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("ColdsnapP2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void ColdsnapP2(Vector3 pos, Vector3 targ, int d)
+    void ColdsnapP2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/cold"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         proj = (GameObject)Instantiate(Resources.Load("spec/coldsnap"), pos, Quaternion.identity);
@@ -1229,10 +1225,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("ValflameProj2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void ValflameProj2(Vector3 pos, Vector3 targ, int d)
+    void ValflameProj2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/valflame"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         proj = (GameObject)Instantiate(Resources.Load("spec/valflame"), pos, Quaternion.identity);
@@ -1253,10 +1248,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Doom2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void Doom2(Vector3 pos, Vector3 targ, int d)
+    void Doom2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         proj = (GameObject)Instantiate(Resources.Load("spec/doom"), pos, Quaternion.identity);
@@ -1291,10 +1285,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("KingLance2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void KingLance2(Vector3 pos, Vector3 targ, int d)
+    void KingLance2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         if (targ.x > 0)
@@ -1329,10 +1322,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Ringabolt2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void Ringabolt2(Vector3 pos, Vector3 targ, int d)
+    void Ringabolt2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/ringaboltp"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
@@ -1356,10 +1348,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Atma2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Atma2(Vector3 pos, int d)
+    void Atma2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/stormbringer"), Menuu.soundLevel / 10);
-        int dmg = d;
         Vector3 targ = transform.position;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/atma"), pos, Quaternion.Euler(0, 0, 90));
@@ -1384,10 +1375,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Stormbringer2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Stormbringer2(Vector3 pos, int d)
+    void Stormbringer2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        int dmg = d;
         Vector3 targ = transform.position;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/stormbringer"), pos, Quaternion.Euler(0, 0, 90));
@@ -1410,10 +1400,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Shock2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Shock2(Vector3 pos, int d)
+    void Shock2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        int dmg = d;
         Vector3 targ = pos;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shock"), pos, Quaternion.identity);
@@ -1440,10 +1429,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Messenger2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void Messenger2(Vector3 pos, Vector3 targ, int d)
+    void Messenger2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/messenger"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
@@ -1534,10 +1522,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("HyperBeam2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void HyperBeam2(Vector3 pos, int d)
+    void HyperBeam2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        int dmg = d;
         Vector3 targ = transform.position;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/hyper"), pos, Quaternion.Euler(0, 0, 90));
