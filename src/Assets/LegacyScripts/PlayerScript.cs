@@ -2001,8 +2001,7 @@ public class PlayerScript : MonoBehaviour
     }
     IEnumerator GunEffects(int id)
     {
-        int a = id;
-        switch (a)
+        switch (id)
         {
             case 419:
                 yield return new WaitForSeconds(0.3f);
