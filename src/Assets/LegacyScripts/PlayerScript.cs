@@ -1164,8 +1164,7 @@ public class PlayerScript : MonoBehaviour
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
         int dmg = gameScript.GetFinalStat(5);
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         Vector3 pos;
         if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x > t.position.x)
@@ -1184,8 +1183,7 @@ public class PlayerScript : MonoBehaviour
     void Excalibur2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/excalibur"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
     }
@@ -1351,8 +1349,7 @@ public class PlayerScript : MonoBehaviour
     void Atma2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/stormbringer"), Menuu.soundLevel / 10);
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/atma"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
     }
@@ -1378,8 +1375,7 @@ public class PlayerScript : MonoBehaviour
     void Stormbringer2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/stormbringer"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
     }
@@ -1403,8 +1399,7 @@ public class PlayerScript : MonoBehaviour
     void Shock2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        Vector3 targ = pos;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(pos, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shock"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
     }
@@ -1525,8 +1520,7 @@ public class PlayerScript : MonoBehaviour
     void HyperBeam2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/hyper"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
     }
