@@ -1546,8 +1546,8 @@ public class PlayerScript : MonoBehaviour
         savagedir = new Vector3(savagedir.x, savagedir.y + 5, 0);
         savagedir.Normalize();
         savageblade.Normalize();
-        int strbonus = gameScript.GetFinalStat(1) * 2;
-        GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.All, 900, savageblade, strbonus);
+        int dmg = gameScript.GetFinalStat(1) * 2;
+        GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.All, 900, savageblade, dmg);
         if (r.isKinematic == false)
         {
             r.velocity = savagedir * 30;
@@ -2992,7 +2992,7 @@ public class PlayerScript : MonoBehaviour
         }
     }
     [RPC]
-    void NetworkedProjectile(int id, int dmg, NetworkPlayer pp, Vector3 dir)
+    void NetworkedProjectile(int id, int dmg, NetworkPlayer owner, Vector3 dir)
     {
         GameObject proj;
         Package2 pack = new Package2(dir, dmg, id, GameScript.MODS[10]);
@@ -3007,10 +3007,10 @@ public class PlayerScript : MonoBehaviour
         proj.GetComponent<NetworkView>().RPC("SetNetworked", RPCMode.AllBuffered, dmg, id, dir);
     }
     [RPC]
-    void Staff(int id, int dmg, NetworkPlayer pp)
+    void Staff(int id, int dmg, NetworkPlayer owner)
     {
         GameObject proj;
-        Package4 pack = new Package4(id, dmg, pp, GameScript.MODS[10]);
+        Package4 pack = new Package4(id, dmg, owner, GameScript.MODS[10]);
         if (id == 3999)
         {
             proj = (GameObject)Network.Instantiate(Resources.Load("spec/inferno"), shot.transform.position, Quaternion.identity, 0);
@@ -3019,7 +3019,7 @@ public class PlayerScript : MonoBehaviour
         {
             proj = (GameObject)Network.Instantiate(Resources.Load("proj/shot" + id), shot.transform.position, Quaternion.identity, 0);
         }
-        proj.GetComponent<NetworkView>().RPC("SetStaff", RPCMode.AllBuffered, dmg, pp, GameScript.MODS[10]);
+        proj.GetComponent<NetworkView>().RPC("SetStaff", RPCMode.AllBuffered, dmg, owner, GameScript.MODS[10]);
     }
     [RPC]
     void ShootProjectile2(int id, Vector3 targ, int dmg, Vector3 burst)
