@@ -1540,9 +1540,9 @@ public class PlayerScript : MonoBehaviour
     IEnumerator Savage2()
     {
         savage = true;
-        Vector3 mospos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Vector3 savagedir = mospos - t.position;
-        Vector3 savageblade = t.position - mospos;
+        Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 savagedir = mousePos - t.position;
+        Vector3 savageblade = t.position - mousePos;
         savagedir = new Vector3(savagedir.x, savagedir.y + 5, 0);
         savagedir.Normalize();
         savageblade.Normalize();
@@ -1740,50 +1740,50 @@ public class PlayerScript : MonoBehaviour
         proj.SendMessage("InitError", msg);
     }
     [RPC]
-    void TurretS(int a)
+    void TurretS(int dmg)
     {
         Vector3 pos = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("spec/silver"), pos, Quaternion.identity, 0);
-        proj.SendMessage("Set", a);
+        proj.SendMessage("Set", dmg);
     }
     [RPC]
-    void TurretF(int a)
+    void TurretF(int dmg)
     {
         Vector3 pos = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("spec/pyre"), pos, Quaternion.identity, 0);
-        proj.SendMessage("Set", a);
+        proj.SendMessage("Set", dmg);
     }
     [RPC]
-    void Turret(int a)
+    void Turret(int dmg)
     {
         Vector3 pos = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/turret"), pos, Quaternion.identity, 0);
-        proj.SendMessage("Set", a);
+        proj.SendMessage("Set", dmg);
     }
     [RPC]
-    void Turret2(int a, Vector3 pos)
+    void Turret2(int dmg, Vector3 pos)
     {
         if (Network.isServer)
         {
             GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/turret"), pos, Quaternion.identity, 0);
-            proj.SendMessage("Set", a);
+            proj.SendMessage("Set", dmg);
         }
     }
     [RPC]
-    void Copter(int a)
+    void Copter(int dmg)
     {
         Vector3 targ = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/copter"), t.position, Quaternion.identity, 0);
-        proj.SendMessage("SetC", a);
+        proj.SendMessage("SetC", dmg);
         proj.SendMessage("SetC2", targ.x);
     }
     [RPC]
-    void Copter2(int a, Vector3 pos)
+    void Copter2(int dmg, Vector3 pos)
     {
         if (Network.isServer)
         {
             GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/copter"), pos, Quaternion.identity, 0);
-            proj.SendMessage("Set", a);
+            proj.SendMessage("Set", dmg);
         }
     }
     void Plasma()
