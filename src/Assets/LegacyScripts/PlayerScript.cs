@@ -347,9 +347,9 @@ public class PlayerScript : MonoBehaviour
                     if (beamed) { r.velocity = new Vector3(0, 0, 0); }
                     if (dashing) r.velocity = new Vector3(r.velocity.x, 2, 0);
                     if (jumping) r.velocity = new Vector3(0, r.velocity.y, 0);
-                    Vector3 fwd = t.TransformDirection(Vector3.down);
+                    Vector3 down = t.TransformDirection(Vector3.down);
                     Debug.DrawRay(transform.position, Vector3.down, Color.green);
-                    if (Physics.Raycast(t.position, fwd, out hit, 1, 8391168))
+                    if (Physics.Raycast(t.position, down, out hit, 1, 8391168))
                     {
                         if (hit.transform.gameObject.layer == 11 || hit.transform.gameObject.layer == 9 || hit.transform.gameObject.layer == 23)
                         {
@@ -409,8 +409,8 @@ public class PlayerScript : MonoBehaviour
                     {
                         wallLeft = false;
                     }
-                    Vector3 fwd2 = new Vector3(t.position.x, t.position.y + 1.3f, 0);
-                    if (Physics.Raycast(fwd2, fwd, out hit, 1, 2048))
+                    Vector3 overhead = new Vector3(t.position.x, t.position.y + 1.3f, 0);
+                    if (Physics.Raycast(overhead, down, out hit, 1, 2048))
                     {
                         if (!phasing)
                         {
@@ -478,32 +478,32 @@ public class PlayerScript : MonoBehaviour
                                 {
                                     fspd = (int)((spd + (GameScript.MODS[16] * 0.5f)) + boon - (GameScript.frost * 0.2f));
                                 }
-                                int boonster = 0;
+                                int speedBonus = 0;
                                 if (GameScript.combatMode && GameScript.equippedIDs[0] == 316)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 363)
                                 {
-                                    boonster = -5;
+                                    speedBonus = -5;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 369)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 571)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 if (Menuu.curAugment == 15)
                                 {
-                                    boonster += 5;
+                                    speedBonus += 5;
                                 }
                                 if (Menuu.curAugment == 20)
                                 {
-                                    boonster += 10;
+                                    speedBonus += 10;
                                 }
-                                fspd += boonster;
+                                fspd += speedBonus;
                                 if (fspd < 3)
                                 {
                                     fspd = 3;
@@ -541,32 +541,32 @@ public class PlayerScript : MonoBehaviour
                                 {
                                     fspd = (int)((spd + (GameScript.MODS[16] * 0.5f)) + boon - (GameScript.frost * 0.2f));
                                 }
-                                int boonster = 0;
+                                int speedBonus = 0;
                                 if (GameScript.combatMode && GameScript.equippedIDs[0] == 316)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 363)
                                 {
-                                    boonster = -5;
+                                    speedBonus = -5;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 369)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 else if (GameScript.combatMode && GameScript.equippedIDs[0] == 571)
                                 {
-                                    boonster = 10;
+                                    speedBonus = 10;
                                 }
                                 if (Menuu.curAugment == 15)
                                 {
-                                    boonster += 5;
+                                    speedBonus += 5;
                                 }
                                 if (Menuu.curAugment == 20)
                                 {
-                                    boonster += 10;
+                                    speedBonus += 10;
                                 }
-                                fspd += boonster;
+                                fspd += speedBonus;
                                 if (fspd < 3)
                                 {
                                     fspd = 3;
@@ -633,7 +633,7 @@ public class PlayerScript : MonoBehaviour
 
                         if (Input.GetButtonDown("Down") && !immobile && grounded && !phasing)
                         {
-                            if (Physics.Raycast(t.position, fwd, out hit, 1, 2048))
+                            if (Physics.Raycast(t.position, down, out hit, 1, 2048))
                             {
                                 phasing = true;
                                 StartCoroutine(Phase());
@@ -1102,9 +1102,9 @@ public class PlayerScript : MonoBehaviour
     IEnumerator Cerberus()
     {
         int wepID = GameScript.equippedIDs[0];
-        int dmgdmg = gameScript.GetFinalStat(3) / 2;
+        int shotDmg = gameScript.GetFinalStat(3) / 2;
         Vector3 targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - t.position;
-        Package2 pack = new Package2(targ, dmgdmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(targ, shotDmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         int i = 0;
         while (i < 3)
         {
@@ -1112,21 +1112,21 @@ public class PlayerScript : MonoBehaviour
             yield return new WaitForSeconds(0.1f);
             GameObject proj = (GameObject)Instantiate(Resources.Load("spec/cerberus"), shot.transform.position, Quaternion.identity);
             proj.SendMessage("Set", pack);
-            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, dmgdmg);
+            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, shotDmg);
             i++;
         }
     }
     void Trigoddess()
     {
         int wepID = GameScript.equippedIDs[0];
-        int dmgdmg = gameScript.GetFinalStat(4) / 3;
+        int shotDmg = gameScript.GetFinalStat(4) / 3;
         Vector3 targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - t.position;
-        Package2 pack = new Package2(targ, dmgdmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(targ, shotDmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         for (int i = 0; i < 3; i++)
         {
             GameObject proj = (GameObject)Instantiate(Resources.Load("spec/trigoddess"), shot.transform.position, Quaternion.identity);
             proj.SendMessage("Set", pack);
-            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, dmgdmg);
+            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, shotDmg);
         }
     }
     void Fractured()
@@ -1153,11 +1153,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("MageMash2", RPCMode.Others, t.position, dmg, targ);
     }
     [RPC]
-    void MageMash2(Vector3 pos, int d, Vector3 dir)
+    void MageMash2(Vector3 pos, int dmg, Vector3 targ)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/magemash"), Menuu.soundLevel / 10);
-        int dmg = d;
-        Vector3 targ = dir;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/magemashP"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
@@ -1166,8 +1164,7 @@ public class PlayerScript : MonoBehaviour
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
         int dmg = gameScript.GetFinalStat(5);
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         Vector3 pos;
         if (Camera.main.ScreenToWorldPoint(Input.mousePosition).x > t.position.x)
@@ -1183,12 +1180,10 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Excalibur2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Excalibur2(Vector3 pos, int d)
+    void Excalibur2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/excalibur"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
     }
@@ -1206,10 +1201,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("ColdsnapP2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void ColdsnapP2(Vector3 pos, Vector3 targ, int d)
+    void ColdsnapP2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/cold"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         proj = (GameObject)Instantiate(Resources.Load("spec/coldsnap"), pos, Quaternion.identity);
@@ -1229,10 +1223,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("ValflameProj2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void ValflameProj2(Vector3 pos, Vector3 targ, int d)
+    void ValflameProj2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/valflame"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         proj = (GameObject)Instantiate(Resources.Load("spec/valflame"), pos, Quaternion.identity);
@@ -1253,10 +1246,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Doom2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void Doom2(Vector3 pos, Vector3 targ, int d)
+    void Doom2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         proj = (GameObject)Instantiate(Resources.Load("spec/doom"), pos, Quaternion.identity);
@@ -1291,10 +1283,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("KingLance2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void KingLance2(Vector3 pos, Vector3 targ, int d)
+    void KingLance2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj;
         if (targ.x > 0)
@@ -1329,10 +1320,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Ringabolt2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void Ringabolt2(Vector3 pos, Vector3 targ, int d)
+    void Ringabolt2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/ringaboltp"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
@@ -1356,12 +1346,10 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Atma2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Atma2(Vector3 pos, int d)
+    void Atma2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/stormbringer"), Menuu.soundLevel / 10);
-        int dmg = d;
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/atma"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
     }
@@ -1384,12 +1372,10 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Stormbringer2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Stormbringer2(Vector3 pos, int d)
+    void Stormbringer2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        int dmg = d;
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/stormbringer"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
     }
@@ -1410,12 +1396,10 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Shock2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void Shock2(Vector3 pos, int d)
+    void Shock2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        int dmg = d;
-        Vector3 targ = pos;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(pos, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shock"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
     }
@@ -1440,10 +1424,9 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("Messenger2", RPCMode.Others, pos, targ, dmg);
     }
     [RPC]
-    void Messenger2(Vector3 pos, Vector3 targ, int d)
+    void Messenger2(Vector3 pos, Vector3 targ, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/excal"), Menuu.soundLevel / 10);
-        int dmg = d;
         Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/messenger"), pos, Quaternion.identity);
         proj.SendMessage("Set", pack);
@@ -1534,12 +1517,10 @@ public class PlayerScript : MonoBehaviour
         GetComponent<NetworkView>().RPC("HyperBeam2", RPCMode.Others, pos, dmg);
     }
     [RPC]
-    void HyperBeam2(Vector3 pos, int d)
+    void HyperBeam2(Vector3 pos, int dmg)
     {
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shock"), Menuu.soundLevel / 10);
-        int dmg = d;
-        Vector3 targ = transform.position;
-        Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+        Package2 pack = new Package2(transform.position, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
         GameObject proj = (GameObject)Instantiate(Resources.Load("spec/hyper"), pos, Quaternion.Euler(0, 0, 90));
         proj.SendMessage("Set", pack);
     }
@@ -1559,14 +1540,14 @@ public class PlayerScript : MonoBehaviour
     IEnumerator Savage2()
     {
         savage = true;
-        Vector3 mospos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-        Vector3 savagedir = mospos - t.position;
-        Vector3 savageblade = t.position - mospos;
+        Vector3 mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+        Vector3 savagedir = mousePos - t.position;
+        Vector3 savageblade = t.position - mousePos;
         savagedir = new Vector3(savagedir.x, savagedir.y + 5, 0);
         savagedir.Normalize();
         savageblade.Normalize();
-        int strbonus = gameScript.GetFinalStat(1) * 2;
-        GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.All, 900, savageblade, strbonus);
+        int dmg = gameScript.GetFinalStat(1) * 2;
+        GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.All, 900, savageblade, dmg);
         if (r.isKinematic == false)
         {
             r.velocity = savagedir * 30;
@@ -1759,50 +1740,50 @@ public class PlayerScript : MonoBehaviour
         proj.SendMessage("InitError", msg);
     }
     [RPC]
-    void TurretS(int a)
+    void TurretS(int dmg)
     {
         Vector3 pos = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("spec/silver"), pos, Quaternion.identity, 0);
-        proj.SendMessage("Set", a);
+        proj.SendMessage("Set", dmg);
     }
     [RPC]
-    void TurretF(int a)
+    void TurretF(int dmg)
     {
         Vector3 pos = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("spec/pyre"), pos, Quaternion.identity, 0);
-        proj.SendMessage("Set", a);
+        proj.SendMessage("Set", dmg);
     }
     [RPC]
-    void Turret(int a)
+    void Turret(int dmg)
     {
         Vector3 pos = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/turret"), pos, Quaternion.identity, 0);
-        proj.SendMessage("Set", a);
+        proj.SendMessage("Set", dmg);
     }
     [RPC]
-    void Turret2(int a, Vector3 pos)
+    void Turret2(int dmg, Vector3 pos)
     {
         if (Network.isServer)
         {
             GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/turret"), pos, Quaternion.identity, 0);
-            proj.SendMessage("Set", a);
+            proj.SendMessage("Set", dmg);
         }
     }
     [RPC]
-    void Copter(int a)
+    void Copter(int dmg)
     {
         Vector3 targ = new Vector3(Camera.main.ScreenToWorldPoint(Input.mousePosition).x, Camera.main.ScreenToWorldPoint(Input.mousePosition).y, 0);
         GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/copter"), t.position, Quaternion.identity, 0);
-        proj.SendMessage("SetC", a);
+        proj.SendMessage("SetC", dmg);
         proj.SendMessage("SetC2", targ.x);
     }
     [RPC]
-    void Copter2(int a, Vector3 pos)
+    void Copter2(int dmg, Vector3 pos)
     {
         if (Network.isServer)
         {
             GameObject proj = (GameObject)Network.Instantiate(Resources.Load("proj/copter"), pos, Quaternion.identity, 0);
-            proj.SendMessage("Set", a);
+            proj.SendMessage("Set", dmg);
         }
     }
     void Plasma()
@@ -2014,8 +1995,7 @@ public class PlayerScript : MonoBehaviour
     }
     IEnumerator GunEffects(int id)
     {
-        int a = id;
-        switch (a)
+        switch (id)
         {
             case 419:
                 yield return new WaitForSeconds(0.3f);
@@ -2171,12 +2151,12 @@ public class PlayerScript : MonoBehaviour
                 {
                     MageMash();
                 }
-                float bonus = 0.2f;
+                float hitTime = 0.2f;
                 if (wepID == 370)
                 {
-                    bonus = 0.4f;
+                    hitTime = 0.4f;
                 }
-                yield return new WaitForSeconds(bonus);
+                yield return new WaitForSeconds(hitTime);
                 attackCube3.SetActive(false);
             }
             //gun
@@ -2244,26 +2224,26 @@ public class PlayerScript : MonoBehaviour
                     else
                     {
                         //crit
-                        int doodman = 0;
+                        int critChance = 0;
                         if (wepID == 423)
                         {
-                            doodman = 10;
+                            critChance = 10;
                         }
                         if (Menuu.curUniform == 1)
                         {
-                            doodman += 5;
+                            critChance += 5;
                         }
-                        if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                        if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                         {
                             GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                             float dmg2 = dmg;
                             Instantiate(crit, transform.position, Quaternion.identity);
-                            float boonus = 0;
+                            float critBonus = 0;
                             if (wepID == 417 || wepID == 423)
                             {
-                                boonus = 0.5f;
+                                critBonus = 0.5f;
                             }
-                            dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + boonus);
+                            dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + critBonus);
                             dmg = (int)dmg2;
                         }
                         Vector3 targ;
@@ -2360,26 +2340,26 @@ public class PlayerScript : MonoBehaviour
                         HyperBeam();
                     }
                     //crit
-                    int doodman = 0;
+                    int critChance = 0;
                     if (wepID == 475)
                     {
-                        doodman = 10;
+                        critChance = 10;
                     }
                     if (Menuu.curUniform == 1)
                     {
-                        doodman += 5;
+                        critChance += 5;
                     }
-                    if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                    if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                     {
                         GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                         float dmg2 = dmg;
                         Instantiate(crit, transform.position, Quaternion.identity);
-                        float boonus = 0;
+                        float critBonus = 0;
                         if (wepID == 475)
                         {
-                            boonus = 0.5f;
+                            critBonus = 0.5f;
                         }
-                        dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + boonus);
+                        dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + critBonus);
                         dmg = (int)dmg2;
                     }
 
@@ -2397,16 +2377,16 @@ public class PlayerScript : MonoBehaviour
                         r.velocity = new Vector3(10, r.velocity.y + 5, 0);
                     }
                     Vector3 targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - t.position;
-                    float dmgdmg = dmg / 2;
+                    float shotDmg = dmg / 2;
                     if (wepID == 497)
                     {
-                        Package2 pack = new Package2(targ, (int)dmgdmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+                        Package2 pack = new Package2(targ, (int)shotDmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
                         int i = 0;
                         while (i < 3)
                         {
                             GameObject proj = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), shot.transform.position, Quaternion.identity);
                             proj.SendMessage("Set", pack);
-                            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, (int)dmgdmg);
+                            GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, (int)shotDmg);
                             if (triple)
                             {
                                 StartCoroutine(TripleShot());
@@ -2480,9 +2460,9 @@ public class PlayerScript : MonoBehaviour
                             StartCoroutine(TripleShot());
                         }
                         targ = Camera.main.ScreenToWorldPoint(Input.mousePosition) - new Vector3(t.position.x, t.position.y - 5, 0);
-                        Package2 pack33 = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
-                        GameObject proj33 = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), shot.transform.position, Quaternion.identity);
-                        proj33.SendMessage("Set", pack33);
+                        Package2 pack1 = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
+                        GameObject proj1 = (GameObject)Instantiate(Resources.Load("proj/shot" + GameScript.equippedIDs[0]), shot.transform.position, Quaternion.identity);
+                        proj1.SendMessage("Set", pack1);
                         GetComponent<NetworkView>().RPC("ShootProjectile", RPCMode.Others, wepID, targ, dmg);
                         if (triple)
                         {
@@ -2581,10 +2561,10 @@ public class PlayerScript : MonoBehaviour
                         dmg += gameScript.GetFinalStat(4) * 2;
                         break;
                 }
-                int doodman = 0;
+                int critChance = 0;
                 if (wepID == 518)
                 {
-                    doodman = 25;
+                    critChance = 25;
                 }
                 else if (wepID == 526)
                 {
@@ -2598,9 +2578,9 @@ public class PlayerScript : MonoBehaviour
                 }
                 if (Menuu.curUniform == 1)
                 {
-                    doodman += 5;
+                    critChance += 5;
                 }
-                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                 {
                     GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                     float dmg2 = dmg;
@@ -2834,12 +2814,12 @@ public class PlayerScript : MonoBehaviour
                     dmg += (GameScript.maxhp - GameScript.hp) * 7;
                 }
                 //crit
-                int doodman = 0;
+                int critChance = 0;
                 if (Menuu.curUniform == 1)
                 {
-                    doodman += 5;
+                    critChance += 5;
                 }
-                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + doodman >= 95)
+                if (Random.Range(0, 100) + (GameScript.MODS[11] * 0.9f) + critChance >= 95)
                 {
                     GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                     float dmg2 = dmg;
@@ -2983,12 +2963,12 @@ public class PlayerScript : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel / 10);
                 float dmg2 = dmg;
                 Instantiate(crit, transform.position, Quaternion.identity);
-                float boonus = 0;
+                float critBonus = 0;
                 if (wepID == 417)
                 {
-                    boonus = 0.5f;
+                    critBonus = 0.5f;
                 }
-                dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + boonus);
+                dmg2 *= (1.5f + (GameScript.MODS[12] * 0.05f) + critBonus);
                 dmg = (int)dmg2;
             }
             Vector3 targ;
@@ -3012,7 +2992,7 @@ public class PlayerScript : MonoBehaviour
         }
     }
     [RPC]
-    void NetworkedProjectile(int id, int dmg, NetworkPlayer pp, Vector3 dir)
+    void NetworkedProjectile(int id, int dmg, NetworkPlayer owner, Vector3 dir)
     {
         GameObject proj;
         Package2 pack = new Package2(dir, dmg, id, GameScript.MODS[10]);
@@ -3027,10 +3007,10 @@ public class PlayerScript : MonoBehaviour
         proj.GetComponent<NetworkView>().RPC("SetNetworked", RPCMode.AllBuffered, dmg, id, dir);
     }
     [RPC]
-    void Staff(int id, int dmg, NetworkPlayer pp)
+    void Staff(int id, int dmg, NetworkPlayer owner)
     {
         GameObject proj;
-        Package4 pack = new Package4(id, dmg, pp, GameScript.MODS[10]);
+        Package4 pack = new Package4(id, dmg, owner, GameScript.MODS[10]);
         if (id == 3999)
         {
             proj = (GameObject)Network.Instantiate(Resources.Load("spec/inferno"), shot.transform.position, Quaternion.identity, 0);
@@ -3039,7 +3019,7 @@ public class PlayerScript : MonoBehaviour
         {
             proj = (GameObject)Network.Instantiate(Resources.Load("proj/shot" + id), shot.transform.position, Quaternion.identity, 0);
         }
-        proj.GetComponent<NetworkView>().RPC("SetStaff", RPCMode.AllBuffered, dmg, pp, GameScript.MODS[10]);
+        proj.GetComponent<NetworkView>().RPC("SetStaff", RPCMode.AllBuffered, dmg, owner, GameScript.MODS[10]);
     }
     [RPC]
     void ShootProjectile2(int id, Vector3 targ, int dmg, Vector3 burst)
@@ -3130,13 +3110,13 @@ public class PlayerScript : MonoBehaviour
     [RPC]
     void ShootSpecial(int id, Vector3 targ, int dmg)
     {
-        string nameName = string.Empty;
+        string projName = string.Empty;
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/plasma1"), Menuu.soundLevel / 10);
         if (id == 1001)
         {
-            nameName = "plasma";
+            projName = "plasma";
         }
-        GameObject proj = (GameObject)Instantiate(Resources.Load("proj/" + nameName), shot.transform.position, Quaternion.identity);
+        GameObject proj = (GameObject)Instantiate(Resources.Load("proj/" + projName), shot.transform.position, Quaternion.identity);
         PackPlasma pack = new PackPlasma(dmg, targ);
         proj.SendMessage("Plasma2", pack);
     }
@@ -3158,21 +3138,21 @@ public class PlayerScript : MonoBehaviour
                     gameScript.UpdateMana();
                 }
             }
-            int bobonus = 0;
+            int jumpBonus = 0;
             if (GameScript.equippedIDs[0] == 320 || GameScript.equippedIDs[0] == 521 || GameScript.equippedIDs[0] == 529 || GameScript.equippedIDs[0] == 572)
             {
-                bobonus = 10;
+                jumpBonus = 10;
             }
             else if (GameScript.equippedIDs[0] == 370)
             {
-                bobonus = -2;
+                jumpBonus = -2;
             }
 
             if (Menuu.curAugment == 8)
             {
-                bobonus += 10;
+                jumpBonus += 10;
             }
-            r.velocity = new Vector3(r.velocity.x, jumpValue + (GameScript.MODS[18]*0.7f) + bobonus, 0);
+            r.velocity = new Vector3(r.velocity.x, jumpValue + (GameScript.MODS[18]*0.7f) + jumpBonus, 0);
             if (!GameScript.combatMode)
             {
                 if (grounded)
@@ -3287,15 +3267,15 @@ public class PlayerScript : MonoBehaviour
             {
                 bonus += 10;
             }
-            float xx;
+            float dashSpeed;
             if (grounded)
             {
-                xx = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
-                if (xx > -5)
+                dashSpeed = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
+                if (dashSpeed > -5)
                 {
-                    xx = -5;
+                    dashSpeed = -5;
                 }
-                r.velocity = new Vector3(xx, 20, 0);
+                r.velocity = new Vector3(dashSpeed, 20, 0);
             }
             else
             {
@@ -3307,12 +3287,12 @@ public class PlayerScript : MonoBehaviour
                 {
                     GetComponent<NetworkView>().RPC("AnimE2", RPCMode.All, 0);
                 }
-                xx = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
-                if (xx > -5)
+                dashSpeed = -20 - (GameScript.MODS[17] * 0.6f) - bonus + GameScript.frost;
+                if (dashSpeed > -5)
                 {
-                    xx = -5;
+                    dashSpeed = -5;
                 }
-                r.velocity = new Vector3(xx, r.velocity.y + 5, 0);
+                r.velocity = new Vector3(dashSpeed, r.velocity.y + 5, 0);
             }
         }
         yield return new WaitForSeconds(0.4f);
@@ -3359,15 +3339,15 @@ public class PlayerScript : MonoBehaviour
             {
                 bonus += 10;
             }
-            float xx;
+            float dashSpeed;
             if (grounded)
             {
-                xx = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
-                if (xx < 5)
+                dashSpeed = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
+                if (dashSpeed < 5)
                 {
-                    xx = 5;
+                    dashSpeed = 5;
                 }
-                r.velocity = new Vector3(xx, 20, 0);
+                r.velocity = new Vector3(dashSpeed, 20, 0);
             }
             else
             {
@@ -3379,12 +3359,12 @@ public class PlayerScript : MonoBehaviour
                 {
                     GetComponent<NetworkView>().RPC("AnimE2", RPCMode.All, 0);
                 }
-                xx = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
-                if (xx < 5)
+                dashSpeed = 20 + (GameScript.MODS[17] * 0.6f) + bonus - GameScript.frost;
+                if (dashSpeed < 5)
                 {
-                    xx = 5;
+                    dashSpeed = 5;
                 }
-                r.velocity = new Vector3(xx, r.velocity.y + 5, 0);
+                r.velocity = new Vector3(dashSpeed, r.velocity.y + 5, 0);
             }
         }
         yield return new WaitForSeconds(0.4f);
@@ -3760,9 +3740,9 @@ public class PlayerScript : MonoBehaviour
     IEnumerator Prism3(int fth)
     {
         prismShield.SetActive(true);
-        float w = fth / 6;
-        print("watiing " + w);
-        yield return new WaitForSeconds(w);
+        float duration = fth / 6;
+        print("watiing " + duration);
+        yield return new WaitForSeconds(duration);
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/shatter"), Menuu.soundLevel / 10);
         prismShield.SetActive(false);
     }
@@ -3779,10 +3759,10 @@ public class PlayerScript : MonoBehaviour
     }
     IEnumerator Bubble3()
     {
-        int ap = bubbleCounter;
+        int thisBubble = bubbleCounter;
         bubbleShield.SetActive(true);
         yield return new WaitForSeconds(20);
-        if (ap == bubbleCounter)
+        if (thisBubble == bubbleCounter)
         {
             if (bubbleShield.activeSelf)
             {
@@ -4286,12 +4266,12 @@ public class PlayerScript : MonoBehaviour
                     }
                     if (GameScript.equippedIDs[0] == 323 && GameScript.combatMode == true)
                     {
-                        int da = Random.Range(1, gameScript.GetFinalStat(4) / 4);
-                        if (da > 15)
+                        int blocked = Random.Range(1, gameScript.GetFinalStat(4) / 4);
+                        if (blocked > 15)
                         {
-                            da = 15;
+                            blocked = 15;
                         }
-                        dmg = dmg - da;
+                        dmg = dmg - blocked;
                         if (dmg < 1)
                         {
                             dmg = 1;
@@ -4299,12 +4279,12 @@ public class PlayerScript : MonoBehaviour
                     }
                     else if (GameScript.equippedIDs[0] == 362 && GameScript.combatMode == true)
                     {
-                        int da = Random.Range(1, gameScript.GetFinalStat(2) / 4);
-                        if (da > 15)
+                        int blocked = Random.Range(1, gameScript.GetFinalStat(2) / 4);
+                        if (blocked > 15)
                         {
-                            da = 15;
+                            blocked = 15;
                         }
-                        dmg = dmg - da;
+                        dmg = dmg - blocked;
                         if (dmg < 1)
                         {
                             dmg = 1;
