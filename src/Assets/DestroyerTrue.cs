@@ -65,7 +65,7 @@ public class DestroyerTrue : MonoBehaviour {
 				}
 			}
 			angle = (Mathf.Atan2(dir.y, dir.x)) * Mathf.Rad2Deg;
-			dood = Quaternion.AngleAxis(angle, Vector3.forward);
+			targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 			turnValue = Random.Range(2, 6);
 			if(!parent){
 				w = Random.Range(5,10) * 0.3f;
@@ -80,7 +80,7 @@ public class DestroyerTrue : MonoBehaviour {
 		if(!dying){
 			if(parent){
 				if(!boosting){
-					transform.rotation = Quaternion.Lerp(transform.rotation, dood, turnValue * Time.deltaTime);
+					transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, turnValue * Time.deltaTime);
 				}
 				if(!parent){
 					transform.Translate(Vector3.right * speed * Time.deltaTime);
@@ -90,7 +90,7 @@ public class DestroyerTrue : MonoBehaviour {
 			}else{
 				if(Network.isServer){
 					if(!boosting){
-						transform.rotation = Quaternion.Lerp(transform.rotation, dood, turnValue * Time.deltaTime);
+						transform.rotation = Quaternion.Lerp(transform.rotation, targetRotation, turnValue * Time.deltaTime);
 					}
 					if(!parent){
 						transform.Translate(Vector3.right * speed * Time.deltaTime);
@@ -111,7 +111,7 @@ public class DestroyerTrue : MonoBehaviour {
 	Vector3 pos;
 	Vector3 dir;
 	float angle;
-	Quaternion dood;
+	Quaternion targetRotation;
 	bool boosting;
 	float turnValue;
 	void prime(){
@@ -189,24 +189,24 @@ public class DestroyerTrue : MonoBehaviour {
 		}
 		if(enemyID != 0 && Random.Range (0, 75) == 0){
 			Camera.main.SendMessage("AUDSPEC", SendMessageOptions.DontRequireReceiver);
-			int[] pehe = {2500 + enemyID, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0};
-			GameObject peen = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-			peen.SendMessage ("InitL", pehe);
+			int[] card = {2500 + enemyID, 1, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+			GameObject cardDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+			cardDrop.SendMessage ("InitL", card);
 		}
 		if(isLava){
-			int[] cum33 = {52, Random.Range (500, 2000) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
-			GameObject cum = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-			cum.SendMessage ("InitL", cum33);
-			int[] cum43 = {57, Random.Range (500, 1500) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
-			GameObject cumb = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-			cumb.SendMessage ("InitL", cum43);
+			int[] cash = {52, Random.Range (500, 2000) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+			GameObject cashDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+			cashDrop.SendMessage ("InitL", cash);
+			int[] scrap = {57, Random.Range (500, 1500) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+			GameObject scrapDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+			scrapDrop.SendMessage ("InitL", scrap);
 		}else{
-			int[] cum33 = {52, Random.Range (50, 200) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
-			GameObject cum = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-			cum.SendMessage ("InitL", cum33);
-			int[] cum43 = {57, Random.Range (50, 150) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
-			GameObject cumb = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-			cumb.SendMessage ("InitL", cum43);
+			int[] cash = {52, Random.Range (50, 200) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+			GameObject cashDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+			cashDrop.SendMessage ("InitL", cash);
+			int[] scrap = {57, Random.Range (50, 150) + GameScript.challengeLevel * 50, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+			GameObject scrapDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+			scrapDrop.SendMessage ("InitL", scrap);
 		}
 		while(exp > 0){
 			if(exp - 1000 > 0){
@@ -240,30 +240,30 @@ public class DestroyerTrue : MonoBehaviour {
 		if(Random.Range (0, 20) == 0){
 			AudioClip aud = Resources.Load ("Au/glitter") as AudioClip;
 			GetComponent <AudioSource>().PlayOneShot (aud, Menuu.soundLevel/10f);
-			int[] cum33 = {398, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0};
-			GameObject cum = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-			cum.SendMessage ("InitL", cum33);
+			int[] loot = {398, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0};
+			GameObject lootDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+			lootDrop.SendMessage ("InitL", loot);
 		}
 		if(Random.Range (0, 20) == 0){
 			AudioClip aud = Resources.Load ("Au/glitter") as AudioClip;
 			GetComponent <AudioSource>().PlayOneShot (aud, Menuu.soundLevel/10f);
-			int[] cum33 = {726, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0};
-			GameObject cum = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-			cum.SendMessage ("InitL", cum33);
+			int[] loot = {726, 1, 0, GetRandomTier(), 0, 0, 0, 0, 0, 0, 0};
+			GameObject lootDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+			lootDrop.SendMessage ("InitL", loot);
 		}
 		}
 
 		if(GameScript.challengeLevel > 0){
 			if(Random.Range (0, 100) < (GameScript.challengeLevel * 5)){
 				Camera.main.SendMessage("AUDSPEC2", SendMessageOptions.DontRequireReceiver);
-				int[] pehe = {Random.Range (201, 225), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0};
-				GameObject peen = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-				peen.SendMessage ("InitL", pehe);
+				int[] rare = {Random.Range (201, 225), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+				GameObject rareDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+				rareDrop.SendMessage ("InitL", rare);
 			}if(Random.Range (0, 100) < (GameScript.challengeLevel) * 3){
 				Camera.main.SendMessage("AUDSPEC3", SendMessageOptions.DontRequireReceiver);
-				int[] pehe = {Random.Range (86, 89), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0};
-				GameObject peen = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
-				peen.SendMessage ("InitL", pehe);
+				int[] rare = {Random.Range (86, 89), 1, 0, 0, 0, 0, 0, 0, 0, 0, 0};
+				GameObject rareDrop = Instantiate (Resources.Load ("i3"), t.position, Quaternion.identity) as GameObject;
+				rareDrop.SendMessage ("InitL", rare);
 			}
 		}
 	}
