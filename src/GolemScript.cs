@@ -73,13 +73,13 @@ public class GolemScript : EnemyScript
 
 	private IEnumerator Attack()
 	{
-		int dood = UnityEngine.Random.Range(0, 10);
+		int roll = UnityEngine.Random.Range(0, 10);
 		Vector3 targ = new Vector3(0f, 0f, 0f);
 		if (this.target)
 		{
 			targ = this.target.transform.position;
 		}
-		if (dood < 6)
+		if (roll < 6)
 		{
 			if (targ.x > this.t.position.x)
 			{
@@ -99,7 +99,7 @@ public class GolemScript : EnemyScript
 			yield return new WaitForSeconds(0.2f);
 			this.attacking = false;
 		}
-		else if (dood < 8)
+		else if (roll < 8)
 		{
 			base.GetComponent<NetworkView>().RPC("Anim1", RPCMode.All, new object[0]);
 			yield return new WaitForSeconds(1f);
@@ -121,25 +121,25 @@ public class GolemScript : EnemyScript
 		{
 			base.GetComponent<NetworkView>().RPC("Anim2", RPCMode.All, new object[0]);
 			yield return new WaitForSeconds(1f);
-			Vector3 dd = new Vector3(0f, 0f, 0f);
+			Vector3 aimPoint = new Vector3(0f, 0f, 0f);
 			if (targ.x > this.t.position.x)
 			{
-				dd = new Vector3(this.t.position.x + 20f, this.t.position.y, 0f);
+				aimPoint = new Vector3(this.t.position.x + 20f, this.t.position.y, 0f);
 				this.e.transform.rotation = Quaternion.Euler(0f, 180f, 0f);
 				this.r.velocity = new Vector3(-2f, 0f, 0f);
 			}
 			else
 			{
-				dd = new Vector3(this.t.position.x - 20f, this.t.position.y, 0f);
+				aimPoint = new Vector3(this.t.position.x - 20f, this.t.position.y, 0f);
 				this.e.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
 				this.r.velocity = new Vector3(2f, 0f, 0f);
 			}
 			GameObject p = Network.Instantiate(Resources.Load("proj/golem"), this.t.position, Quaternion.identity, 0) as GameObject;
-			p.SendMessage("EnemySet", dd, SendMessageOptions.DontRequireReceiver);
+			p.SendMessage("EnemySet", aimPoint, SendMessageOptions.DontRequireReceiver);
 			GameObject p2 = Network.Instantiate(Resources.Load("proj/golem"), this.t.position, Quaternion.identity, 0) as GameObject;
-			p2.SendMessage("EnemySet", new Vector3(dd.x, dd.y + 20f, 0f), SendMessageOptions.DontRequireReceiver);
+			p2.SendMessage("EnemySet", new Vector3(aimPoint.x, aimPoint.y + 20f, 0f), SendMessageOptions.DontRequireReceiver);
 			GameObject p3 = Network.Instantiate(Resources.Load("proj/golem"), this.t.position, Quaternion.identity, 0) as GameObject;
-			p3.SendMessage("EnemySet", new Vector3(dd.x, dd.y - 20f, 0f), SendMessageOptions.DontRequireReceiver);
+			p3.SendMessage("EnemySet", new Vector3(aimPoint.x, aimPoint.y - 20f, 0f), SendMessageOptions.DontRequireReceiver);
 			yield return new WaitForSeconds(2f);
 			this.r.velocity = new Vector3(0f, 0f, 0f);
 			this.attacking = false;

@@ -55,8 +55,8 @@ public class LennyBoss : EnemyScript {
 					e.transform.localRotation = Quaternion.Euler(0, 0, 0); 
 				}
 				
-				int h = Random.Range(0, 12);
-				if( h < 3) {
+				int roll = Random.Range(0, 12);
+				if( roll < 3) {
 					yield return new WaitForSeconds( 0.5f );
 					if( Random.Range(0, 4) == 0) {
 						dir = target.transform.position - t.position;
@@ -70,15 +70,15 @@ public class LennyBoss : EnemyScript {
 					moving = true;
 					
 				} 					
-				else if( h < 7)
+				else if( roll < 7)
 				{				
-					int dood = 0;
+					int facing = 0;
 					if (target.transform.position.x > t.position.x) {
-						dood = 1;
+						facing = 1;
 					} else {
-						dood = -1;
+						facing = -1;
 					}
-					GetComponent<NetworkView>().RPC("Swords", RPCMode.All, dood);
+					GetComponent<NetworkView>().RPC("Swords", RPCMode.All, facing);
 					dir = target.transform.position - t.position;
 					spd = 5;
 					dir.Normalize(); 
@@ -86,19 +86,19 @@ public class LennyBoss : EnemyScript {
 					yield return new WaitForSeconds( 1 );
 					
 				}
-				else if( h < 10)
+				else if( roll < 10)
 				{
-					int dood = 0;
+					int facing = 0;
 					if (target.transform.position.x > t.position.x) {
-						dood = 1;
+						facing = 1;
 					} else {
-						dood = -1;
+						facing = -1;
 					}
 					dir = target.transform.position - t.position;
 					spd = 8;
 					dir.Normalize(); 
 					moving = true;
-					GetComponent<NetworkView>().RPC("Bolt", RPCMode.All, dood);
+					GetComponent<NetworkView>().RPC("Bolt", RPCMode.All, facing);
 					yield return new WaitForSeconds( 1 );
 				}
 				

@@ -45,8 +45,8 @@ public class DemonScript : EnemyScript {
 					GetComponent<NetworkView>().RPC ("aud", RPCMode.All);
 					e.transform.localRotation = Quaternion.Euler(0, 0, 0);
 				}
-				int a = Random.Range (0, 12);
-				if(a < 3){
+				int roll = Random.Range (0, 12);
+				if(roll < 3){
 					yield return new WaitForSeconds(0.5f);
 					if(Random.Range (0, 4) == 0){
 						dir = target.transform.position - t.position;	
@@ -59,46 +59,46 @@ public class DemonScript : EnemyScript {
 					dir.Normalize();
 					moving = true;
 				}
-				else if(a < 7){
-					int dood = 0;
+				else if(roll < 7){
+					int facing = 0;
 					if(target.transform.position.x > t.position.x){
-						dood = 1;
+						facing = 1;
 					}
 					else{
-						dood = -1;
+						facing = -1;
 					}
-					GetComponent<NetworkView>().RPC ("Swords", RPCMode.All, dood);
+					GetComponent<NetworkView>().RPC ("Swords", RPCMode.All, facing);
 					dir = target.transform.position - t.position;	
 					spd = 5;
 					dir.Normalize();
 					moving = true;
 					yield return new WaitForSeconds(2);
 				}
-				else if(a < 10){
-					int dood = 0;
+				else if(roll < 10){
+					int facing = 0;
 					if(target.transform.position.x > t.position.x){
-						dood = 1;
+						facing = 1;
 					}
 					else{
-						dood = -1;
+						facing = -1;
 					}
 					dir = target.transform.position - t.position;	
 					spd = 8;
 					dir.Normalize();
 					moving = true;
-					GetComponent<NetworkView>().RPC ("Bolt", RPCMode.All, dood);
+					GetComponent<NetworkView>().RPC ("Bolt", RPCMode.All, facing);
 					yield return new WaitForSeconds(2);
 				}
 				else{
-					int dood = 0;
+					int facing = 0;
 					if(target.transform.position.x > t.position.x){
-						dood = 1;
+						facing = 1;
 					}
 					else{
-						dood = -1;
+						facing = -1;
 					}
 					r.velocity = new Vector3(0, 0, 0);
-					GetComponent<NetworkView>().RPC ("Summon", RPCMode.All, dood);
+					GetComponent<NetworkView>().RPC ("Summon", RPCMode.All, facing);
 					yield return new WaitForSeconds(2);
 				}
 			}

@@ -99,16 +99,16 @@ public class OverseerScript : EnemyScript
                 }
                 else if (rand < 6)//swords
                 {
-                    int dood = 0;
+                    int facing = 0;
                     if (target.transform.position.x > t.position.x)
                     {
-                        dood = 1;
+                        facing = 1;
                     }
                     else
                     {
-                        dood = -1;
+                        facing = -1;
                     }
-                    GetComponent<NetworkView>().RPC("Swords", RPCMode.All, new object[1] { dood });
+                    GetComponent<NetworkView>().RPC("Swords", RPCMode.All, new object[1] { facing });
                     dir = (target.transform.position - t.position);
 
                     spd = 7;
@@ -131,16 +131,16 @@ public class OverseerScript : EnemyScript
                 }
                 else//summone
                 {
-                    int dood = 0;
+                    int facing = 0;
                     if(target.transform.position.x > t.position.x)
                     {
-                        dood = 1;
+                        facing = 1;
                     } else
                     {
-                        dood = -1;
+                        facing = -1;
                     }
                     r.velocity = new Vector3(0, 0, 0);
-                    GetComponent<NetworkView>().RPC("Summon", RPCMode.All, new object[1] { dood });
+                    GetComponent<NetworkView>().RPC("Summon", RPCMode.All, new object[1] { facing });
                     yield return new WaitForSeconds(2.5f);
                 }
             }
