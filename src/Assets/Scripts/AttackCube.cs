@@ -26,12 +26,12 @@ public class AttackCube : UnityEngine.MonoBehaviour {
 	
 	private void SendDamage (UnityEngine.Collider c) {
 	
-		int bexm = 0;
+		int berserkBonus = 0;
 		if (PlayerScript.berserkBool) {
-			bexm = gameScript.GetFinalStat(1);
+			berserkBonus = gameScript.GetFinalStat(1);
 		}
 		
-		float[] dmgx = new float[] {gameScript.GetFinalStat(1) + bexm, MenuScript.player.transform.position.x};
+		float[] dmgx = new float[] {gameScript.GetFinalStat(1) + berserkBonus, MenuScript.player.transform.position.x};
 		
 		if (GameScript.equippedIDs[0] == 314) {
 			dmgx[0] += gameScript.GetFinalStat(2);
@@ -97,20 +97,20 @@ public class AttackCube : UnityEngine.MonoBehaviour {
 			}
 		}
 		
-		int critx = 0;
+		int critChance = 0;
 		
 		if (GameScript.equippedIDs[0] == 369) {
-			critx = 10;
+			critChance = 10;
 		}
 		else if (GameScript.equippedIDs[0] == 372) {
-			critx = 20;
+			critChance = 20;
 		}
 		
 		if (Menuu.curUniform == 1) {
-			critx += 5;
+			critChance += 5;
 		}
 		
-		if (Random.Range(0,100) + GameScript.MODS[11]*0.9f + critx >= 95) {
+		if (Random.Range(0,100) + GameScript.MODS[11]*0.9f + critChance >= 95) {
 			if (GameScript.equippedIDs[0] == 373) {
 				gameScript.RecoverHP(5);
 			}
@@ -120,11 +120,11 @@ public class AttackCube : UnityEngine.MonoBehaviour {
 			}
 			GetComponent<AudioSource>().PlayOneShot(critSound, Menuu.soundLevel/10f);
 			Instantiate(crit, transform.position, UnityEngine.Quaternion.identity);
-			float rdmg = 0;
+			float critMultiplierBonus = 0;
 			if (GameScript.equippedIDs[0] == 372) {
-				rdmg = 0.50f;
+				critMultiplierBonus = 0.50f;
 			}
-			dmgx[0] *= 1.5f + GameScript.MODS[12]*0.05f + rdmg;
+			dmgx[0] *= 1.5f + GameScript.MODS[12]*0.05f + critMultiplierBonus;
 		}
 		
 		if (GameScript.debugMode) {

@@ -7,8 +7,8 @@ public class TurretScript : MonoBehaviour
 	public bool isCopter;
 	public bool isPyre;
 	public bool isSilver;
-	Vector3 mouse_pos;
-	Vector3 objectPos;
+	Vector3 eyeOffset;
+	Vector3 mousePos;
 	float angle;
 	int dmg;
 	
@@ -132,8 +132,8 @@ public class TurretScript : MonoBehaviour
 	}
 	IEnumerator ShootC()
 	{
-		int nuu = 15;
-		for(int i = 0; i < nuu; i++)
+		int shots = 15;
+		for(int i = 0; i < shots; i++)
 		{
 			yield return new WaitForSeconds(1);
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pirateshot"), Menuu.soundLevel/10);
@@ -154,16 +154,16 @@ public class TurretScript : MonoBehaviour
 	
 	IEnumerator Shoot()
 	{
-		int nuu = 5;
+		int shots = 5;
 		if(isSilver)
 		{
-			nuu = 3;
+			shots = 3;
 		}
 		else if(isPyre)
 		{
-			nuu = 3;
+			shots = 3;
 		}
-		for(int i = 0; i < nuu; i++)
+		for(int i = 0; i < shots; i++)
 		{
 			yield return new WaitForSeconds(1);
 			if(isSilver)
@@ -248,13 +248,13 @@ public class TurretScript : MonoBehaviour
 	{
 		if(!isSilver)
 		{
-			mouse_pos = eye.transform.position;
-			objectPos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
-			mouse_pos.z = -20;
-			mouse_pos.x = mouse_pos.x - objectPos.x;
-			mouse_pos.y = mouse_pos.y - objectPos.y;
+			eyeOffset = eye.transform.position;
+			mousePos = Camera.main.ScreenToWorldPoint(Input.mousePosition);
+			eyeOffset.z = -20;
+			eyeOffset.x = eyeOffset.x - mousePos.x;
+			eyeOffset.y = eyeOffset.y - mousePos.y;
 			
-			angle = Mathf.Atan2(mouse_pos.y , (mouse_pos.x)) * Mathf.Rad2Deg;
+			angle = Mathf.Atan2(eyeOffset.y , (eyeOffset.x)) * Mathf.Rad2Deg;
 			
 			eye.transform.localRotation = Quaternion.Euler(new Vector3(0,0,angle));
 		}
