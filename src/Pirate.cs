@@ -10,13 +10,13 @@ public class Pirate : EnemyScript
     private bool attacking;
     private Vector3 dir;
     private bool moving;
-    private Renderer rr;
+    private Renderer faceRenderer;
     private bool shooting;
     private float spd = 10f;
 
     private void Awake()
     {
-        rr = face.GetComponent<Renderer>();
+        faceRenderer = face.GetComponent<Renderer>();
         drops = new int[] { 57, 57, 57 };
         Initialize(200, 5, 75, drops, 100);
         if (Network.isServer)
@@ -29,10 +29,10 @@ public class Pirate : EnemyScript
     [RPC]
     private void MakeFace()
     {
-        StartCoroutine(M());
+        StartCoroutine(MakeFace2());
     }
 
-    private IEnumerator M()
+    private IEnumerator MakeFace2()
     {
         knocking = true;
         int a = Random.Range(0, 2);
@@ -45,10 +45,10 @@ public class Pirate : EnemyScript
             GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/die"), Menuu.soundLevel / 10f);
         }
 
-        rr.material = f2;
+        faceRenderer.material = f2;
         yield return new WaitForSeconds(1f);
         GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pirateshot"), Menuu.soundLevel / 10f);
-        rr.material = f1;
+        faceRenderer.material = f1;
         knocking = false;
     }
 
