@@ -33,13 +33,13 @@ public class Tyrannog : EnemyScript
 		{	
 			if(target)
 			{
-				int b = Random.Range(0,3);
-				if(b == 0)
+				int attack = Random.Range(0,3);
+				if(attack == 0)
 				{
 					gameObject.GetComponent<NetworkView>().RPC("Attack1", RPCMode.All);
 					yield return new WaitForSeconds(1);
 				}
-				else if(b == 1)
+				else if(attack == 1)
 				{
 					gameObject.GetComponent<NetworkView>().RPC("Attack2", RPCMode.All);
 					yield return new WaitForSeconds(1);
@@ -57,17 +57,17 @@ public class Tyrannog : EnemyScript
 	}
 	IEnumerator Attack1e()
 	{
-		int dirr = 0;
+		int facing = 0;
 		if(Network.isServer)
 		{
 			if(target.transform.position.x > t.position.x)
 			{
-				dirr = 1;
+				facing = 1;
 				e.transform.rotation = Quaternion.Euler(0,180,0);
 			}
 			else
 			{
-				dirr = -1;
+				facing = -1;
 				e.transform.rotation = Quaternion.Euler(0,0,0);
 			}
 		}
@@ -78,17 +78,17 @@ public class Tyrannog : EnemyScript
 			if(Physics.Raycast(t.position,  Vector3.left, 3, 1 << 23))
 			{
 				print("hittingleftwall");
-				dirr = 1;
+				facing = 1;
 				e.transform.rotation = Quaternion.Euler(0,180,0);
 			}
 			else if(Physics.Raycast(t.position, Vector3.right, 3, 1 << 23))
 			{
 				print("hittingrightwall");
-				dirr = -1;
+				facing = -1;
 				e.transform.rotation = Quaternion.Euler(0,0,0);
 			}
 			
-			r.velocity = new Vector3(25 * dirr, 10, 0);
+			r.velocity = new Vector3(25 * facing, 10, 0);
 		}
 	}
 
@@ -119,8 +119,7 @@ public class Tyrannog : EnemyScript
 				for(int i = 0; i < 5 && target; i++)
 				{
 					GameObject p = (GameObject)Network.Instantiate(meteor, t.position, Quaternion.identity, 0);
-					Vector3 targetPos = target.transform.position;
-					p.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
+					p.SendMessage("EnemySet", target.transform.position, SendMessageOptions.DontRequireReceiver);
 					yield return new WaitForSeconds(0.2f);
 				}
 			}
