@@ -24,7 +24,7 @@ public class GlibglobScript : EnemyScript
 	[RPC]
 	private void aud1()
 	{
-		base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glibglob") as AudioClip, (float)Menuu.soundLevel / 10f);
+		base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glibglob") as AudioClip, Menuu.soundLevel / 10f);
 	}
 
 	private void GlibGlob()

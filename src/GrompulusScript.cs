@@ -28,7 +28,7 @@ public class GrompulusScript : EnemyScript
 	[RPC]
 	private void Au()
 	{
-		base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/slugShot") as AudioClip, (float)Menuu.soundLevel / 10f);
+		base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/slugShot") as AudioClip, Menuu.soundLevel / 10f);
 	}
 
 	private IEnumerator Shoot()
@@ -42,7 +42,7 @@ public class GrompulusScript : EnemyScript
 				{
 					if (Mathf.Abs(this.target.transform.position.y - this.t.position.y) <= 10f)
 					{
-						this.atking = true;
+						this.shooting = true;
 						this.r.velocity = new Vector3(0f, 0f, 0f);
 						this.nnetworkR2.mode = 1;
 						Vector3 targetPos = this.target.transform.position;
@@ -58,7 +58,7 @@ public class GrompulusScript : EnemyScript
 						}
 						this.p.SendMessage("EnemySet", targetPos, SendMessageOptions.DontRequireReceiver);
 						yield return new WaitForSeconds(0.5f);
-						this.atking = false;
+						this.shooting = false;
 					}
 				}
 			}
@@ -83,16 +83,16 @@ public class GrompulusScript : EnemyScript
 				this.r.velocity = new Vector3(0f, 0f, 0f);
 			}
 		}
-		if (this.moving && !this.knocking && !this.atking)
+		if (this.moving && !this.knocking && !this.shooting)
 		{
 			this.r.velocity = this.dir * this.spd;
 		}
-		else if (this.atking && this.target && !this.knocking)
+		else if (this.shooting && this.target && !this.knocking)
 		{
-			Vector3 vv = this.t.position - this.target.transform.position;
-			vv.z = 0f;
-			vv.Normalize();
-			this.r.velocity = vv * 1f;
+			Vector3 away = this.t.position - this.target.transform.position;
+			away.z = 0f;
+			away.Normalize();
+			this.r.velocity = away * 1f;
 		}
 	}
 
@@ -135,7 +135,7 @@ public class GrompulusScript : EnemyScript
 
 	private NetworkR2 nnetworkR2;
 
-	private bool atking;
+	private bool shooting;
 
 	private GameObject p;
 }
