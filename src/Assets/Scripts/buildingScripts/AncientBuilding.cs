@@ -45,23 +45,23 @@ public class AncientBuilding : UnityEngine.MonoBehaviour {
 		spawning = true;
 		int r = Random.Range(0,3);
 		if (r == 0) {
- 		StartCoroutine(F());
+ 		StartCoroutine(RaiseWorm());
  		}
  		else {
- 		StartCoroutine(M());
+ 		StartCoroutine(DropLoot());
  		}
 		spawned = true;
 		}
 	}
 	
-	private IEnumerator F () {
+	private IEnumerator RaiseWorm () {
 		GetComponent<Animation>().Play();
 		yield return new WaitForSeconds(1);
 		Network.Instantiate(Resources.Load("e/ancientWorm"), transform.position, UnityEngine.Quaternion.identity, 0);
 		spawned = true;
 	}
 	
-	private IEnumerator M () {
+	private IEnumerator DropLoot () {
 		GetComponent<Animation>().Play();
 		GetComponent<NetworkView>().RPC("DropLocal", RPCMode.All);
 		spawned = true;
@@ -69,20 +69,20 @@ public class AncientBuilding : UnityEngine.MonoBehaviour {
 	}
 	
 	[RPC] void DropLocal () {
-		Item lootid = new Item(57, Random.Range(1,5), Random.Range(5, 35), 0,0, new int[] {0,0,0}, new int[] {0,0,0});
-		int[] loott = new int[] {lootid.id, lootid.q, lootid.exp, lootid.tier, lootid.corrupted, lootid.aspect[0], lootid.aspect[1], lootid.aspect[2], lootid.aspectLvl[0], lootid.aspectLvl[1], lootid.aspectLvl[2]};
-		UnityEngine.GameObject newAsset = Instantiate(Resources.Load("i3"), transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
-		newAsset.SendMessage("InitL", loott);
+		Item loot = new Item(57, Random.Range(1,5), Random.Range(5, 35), 0,0, new int[] {0,0,0}, new int[] {0,0,0});
+		int[] lootInfo = new int[] {loot.id, loot.q, loot.exp, loot.tier, loot.corrupted, loot.aspect[0], loot.aspect[1], loot.aspect[2], loot.aspectLvl[0], loot.aspectLvl[1], loot.aspectLvl[2]};
+		UnityEngine.GameObject lootDrop = Instantiate(Resources.Load("i3"), transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+		lootDrop.SendMessage("InitL", lootInfo);
 		
-		Item lootid2 = new Item(57, Random.Range(1,5), Random.Range(5, 35), 0,0, new int[] {0,0,0}, new int[] {0,0,0});
-		int[] loott2 = new int[] {lootid2.id, lootid2.q, lootid2.exp, lootid2.tier, lootid2.corrupted, lootid2.aspect[0], lootid2.aspect[1], lootid2.aspect[2], lootid2.aspectLvl[0], lootid2.aspectLvl[1], lootid2.aspectLvl[2]};
-		UnityEngine.GameObject newAsset2 = Instantiate(Resources.Load("i3"), transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
-		newAsset2.SendMessage("InitL", loott2);
+		Item loot2 = new Item(57, Random.Range(1,5), Random.Range(5, 35), 0,0, new int[] {0,0,0}, new int[] {0,0,0});
+		int[] lootInfo2 = new int[] {loot2.id, loot2.q, loot2.exp, loot2.tier, loot2.corrupted, loot2.aspect[0], loot2.aspect[1], loot2.aspect[2], loot2.aspectLvl[0], loot2.aspectLvl[1], loot2.aspectLvl[2]};
+		UnityEngine.GameObject lootDrop2 = Instantiate(Resources.Load("i3"), transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+		lootDrop2.SendMessage("InitL", lootInfo2);
 		
-		Item lootid3 = new Item(57, Random.Range(1,5), Random.Range(5, 35), 0,0, new int[] {0,0,0}, new int[] {0,0,0});
-		int[] loott3 = new int[] {lootid3.id, lootid3.q, lootid3.exp, lootid3.tier, lootid3.corrupted, lootid3.aspect[0], lootid3.aspect[1], lootid3.aspect[2], lootid3.aspectLvl[0], lootid3.aspectLvl[1], lootid3.aspectLvl[2]};
-		UnityEngine.GameObject newAsset3 = Instantiate(Resources.Load("i3"), transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
-		newAsset3.SendMessage("InitL", loott3);
+		Item loot3 = new Item(57, Random.Range(1,5), Random.Range(5, 35), 0,0, new int[] {0,0,0}, new int[] {0,0,0});
+		int[] lootInfo3 = new int[] {loot3.id, loot3.q, loot3.exp, loot3.tier, loot3.corrupted, loot3.aspect[0], loot3.aspect[1], loot3.aspect[2], loot3.aspectLvl[0], loot3.aspectLvl[1], loot3.aspectLvl[2]};
+		UnityEngine.GameObject lootDrop3 = Instantiate(Resources.Load("i3"), transform.position, UnityEngine.Quaternion.identity) as UnityEngine.GameObject;
+		lootDrop3.SendMessage("InitL", lootInfo3);
 		
 	}
 	
