@@ -167,7 +167,7 @@ public class Projectile : MonoBehaviour
 		Network.Destroy(base.gameObject);
 	}
 
-	private IEnumerator DieNetwork(float w)
+	private IEnumerator DieNetwork(float delay)
 	{
 		if (!this.dying)
 		{
@@ -176,12 +176,12 @@ public class Projectile : MonoBehaviour
 			this.hide();
 			base.gameObject.GetComponent<NetworkView>().RPC("hide", RPCMode.All, new object[0]);
 			this.hidden = true;
-			yield return new WaitForSeconds(w);
+			yield return new WaitForSeconds(delay);
 			this.Exile();
 		}
 	}
 
-	private IEnumerator DieStaff(float w)
+	private IEnumerator DieStaff(float delay)
 	{
 		if (!this.dying)
 		{
@@ -190,7 +190,7 @@ public class Projectile : MonoBehaviour
 			this.hide();
 			base.GetComponent<NetworkView>().RPC("hide", RPCMode.AllBuffered, new object[0]);
 			this.hidden = true;
-			yield return new WaitForSeconds(w);
+			yield return new WaitForSeconds(delay);
 			Network.RemoveRPCs(base.GetComponent<NetworkView>().viewID);
 			Network.Destroy(base.gameObject);
 		}
@@ -232,18 +232,18 @@ public class Projectile : MonoBehaviour
 		this.dir = new Vector3(this.dir.x, this.dir.y, 0f);
 	}
 
-	private void SetDemon(Vector3 tt)
+	private void SetDemon(Vector3 targetPos)
 	{
 		UnityEngine.Object.Instantiate(Resources.Load("demonburst"), base.transform.position, Quaternion.identity);
-		Vector3 offset = tt - this.t.position;
+		Vector3 offset = targetPos - this.t.position;
 		base.StartCoroutine(this.Die());
 		this.dir = new Vector3(offset.x, offset.y, 0f);
 		this.init = true;
 	}
 
-	private void EnemySet(Vector3 tt)
+	private void EnemySet(Vector3 targetPos)
 	{
-		Vector3 offset = tt - this.t.position;
+		Vector3 offset = targetPos - this.t.position;
 		base.StartCoroutine(this.Die());
 		this.dir = new Vector3(offset.x, offset.y, 0f);
 		this.init = true;
@@ -253,11 +253,11 @@ public class Projectile : MonoBehaviour
 		}
 		if (this.moloch && Network.isServer)
 		{
-			base.StartCoroutine(this.Moloch(tt));
+			base.StartCoroutine(this.Moloch(targetPos));
 		}
 		else if (this.tyrannog && Network.isServer)
 		{
-			base.StartCoroutine(this.Tyrannogy(tt));
+			base.StartCoroutine(this.Tyrannogy(targetPos));
 		}
 	}
 
@@ -273,14 +273,14 @@ public class Projectile : MonoBehaviour
 		UnityEngine.Object.Instantiate(Resources.Load("haz/mExplode"), base.transform.position, Quaternion.identity);
 	}
 
-	private IEnumerator Moloch(Vector3 truedood)
+	private IEnumerator Moloch(Vector3 targetPos)
 	{
 		yield return new WaitForSeconds(0.5f);
-		this.dir = truedood - this.t.position;
+		this.dir = targetPos - this.t.position;
 		this.moloch = false;
 	}
 
-	private IEnumerator Tyrannogy(Vector3 truedood)
+	private IEnumerator Tyrannogy(Vector3 targetPos)
 	{
 		if (this.shroomwiz)
 		{
@@ -290,7 +290,7 @@ public class Projectile : MonoBehaviour
 		{
 			yield return new WaitForSeconds(0.3f);
 		}
-		this.dir = truedood - this.t.position;
+		this.dir = targetPos - this.t.position;
 		this.tyrannog = false;
 	}
 
@@ -313,11 +313,11 @@ public class Projectile : MonoBehaviour
 		{
 			if (d.dir.x <= 0f)
 			{
-				base.transform.rotation = Quaternion.Euler(0f, 0f, (float)(20 + UnityEngine.Random.Range(-10, 11)));
+				base.transform.rotation = Quaternion.Euler(0f, 0f, 20 + UnityEngine.Random.Range(-10, 11));
 			}
 			else
 			{
-				base.transform.rotation = Quaternion.Euler(0f, 0f, (float)(150 + UnityEngine.Random.Range(-10, 11)));
+				base.transform.rotation = Quaternion.Euler(0f, 0f, 150 + UnityEngine.Random.Range(-10, 11));
 			}
 		}
 		base.StartCoroutine(this.Die());
@@ -346,7 +346,7 @@ public class Projectile : MonoBehaviour
 	private void SetStaff(int dmg, NetworkPlayer pp, int projRange)
 	{
 		this.damage = dmg;
-		this.projRange = (float)projRange;
+		this.projRange = projRange;
 		this.init = true;
 		if (Network.player == pp)
 		{
@@ -470,7 +470,7 @@ public class Projectile : MonoBehaviour
 						}
 						else
 						{
-							this.t.Translate((new Vector3(this.dir.x, this.dir.y + (float)this.flamediry, 0f)).normalized * this.speed * Time.deltaTime);
+							this.t.Translate((new Vector3(this.dir.x, this.dir.y + this.flamediry, 0f)).normalized * this.speed * Time.deltaTime);
 						}
 					}
 					else
@@ -495,11 +495,11 @@ public class Projectile : MonoBehaviour
 		}
 	}
 
-	private void Eye(int a)
+	private void Eye(int bonusDamage)
 	{
 		if (!this.reborn && this.gunorcannon)
 		{
-			this.damage = this.damage + a;
+			this.damage = this.damage + bonusDamage;
 			this.reborn = true;
 			this.particleAtalanta.SetActive(true);
 			this.speed = this.speed * 1.2f;
