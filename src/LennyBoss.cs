@@ -133,7 +133,7 @@ public class LennyBoss : EnemyScript {
 		yield return new WaitForSeconds(0.6f);
 		GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/lenny1"), Menuu.soundLevel/10);
 		
-		GameObject gg = (GameObject)Instantiate( Resources.Load("proj/lennyS" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
+		GameObject proj = (GameObject)Instantiate( Resources.Load("proj/lennyS" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
 	}
 	
 	[RPC]
@@ -147,16 +147,16 @@ public class LennyBoss : EnemyScript {
 		yield return new WaitForSeconds(1.5f);
 		if( target ) {
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/lenny2"), Menuu.soundLevel/10);
-			GameObject gg = (GameObject)Instantiate( Resources.Load("proj/lennyProj" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
-			gg.SendMessage("EnemySet", target.transform.position);
+			GameObject proj = (GameObject)Instantiate( Resources.Load("proj/lennyProj" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
+			proj.SendMessage("EnemySet", target.transform.position);
 			yield return new WaitForSeconds(0.3f);
 			
-			gg = (GameObject)Instantiate( Resources.Load("proj/lennyProj" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
-			gg.SendMessage("EnemySet", target.transform.position);
+			proj = (GameObject)Instantiate( Resources.Load("proj/lennyProj" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
+			proj.SendMessage("EnemySet", target.transform.position);
 			yield return new WaitForSeconds(0.3f);
 			
-			gg = (GameObject)Instantiate( Resources.Load("proj/lennyProj" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
-			gg.SendMessage("EnemySet", target.transform.position);
+			proj = (GameObject)Instantiate( Resources.Load("proj/lennyProj" ), new Vector3( t.position.x, t.position.y, 0), Quaternion.identity); 
+			proj.SendMessage("EnemySet", target.transform.position);
 		}
 		yield return new WaitForSeconds(1f);
 	}

@@ -142,8 +142,8 @@ public class DemonScript : EnemyScript {
 		b.GetComponent<Animation>().Play ("a1");
 		yield return new WaitForSeconds(0.6f);
 		GetComponent<AudioSource>().PlayOneShot(demonprojj, Menuu.soundLevel/10f);
-		GameObject a = Instantiate (Resources.Load("proj/demonProj"), new Vector3(t.position.x, t.position.y, 0), Quaternion.identity) as GameObject;
-		a.SendMessage("SetDemon", new Vector3(t.position.x + f*5, t.position.y, 0));
+		GameObject proj = Instantiate (Resources.Load("proj/demonProj"), new Vector3(t.position.x, t.position.y, 0), Quaternion.identity) as GameObject;
+		proj.SendMessage("SetDemon", new Vector3(t.position.x + f*5, t.position.y, 0));
 		yield return new WaitForSeconds(2);
 		particle[0].gameObject.SetActive(false);
 	}
