@@ -9,8 +9,8 @@ public class MageMash : MonoBehaviour {
 	}
 
 	[RPC]
-	void Set(int a) {
-		dmg = a / 2;
+	void Set(int damage) {
+		dmg = damage / 2;
 	}
 	
 	// Update is called once per frame

@@ -71,10 +71,10 @@ public class PlasmaExplode : MonoBehaviour
     {
         if (c.gameObject.layer == 9 || c.gameObject.layer == 28)
         {
-            float[] d = new float[] { damage, transform.position.x };
+            float[] hitData = new float[] { damage, transform.position.x };
             if (Network.isServer)
             {
-                c.gameObject.SendMessage("TD", d);
+                c.gameObject.SendMessage("TD", hitData);
             }
             else
             {

@@ -17,8 +17,8 @@ public class AtalantaEye : UnityEngine.MonoBehaviour {
 		Network.Destroy(gameObject);
 	}
 	
-	[RPC] void Set (int a) {
-		dmg = a;
+	[RPC] void Set (int damage) {
+		dmg = damage;
 		Instantiate(Resources.Load("ex1"), transform.position, UnityEngine.Quaternion.identity);
 	}
 	

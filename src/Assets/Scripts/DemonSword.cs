@@ -13,8 +13,8 @@ public class DemonSword : MonoBehaviour {
 		Instantiate(burst, transform.position, Quaternion.identity);
 	}
 	[RPC]
-	private void Sett (int d) {
-		if(d > 0) {
+	private void Sett (int facing) {
+		if(facing > 0) {
 			transform.rotation = Quaternion.Euler(0, 0, 125 + Random.Range(-20, 21));
 		}else {
 			transform.rotation = Quaternion.Euler(0, 0, 45 + Random.Range(-20, 21));

@@ -7,13 +7,13 @@ public class DroidManager : MonoBehaviour {
 	public GameObject[] droidBody = new GameObject[6];
 	
 	[RPC]
-	private void UA (int[] d) {
+	private void UA (int[] ids) {
 		for(int i = 0; i < 3; i++) {
-			if(d[i] >= 1000 && d[i] < 2000) {
+			if(ids[i] >= 1000 && ids[i] < 2000) {
 				droid[i].transform.parent = null;
 				droid[i].SetActive(true);
-				droidHead[i].GetComponent<Renderer>().material = (Material)Resources.Load("droid/d" + (d[i] - 1000) + "h");
-				droidBody[i].GetComponent<Renderer>().material = (Material)Resources.Load("droid/d" + (d[i] - 1000) + "b");
+				droidHead[i].GetComponent<Renderer>().material = (Material)Resources.Load("droid/d" + (ids[i] - 1000) + "h");
+				droidBody[i].GetComponent<Renderer>().material = (Material)Resources.Load("droid/d" + (ids[i] - 1000) + "b");
 			}else {
 				droid[i].SetActive(false);
 				droid[i].transform.parent = transform;

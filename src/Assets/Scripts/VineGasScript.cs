@@ -12,9 +12,9 @@ public class VineGasScript : MonoBehaviour
 		t = transform;
 		if(Network.isServer)
 		{
-			float a = Random.Range(-50, 51);
-			float b = Random.Range(-50, 51);
-			dir = new Vector3(a, b, 0);
+			float x = Random.Range(-50, 51);
+			float y = Random.Range(-50, 51);
+			dir = new Vector3(x, y, 0);
 			dir.Normalize();
 			init = true;
 			StartCoroutine(Exile());

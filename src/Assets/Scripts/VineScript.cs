@@ -26,9 +26,9 @@ public class VineScript : MonoBehaviour
 		end[1].GetComponent<Animation>()["a"].layer = 2;
 		if(Network.isServer)
 		{
-			int a = Random.Range(-60,61);
-			int b = Random.Range(-4,4);
-			GetComponent<NetworkView>().RPC("SetR", RPCMode.AllBuffered, a, b);
+			int angle = Random.Range(-60,61);
+			int rise = Random.Range(-4,4);
+			GetComponent<NetworkView>().RPC("SetR", RPCMode.AllBuffered, angle, rise);
 		}
 		if(GameScript.challengeLevel > 0)
 		{
@@ -41,10 +41,10 @@ public class VineScript : MonoBehaviour
 	}
 	
 	[RPC]
-	void SetR(int a, int b)
+	void SetR(int angle, int rise)
 	{
-		e.transform.rotation = Quaternion.Euler(0,0, a);
-		e.transform.position = new Vector3(e.transform.position.x, e.transform.position.y + b, e.transform.position.z);
+		e.transform.rotation = Quaternion.Euler(0,0, angle);
+		e.transform.position = new Vector3(e.transform.position.x, e.transform.position.y + rise, e.transform.position.z);
 	}
 	
 	bool touched = false;

@@ -7,8 +7,8 @@ public class WardScript : MonoBehaviour {
 
 	private int fth;
 
-	void Set (int a) {
-		fth = a;
+	void Set (int faith) {
+		fth = faith;
 		Destroy(gameObject, 1);
 	}
 
