@@ -50,7 +50,7 @@ public class GlibglobScript : EnemyScript
 		this.r.useGravity = true;
 		for (;;)
 		{
-			yield return new WaitForSeconds((float)UnityEngine.Random.Range(5, 10) * 0.2f);
+			yield return new WaitForSeconds(UnityEngine.Random.Range(5, 10) * 0.2f);
 			if (this.e.transform.rotation.y > 0f)
 			{
 				this.e.transform.rotation = Quaternion.Euler(0f, 0f, 0f);

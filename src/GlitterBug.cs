@@ -23,7 +23,7 @@ public class GlitterBug : EnemyScript
 	{
 		for (;;)
 		{
-			this.spd = (float)UnityEngine.Random.Range(5, 8) * 3f;
+			this.spd = UnityEngine.Random.Range(5, 8) * 3f;
 			if (this.isCelestial)
 			{
 				this.spd = 3f;
@@ -50,21 +50,21 @@ public class GlitterBug : EnemyScript
 		if (UnityEngine.Random.Range(0, 5) == 0 || Vector3.Distance(this.target.transform.position, this.t.position) > 20f)
 		{
 			Vector3 newPos = this.target.transform.position;
-			newPos = new Vector3(newPos.x + (float)UnityEngine.Random.Range(-30, 30), newPos.y + (float)UnityEngine.Random.Range(-30, 30), 0f);
+			newPos = new Vector3(newPos.x + UnityEngine.Random.Range(-30, 30), newPos.y + UnityEngine.Random.Range(-30, 30), 0f);
 			this.dir = newPos - this.t.position;
 		}
 		else if (this.isCelestial)
 		{
 			Vector3 newPos;
 			newPos = this.target.transform.position;
-			newPos = new Vector3(newPos.x + (float)UnityEngine.Random.Range(-30, 30), newPos.y + (float)UnityEngine.Random.Range(-30, 30), 0f);
+			newPos = new Vector3(newPos.x + UnityEngine.Random.Range(-30, 30), newPos.y + UnityEngine.Random.Range(-30, 30), 0f);
 			this.dir = newPos - this.t.position;
 		}
 		else
 		{
 			Vector3 newPos;
 			newPos = this.t.position;
-			newPos = new Vector3(newPos.x + (float)UnityEngine.Random.Range(-30, 30), newPos.y + (float)UnityEngine.Random.Range(-30, 30), 0f);
+			newPos = new Vector3(newPos.x + UnityEngine.Random.Range(-30, 30), newPos.y + UnityEngine.Random.Range(-30, 30), 0f);
 			this.dir = newPos - this.target.transform.position;
 		}
 		this.dir.Normalize();

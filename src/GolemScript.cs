@@ -89,7 +89,7 @@ public class GolemScript : EnemyScript
 			{
 				this.e.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
 			}
-			this.spd = 5f + (float)GameScript.challengeLevel * 0.5f;
+			this.spd = 5f + GameScript.challengeLevel * 0.5f;
 			this.dir = targ - this.t.position;
 			this.dir.Normalize();
 			this.moving = true;

@@ -110,7 +110,7 @@ public class GrompulusScript : EnemyScript
 		this.dir = this.target.transform.position - this.t.position;
 		this.dir.Normalize();
 		this.moving = true;
-		yield return new WaitForSeconds((float)UnityEngine.Random.Range(2, 5) * 0.1f);
+		yield return new WaitForSeconds(UnityEngine.Random.Range(2, 5) * 0.1f);
 		this.moving = false;
 		yield return new WaitForSeconds(0.5f);
 		this.attacking = false;
