@@ -47,11 +47,11 @@ public class DestroyerTrue : MonoBehaviour {
 		}
 	}
 	IEnumerator UpdateTarget(){
-		float w = 1f;
+		float interval = 1f;
 		if (parent) {
-			w = 0.08f;
+			interval = 0.08f;
 		} else {
-			w = 2.5f;
+			interval = 2.5f;
 		}
 		while(true){
 			pos = Camera.main.WorldToScreenPoint(transform.position);
@@ -68,9 +68,9 @@ public class DestroyerTrue : MonoBehaviour {
 			targetRotation = Quaternion.AngleAxis(angle, Vector3.forward);
 			turnValue = Random.Range(2, 6);
 			if(!parent){
-				w = Random.Range(5,10) * 0.3f;
+				interval = Random.Range(5,10) * 0.3f;
 			}
-			yield return new WaitForSeconds(w);
+			yield return new WaitForSeconds(interval);
 		}
 	}
 	void SetTarget(GameObject g){

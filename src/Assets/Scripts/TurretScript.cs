@@ -45,14 +45,14 @@ public class TurretScript : MonoBehaviour
 			StartCoroutine(ShootC());
 		}
 	}
-	float ctarg;
+	float targetX;
 	public GameObject e;
 	bool facingRight = false;
 	[RPC]
 	void SetC2(float x)
 	{
-		ctarg = x;
-		if(ctarg > transform.position.x)
+		targetX = x;
+		if(targetX > transform.position.x)
 		{
 			facingRight = true;
 			e.transform.rotation = Quaternion.Euler(0,180,0);
@@ -139,7 +139,7 @@ public class TurretScript : MonoBehaviour
 			GetComponent<AudioSource>().PlayOneShot((AudioClip)Resources.Load("Au/pirateshot"), Menuu.soundLevel/10);
 			GetComponent<NetworkView>().RPC("Anim", RPCMode.All);
 			yield return new WaitForSeconds(0.2f);
-			Vector3 targ = new Vector3(ctarg, transform.position.y,0) - transform.position;
+			Vector3 targ = new Vector3(targetX, transform.position.y,0) - transform.position;
 			Package2 pack = new Package2(targ, dmg, GameScript.equippedIDs[0], GameScript.MODS[10]);
 			GameObject proj = (GameObject)Instantiate(Resources.Load("spec/copterP"), b.transform.position, Quaternion.identity);
 			proj.SendMessage("Set", pack);
