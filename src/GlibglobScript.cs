@@ -24,7 +24,7 @@ public class GlibglobScript : EnemyScript
 	[RPC]
 	private void aud1()
 	{
-		base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glibglob") as AudioClip, (float)Menuu.soundLevel / 10f);
+		base.GetComponent<AudioSource>().PlayOneShot(Resources.Load("Au/glibglob") as AudioClip, Menuu.soundLevel / 10f);
 	}
 
 	private void GlibGlob()
@@ -50,7 +50,7 @@ public class GlibglobScript : EnemyScript
 		this.r.useGravity = true;
 		for (;;)
 		{
-			yield return new WaitForSeconds((float)UnityEngine.Random.Range(5, 10) * 0.2f);
+			yield return new WaitForSeconds(UnityEngine.Random.Range(5, 10) * 0.2f);
 			if (this.e.transform.rotation.y > 0f)
 			{
 				this.e.transform.rotation = Quaternion.Euler(0f, 0f, 0f);
