@@ -84,10 +84,6 @@ public class Projectile : MonoBehaviour
 
 	private int flamediry;
 
-	public Projectile()
-	{
-	}
-
 	private IEnumerator Flame()
 	{
 		while (true)

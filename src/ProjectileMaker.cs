@@ -5,10 +5,6 @@ public class ProjectileMaker : MonoBehaviour
 {
 	public GameObject shot;
 
-	public ProjectileMaker()
-	{
-	}
-
 	[RPC]
 	private void Clear()
 	{
